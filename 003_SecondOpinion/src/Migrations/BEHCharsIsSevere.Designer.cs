@@ -1,0 +1,28 @@
+namespace SecondOpinion.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class BEHCharsIsSevere : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(BEHCharsIsSevere));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202107162102165_BEHCharsIsSevere"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,580 @@
+namespace SecondOpinion.Migrations
+{
+    using System;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    
+    public sealed partial class BRISATRA : DbMigration, IMigrationMetadata
+    {
+        /// <summary>
+        /// Creates the seven tables in one pass. No foreign keys or indexes are declared, so every
+        /// *Id column that points at another row (CaseId, CaseDiagnosticQaId and the like) is a
+        /// plain integer, and the database does not check that the row it names exists. Every table
+        /// ends with the same block of Ez* audit and state columns plus SyncState. Keep that block
+        /// identical when adding a table, so rows can be handled the same way whatever table they
+        /// live in.
+        /// </summary>
+        public override void Up()
+        {
+            // This table has no CaseId column, unlike the other six, so this schema does not link
+            // its rows to a case. The four Impression groups share one layout. DerivativeCode is
+            // nullable but defaults to "0" when an insert leaves it out; an explicit null is still
+            // stored as null. ConfidenceLevel is NOT NULL with no database default, so every
+            // insert must supply it. OverallComments is also required and has no default, so an
+            // insert without it fails. Each AtLeastOneImpression* flag is NOT NULL and defaults to
+            // false, so a row written without it reads as "not indicated" rather than unknown. In
+            // EzState, a row inserted without a value gets 3. EzUId, EzCreatedDate, EzCreatedBid
+            // and EzRowDescriptor have no default and must always be given. EzStateModifiedDate,
+            // EzUDate and SyncState stay null until something sets them.
+            CreateTable(
+                "CaseDiagnosticImpressions",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        Impression4_DerivativeCode = c.String(nullable: true, defaultValue: "0"),
+                        Impression4_ConfidenceLevel = c.Int(nullable: false),
+                        Impression4_Comments = c.String(),
+                        Impression3_DerivativeCode = c.String(nullable: true, defaultValue: "0"),
+                        Impression3_ConfidenceLevel = c.Int(nullable: false),
+                        Impression3_Comments = c.String(),
+                        Impression2_DerivativeCode = c.String(nullable: true, defaultValue: "0"),
+                        Impression2_ConfidenceLevel = c.Int(nullable: false),
+                        Impression2_Comments = c.String(),
+                        Impression1_DerivativeCode = c.String(nullable: true, defaultValue: "0"),
+                        Impression1_ConfidenceLevel = c.Int(nullable: false),
+                        Impression1_Comments = c.String(),
+                        OverallComments = c.String(nullable: false),
+                        AtLeastOneImpressionRemoteSensingIndicator = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicCalcification = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicDuctGaps = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicXRayPipeAppearance = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicFocal = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicDiffuse = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicStellateLesion = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicCircumscribedMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicObscuredMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicHighDensityMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicIndistinctMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographicSpiculatedMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyFocalAsymmetricDensity = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyGlobalAsymmetry = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyDevelopingAsymmetry = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyActionableNodularDensity = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyNonActionableNodularDensity = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyArchitecturalDistortion = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyDensity = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyMarginNotCircumscribed = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographySkinRetraction = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographySkinThickening = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyDifferentialDiagnosis = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyLymphNodeIncrease = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyNippleRetraction = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyCalcificationCluster = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyPlausible = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyRegional = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyNothingUnusual = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyNippleDischarge = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyBloodyNippleDischarge = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyBenign = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyBenigNotNecessitateIncreased = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyAmorphicCalcifications = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyFindingNotReportedInvoked = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyFindingCouldNotBeRelocated = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyDensities = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographySkinFoldNeedsClarification = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMammographyPhysiologicChange = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundComplicated = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundSimple = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundSolidMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundHypoechoicMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundIsoechoicMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundHyperechoicMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundAnechoicMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundComplexMass = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundImplant = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundDuctal = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundDoesNotSuggest = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundAxilliaryNode = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUltraSoundNormalNode = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionIncreasedUptake = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionUptakeNonPathological = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionNoSignificantAccumulationOfMammaryOrAxillaryLymphNodes = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionAxillaryUptakeForMammography = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionNotPerformed = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionRapidTumorGrowth = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionImplantRotation = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionImplantReactionUnwell = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionContralateralUltrasoundChanges = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionAxillaryUltrasoundChanges = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionAxillaryPathologicalLymphNodes = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionMagnification = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionTrimLineGland = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionContrastFindings = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionArea = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionNonHomogeneous = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionNonStandardAntagonization = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionPotential = c.Boolean(nullable: false, defaultValue: false),
+                        AtLeastOneImpressionPathological = c.Boolean(nullable: false, defaultValue: false),
+                        EzUId = c.String(nullable: false),
+                        EzCreatedDate = c.DateTime(nullable: false),
+                        EzState = c.Int(nullable: false, defaultValue: 3),
+                        EzCreatedBid = c.String(nullable: false),
+                        EzStateReason = c.String(),
+                        EzRowDescriptor = c.String(nullable: false),
+                        EzStateModifiedDate = c.DateTime(),
+                        EzUDate = c.DateTime(),
+                        SyncState = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id);
+            
+            // These are per-case exposure parameters. VoltageSettings, MAs, Filter and
+            // SpectrumClarity are free text with no format enforced here, so any parsing has to
+            // allow for empty or null values. UseOfCou is required and defaults to false. The
+            // audit block repeats the same rules as the impressions table.
+            CreateTable(
+                "CaseDiagnosticMethodParams",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        VoltageSettings = c.String(),
+                        MAs = c.String(),
+                        Filter = c.String(),
+                        UseOfCou = c.Boolean(nullable: false, defaultValue: false),
+                        SpectrumClarity = c.String(),
+                        CaseId = c.Int(nullable: false),
+                        EzUId = c.String(nullable: false),
+                        EzCreatedDate = c.DateTime(nullable: false),
+                        EzState = c.Int(nullable: false, defaultValue: 3),
+                        EzCreatedBid = c.String(nullable: false),
+                        EzStateReason = c.String(),
+                        EzRowDescriptor = c.String(nullable: false),
+                        EzStateModifiedDate = c.DateTime(),
+                        EzUDate = c.DateTime(),
+                        SyncState = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id);
+            
+            // Four integer references are NOT NULL but unconstrained: CaseDiagnosticQaId,
+            // CaseDiagnosticQaVendorEquipmentId, OperatorRadiologicalId and OperatorProcessingId.
+            // Because they have no default, an insert must provide a value for each of them.
+            // Software name, version, parameters and comment are optional text.
+            CreateTable(
+                "CaseDiagnosticMethodProcessings",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        CaseDiagnosticQaId = c.Int(nullable: false),
+                        CaseDiagnosticQaVendorEquipmentId = c.Int(nullable: false),
+                        OperatorRadiologicalId = c.Int(nullable: false),
+                        OperatorProcessingId = c.Int(nullable: false),
+                        UsedSoftware = c.String(),
+                        SoftwareVersion = c.String(),
+                        ProcessingParams = c.String(),
+                        Comment = c.String(),
+                        CaseId = c.Int(nullable: false),
+                        EzUId = c.String(nullable: false),
+                        EzCreatedDate = c.DateTime(nullable: false),
+                        EzState = c.Int(nullable: false, defaultValue: 3),
+                        EzCreatedBid = c.String(nullable: false),
+                        EzStateReason = c.String(),
+                        EzRowDescriptor = c.String(nullable: false),
+                        EzStateModifiedDate = c.DateTime(),
+                        EzUDate = c.DateTime(),
+                        SyncState = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id);
+            
+            // This is a checklist of required boolean items that all default to false, so a
+            // freshly inserted row means no item is ticked. The column names are used exactly as
+            // written and are not in a uniform numeric sequence. Code that maps them by name must
+            // match each one character for character. Renaming a column here would leave existing
+            // databases out of step unless a later migration renames it too.
+            CreateTable(
+                "CaseDiagnosticMethodQualityAssuranceNiceyOvers",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        My023EquivalentConventionalScreensSeverValueOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0235AdditionalInformationIsAbsentFromTheRawValueTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0234AdditionalInformationIsAbsentFromTheRawValueThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0233AdditionalInformationIsAbsentFromTheRawValueFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0232AdditionalInformationIsAbsentFromTheRawValueFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0231AdditionalInformationIsAbsentFromTheRawValueSix = c.Boolean(nullable: false, defaultValue: false),
+                        My0230AdditionalInformationIsAbsentFromTheRawValueSeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0229AdditionalInformationIsAbsentFromTheRawValueEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0228AdditionalInformationIsAbsentFromTheRawValueNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0227AdditionalInformationIsAbsentFromTheRawValueTen = c.Boolean(nullable: false, defaultValue: false),
+                        My0226AdditionalInformationIsAbsentFromTheRawValueEleven = c.Boolean(nullable: false, defaultValue: false),
+                        My0225AdditionalInformationIsAbsentFromTheRawValueTwelve = c.Boolean(nullable: false, defaultValue: false),
+                        My0224AdditionalInformationIsAbsentFromTheRawValueThirteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0223AdditionalInformationIsAbsentFromTheRawValueFourteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0222AdditionalInformationIsAbsentFromTheRawValueFifteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0221AdditionalInformationIsAbsentFromTheRawValueSixteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0220AdditionalInformationIsAbsentFromTheRawValueSeventeen = c.Boolean(nullable: false, defaultValue: false),
+                        My0219AdditionalInformationIsAbsentFromTheRawValueEighteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0218AdditionalInformationIsAbsentFromTheRawValueNineteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0217AdditionalInformationIsAbsentFromTheRawValueTwenty = c.Boolean(nullable: false, defaultValue: false),
+                        My0216AdditionalInformationIsAbsentFromTheRawValueTwentyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0215AdditionalInformationIsAbsentFromTheRawValueTwentyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0214AdditionalInformationIsAbsentFromTheRawValueTwentyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0213AdditionalInformationIsAbsentFromTheRawValueTwentyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0212AdditionalInformationIsAbsentFromTheRawValueTwentyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0211AdditionalInformationIsAbsentFromTheRawValueTwentySix = c.Boolean(nullable: false, defaultValue: false),
+                        My0210AdditionalInformationIsAbsentFromTheRawValueTwentySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0209AdditionalInformationIsAbsentFromTheRawValueTwentyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0208AdditionalInformationIsAbsentFromTheRawValueTwentyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0207AdditionalInformationIsAbsentFromTheRawValueThirty = c.Boolean(nullable: false, defaultValue: false),
+                        My0206AdditionalInformationIsAbsentFromTheRawValueThirtyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0205AdditionalInformationIsAbsentFromTheRawValueThirtyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0204AdditionalInformationIsAbsentFromTheRawValueThirtyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0203AdditionalInformationIsAbsentFromTheRawValueThirtyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0202AdditionalInformationIsAbsentFromTheRawValueThirtyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0201AdditionalInformationIsAbsentFromTheRawValueThirtySix = c.Boolean(nullable: false, defaultValue: false),
+                        My0200AdditionalInformationIsAbsentFromTheRawValueThirtySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0199AdditionalInformationIsAbsentFromTheRawValueThirtyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0198AdditionalInformationIsAbsentFromTheRawValueThirtyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0197AdditionalInformationIsAbsentFromTheRawValueForty = c.Boolean(nullable: false, defaultValue: false),
+                        My0196AdditionalInformationIsAbsentFromTheRawValueFortyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0195AdditionalInformationIsAbsentFromTheRawValueFortyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0194AdditionalInformationIsAbsentFromTheRawValueFortyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0193AdditionalInformationIsAbsentFromTheRawValueFortyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0192AdditionalInformationIsAbsentFromTheRawValueFortyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0191AdditionalInformationIsAbsentFromTheRawValueFortySix = c.Boolean(nullable: false, defaultValue: false),
+                        My0190AdditionalInformationIsAbsentFromTheRawValueFortySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0189AdditionalInformationIsAbsentFromTheRawValueFortyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0188AdditionalInformationIsAbsentFromTheRawValueFortyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0187AdditionalInformationIsAbsentFromTheRawValueFifty = c.Boolean(nullable: false, defaultValue: false),
+                        My0186AdditionalInformationIsAbsentFromTheRawValueFiftyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0185AdditionalInformationIsAbsentFromTheRawValueFiftyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0184AdditionalInformationIsAbsentFromTheRawValueFiftyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0183AdditionalInformationIsAbsentFromTheRawValueFiftyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0182AdditionalInformationIsAbsentFromTheRawValueFiftyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0181AdditionalInformationIsAbsentFromTheRawValueFiftySix = c.Boolean(nullable: false, defaultValue: false),
+                        My0180AdditionalInformationIsAbsentFromTheRawValueFiftySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0179AdditionalInformationIsAbsentFromTheRawValueFiftyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0178AdditionalInformationIsAbsentFromTheRawValueFiftyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0177AdditionalInformationIsAbsentFromTheRawValueSixty = c.Boolean(nullable: false, defaultValue: false),
+                        My0176AdditionalInformationIsAbsentFromTheRawValueSixtyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0175AdditionalInformationIsAbsentFromTheRawValueSixtyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0174AdditionalInformationIsAbsentFromTheRawValueSixtyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0173AdditionalInformationIsAbsentFromTheRawValueSixtyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0172AdditionalInformationIsAbsentFromTheRawValueSixtyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0171AdditionalInformationIsAbsentFromTheRawValueSixtySix = c.Boolean(nullable: false, defaultValue: false),
+                        My0170AdditionalInformationIsAbsentFromTheRawValueSixtySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0169AdditionalInformationIsAbsentFromTheRawValueSixtyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0168AdditionalInformationIsAbsentFromTheRawValueSixtyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0167AdditionalInformationIsAbsentFromTheRawValueSeventy = c.Boolean(nullable: false, defaultValue: false),
+                        My0166AdditionalInformationIsAbsentFromTheRawValueSeventyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0165AdditionalInformationIsAbsentFromTheRawValueSeventyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0164AdditionalInformationIsAbsentFromTheRawValueSeventyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0163AdditionalInformationIsAbsentFromTheRawValueSeventyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0162AdditionalInformationIsAbsentFromTheRawValueSeventyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0161AdditionalInformationIsAbsentFromTheRawValueSeventySix = c.Boolean(nullable: false, defaultValue: false),
+                        My0160AdditionalInformationIsAbsentFromTheRawValueSeventySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0159AdditionalInformationIsAbsentFromTheRawValueSeventyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0158AdditionalInformationIsAbsentFromTheRawValueSeventyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0157AdditionalInformationIsAbsentFromTheRawValueEighty = c.Boolean(nullable: false, defaultValue: false),
+                        My0156AdditionalInformationIsAbsentFromTheRawValueEightyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0155AdditionalInformationIsAbsentFromTheRawValueEightyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0154AdditionalInformationIsAbsentFromTheRawValueEightyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0153AdditionalInformationIsAbsentFromTheRawValueEightyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0152AdditionalInformationIsAbsentFromTheRawValueEightyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0151AdditionalInformationIsAbsentFromTheRawValueEightySix = c.Boolean(nullable: false, defaultValue: false),
+                        My0150AdditionalInformationIsAbsentFromTheRawValueEightySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0149AdditionalInformationIsAbsentFromTheRawValueEightyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0148AdditionalInformationIsAbsentFromTheRawValueEightyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0147AdditionalInformationIsAbsentFromTheRawValueNinety = c.Boolean(nullable: false, defaultValue: false),
+                        My0146AdditionalInformationIsAbsentFromTheRawValueNinetyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0145AdditionalInformationIsAbsentFromTheRawValueNinetyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0144AdditionalInformationIsAbsentFromTheRawValueNinetyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0143AdditionalInformationIsAbsentFromTheRawValueNinetyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0142AdditionalInformationIsAbsentFromTheRawValueNinetyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0141AdditionalInformationIsAbsentFromTheRawValueNinetySix = c.Boolean(nullable: false, defaultValue: false),
+                        My0140AdditionalInformationIsAbsentFromTheRawValueNinetySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0139AdditionalInformationIsAbsentFromTheRawValueNinetyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0138AdditionalInformationIsAbsentFromTheRawValueNinetyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0137AdditionalInformationIsAbsentFromTheRawValueOneHundred = c.Boolean(nullable: false, defaultValue: false),
+                        My0136AdditionalInformationIsAbsentFromTheRawValueOneHundredOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0135AdditionalInformationIsAbsentFromTheRawValueOneHundredTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0134AdditionalInformationIsAbsentFromTheRawValueOneHundredThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0133AdditionalInformationIsAbsentFromTheRawValueOneHundredFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0132AdditionalInformationIsAbsentFromTheRawValueOneHundredFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0131AdditionalInformationIsAbsentFromTheRawValueOneHundredSix = c.Boolean(nullable: false, defaultValue: false),
+                        My0130AdditionalInformationIsAbsentFromTheRawValueOneHundredSeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0129AdditionalInformationIsAbsentFromTheRawValueOneHundredEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0128AdditionalInformationIsAbsentFromTheRawValueOneHundredNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0127AdditionalInformationIsAbsentFromTheRawValueOneHundredEleven = c.Boolean(nullable: false, defaultValue: false),
+                        My0126AdditionalInformationIsAbsentFromTheRawValueOneHundredTwelve = c.Boolean(nullable: false, defaultValue: false),
+                        My0125AdditionalInformationIsAbsentFromTheRawValueOneHundredThirteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0124AdditionalInformationIsAbsentFromTheRawValueOneHundredFourteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0123AdditionalInformationIsAbsentFromTheRawValueOneHundredFifteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0122AdditionalInformationIsAbsentFromTheRawValueOneHundredSixteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0121AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventeen = c.Boolean(nullable: false, defaultValue: false),
+                        My0120AdditionalInformationIsAbsentFromTheRawValueOneHundredEighteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0119AdditionalInformationIsAbsentFromTheRawValueOneHundredNineteen = c.Boolean(nullable: false, defaultValue: false),
+                        My0118AdditionalInformationIsAbsentFromTheRawValueOneHundredTwenty = c.Boolean(nullable: false, defaultValue: false),
+                        My0117EquivalentConventionalScreenSeverValueOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0116AdditionalInformationIsAbsentFromTheRawValueOneHundredTwentyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0115AdditionalInformationIsAbsentFromTheRawValueOneHundredTwentyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0114AdditionalInformationIsAbsentFromTheRawValueOneHundredTwentyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0113AdditionalInformationIsAbsentFromTheRawValueOneHundredTwentyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0112AdditionalInformationIsAbsentFromTheRawValueOneHundredTwentyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0111AdditionalInformationIsAbsentFromTheRawValueOneHundredTwentySix = c.Boolean(nullable: false, defaultValue: false),
+                        My0110AdditionalInformationIsAbsentFromTheRawValueOneHundredTwentySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My0109AdditionalInformationIsAbsentFromTheRawValueOneHundredTwentyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My0108AdditionalInformationIsAbsentFromTheRawValueOneHundredTwentyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My0107AdditionalInformationIsAbsentFromTheRawValueOneHundredThirty = c.Boolean(nullable: false, defaultValue: false),
+                        My0106AdditionalInformationIsAbsentFromTheRawValueOneHundredThirtyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My0105AdditionalInformationIsAbsentFromTheRawValueOneHundredThirtyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My0104AdditionalInformationIsAbsentFromTheRawValueOneHundredThirtyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My0103AdditionalInformationIsAbsentFromTheRawValueOneHundredThirtyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My0102AdditionalInformationIsAbsentFromTheRawValueOneHundredThirtyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My0101AdditionalInformationIsAbsentFromTheRawValueOneHundredThirtySix = c.Boolean(nullable: false, defaultValue: false),
+                        My0100AdditionalInformationIsAbsentFromTheRawValueOneHundredThirtySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My099AdditionalInformationIsAbsentFromTheRawValueOneHundredThirtyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My098AdditionalInformationIsAbsentFromTheRawValueOneHundredThirtyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My097AdditionalInformationIsAbsentFromTheRawValueOneHundredForty = c.Boolean(nullable: false, defaultValue: false),
+                        My096AdditionalInformationIsAbsentFromTheRawValueOneHundredFortyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My095AdditionalInformationIsAbsentFromTheRawValueOneHundredFortyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My094AdditionalInformationIsAbsentFromTheRawValueOneHundredFortyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My093AdditionalInformationIsAbsentFromTheRawValueOneHundredFortyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My092AdditionalInformationIsAbsentFromTheRawValueOneHundredFortyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My091AdditionalInformationIsAbsentFromTheRawValueOneHundredFortySix = c.Boolean(nullable: false, defaultValue: false),
+                        My090AdditionalInformationIsAbsentFromTheRawValueOneHundredFortySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My089AdditionalInformationIsAbsentFromTheRawValueOneHundredFortyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My088AdditionalInformationIsAbsentFromTheRawValueOneHundredFortyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My087AdditionalInformationIsAbsentFromTheRawValueOneHundredFifty = c.Boolean(nullable: false, defaultValue: false),
+                        My086AdditionalInformationIsAbsentFromTheRawValueOneHundredFiftyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My085AdditionalInformationIsAbsentFromTheRawValueOneHundredFiftyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My084AdditionalInformationIsAbsentFromTheRawValueOneHundredFiftyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My083AdditionalInformationIsAbsentFromTheRawValueOneHundredFiftyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My082AdditionalInformationIsAbsentFromTheRawValueOneHundredFiftyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My081AdditionalInformationIsAbsentFromTheRawValueOneHundredFiftySix = c.Boolean(nullable: false, defaultValue: false),
+                        My080AdditionalInformationIsAbsentFromTheRawValueOneHundredFiftySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My079AdditionalInformationIsAbsentFromTheRawValueOneHundredFiftyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My078AdditionalInformationIsAbsentFromTheRawValueOneHundredFiftyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My077AdditionalInformationIsAbsentFromTheRawValueOneHundredSixty = c.Boolean(nullable: false, defaultValue: false),
+                        My076AdditionalInformationIsAbsentFromTheRawValueOneHundredSixtyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My075AdditionalInformationIsAbsentFromTheRawValueOneHundredSixtyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My074AdditionalInformationIsAbsentFromTheRawValueOneHundredSixtyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My073AdditionalInformationIsAbsentFromTheRawValueOneHundredSixtyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My072AdditionalInformationIsAbsentFromTheRawValueOneHundredSixtyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My071AdditionalInformationIsAbsentFromTheRawValueOneHundredSixtySix = c.Boolean(nullable: false, defaultValue: false),
+                        My070AdditionalInformationIsAbsentFromTheRawValueOneHundredSixtySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My069AdditionalInformationIsAbsentFromTheRawValueOneHundredSixtyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My068AdditionalInformationIsAbsentFromTheRawValueOneHundredSixtyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My067AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventy = c.Boolean(nullable: false, defaultValue: false),
+                        My066AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My065AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My064AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My063AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My062AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My061AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventySix = c.Boolean(nullable: false, defaultValue: false),
+                        My060AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My059AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My058AdditionalInformationIsAbsentFromTheRawValueOneHundredSeventyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My057AdditionalInformationIsAbsentFromTheRawValueOneHundredEighty = c.Boolean(nullable: false, defaultValue: false),
+                        My056AdditionalInformationIsAbsentFromTheRawValueOneHundredEightyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My055AdditionalInformationIsAbsentFromTheRawValueOneHundredEightyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My054AdditionalInformationIsAbsentFromTheRawValueOneHundredEightyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My053AdditionalInformationIsAbsentFromTheRawValueOneHundredEightyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My052AdditionalInformationIsAbsentFromTheRawValueOneHundredEightyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My051AdditionalInformationIsAbsentFromTheRawValueOneHundredEightySix = c.Boolean(nullable: false, defaultValue: false),
+                        My050AdditionalInformationIsAbsentFromTheRawValueOneHundredEightySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My049AdditionalInformationIsAbsentFromTheRawValueOneHundredEightyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My048AdditionalInformationIsAbsentFromTheRawValueOneHundredEightyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My047AdditionalInformationIsAbsentFromTheRawValueOneHundredNinety = c.Boolean(nullable: false, defaultValue: false),
+                        My046AdditionalInformationIsAbsentFromTheRawValueOneHundredNinetyOne = c.Boolean(nullable: false, defaultValue: false),
+                        My045AdditionalInformationIsAbsentFromTheRawValueOneHundredNinetyTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My044AdditionalInformationIsAbsentFromTheRawValueOneHundredNinetyThree = c.Boolean(nullable: false, defaultValue: false),
+                        My043AdditionalInformationIsAbsentFromTheRawValueOneHundredNinetyFour = c.Boolean(nullable: false, defaultValue: false),
+                        My042AdditionalInformationIsAbsentFromTheRawValueOneHundredNinetyFive = c.Boolean(nullable: false, defaultValue: false),
+                        My041AdditionalInformationIsAbsentFromTheRawValueOneHundredNinetySix = c.Boolean(nullable: false, defaultValue: false),
+                        My040AdditionalInformationIsAbsentFromTheRawValueOneHundredNinetySeven = c.Boolean(nullable: false, defaultValue: false),
+                        My039AdditionalInformationIsAbsentFromTheRawValueOneHundredNinetyEight = c.Boolean(nullable: false, defaultValue: false),
+                        My038AdditionalInformationIsAbsentFromTheRawValueOneHundredNinetyNine = c.Boolean(nullable: false, defaultValue: false),
+                        My037AdditionalInformationIsAbsentFromTheRawValueTwoHundred = c.Boolean(nullable: false, defaultValue: false),
+                        My036AdditionalInformationIsAbsentFromTheRawValueTwoHundredOne = c.Boolean(nullable: false, defaultValue: false),
+                        My035AdditionalInformationIsAbsentFromTheRawValueTwoHundredTwo = c.Boolean(nullable: false, defaultValue: false),
+                        My034AdditionalInformationIsAbsentFromTheRawValueTwoHundredThree = c.Boolean(nullable: false, defaultValue: false),
+                        My033AdditionalInformationIsAbsentFromTheRawValueTwoHundredFour = c.Boolean(nullable: false, defaultValue: false),
+                        My032AdditionalInformationIsAbsentFromTheRawValueTwoHundredFive = c.Boolean(nullable: false, defaultValue: false),
+                        My031AdditionalInformationIsAbsentFromTheRawValueTwoHundredSix = c.Boolean(nullable: false, defaultValue: false),
+                        My030AdditionalInformationIsAbsentFromTheRawValueTwoHundredSeven = c.Boolean(nullable: false, defaultValue: false),
+                        CaseId = c.Int(nullable: false),
+                        EzUId = c.String(nullable: false),
+                        EzCreatedDate = c.DateTime(nullable: false),
+                        EzState = c.Int(nullable: false, defaultValue: 3),
+                        EzCreatedBid = c.String(nullable: false),
+                        EzStateReason = c.String(),
+                        EzRowDescriptor = c.String(nullable: false),
+                        EzStateModifiedDate = c.DateTime(),
+                        EzUDate = c.DateTime(),
+                        SyncState = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id);
+            
+            // IsEvaluationPassed and IsFianl both default to false, so a new row starts as not
+            // passed and not final. CaseDiagnosticMethodQualityAssuranceNiceyOverId is required
+            // and holds the Id of a checklist row. Nothing in this schema checks that the
+            // checklist row exists.
+            CreateTable(
+                "CaseDiagnosticMethodQualityAssurances",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        IsEvaluationPassed = c.Boolean(nullable: false, defaultValue: false),
+                        IsFianl = c.Boolean(nullable: false, defaultValue: false),
+                        CaseDiagnosticMethodQualityAssuranceNiceyOverId = c.Int(nullable: false),
+                        CaseId = c.Int(nullable: false),
+                        EzUId = c.String(nullable: false),
+                        EzCreatedDate = c.DateTime(nullable: false),
+                        EzState = c.Int(nullable: false, defaultValue: 3),
+                        EzCreatedBid = c.String(nullable: false),
+                        EzStateReason = c.String(),
+                        EzRowDescriptor = c.String(nullable: false),
+                        EzStateModifiedDate = c.DateTime(),
+                        EzUDate = c.DateTime(),
+                        SyncState = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id);
+            
+            // This holds only a comment per case along with the audit block.
+            // CaseDiagnosticMethodProcessings refers to its rows through
+            // CaseDiagnosticQaVendorEquipmentId.
+            CreateTable(
+                "CaseDiagnosticMethodQaVendorEquipments",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        Comment = c.String(),
+                        CaseId = c.Int(nullable: false),
+                        EzUId = c.String(nullable: false),
+                        EzCreatedDate = c.DateTime(nullable: false),
+                        EzState = c.Int(nullable: false, defaultValue: 3),
+                        EzCreatedBid = c.String(nullable: false),
+                        EzStateReason = c.String(),
+                        EzRowDescriptor = c.String(nullable: false),
+                        EzStateModifiedDate = c.DateTime(),
+                        EzUDate = c.DateTime(),
+                        SyncState = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id);
+            
+            // These finding flags largely parallel the AtLeastOneImpression* flags, but several
+            // names differ in spelling or wording. A mapping between the two tables cannot be
+            // built by swapping the prefix alone. Every flag is required and defaults to false.
+            // CaseDiagnosticMethodQualityAssuranceNiceyOverId is required and unconstrained, as in
+            // the quality assurance table.
+            CreateTable(
+                "CaseDiagnosticRenderings",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        doesRenderingIndicateRemoteSensingIndicator = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicCalcification = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicDuctGaps = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicXRayPipeAppearance = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicFocal = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicDiffuse = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicStellateLesion = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicCircumscribedMass = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicObscuredMass = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicHighDensityMass = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicIndistinctMass = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographicSpiculatedMass = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyFocalAssymetricDensity = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyGlobalAssymetry = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyDevelopingAsymmetry = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyActionableNodularDensity = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyNonActionableNodularDensity = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyArchitecturalDistortion = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyDensity = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyMarginNotCircumscribed = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographySkinRetraction = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographySkinThickening = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyDifferentialDiagnosis = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyLymphNodeIncrease = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyNippleRetraction = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyCalcificationCluster = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyPlausible = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyRegional = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyNothingUnusual = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyNippleDischarge = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyBloodyNippleDischarge = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyBenign = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyBenignNoIncr = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyAmorphicCalcifications = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyFindingNotReportedInvoked = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyFindingCouldNotBeRelocated = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographyDensities = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMammographySkinFoldNeedsClarification = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicatePhysiologicChange = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundComplicated = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundSimple = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundSolidMass = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundHypoechoicMass = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundIsoechoicMass = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundHyperechoicMass = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundAlsoSupportedMass = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundAlsoSupportedMassNo = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicatesUltraSoundImpl = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundDuctal = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundDoesNotSuggest = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundAxilliaryNode = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUltraSoundNormalNode = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateIncreasedUptake = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUptakeNonPathological = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUptakeMammaryOrAxillaryLymphNodesNotAccumulated = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUptakeAxillaryForMammographySignificantAccumulationOfLymphNodes = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateUptakeDiagnosticMethodNotPerformedInIncreasedUptake = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateRapidTumorGrowth = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateImplantRotation = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateImplantReactionUnwell = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateContralateralUltrasoundChanges = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateAxillaryRegionUltrasoundChanges = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateAxillaryRegionPathologicalLymphNodes = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateMagnification = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateTrimLineGlands = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateContrasdtFindings = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateArea = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateNonHomogeneous = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicateNonStandardAntagonisation = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicatePotential = c.Boolean(nullable: false, defaultValue: false),
+                        doesRenderingIndicatePathological = c.Boolean(nullable: false, defaultValue: false),
+                        CaseDiagnosticMethodQualityAssuranceNiceyOverId = c.Int(nullable: false),
+                        CaseId = c.Int(nullable: false),
+                        EzUId = c.String(nullable: false),
+                        EzCreatedDate = c.DateTime(nullable: false),
+                        EzState = c.Int(nullable: false, defaultValue: 3),
+                        EzCreatedBid = c.String(nullable: false),
+                        EzStateReason = c.String(),
+                        EzRowDescriptor = c.String(nullable: false),
+                        EzStateModifiedDate = c.DateTime(),
+                        EzUDate = c.DateTime(),
+                        SyncState = c.Int(),
+                    })
+                .PrimaryKey(t => t.Id);
+            
+        }
+        
+        /// <summary>
+        /// Drops every table created in Up, and all rows in them are lost; nothing is copied aside
+        /// first.
+        /// </summary>
+        public override void Down()
+        {
+            // Tables are dropped in the reverse of their creation order. No foreign keys exist
+            // between them now, so the order does not matter yet. Keeping it reversed means that
+            // once keys are added, a referencing table is always removed before the table it
+            // points at.
+            DropTable("CaseDiagnosticRenderings");
+            DropTable("CaseDiagnosticMethodQaVendorEquipments");
+            DropTable("CaseDiagnosticMethodQualityAssurances");
+            DropTable("CaseDiagnosticMethodQualityAssuranceNiceyOvers");
+            DropTable("CaseDiagnosticMethodProcessings");
+            DropTable("CaseDiagnosticMethodParams");
+            DropTable("CaseDiagnosticImpressions");
+        }
+    }
+}

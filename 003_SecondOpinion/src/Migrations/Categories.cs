@@ -1,0 +1,35 @@
+namespace SecondOpinion.Migrations
+{
+    using System;
+    using System.Data.Entity.Migrations;
+    
+    public partial class Categories : DbMigration
+    {
+        public override void Up()
+        {
+            // Category_CategoryID optionally points at another row of this same table, which lets
+            // categories nest; null marks a top-level category, and the index serves lookups of a
+            // category's children.
+            CreateTable(
+                "Category",
+                c => new
+                    {
+                        CategoryID = c.Int(nullable: false, identity: true),
+                        Name = c.String(nullable: false),
+                        Description = c.String(nullable: false),
+                        Category_CategoryID = c.Int(),
+                    })
+                .PrimaryKey(t => t.CategoryID)
+                .ForeignKey("Category", t => t.Category_CategoryID)
+                .Index(t => t.Category_CategoryID);
+            
+        }
+        
+        public override void Down()
+        {
+            DropIndex("Category", new[] { "Category_CategoryID" });
+            DropForeignKey("Category", "Category_CategoryID", "Category");
+            DropTable("Category");
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace SecondOpinion.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+
+    [GeneratedCode("EntityFramework.Migrations", "6.1.0-30610")]
+    public sealed partial class HeightToPatient : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(HeightToPatient));
+
+        string IMigrationMetadata.Id
+        {
+            get { return "201404102153130_HeightToPatient"; }
+        }
+
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

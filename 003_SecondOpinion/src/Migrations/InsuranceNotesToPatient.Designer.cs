@@ -1,0 +1,31 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Builders;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Data.Entity.Migrations.Model;
+using System.Resources;
+
+namespace SecondOpinion.Migrations
+{
+    public sealed partial class InsuranceNotesToPatient : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(InsuranceNotesToPatient));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201603221749493_InsuranceNotesToPatient"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace SecondOpinion.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.5.1")]
+    public sealed partial class MAIDClinicalNote : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(MAIDClinicalNote));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202511132248477_MAIDClinicalNote"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace SecondOpinion.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class PreOpQDraftable : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(PreOpQDraftable));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202205031836071_PreOpQDraftable"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

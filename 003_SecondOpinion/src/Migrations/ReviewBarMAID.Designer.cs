@@ -1,0 +1,27 @@
+namespace SecondOpinion.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class ReviewBarMAID : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(ReviewBarMAID));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202209272045330_ReviewBarMAID"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+namespace SecondOpinion.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Builders;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Data.Entity.Migrations.Model;
+    using System.Data.Entity.Migrations.Utilities;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "5.0.0")]
+    public sealed partial class ReviewBarPrimaryMD : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(ReviewBarPrimaryMD));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201408221957091_ReviewBarPrimaryMD"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

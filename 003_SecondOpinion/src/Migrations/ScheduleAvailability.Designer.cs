@@ -1,0 +1,24 @@
+namespace SecondOpinion.Migrations {
+    using Microsoft.AspNet.Identity;
+    using Microsoft.AspNet.Identity.EntityFramework;
+    using System.CodeDom.Compiler;
+    using System.ComponentModel.DataAnnotations;
+    using System.Data.Entity;
+    using System.Data.Entity.Core.Metadata.Edm;
+    using System.Data.Entity.Infrastructure;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Data.Entity.ModelConfiguration;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class ScheduleAvailability : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(ScheduleAvailability));
+
+        string IMigrationMetadata.Id { get { return "201601251936378_ScheduleAvailability"; } }
+
+        string IMigrationMetadata.Source { get { return null; } }
+
+        string IMigrationMetadata.Target { get { return Resources.GetString("Target"); } }
+    }
+}

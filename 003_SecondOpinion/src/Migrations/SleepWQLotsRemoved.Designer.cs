@@ -1,0 +1,28 @@
+namespace SecondOpinion.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class SleepWQLotsRemoved : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(SleepWQLotsRemoved));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202207122218237_SleepWQLotsRemoved"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace SecondOpinion.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class Within6Feet : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Within6Feet));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202201152020539_Within6Feet"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

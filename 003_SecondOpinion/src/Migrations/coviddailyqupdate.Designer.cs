@@ -1,0 +1,28 @@
+namespace SecondOpinion.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class coviddailyqupdate : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(coviddailyqupdate));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202102092131274_coviddailyqupdate"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace SecondOpinion.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class docTypeIsDraftable : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(docTypeIsDraftable));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202106172131520_docTypeIsDraftable"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

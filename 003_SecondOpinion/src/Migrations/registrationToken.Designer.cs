@@ -1,0 +1,28 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Resources;
+
+namespace SecondOpinion.Migrations
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class registrationToken : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(registrationToken));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202008261720523_registrationToken"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

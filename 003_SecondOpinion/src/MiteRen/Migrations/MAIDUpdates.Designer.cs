@@ -1,0 +1,28 @@
+namespace MiteRen.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class MAIDUpdates : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(MAIDUpdates));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202210201857503_MAIDUpdates"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

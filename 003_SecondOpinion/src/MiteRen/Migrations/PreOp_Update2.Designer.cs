@@ -1,0 +1,23 @@
+namespace MiteRen.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class PreOp_Update2 : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(PreOp_Update2));
+        
+        string IMigrationMetadata.Id {
+            get { return "202208172256472_PreOp_Update2"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace MiteRen.Migrations
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class VitalsErroredDate : DbMigration
+    {
+        public override void Up()
+        {
+            AddColumn("dbo.vital", "ErroredDate", c => c.Boolean(nullable: false));
+        }
+        
+        public override void Down()
+        {
+            DropColumn("dbo.vital", "ErroredDate");
+        }
+    }
+}

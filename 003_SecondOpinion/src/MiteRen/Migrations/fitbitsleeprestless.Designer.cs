@@ -1,0 +1,23 @@
+namespace MiteRen.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class fitbitsleeprestless : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(fitbitsleeprestless));
+        
+        string IMigrationMetadata.Id {
+            get { return "202110291823163_fitbitsleeprestless"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

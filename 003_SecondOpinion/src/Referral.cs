@@ -1,0 +1,64 @@
+using System;
+using System.Data.Entity;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Web;
+
+namespace SecondOpinion
+{
+    /// <summary>
+    /// Serialization covers the whole object graph reachable from the navigation properties, not
+    /// only the scalar columns.
+    /// </summary>
+    [Serializable]
+    [Table("referral")]
+    public class Referral
+    {
+        /// <summary>
+        /// Collections start empty so a new referral can take children through Add without null
+        /// checks.
+        /// </summary>
+        public Referral()
+        {
+            this.Documents = new HashSet<Document>();
+            this.Comments = new HashSet<Comment>();
+            this.Doctors = new HashSet<Doctor>();
+            this.Shares = new HashSet<Share>();
+            this.Consultations = new HashSet<Consultation>();
+        }
+        [Key]
+        public int ReferralID { get; set; }
+        public string SecondaryID { get; set; }
+        public string Summary { get; set; }
+        public int Urgency { get; set; }
+        public string Body { get; set; }
+        public bool Locked { get; set; }
+        public int LockedBy { get; set; }
+        public string SODCRC { get; set; }
+        public string ClinicLocation { get; set; }
+        public string invoiceNumber { get; set; }
+        public bool Ready { get; set; }
+        public bool Complete { get; set; }
+        public bool isPublic { get; set; }
+        public bool isPublicViewable { get; set; }
+        public int OEMREncounterID { get; set; }
+        public DateTime CreatedDt { get; set; }
+        public DateTime UpdatedDt { get; set; }
+        public string PostID { get; set; }
+        public virtual Patient Patient { get; set; }
+        public virtual Specialty Specialty { get; set; }
+        /// <summary>
+        /// Specialty and SubSpecialty point at the same entity type, so the referral table holds
+        /// two separate specialty references.
+        /// </summary>
+        public virtual Specialty SubSpecialty { get; set; }
+        public virtual User Author { get; set; }
+        public virtual ICollection<Document> Documents { get; set; }
+        public virtual ICollection<Comment> Comments { get; set; }
+        public virtual ICollection<Doctor> Doctors { get; set; }
+        public virtual ICollection<Share> Shares { get; set; }
+        public virtual ICollection<Consultation> Consultations { get; set; }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace SecondOpinion.bStrap.patientPortal
+{
+    public partial class ResourcesDecision
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SecondOpinion.bStrap2
+{
+    public partial class helpdisclaimer
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+namespace SecondOpinion.test.cornerstoneTest.newestAnns
+{
+    public partial class tAnn : System.Web.UI.Page
+    {
+        /// <summary>
+        /// Empty handler, so the page serves only its markup.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+
+    }
+}

@@ -1,0 +1,6 @@
+namespace SecondOpinion.ws
+{
+    public class UtilityClass
+    {
+    }
+}

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Web.UI;
+using System.Linq;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Text;
+using System.Text.RegularExpressions;
+using SecondOpinion;
+using System.Data.Entity.Infrastructure;
+
+namespace DalneTra {
+    public partial class GenitalExamAssess: SOBaseUserControl {
+        protected void Page_Load(object sender, EventArgs e) {
+            ((_default)this.Page).EditModeChanged += new EventHandler(EditModeChanged);
+        }
+        protected void EditModeChanged(object sender, EventArgs e) {
+            // Hide/display panled depending on mode
+            changeViewPanels();
+        }
+        // Hide/display panels depending on mode
+        private void changeViewPanels()
+        {
+            pnlEdit.Visible = InEditMode;
+            pnlRead.Visible = !InEditMode;
+        }
+        /// <summary>
+        /// Build comma delimited line of selected options example:"Normal,Edema,Effusion"
+        /// </summary>
+        /// <param name="checkBoxes">List of checkboxes</param>
+        /// <returns></returns>
+        private string buildLabelForCheckBoxes(List<CheckBox> checkBoxes)
+        {
+            StringBuilder b = new StringBuilder();
+
+            foreach (CheckBox c in checkBoxes)
+            {
+                if (c.Checked)
+                {
+                    b.Append(String.Format("{0}, ", c.Text));
+                }
+            }
+            string str = b.ToString();
+
+            return str.TrimEnd(' ').TrimEnd(',');
+        }
+        /// <summary>
+        /// Load data from database if document exist, otherwise set default editor text
+        /// </summary>
+        public void load()
+        {
+            GenitalExamAssessment customComment = null;
+            bool HasComment = false;
+            string CustomComment = "";
+
+            if (Document != null)
+            {
+                #region " Load comment from database if exist otherwise set default editor text "
+                customComment = null;
+
+                using (UnitOfWorkScope scope = new UnitOfWorkScope())
+                { customComment = scope.DbContext.GenitalExamAssessments.Where(e => e.DocumentID == Document.DocumentID).FirstOrDefault(); }
+
+                if (customComment != null)
+                {
+                    HasComment = true;
+                    CustomComment = customComment.QAComment;
+                    lblGenExAssess.Text = txtGenExamAssessBody.Text = customComment.GenExAsses;
+                }
+                else
+                {
+                    txtGenExamAssessBody.Text = "<font face=\"verdana\" size=\"3\">";
+                }
+                #endregion
+            }
+            if (HasComment)
+            {
+                // Document Comment
+                lblQA.Text = txtQA.Text = CustomComment;
+            }
+
+            // Hide/display panels depending on mode
+            EditModeChanged(new object(), new EventArgs());
+
+            int siteId = site.SiteID;
+            if (siteId == 0)
+            {
+                siteId = ((_default)this.Page).selectedSiteId;
+            }
+            setRestrictions(siteId, "Other", "");
+        }
+        /// <summary>
+        /// Prepares and saves data to database
+        /// </summary>
+        /// <returns>true if saved successful</returns>
+        public bool submit()
+        {
+            int documentID = Document.DocumentID;
+            GenitalExamAssessment docComment = null;
+            if (documentID > 0)
+            {
+                using (UnitOfWorkScope scope = new UnitOfWorkScope())
+                {
+                    docComment = scope.DbContext.GenitalExamAssessments
+                        .Where(e => e.DocumentID == documentID)
+                        .FirstOrDefault();
+
+                    if (docComment == null)
+                    {
+                        docComment = scope.DbContext.Create<GenitalExamAssessment>();
+                        docComment.DocumentID = documentID;
+                        scope.DbContext.Add<GenitalExamAssessment>(docComment);
+                    }
+
+                    docComment.GenExAsses = string.IsNullOrEmpty(txtGenExamAssessBody.Text)? txtGenExamAssessBody.Text : Regex.Replace(txtGenExamAssessBody.Text,@"(id=(""(.*?)""|'(.*?)')|class=(""(.*?)""|'(.*?)'))","");
+
+                    scope.SaveChanges();
+                }
+            }
+
+            return true;
+        }
+
+        public void setRestrictions(int siteId, string templateType, string specialtyID, bool showMyTemplates = true)
+        {
+
+
+
+
+            if (specialtyID == "")
+            {
+                var specialtyName = "Forensic";
+
+                using (UnitOfWorkScope scope = new UnitOfWorkScope())
+                {
+                    specialtyID = scope.DbContext.Specialties.Where(x => x.Name == specialtyName).Select(x => x.SpecialtyID).FirstOrDefault().ToString();
+                }
+            }
+
+            string showMyTemplatesString = "1";
+            if (!showMyTemplates)
+            {
+                showMyTemplatesString = "0";
+
+                //hide add template button
+                hrefGenExamAssessSaveTemplate.Style.Add("display", "none");
+            }
+
+            // Save Template
+            hrefGenExamAssessSaveTemplate.Attributes.Add("href", ResolveUrl("~/template.aspx?parentId=1&data=1&specialtyID=" + specialtyID));
+
+            // Select from templates
+            hrefGenExamAssessSelectFromTemplates.Attributes.Add("href", ResolveUrl("~/DynamicSelectFromTemplates.aspx?siteID=" + siteId.ToString() + "&templateType=" + templateType + "&specialtyID="+ specialtyID+"&showMyTemplates="+ showMyTemplatesString));
+        }
+        private bool InEditMode
+        {
+            get
+            {
+                return FormBasePage.InEditMode;
+            }
+        }
+        private Document Document
+        {
+            get
+            {
+                return FormBasePage.Document;
+            }
+            set
+            {
+                FormBasePage.Document = value;
+            }
+        }
+        private Site site
+        {
+            get
+            {
+                if (Session["site"] == null)
+                {
+                    Session["site"] = new Site();
+                }
+                return (Site)Session["site"];
+            }
+            set
+            {
+                Session["site"] = value;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,23 @@
+namespace DalneTra.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class NAASwabNew : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(NAASwabNew));
+        
+        string IMigrationMetadata.Id {
+            get { return "201812102147390_NAASwabNew"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

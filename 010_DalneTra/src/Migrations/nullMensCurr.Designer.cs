@@ -1,0 +1,28 @@
+namespace DalneTra.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
+    public sealed partial class nullMensCurr : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(nullMensCurr));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202105032336567_nullMensCurr"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace DalneTra.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class serologyNew : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(serologyNew));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201812102128483_serologyNew"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace DalneTra.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class topaz : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(topaz));
+        
+        string IMigrationMetadata.Id {
+            get { return "201810252036579_topaz"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace DalneTra
+{
+    public partial class PrintDischargeInfo
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Label lblPatientName;
+        protected global::System.Web.UI.WebControls.Label lblVisibleID;
+        protected global::System.Web.UI.WebControls.Label lblDateOfBirth;
+        protected global::System.Web.UI.WebControls.Label lblGender;
+        protected global::System.Web.UI.WebControls.Label lblAddress;
+        protected global::System.Web.UI.WebControls.Label lblCity;
+        protected global::System.Web.UI.WebControls.Label lblState;
+        protected global::System.Web.UI.WebControls.Label lblZip;
+        protected global::System.Web.UI.WebControls.Label lblPhone;
+        protected global::System.Web.UI.WebControls.Label lblPhone2;
+        protected global::System.Web.UI.WebControls.Label lblDisplayTemplate;
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+
+namespace DalneTra
+{
+	public partial class SelTemplateControl : SecondOpinion.SOBaseUserControl
+	{
+		public class TemplateSelectedEventArgs
+		{
+			public SecondOpinion.Template Template;
+		}
+		public delegate void TemplateSelectedEventHandler(object sender, TemplateSelectedEventArgs e);
+		public event TemplateSelectedEventHandler TemplateSelected;
+
+		SecondOpinion.Site site
+		{
+			get
+			{
+				if (Session["site"] == null)
+					Session["site"] = new SecondOpinion.Site();
+				return (SecondOpinion.Site)Session["site"];
+			}
+			set
+			{
+				Session["site"] = value;
+			}
+		}
+
+		public void setRestrictions(SecondOpinion.Site site, string templateType, string specialtyID, bool showMyTemplates = true)
+		{
+			string hiddenHrefAttribute = "1";
+			if (!showMyTemplates)
+			{
+				hiddenHrefAttribute = "0";
+				//hide plus button
+				hrefSaveTemplate.Style.Add("display", "none");
+			}
+
+			this.site = site;
+			hrefSaveTemplate.Attributes.Add("href", ResolveUrl("~/template.aspx?parentId=" + site.SiteID.ToString() + "&data=1"));
+			if (templateType == "Referral")
+			{
+				hrefSelectFromTemplates.Attributes.Add("href", ResolveUrl("~/selectFromTemplates.aspx?siteID=" + site.SiteID.ToString() + "&templateType=" + templateType + "&showMyTemplates=" + hiddenHrefAttribute));
+			}
+			else
+				hrefSelectFromTemplates.Attributes.Add("href", ResolveUrl("~/selectFromTemplates.aspx?siteID=" + site.SiteID.ToString() + "&templateType=" + templateType + "&specialtyID=" + specialtyID + "&showMyTemplates=" + hiddenHrefAttribute));
+		}
+		protected void Page_Load(object sender, EventArgs e)
+		{
+
+		}
+	}
+
+}

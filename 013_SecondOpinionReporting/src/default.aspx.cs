@@ -1,0 +1,38 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+using SecondOpinion.Bll;
+using System.Linq.Expressions;
+
+namespace SecondOpinion.Reporting
+{
+    public partial class Reporting2 : SOBasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if(!(this.CurrentUserID > 0))
+            {
+                this.installPlugin();
+            }
+        }
+
+        public void installPlugin()
+        {
+
+            using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
+            {
+                var haspPlugin = unitOfWork.DbContext.PPlugins.Any(p => p.Page == "Reporting.aspx");
+                if (!haspPlugin)
+                {
+                    PPlugin pluginEntity = new PPlugin();
+                    pluginEntity.Page = "Reporting.aspx";
+                    pluginEntity.Name = "Reporting";
+                    pluginEntity.ButtonImage = "btnReporting.png";
+                }
+            }
+        }
+    }
+}

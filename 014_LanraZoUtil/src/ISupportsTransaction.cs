@@ -1,0 +1,9 @@
+namespace LanraZo.Util
+{
+    public interface ISupportsTransaction
+    {
+        void BeginTransaction();
+        void CommitTransaction();
+        void RollbackTransaction();
+    }
+}
