@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Starts MariaDB on 127.0.0.1 if it is not running, and makes the program's database user
+# (secondopinion / secondopinion, as Web.config and the tests use it).
+set -eu
+if ! mysqladmin ping --silent >/dev/null 2>&1; then
+  mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
+  (setsid mysqld_safe --bind-address=127.0.0.1 >/dev/null 2>&1 &)
+  for i in $(seq 60); do mysqladmin ping --silent >/dev/null 2>&1 && break; sleep 1; done
+fi
+mysql -uroot <<'SQL'
+CREATE USER IF NOT EXISTS 'secondopinion'@'localhost' IDENTIFIED BY 'secondopinion';
+CREATE USER IF NOT EXISTS 'secondopinion'@'127.0.0.1' IDENTIFIED BY 'secondopinion';
+GRANT ALL PRIVILEGES ON *.* TO 'secondopinion'@'localhost';
+GRANT ALL PRIVILEGES ON *.* TO 'secondopinion'@'127.0.0.1';
+SQL
