@@ -283,7 +283,7 @@ namespace DravoFen
             // may be null.
             if (_accessToken.isExpired() || forceNew)
             {
-                string tokenURI = "https://zoom.us/oauth/token?grant_type=account_credentials&account_id=" + _apiInfo.AccountId;
+                string tokenURI = (System.Configuration.ConfigurationManager.AppSettings["ZoomTokenURL"] ?? "https://zoom.us/oauth/token") + "?grant_type=account_credentials&account_id=" + _apiInfo.AccountId;
                 string body = "";
                 try
                 {

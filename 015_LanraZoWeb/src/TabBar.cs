@@ -149,3 +149,19 @@ namespace LanraZo.Web
 		}
 	}
 }
+namespace LanraZo.Web
+{
+	/// <summary>
+	/// Tab strip whose Tabs and TabBarCommands read the active tab and their look from it.
+	/// </summary>
+	public class TabBar : System.Web.UI.WebControls.WebControl
+	{
+		public string ActiveTabName { get; set; } = string.Empty;
+		public string LeftTabCornerImage { get; set; } = string.Empty;
+		public string RightTabCornerImage { get; set; } = string.Empty;
+		public string ActiveTabCssClass { get; set; } = string.Empty;
+		public string InactiveTabCssClass { get; set; } = string.Empty;
+		public string ActiveTabBottomCssClass { get; set; } = string.Empty;
+		public string InactiveTabBottomCssClass { get; set; } = string.Empty;
+	}
+}
