@@ -625,15 +625,15 @@ namespace SecondOpinion
                 Type itemType = item.GetType();
                 // The entity is a stub that holds only its key. It is attached and marked Deleted,
                 // so SaveChanges issues a DELETE by key without loading the row first.
-                System.Data.Objects.ObjectContext context = ((System.Data.Entity.Infrastructure.IObjectContextAdapter)this).ObjectContext; 
-                System.Data.Metadata.Edm.EntityContainer container = context.MetadataWorkspace.GetEntityContainer(context.DefaultContainerName, System.Data.Metadata.Edm.DataSpace.CSpace);
+                System.Data.Entity.Core.Objects.ObjectContext context = ((System.Data.Entity.Infrastructure.IObjectContextAdapter)this).ObjectContext; 
+                System.Data.Entity.Core.Metadata.Edm.EntityContainer container = context.MetadataWorkspace.GetEntityContainer(context.DefaultContainerName, System.Data.Entity.Core.Metadata.Edm.DataSpace.CSpace);
                 // First throws InvalidOperationException when no entity set has an element type
                 // named like T. Matching is by simple type name, so two mapped types with the same
                 // name in different namespaces resolve to whichever set comes first.
                 var name = container.BaseEntitySets.First(b => b.ElementType.Name == itemType.Name).Name; // Name sets may not match type names, this ensures we find one match
                 // Only the first key member is read. For a composite key, only that first property
                 // is filled from id, and the other key parts keep their default values.
-                System.Data.EntityKeyMember key = context.CreateEntityKey(name, item).EntityKeyValues[0];
+                System.Data.Entity.Core.EntityKeyMember key = context.CreateEntityKey(name, item).EntityKeyValues[0];
 
                 // id must already be the exact CLR type of the key property, for example an int
                 // for an int key. Reflection does not convert it, so a long or a string makes

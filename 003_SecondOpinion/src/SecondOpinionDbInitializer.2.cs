@@ -4,12 +4,12 @@ using System.Data.Entity;
 
 namespace SecondOpinion
 {
-    public partial class SecondOpinionDbInitializer : DropCreateDatabaseAlways<SecondOpinionDbContext>
+    public partial class SecondOpinionDbInitializer : CreateDatabaseIfNotExists<SecondOpinionDbContext>
     {
         /// <summary>
         /// Seeds every lookup list into Categories, saves, and then attaches the sample dosage and
-        /// purpose rows to their medications. The initializer drops and recreates the database on
-        /// every start, so this runs against an empty Categories table each time. Duplicate Values
+        /// purpose rows to their medications. The initializer seeds only a newly created database,
+        /// so this runs against an empty Categories table. Duplicate Values
         /// across lists, such as "Other" or clock times, are expected because rows are told apart
         /// by Name.
         /// </summary>

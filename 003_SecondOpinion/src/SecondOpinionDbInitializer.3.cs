@@ -7,7 +7,7 @@ using System.Data.Entity.Validation;
 namespace SecondOpinion
 {
     public partial class SecondOpinionDbInitializer
-        : DropCreateDatabaseAlways<SecondOpinionDbContext>
+        : CreateDatabaseIfNotExists<SecondOpinionDbContext>
     {
         #region Seed Race
         /// <summary>
@@ -17,7 +17,7 @@ namespace SecondOpinion
         private void SeedRace(SecondOpinionDbContext context, DateTime dt)
         {
             // Race IDs are set explicitly as 1 to 6; records elsewhere that refer to a race by
-            // number depend on these values staying the same across each drop and recreate.
+            // number depend on these values staying the same across each newly created database.
             var race = new Race { RaceID = 1, Name = "Asian", CreatedDt = dt, UpdatedDt = dt };
             context.Races.Add(race);
             var race2 = new Race { RaceID = 2, Name = "Black or African American", CreatedDt = dt, UpdatedDt = dt };

@@ -4,7 +4,7 @@ using System.Web;
 
 namespace SecondOpinion
 {
-    public partial class SecondOpinionDbInitializer : System.Data.Entity.DropCreateDatabaseAlways<SecondOpinionDbContext>
+    public partial class SecondOpinionDbInitializer : System.Data.Entity.CreateDatabaseIfNotExists<SecondOpinionDbContext>
     {
         /// <summary>
         /// Adds the full catalogue of document types, numbered 1 to 33. The same dt is written to

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace SecondOpinion
 {
-    public partial class SecondOpinionDbInitializer : DropCreateDatabaseAlways<SecondOpinionDbContext>
+    public partial class SecondOpinionDbInitializer : CreateDatabaseIfNotExists<SecondOpinionDbContext>
     {
         /// <summary>
         /// Links a parent table and key column to each form's table. Each link finds its form

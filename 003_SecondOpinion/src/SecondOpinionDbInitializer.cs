@@ -4,7 +4,7 @@ using System.Data.Entity;
 namespace SecondOpinion
 {
     /// Database Seeder, Please Only Add Top Level Parents Here. ex. Site, UserRole, etc...
-    public partial class SecondOpinionDbInitializer : DropCreateDatabaseAlways<SecondOpinionDbContext>
+    public partial class SecondOpinionDbInitializer : CreateDatabaseIfNotExists<SecondOpinionDbContext>
     {
         /// <summary>
         /// Adds the root site and a demo site under it, both stamped with the same dt for CreatedDt

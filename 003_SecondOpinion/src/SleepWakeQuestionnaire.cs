@@ -1,6 +1,3 @@
-using AdditionServices;
-using DocumentAssembler;
-using SecondOpinion.Resources;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

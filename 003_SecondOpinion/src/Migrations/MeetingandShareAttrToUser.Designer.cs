@@ -1,7 +1,5 @@
 namespace SecondOpinion.Migrations
 {
-    using Microsoft.AspNet.Identity;
-    using Microsoft.AspNet.Identity.EntityFramework;
     using System.CodeDom.Compiler;
     using System.ComponentModel.DataAnnotations;
     using System.Data.Entity;

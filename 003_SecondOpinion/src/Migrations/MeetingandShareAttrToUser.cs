@@ -1,7 +1,5 @@
 namespace SecondOpinion.Migrations
 {
-    using Microsoft.AspNet.Identity;
-    using Microsoft.AspNet.Identity.EntityFramework;
     using System;
     using System.CodeDom.Compiler;
     using System.ComponentModel.DataAnnotations;
@@ -12,7 +10,6 @@ namespace SecondOpinion.Migrations
     using System.Data.Entity.Migrations.Infrastructure;
     using System.Data.Entity.ModelConfiguration;
     
-    [GeneratedCode("EntityFramework.Migrations", "5.0.0")]
     public sealed partial class MeetingandShareAttrToUser : DbMigration
     {
         public override void Up()

@@ -5,7 +5,6 @@ namespace SecondOpinion.Migrations
     using System.Data.Entity.Migrations.Builders;
     using System.Data.Entity.Migrations.Infrastructure;
     using System.Data.Entity.Migrations.Model;
-    using System.Data.Entity.Migrations.Server;
     using System.Data.Entity.Spatial;
     using System.Resources;
     

@@ -1,7 +1,5 @@
 namespace SecondOpinion.Migrations
 {
-    using Microsoft.AspNet.Identity;
-    using Microsoft.AspNet.Identity.EntityFramework;
     using System;
     using System.CodeDom.Compiler;
     using System.ComponentModel.DataAnnotations;
@@ -13,7 +11,6 @@ namespace SecondOpinion.Migrations
     using System.Data.Entity.ModelConfiguration;
     using System.Linq;
 
-    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class ScheduleAvailability : DbMigration
     {
         public override void Up()

@@ -1,6 +1,4 @@
 namespace SecondOpinion.Migrations {
-    using Microsoft.AspNet.Identity;
-    using Microsoft.AspNet.Identity.EntityFramework;
     using System;
     using System.CodeDom.Compiler;
     using System.ComponentModel.DataAnnotations;
@@ -11,7 +9,6 @@ namespace SecondOpinion.Migrations {
     using System.Data.Entity.Migrations.Infrastructure;
     using System.Data.Entity.ModelConfiguration;
 
-    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class morevitalranges : DbMigration {
         public override void Up() {
             AddColumn("vital", "Color_Respiration", c => c.String(unicode: false));

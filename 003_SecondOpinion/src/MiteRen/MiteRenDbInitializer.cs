@@ -4,16 +4,16 @@ using System.Web;
 using System.Web.Security;
 using System.Data.Entity;
 
-namespace MiteRen
+namespace SecondOpinion
 {
-    public partial class MiteRenDbInitializer : DropCreateDatabaseAlways<MiteRenDbContext>
+    public partial class SecondOpinionDbInitializer
     {
         /// <summary>
-        /// Runs after the database has been dropped and recreated, so every row below is inserted
+        /// Runs once, after the database has been created, so every row below is inserted
         /// into empty tables. The order matters because later steps look up rows by name from the
         /// database.
         /// </summary>
-        protected override void Seed(MiteRenDbContext context)
+        protected override void Seed(SecondOpinionDbContext context)
         {
             // One timestamp is taken once and passed to every seeding step, so all seeded rows
             // share the same CreatedDt and UpdatedDt.
@@ -44,7 +44,7 @@ namespace MiteRen
         /// Adds the specialty rows, saves them, and then attaches child specialties to Cardiology
         /// and Dermatology. The links themselves are saved by the caller's SaveChanges, not here.
         /// </summary>
-        private void SeedSpecialty(MiteRenDbContext context, DateTime dt)
+        private void SeedSpecialty(SecondOpinionDbContext context, DateTime dt)
         {
             // A null Variation marks an ordinary specialty. The affiliate rows further down use
             // "Affiliate" instead.
@@ -423,7 +423,7 @@ namespace MiteRen
         /// saved. Each FirstOrDefault lookup yields null if its name is missing, and that null is
         /// stored as Author, Site or a specialty link.
         /// </summary>
-        private void SeedTemplate(MiteRenDbContext context, DateTime dt)
+        private void SeedTemplate(SecondOpinionDbContext context, DateTime dt)
         {
             // The Author lookup depends on the UserName "admin" set in SeedUser. The Site lookup
             // depends on a site named "MiteRen" created in SeedSite. propagate and
@@ -445,7 +445,7 @@ namespace MiteRen
         /// Creates the service administrator and the site administrator with fixed UserIDs 1 and 2.
         /// The UserName "admin" is the key SeedTemplate uses to find the author.
         /// </summary>
-        private void SeedUser(MiteRenDbContext context, DateTime dt)
+        private void SeedUser(SecondOpinionDbContext context, DateTime dt)
         {
 
             // The PasswordSalt and Password pair must be produced by the same hashing scheme the

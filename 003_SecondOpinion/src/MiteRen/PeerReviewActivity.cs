@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace MiteRen {
+namespace SecondOpinion {
     [Table("peerreviewactivity")]
     [Serializable]
     public class PeerReviewActivity {

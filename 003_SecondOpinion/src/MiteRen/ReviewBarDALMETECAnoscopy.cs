@@ -1,6 +1,6 @@
 using System.ComponentModel.DataAnnotations.Schema;
 
-namespace MiteRen
+namespace SecondOpinion
 {
     /// <summary>
     /// Metadata required by Entity Framework

@@ -5,7 +5,6 @@ namespace MiteRen.Migrations
     using System.Data.Entity.Migrations;
     using System.Resources;
     
-    [GeneratedCode("EntityFramework.Migrations", "5.0.0")]
     public sealed partial class CovExpCollData : DbMigration
     {
         public override void Up()

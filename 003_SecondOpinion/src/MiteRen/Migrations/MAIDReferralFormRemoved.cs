@@ -5,7 +5,6 @@ namespace MiteRen.Migrations
     using System.Data.Entity.Migrations;
     using System.Resources;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.4.4")]
     public sealed partial class MAIDReferralFormRemoved : DbMigration
     {
         public override void Up()
