@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Globalization;
-using com.miterenbus;
 
 namespace MiteRen 
 {

@@ -7,8 +7,6 @@ using System.Linq;
 using System.Web;
 using System.Web.SessionState;
 using S3DSEncDec;
-using MiteRen.BillingModule.Services;
-using com.miterenbus;
 
 namespace MiteRen
 {

@@ -1,7 +1,5 @@
 using AjaxControlToolkit;
 using MiteRen;
-using MiteRen.Web;
-using MiteRen.Web.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;

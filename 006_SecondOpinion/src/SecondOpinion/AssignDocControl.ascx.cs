@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using SecondOpinion.Models;
 using SecondOpinion.Dal;
 
 namespace SecondOpinion

@@ -7,11 +7,9 @@ using System.Web.Security;
 using System.Linq.Expressions;
 
 using SecondOpinion;
-using SecondOpinion.Util;
 
 using MailSender;
 
-using SecondOpinion.StoredProceduresHelpers;
 using System.Security.Authentication;
 
 namespace SecondOpinion

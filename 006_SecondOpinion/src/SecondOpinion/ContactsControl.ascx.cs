@@ -1,5 +1,4 @@
 using LanraZo.Web.FormInput;
-using SecondOpinion.BLL;
 using System;
 using System.Collections.Generic;
 using System.Linq;

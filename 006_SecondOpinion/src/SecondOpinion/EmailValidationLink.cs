@@ -1,4 +1,3 @@
-using SecondOpinion.DataModel.Exports;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;

@@ -3,8 +3,6 @@ using System.Web.UI;
 using System.Net.Mail;
 using System.Linq;
 using LanraZo.Web.FormInput;
-using LanraZo.Web.UI;
-using LanraZo.Web.Helpers;
 using System.Web.UI.WebControls;
 using Newtonsoft.Json;
 

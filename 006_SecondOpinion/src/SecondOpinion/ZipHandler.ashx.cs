@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Web;
 using System.Web.SessionState;
-using SecondOpinion.Bus.ExternalServices;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Linq;
 using System.Linq.Expressions;

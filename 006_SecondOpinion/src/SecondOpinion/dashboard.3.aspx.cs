@@ -12,9 +12,7 @@ using log4net;
 using System.Web.Security;
 using System.Web.Script.Serialization;
 using System.Security.Cryptography;
-using ZimbraAPI;
 using LanraZo.Web;
-using SecondOpinion.Util;
 
 namespace SecondOpinion
 {

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using SecondOpinion;
-using Framework.Data;
 
 namespace SecondOpinion
 {

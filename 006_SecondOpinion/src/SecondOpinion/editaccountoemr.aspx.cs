@@ -13,14 +13,10 @@ using System.Net.Http;
 
 
 using LanraZo.Util;
-using Ralbeza.ServiceBus;
-using Ralbeza.ServiceBus.Messages;
 
 using System.ComponentModel.DataAnnotations;
-using Ralbeza.Dal;
 
 using LanraZo.Web.FormInput;
-using LanraZo.Util.Z3950;
 
 namespace SecondOpinion
 {

@@ -3,7 +3,6 @@ using System.Web.UI.HtmlControls;
 using SecondOpinion; using LanraZo; using SecondOpinion.Dal;
 using System.Web.Services;
 using LanraZo.Web.FormInput;
-using Dicom.IO;
 using LanraZo.Util;
 using log4net;
 using System.Web.Hosting;
@@ -11,18 +10,12 @@ using System.Collections.Concurrent;
 using System.Web.Script.Serialization;
 using SecondOpinion.ws.utility;
 using Newtonsoft.Json;
-using LanraZo.Hosting;
-using SecondOpinion.DataExport;
 using Microsoft.CSharp.RuntimeBinder;
 using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using Spire.License;
 using SecondOpinion.ws;
-using LanraZo.Net;
-using SecondOpinion.SOCaseService;
-using SecondOpinion.EHTMailService;
-using SecondOpinion.PACSSeriesStorageWCF;
 
 
 namespace SecondOpinion

@@ -9,7 +9,6 @@ using LanraZo.Util;
 using LanraZo.Web;
 
 using SecondOpinion;
-using SecondOpinion.Web;
 using SecondOpinion.DataModel;
 
 namespace SecondOpinion {

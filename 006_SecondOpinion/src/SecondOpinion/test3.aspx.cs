@@ -20,8 +20,6 @@ using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations;
 using System.Web.Http;
 
-using Vonage;
-using Vonage.Request;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using Amazon.Runtime;

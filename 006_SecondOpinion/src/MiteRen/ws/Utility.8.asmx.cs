@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Services;
 using MiteRen.ws;
 using Newtonsoft.Json;
-using MiteRen.DataModel.Repositories;
 using Scheduler = MiteRen.DataModel.Scheduler;
 using MiteRen.DataModel;
 using S3DS;

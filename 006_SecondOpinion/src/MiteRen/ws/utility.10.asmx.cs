@@ -8,22 +8,14 @@ using System.Web.Services.Protocols;
 using MiteRen.Dal;
 using MiteRen.DataModel;
 using MiteRen.Bus;
-using MiteRen.Interfaces;
 using System.Security.Cryptography;
 using System.IO;
-using Dicom.Network;
-using Dicom;
-using MiteRen.Handlers;
 using PayPal;
 using System.Web.Script.Serialization;
 using System.Web.UI;
-using LanraZo.Security;
-using MiteRen.UnitsOfWork;
 using log4net;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using MiteRen.Bus.Enums;
-using MiteRen.Resource;
 using System.Threading;
 
 namespace MiteRen.ws

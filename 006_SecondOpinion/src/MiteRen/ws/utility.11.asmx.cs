@@ -7,7 +7,6 @@ using System.Text;
 using System.Web;
 using System.Web.UI;
 using AjaxControlToolkit;
-using LanraZo.Utility;
 using System.Web.Services;
 using LanraZo.Web;
 using log4net;
@@ -16,7 +15,6 @@ using MiteRen.SOOEMRAPI;
 using System.Text.RegularExpressions;
 using System.Net.Http;
 using Newtonsoft.Json;
-using WCFServiceWebRole1;
 
 namespace MiteRen.ws
 {

@@ -12,7 +12,6 @@ using ExifMetadata;
 using Newtonsoft.Json;
 using log4net;
 using LanraZo.Util;
-using MiteRen.dal;
 using MiteRen.forms;
 
 namespace MiteRen.ws

@@ -19,8 +19,6 @@ namespace MiteRen.ws
     using MiteRen.SOOEMRAPI;
     using LanraZo.Web.FormInput;
     using LanraZo.Util;
-    using MiteRen.Security.BlackBox;
-    using MiteRen.om;
     using LanraZo.Web;
     using MiteRen.Bus;
 

@@ -10,7 +10,6 @@ using System.Web.Services.Protocols;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using MiteRen.DataModel.Exceptions;
 using LanraZo.Util;
 using System.Xml.Serialization;
 using Newtonsoft.Json;

@@ -16,19 +16,11 @@ using LanraZo.Util;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using S3DSEncDec;
-using LanraZo.Graphics;
 using Spire.Pdf;
 
 using MiteRen.Bus;
-using MiteRen.Bus.TaskQueue;
-using MiteRen.Bus.TaskQueue.Tasks.Messages;
 
-using MiteRen.Bus.EHS;
-using MiteRen.Bus.OCR;
 
-using MiteRen.Model;
-using MiteRen.Model.PayPal;
-using MiteRen.Model.Security;
 using MiteRen.DataModel;
 
 using System.Threading;

@@ -14,7 +14,6 @@ using System.Web.Configuration;
 using System.Net.Mail;
 using LDAPHelper;
 using LanraZo.Web.FormInput;
-using LanraZo.Util.StringExt;
 using System.Web.Script.Services;
 using System.Data.SqlClient;
 using LanraZo.Util;

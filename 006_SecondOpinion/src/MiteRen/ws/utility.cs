@@ -1,9 +1,4 @@
-using LanraZo.util;
 using myLFLib;
-using MiteRen.AppCode;
-using MiteRen.AppCode.SecurityN;
-using MiteRen.ExchangeAdmin;
-using MiteRen.CommCenter;
 using MiteRen.DataModel;
 using System;
 using System.Collections.Generic;

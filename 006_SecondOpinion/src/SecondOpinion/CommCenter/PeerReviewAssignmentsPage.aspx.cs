@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Services;
 using System.Web.UI;
-using SecondOpinion.WebApp;
 
 namespace SecondOpinion.CommCenter
 {

@@ -1,5 +1,4 @@
 using SecondOpinion; using SecondOpinion.Dal; using System; using System.Collections.Generic; using System.Linq; using System.Web; using System.Web.UI; using System.Web.UI.WebControls; using System.Linq.Expressions;
-using LanraZo.Net;
 
 namespace SecondOpinion.Fix
 {

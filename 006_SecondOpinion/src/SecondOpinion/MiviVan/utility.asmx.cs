@@ -1,7 +1,4 @@
 using SecondOpinion.Bus;
-using SecondOpinion.Bus.Corestone;
-using SecondOpinion.Bus.Study_TAT;
-using SecondOpinion.Dal.dalCasesTableAdapters;
 using System;
 using System.Collections.Generic;
 using System.Security.Principal;

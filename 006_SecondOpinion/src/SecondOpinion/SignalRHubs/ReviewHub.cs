@@ -10,10 +10,8 @@ namespace SecondOpinion.SignalRHubs
 {
     using Newtonsoft.Json;
     using SecondOpinion.Bus;
-    using SecondOpinion.Bus.Operational;
     using System.Web.Mvc;
     using System.Data;
-    using SecondOpinion.Controllers;
 
     /// <summary>
     /// Hubs

@@ -1,4 +1,3 @@
-using SecondOpinion.Models;
 using SecondOpinion.Utilities;
 using System;
 using System.Collections.Generic;

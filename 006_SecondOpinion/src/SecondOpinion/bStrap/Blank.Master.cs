@@ -1,4 +1,3 @@
-using SecondOpinion.bStrap.Classes;
 using System;
 using System.Web;
 using System.Web.UI;

@@ -1,5 +1,4 @@
 using LanraZo.Util;
-using SecondOpinion.Util;
 using System;
 using System.Data.Entity;
 using System.Linq;

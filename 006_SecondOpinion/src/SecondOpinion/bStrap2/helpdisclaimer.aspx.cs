@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using LanraZo.Util;
-using SecondOpinion.SecurityRbs;
 
 namespace SecondOpinion.bStrap2
 {

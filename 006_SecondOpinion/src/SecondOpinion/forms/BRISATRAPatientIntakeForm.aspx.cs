@@ -10,13 +10,10 @@ using SecondOpinion.Bus;
 using SecondOpinion.DataModel;
 using SecondOpinion.Dal;
 using LanraZo.Web;
-using myLib;
 using System.IO;
 using SecondOpinion.MiviVan;
-using SecondOpinion.SOUtility;
 using LDAPHelper;
 using System.Web.SessionState;
-using SecondOpinion.Bus.CaseUpload;
 
 namespace SecondOpinion.forms
 {

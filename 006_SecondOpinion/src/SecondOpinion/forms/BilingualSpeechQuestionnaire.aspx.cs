@@ -8,7 +8,6 @@ using SecondOpinion.forms;
 using System.IO;
 using System.Web.UI;
 using LanraZo.Util;
-using LanraZo.Util.Pdf;
 using System.Data.Entity;
 
 namespace SecondOpinion.forms

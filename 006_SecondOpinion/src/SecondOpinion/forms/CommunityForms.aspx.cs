@@ -6,9 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using System.Data;
-using SecondOpinion.EntityObjects;
 using System.ComponentModel.DataAnnotations;
-using SecondOpinion.BusinessLogicLayer;
 
 namespace SecondOpinion.forms {
     public partial class CommunityForms : SOBasePage {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
-using SecondOpinion.models;
 using System.Resources;
 using System.Web.UI.HtmlControls;
 

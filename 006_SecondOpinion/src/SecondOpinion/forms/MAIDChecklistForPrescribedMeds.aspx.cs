@@ -10,7 +10,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using LanraZo.Web.FormInput;
-using SecondOpinion.Web;
 
 namespace SecondOpinion.forms
 {

@@ -1,8 +1,6 @@
 using AjaxControlToolkit;
 using Bus;
 using DataModel;
-using SecondOpinion.common;
-using SecondOpinion.dtos;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -16,8 +16,6 @@ using Newtonsoft.Json;
 using SecondOpinion.MiviVan;
 using SecondOpinion.DataModel;
 using LDAPHelper;
-using SecondOpinion.Forms;
-using Dicom.Network;
 
 using System.IO;
 

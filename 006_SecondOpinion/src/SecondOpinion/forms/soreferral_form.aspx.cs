@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using SecondOpinion.DataModel;
 using SecondOpinion.Bus;
-using SecondOpinion.Bus.Entities;
 using SecondOpinion.Dal;
 using LanraZo.Web;
 

@@ -10,7 +10,6 @@ using System.Data;
 using System.ComponentModel;
 using System.Globalization;
 using System.Reflection;
-using LFLib.Entities;
 
 namespace SecondOpinion.reports
 {

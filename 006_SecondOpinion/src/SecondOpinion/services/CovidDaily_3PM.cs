@@ -4,12 +4,10 @@ using System.Web.Hosting;
 using System.IO;
 using log4net;
 using log4net.Config;
-using SecondOpinion.Util;
 using System.ComponentModel;
 using System.Threading;
 using System.Linq;
 
-using LanraZo.Util.Model;
 using myLFLib;
 using myLFLib.custom;
 

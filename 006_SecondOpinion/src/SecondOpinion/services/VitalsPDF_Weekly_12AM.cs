@@ -5,13 +5,11 @@ using System.IO;
 using System.Net;
 using log4net;
 using log4net.Config;
-using SecondOpinion.Util;
 using System.ComponentModel;
 using System.Threading;
 using System.Linq;
 using System.Text;
 
-using LanraZo.Util.Model;
 using myLFLib;
 using myLFLib.custom;
 

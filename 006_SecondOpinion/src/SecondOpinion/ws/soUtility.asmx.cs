@@ -23,11 +23,7 @@ using System.Security.Cryptography;
 using System.Web.Services;
 using SecondOpinion.Dal;
 using SecondOpinion.DataModel;
-using SecondOpinion.DataModel.Logging;
 using SecondOpinion.Bus;
-using SecondOpinion.Utility;
-using Dicom;
-using Dicom.Log;
 
 namespace SecondOpinion.ws
 {

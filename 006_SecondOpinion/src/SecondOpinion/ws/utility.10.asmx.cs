@@ -6,7 +6,6 @@ using System.Web.Services;
 using System.Web.Script.Services;
 
 using LanraZo;
-using LanraZo.Logging;
 using SecondOpinion.Bus;
 using SecondOpinion.DataModel;
 using SecondOpinion.Dal;

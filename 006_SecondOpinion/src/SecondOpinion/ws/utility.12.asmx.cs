@@ -13,7 +13,6 @@ using SecondOpinion.DataModel;
 using SecondOpinion.Dal;
 using log4net;
 using SecondOpinion.SignalRHubs;
-using SecondOpinion.BuildSettings;
 
 namespace SecondOpinion.ws
 {

@@ -9,7 +9,6 @@ using System.Web.Services;
 using SecondOpinion.DataModel;
 using Microsoft.AspNet.SignalR;
 using LevDan.Exif;
-using myLF.base64_namespace;
 using System.Globalization;
 using Microsoft.CSharp.RuntimeBinder;
 

@@ -15,8 +15,6 @@ using System.Net.Mail;
 using SecondOpinion.DataModel;
 using SecondOpinion.Bus;
 using SecondOpinion.SignalRHubs;
-using NDaliService;
-using SecondOpinion.Helper.DashHelper;
 using Microsoft.AspNet.SignalR;
 using Newtonsoft.Json;
 

@@ -7,7 +7,6 @@ using System.Data.Entity;
 using System.Text.RegularExpressions;
 using System.Drawing.Text;
 
-using SecondOpinionWebApp;
 
 namespace SecondOpinion.ws
 {

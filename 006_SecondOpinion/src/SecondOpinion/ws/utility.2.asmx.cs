@@ -5,17 +5,12 @@ using System.Linq;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.Services;
-using LanraZo.Misc;
-using LanraZo.Net;
 using SecondOpinion.Bus;
-using SecondOpinion.DataModel.Migrations;
-using SecondOpinion.Util;
 using myLFLib;
 using System.Net.Mail;
 using System.Data;
 using System.Data.Common;
 using S3DSEncDec;
-using LanraZo.Web.WebService;
 
 namespace SecondOpinion.ws
 {

@@ -9,10 +9,7 @@ using log4net;
 using System.Reflection;
 using SecondOpinion.ws.helpers;
 using SecondOpinion.DataModel;
-using SecondOpinion.Utility.DB;
 using SecondOpinion.Bus;
-using SecondOpinion.Bus.Helpers;
-using SecondOpinion.shared;
 using SecondOpinion.ZoomCallout;
 
 namespace SecondOpinion.ws

@@ -6,7 +6,6 @@ using System.Web.Services;
 using Bus;
 using Dal;
 using DataModel;
-using Logger;
 using System.Web.Script.Serialization;
 using myLFLib;
 using System.Net.Mail;

@@ -1,19 +1,11 @@
-using JitsiJwtSecurityClasses;
 using log4net;
 using log4net.Config;
 using Microsoft.CSharp.RuntimeBinder;
-using SecondOpinion.bus;
-using SecondOpinion.classes;
-using SecondOpinion.classes.helpers;
-using SecondOpinion.classes.utilities;
-using SecondOpinion.classes.utilities.uLearning;
 using SecondOpinion.DataModel;
-using SecondOpinion.SO;
 using Spire.Pdf;
 using S3DSEncDec;
 using Spire.Pdf.Exporting.XPS.Schema;
 using Spire.Pdf.FormFields.Collections;
-using SO.Bus.Job;
 using System;
 using System.Collections;
 using System.Data.Entity;
@@ -30,9 +22,7 @@ using System.Dynamic;
 using System.Xml.Serialization;
 using System.Net.Mail;
 using Renci.SshNet;
-using org.mariuszgromada.math.mxparser;
 using Newtonsoft.Json.Linq;
-using SecondOpinion.bus;
 using Instances = SecondOpinion.DataModel.Instances;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
@@ -49,7 +39,6 @@ using System.Web;
 using System.Net.Http.Headers;
 using System.DirectoryServices.Protocols;
 using Microsoft.IdentityModel.Tokens;
-using Microsoft.ApplicationBlocks.Data;
 using RestSharp;
 
 namespace SecondOpinion.ws

@@ -12,13 +12,11 @@ using myLFLib;
 using SecondOpinion.Dashboard;
 using LanraZo;
 using SecondOpinion;
-using SecondOpinion.data;
 using LanraZo.Web;
 using SecondOpinion.SignalRHubs;
 using LanraZo.Web.FormInput;
 using LanraZo.Util;
 using SecondOpinion.ws.TYS;
-using SecondOpinion.ViewModelUtility;
 
 namespace SecondOpinion.ws {
     public partial class utility : System.Web.Services.WebService {

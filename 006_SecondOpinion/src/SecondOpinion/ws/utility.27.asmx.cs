@@ -7,7 +7,6 @@ using System.Web;
 using System.Web.Services;
 using System.Web.UI;
 using SecondOpinion.DataModel;
-using SecondOpinion.Util;
 using SecondOpinion.Bus;
 using System.Web.Script.Serialization;
 

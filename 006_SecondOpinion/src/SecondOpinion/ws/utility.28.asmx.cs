@@ -15,12 +15,10 @@ using System.Security.Cryptography;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Script.Serialization;
 using System.Data.OleDb;
-using LanraZo.S3;
 using System.Data.SqlClient;
 using System.Data.Common;
 using System.Xml.Serialization;
 using Constant = SecondOpinion.DataModel.Constant;
-using SecondOpinion.ClientBridge;
 
 
 

@@ -1,14 +1,8 @@
-using AWSUtility;
-using LanraZo.Dicom;
 using LanraZo.Util;
-using LanraZo.Web.VirtualFolder;
-using LanraZo.Web.WebSecurity;
 using Newtonsoft.Json;
 using SecondOpinion.Bus;
 using SecondOpinion.Dal;
 using SecondOpinion.DataModel;
-using SOCommon;
-using SOReviewBar;
 using System;
 using System.Collections.Generic;
 using System.Linq;

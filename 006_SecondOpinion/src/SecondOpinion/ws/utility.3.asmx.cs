@@ -17,20 +17,12 @@ using System.Web.Security;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Web.UI;
-using Dicom.Log;
 using log4net;
 using LanraZo.Util;
-using ZalteTor.AjaxFileUpload;
-using ZalteTorLab.IO;
-using ZalteTorLab.Utility;
-using ZalteTorLib;
 using Renci.SshNet;
-using SAMLToADFS;
 using SecondOpinion.Bus;
 using SecondOpinion.DataModel;
 using SecondOpinion.Dal;
-using SecondOpinion.Web;
-using SecondOpinion.Web.UserControls;
 
 namespace SecondOpinion.ws
 {

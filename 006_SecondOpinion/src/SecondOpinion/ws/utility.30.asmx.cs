@@ -5,8 +5,6 @@ using System.Data.Objects;
 using System.Web.Services;
 using log4net;
 using SecondOpinion.Bus;
-using SecondOpinion.Data;
-using ZalteTor.Web;
 using System.Web;
 using System.Drawing.Imaging;
 using System.Web.UI.WebControls;

@@ -11,13 +11,10 @@ using System.Web.Security;
 using System.IO;
 using System.Web.Configuration;
 
-using Dicom;
-using Dicom.Network;
 
 using SecondOpinion.DataModel;
 using SecondOpinion.Dal;
 using SecondOpinion.Bus;
-using SecondOpinion.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using LanraZo.Util;

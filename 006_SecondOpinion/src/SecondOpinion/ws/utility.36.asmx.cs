@@ -12,7 +12,6 @@ using System.Web.Script.Services;
 using System.Web.Services;
 using SecondOpinion.Bus;
 using SecondOpinion.DataModel;
-using SecondOpinion.Dto;
 using System.IO;
 using LF = myLFLib.General;
 

@@ -15,17 +15,10 @@ using log4net;
 using LanraZo.Web;
 using LanraZo.Util;
 using SecondOpinion.Bus;
-using SecondOpinion.Bus.AmendmentFactory;
 using SecondOpinion.DataModel;
 using SecondOpinion.Dal;
-using SecondOpinion.Dal.Queries.UserAdmin;
-using SecondOpinion.Web.Code;
-using SecondOpinion.Web.Code.Classes;
-using SecondOpinion.Web.Code.Utils;
-using SecondOpinion.Reports.Recovery;
 using Encounter = SecondOpinion.DataModel.Encounter;
 using Document = SecondOpinion.DataModel.Document;
-using SecondOpinion.Bus.PartnerLab;
 
 namespace SecondOpinion.ws
 {

@@ -42,7 +42,6 @@ using System.Net.Http.Headers;
 using System.Web.Http.WebHost;
 using ExifMetadata;
 
-using SecondOpinion.Web;
 
 
 namespace SecondOpinion.ws

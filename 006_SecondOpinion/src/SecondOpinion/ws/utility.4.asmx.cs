@@ -1,12 +1,8 @@
 using log4net;
 using log4net.Config;
 using SecondOpinion.Bus;
-using SecondOpinion.Bus.Portal;
-using SecondOpinion.Bus.TcpSockets;
-using SecondOpinion.Bus.TcpSockets.MessageFormat;
 using SecondOpinion.DataModel;
 using SecondOpinion.Dal;
-using SecondOpinion.Util;
 using System;
 using System.Collections.Generic;
 using System.Data.Objects;
@@ -18,13 +14,10 @@ using System.Web.Script.Serialization;
 using System.Web.Script.Services;
 using Microsoft.AspNet.SignalR;
 using Microsoft.AspNet.SignalR.Hubs;
-using LanraZo.FormInput.Controls;
 using Newtonsoft.Json;
 using Second = SecondOpinion.Util;
 using System.Net.Http;
-using LanraZo.Util.Utility;
 using System.Runtime;
-using SecondOpinion.final;
 using LanraZo.Util;
 using System.Text.RegularExpressions;
 namespace SecondOpinion.ws

@@ -12,9 +12,6 @@ using System.Web.Script.Services;
 
 using LanraZo.Util;
 
-using Dicom;
-using Dicom.Imaging;
-using Dicom.IO.Buffer;
 
 using SecondOpinion.Dal;
 using SecondOpinion.Bus;

@@ -25,13 +25,10 @@ using SecondOpinion.DataModel;
 using SecondOpinion.Dal;
 
 using PayPal.Api;
-using SecondOpinion.Bus.Extras;
 using System.Data.Common;
 using System.Web.Http.Routing;
 using SecondOpinion.Bus;
 using static SecondOpinion.Bus.SecondOpinionController;
-using SecondOpinion.Bus.Processor;
-using SecondOpinion.Bus.Migrate;
 
 using myLFLib;
 using MySql.Data.MySqlClient;

@@ -17,7 +17,6 @@ using LanraZo.Util;
 using System.Security;
 using System.IO.Compression;
 using SecondOpinion.Bus;
-using SecondOpinion.Service;
 using SecondOpinion.ws;
 using System.Diagnostics;
 using System.DirectoryServices;

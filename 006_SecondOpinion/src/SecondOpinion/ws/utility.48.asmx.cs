@@ -9,19 +9,14 @@ using System.Web.Script.Serialization;
 using System.Configuration;
 using System.Text.RegularExpressions;
 using System.Data.Entity;
-using SecondOpinion.Bus.SMTP;
 using System.Threading.Tasks;
 using System.Data.SqlClient;
 using SecondOpinion.Bus;
 using log4net;
-using SecondOpinion.Bus.Messaging.Outbound;
 using SecondOpinion.SignalRHubs;
 using Microsoft.AspNet.SignalR;
-using SecondOpinion.Bus.Protocol._2016_09;
 using Newtonsoft.Json;
 using System.Net.Mime;
-using SecondOpinion.Bus.NGINX;
-using SecondOpinion.Bus.SMTP.Templates;
 
 namespace SecondOpinion.ws
 {

@@ -13,10 +13,8 @@ using LanraZo;
 using LanraZo.Web;
 using SecondOpinion.Bus;
 using SecondOpinion.DataModel;
-using SecondOpinion.DataModel.Serializable;
 using DravoFen;
 using log4net;
-using SecondOpinion.Web.SessionObject;
 using S3DSEncDec;
 
 

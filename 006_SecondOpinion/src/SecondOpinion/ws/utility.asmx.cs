@@ -25,14 +25,9 @@ using System.Xml.Serialization;
 using AjaxControlToolkit;
 using ICSharpCode.SharpZipLib.GZip;
 using log4net;
-using LanraZo.Classes;
 using Newtonsoft.Json;
-using SecondOpinion.Api.Fitbit;
 using SecondOpinion.Bus;
-using SecondOpinion.Bus.Chat;
 using SecondOpinion.DataModel;
-using SecondOpinion.Shared;
-using SecondOpinion.TempFileGarbageCollector;
 using System.Xml;
 
 namespace SecondOpinion.ws {

@@ -9,7 +9,6 @@ using MiteRen.integrations.WHOGoData;
 using MiteRen.integrations.WHOGoData.WHOGDRequests;
 using MiteRen.integrations.WHOGoData.WHOGDResponses;
 using Newtonsoft.Json;
-using MiteRen.Bus.Configuration;
 using MiteRen.integrations.Hospitable;
 
 namespace MiteRen.integrations.Ouraring

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
-using SecondOpinion.BusinessLogic;
 using SecondOpinion.DataModel;
 using SecondOpinion.RESTApi.v1.CRACRequest;
 

@@ -8,7 +8,6 @@ using SecondOpinion.RESTApi.v1.CRACResponse;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using SecondOpinion.Web.ViewModels;
 using System.Linq.Expressions;
 
 namespace SecondOpinion.RESTApi.Controllers

@@ -10,7 +10,6 @@ using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 
-using SecondOpinion.DataModel.UnitOfWork;
 using SecondOpinion.DataModel;
 using SecondOpinion.Bus;
 

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using SecondOpinion.Dal;
-using ExtensionMethods;
 using SecondOpinion.ReviewBars.DALMETECAnoscopy;
 using log4net;
 

@@ -1,10 +1,8 @@
 using Microsoft.AspNet.SignalR;
-using myLib;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Org.BouncyCastle.Utilities;
 using SecondOpinion.SignalRHubs;
-using SecondOpinion.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,7 +6,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Newtonsoft.Json;
-using myLib;
 using myLFLib;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.OpenSsl;
@@ -14,7 +13,6 @@ using Org.BouncyCastle.Utilities.Encoders;
 using Microsoft.AspNet.SignalR;
 using SecondOpinion.SignalRHubs;
 using Org.BouncyCastle.Utilities;
-using SecondOpinion.Util;
 using System.Net.Http.Headers;
 
 namespace SecondOpinion.bStrap2.epic

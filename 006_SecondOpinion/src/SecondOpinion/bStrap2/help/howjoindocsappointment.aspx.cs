@@ -1,4 +1,3 @@
-using SecondOpinion.WebTools;
 using System;
 using System.Web;
 using System.Web.UI;

@@ -5,7 +5,6 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using SecondOpinion.Util;
 using LanraZo.Util;
 using LanraZo.Web;
 

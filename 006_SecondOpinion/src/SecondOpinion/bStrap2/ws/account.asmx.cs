@@ -4,8 +4,6 @@ using Newtonsoft.Json;
 using SecondOpinion.DataModel;
 using SecondOpinion.Dal;
 using SecondOpinion.Bus;
-using SecondOpinion.Workflow.Log4Net;
-using SecondOpinion.Workflow.Log4Net.Appenders;
 using System;
 using System.Linq;
 using System.Web;

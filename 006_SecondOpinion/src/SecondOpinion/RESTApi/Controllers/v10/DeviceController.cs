@@ -7,7 +7,6 @@ using SecondOpinion;
 using SecondOpinion.RESTApi.v10;
 using SecondOpinion.RESTApi.v10.CRACRequest;
 using SecondOpinion.RESTApi.v10.CRACResponse;
-using SecondOpinion.WebAPI;
 using log4net;
 
 namespace SecondOpinion.RESTApi.Controllers.v10

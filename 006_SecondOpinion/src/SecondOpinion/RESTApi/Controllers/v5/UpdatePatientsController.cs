@@ -5,7 +5,6 @@ using System.Web.Http;
 using System.Net;
 using System.Net.Http;
 using SecondOpinion.DataModel;
-using SecondOpinion.Infrastructure.RepositoryInterfaces;
 using SecondOpinion.RESTApi.v5.CRACRequest;
 using SecondOpinion.RESTApi.v5.CRACResponse;
 using SecondOpinion.RESTApi.v1;

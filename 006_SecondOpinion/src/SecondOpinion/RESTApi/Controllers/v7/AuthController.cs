@@ -3,15 +3,9 @@ using System.Linq;
 using System.Net.Http;
 using System.Net;
 using System.Web.Http;
-using Ralbeza.Rest;
-using LanraZo.Util.Z3950;
-using LanraZo.Util.DAL;
 using System.Web;
 using LanraZo.Util;
 using System.DirectoryServices;
-using Ralbeza.ServiceBus;
-using Ralbeza.ServiceBus.Messages;
-using Ralbeza.ServiceBus.Proxies;
 
 
 namespace SecondOpinion.RESTApi.Controllers.v7

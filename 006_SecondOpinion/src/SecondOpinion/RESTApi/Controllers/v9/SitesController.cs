@@ -7,7 +7,6 @@ using SecondOpinion;
 using SecondOpinion.RESTApi.v9;
 using SecondOpinion.RESTApi.v9.CRACRequest;
 using SecondOpinion.RESTApi.v9.CRACResponse;
-using SecondOpinion.WebAPI;
 using log4net;
 
 namespace SecondOpinion.RESTApi.Controllers.v9
