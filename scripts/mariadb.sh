@@ -7,7 +7,9 @@ if ! mysqladmin ping --silent >/dev/null 2>&1; then
   (setsid mysqld_safe --bind-address=127.0.0.1 >/dev/null 2>&1 &)
   for i in $(seq 60); do mysqladmin ping --silent >/dev/null 2>&1 && break; sleep 1; done
 fi
+# MySql.Data 6.9 cannot read MariaDB's NULL collation ids or the utf8mb3 name: the server hides them.
 mysql -uroot <<'SQL'
+SET GLOBAL old_mode='UTF8_IS_UTF8MB3,NO_NULL_COLLATION_IDS';
 CREATE USER IF NOT EXISTS 'secondopinion'@'localhost' IDENTIFIED BY 'secondopinion';
 CREATE USER IF NOT EXISTS 'secondopinion'@'127.0.0.1' IDENTIFIED BY 'secondopinion';
 GRANT ALL PRIVILEGES ON *.* TO 'secondopinion'@'localhost';

@@ -7,6 +7,10 @@ namespace SecondOpinion {
   public enum DocumentVersionOptions {
     Original,
     Thumbnail,
-    Preview
+    Preview,
+    // Other names the callers use for the same three files.
+    None = Original, Current = Original, FULLSIZE = Original,
+    Tiny = Thumbnail, THUMBNAIL = Thumbnail, TransformForThumbnail = Thumbnail,
+    Medium = Preview, PREVIEW = Preview, TransformForPreview = Preview
   }
 }

@@ -24,9 +24,10 @@ namespace SecondOpinion
     /// <summary>
     /// Business-layer contract for site and patient access checks, meeting credentials, settings,
     /// file paths, auditing and image orientation. Log, Configuration and Dal are settable so an
-    /// instance can be given its logger, settings source and data layer.
+    /// instance can be given its logger, settings source and data layer. Disposable so a bus from
+    /// SecondOpinionBus.New() can stand in a using block.
     /// </summary>
-    public interface ISecondOpinionBus
+    public interface ISecondOpinionBus : IDisposable
     {
         
         log4net.ILog Log { get; set; }
@@ -344,6 +345,28 @@ namespace SecondOpinion
         /// dealt with after rotating and the image is not rotated twice.
         /// </summary>
         bool TransformOrientation(string filePath, RotateFlipType iRotation, int orientationPropId);
+        #endregion
+
+        #region Session user, lookups and groups
+
+        bool IsLoggedIn(HttpContext context);
+        int GetCurrentUserID(HttpContext context);
+        User GetCurrentUser(HttpContext context);
+        User GetUser(int userID);
+        Patient GetPatient(int patientID);
+        Document GetDocument(string id);
+        IEnumerable<Site> GetAllSites();
+        IEnumerable<Document> GetAllDocuments();
+        IEnumerable<DocumentType> GetDocumentTypes();
+        IList<Site> GetSitesDescendants(Site site);
+        int CountDocumentsDeep(Site site);
+        IEnumerable<Patient> GetPatientsQuery(User user);
+        IEnumerable<Patient> GetSitePatientsQueryAll();
+        Group GetGroup(int groupID);
+        IEnumerable<SecondOpinionBus.GroupWrapper> GetGroups();
+        void SaveGroup(Group group);
+        void SaveUser(User user);
+
         #endregion
 
         #region Patient Helper Functions

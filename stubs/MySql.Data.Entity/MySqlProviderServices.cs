@@ -76,11 +76,11 @@ namespace MySql.Data.MySqlClient
             return p;
         }
 
-        // A new connection to the server of the given one, on its database or on none.
-        // (a clone keeps the password that an opened connection no longer shows)
+        // The settings of a connection (a clone keeps the password that an opened one no longer shows).
         static MySqlConnectionStringBuilder Settings(DbConnection connection) =>
             new MySqlConnectionStringBuilder(((MySqlConnection)((ICloneable)connection).Clone()).ConnectionString);
 
+        // A new connection to the server of the given one, on its database or on none.
         static MySqlConnection Open(DbConnection connection, bool withDatabase)
         {
             var b = Settings(connection);

@@ -149,7 +149,7 @@ namespace SecondOpinion.LicensingExtension {
 
         // Uses only the first resolved address. The socket below is IPv4, so an IPv6 first address
         // fails and the fallback date is returned.
-        var addresses = Dns.GetHostEntry("pool.ntp.org").AddressList;
+        var addresses = Dns.GetHostEntry(System.Configuration.ConfigurationManager.AppSettings["NTPServer"] ?? "pool.ntp.org").AddressList;
 
         //The UDP port number assigned to NTP is 123
         var ipEndPoint = new IPEndPoint(addresses[0], 123);

@@ -10,22 +10,22 @@ using System.Drawing;
 using log4net;
 using System.Reflection;
 using LanraZo.Util;
-using MiteRen.LicensingExtension;
-using MiteRen.PasswordPolicy;
-using MiteRen.PasswordPolicy.StrategyMap;
+using SecondOpinion.LicensingExtension;
+using SecondOpinion.PasswordPolicy;
+using SecondOpinion.PasswordPolicy.StrategyMap;
 using System.Diagnostics;
 using System.Threading;
 
-namespace MiteRen
+namespace SecondOpinion
 {
-    public class MiteRenBus : IMiteRenBus
+    public class SecondOpinionBus : MiteRen.IMiteRenBus
     {
         /// <summary>
         /// ThreadStatic gives each thread its own instance outside a web request. Inside a request
         /// the instance lives in HttpContext.Items instead.
         /// </summary>
         [ThreadStatic]
-        static IMiteRenBus _Instance = null;
+        static MiteRen.IMiteRenBus _Instance = null;
 
         public ILog Log
         {
@@ -109,17 +109,17 @@ namespace MiteRen
             }
         }
 
-        IMiteRenDal _MiteRenDal;
+        ISecondOpinionDal _MiteRenDal;
         /// <summary>
         /// Created lazily on first use. A test or service may set another implementation
         /// beforehand.
         /// </summary>
-        public IMiteRenDal Dal
+        public ISecondOpinionDal Dal
         {
             get
             {
                 if (_MiteRenDal == null)
-                    _MiteRenDal = new MiteRenDal();
+                    _MiteRenDal = new SecondOpinionDal();
 
                 return _MiteRenDal;
             }
@@ -136,25 +136,25 @@ namespace MiteRen
 
         /// <summary>
         /// Outside a web request there is one bus per thread, created lazily. Inside a request the
-        /// bus is looked up in HttpContext.Items under "CommerceBus", while a newly made bus is
-        /// stored under "MiteRenBus". The setter only affects the thread-static slot.
+        /// bus is kept in HttpContext.Items under "CommerceBus", one per request. The setter only
+        /// affects the thread-static slot.
         /// </summary>
-        public static IMiteRenBus Instance
+        public static MiteRen.IMiteRenBus Instance
         {
             get
             {
                 if (HttpContext.Current == null)
                 {
                     if (_Instance == null)
-                        _Instance = new MiteRenBus();
+                        _Instance = new SecondOpinionBus();
                     return _Instance;
                 }
                 else if (HttpContext.Current.Items["CommerceBus"] != null)
-                    return (MiteRenBus)HttpContext.Current.Items["CommerceBus"];
+                    return (SecondOpinionBus)HttpContext.Current.Items["CommerceBus"];
                 else
                 {
-                    MiteRenBus bus = new MiteRenBus();
-                    HttpContext.Current.Items["MiteRenBus"] = bus;
+                    SecondOpinionBus bus = new SecondOpinionBus();
+                    HttpContext.Current.Items["CommerceBus"] = bus;
                     return bus;
                 }
             }
@@ -186,9 +186,25 @@ namespace MiteRen
 
 
         /// <summary>
-        /// Private, so instances come only through Instance.
+        /// Protected, so instances come only through Instance and New (and MiteRen.MiteRenBus may
+        /// derive from it).
         /// </summary>
-        private MiteRenBus()
+        protected SecondOpinionBus()
+        {
+        }
+
+        /// <summary>
+        /// A bus of its own, apart from the per-thread or per-request Instance, for a using block.
+        /// </summary>
+        public static ISecondOpinionBus New()
+        {
+            return new SecondOpinionBus();
+        }
+
+        /// <summary>
+        /// The bus holds nothing to release; the data contexts belong to UnitOfWorkScope.
+        /// </summary>
+        public void Dispose()
         {
         }
 
@@ -1560,7 +1576,7 @@ namespace MiteRen
 
         public class SMSGatewayInfo
         {
-            public enum GatewayType { Email, SMS };
+            public enum GatewayType { Email, SMS, Unknown };
 
             public GatewayType Type { get; set; }
             public string Key { get; set; }
@@ -2721,7 +2737,7 @@ namespace MiteRen
             int ret = 0;
             // CodeBase is a file URI. UriBuilder plus unescaping turns it into a local path, so
             // folders with spaces ("%20") still resolve.
-            string _exifToolDir = Assembly.GetAssembly(typeof(MiteRenBus)).CodeBase;
+            string _exifToolDir = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
             UriBuilder uri1 = new UriBuilder(_exifToolDir);
             string path1 = Uri.UnescapeDataString(uri1.Path);
             string file2 = Path.GetDirectoryName(path1);
@@ -2783,7 +2799,7 @@ namespace MiteRen
             try
             {
 
-                string _ffmpegDir = Assembly.GetAssembly(typeof(MiteRenBus)).CodeBase;
+                string _ffmpegDir = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
                 UriBuilder uri1 = new UriBuilder(_ffmpegDir);
                 string path1 = Uri.UnescapeDataString(uri1.Path);
                 string file2 = Path.GetDirectoryName(path1);
@@ -2893,7 +2909,7 @@ namespace MiteRen
 
                 try
                 {
-                    string _ffmpegDir = Assembly.GetAssembly(typeof(MiteRenBus)).CodeBase;
+                    string _ffmpegDir = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
                     UriBuilder uri1 = new UriBuilder(_ffmpegDir);
                     string path1 = Uri.UnescapeDataString(uri1.Path);
                     string file2 = Path.GetDirectoryName(path1);
@@ -2983,7 +2999,7 @@ namespace MiteRen
                 {
 
 
-                    string _ffmpegDir = Assembly.GetAssembly(typeof(MiteRenBus)).CodeBase;
+                    string _ffmpegDir = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
                     UriBuilder uri1 = new UriBuilder(_ffmpegDir);
                     string path1 = Uri.UnescapeDataString(uri1.Path);
                     string file2 = Path.GetDirectoryName(path1);
@@ -3224,6 +3240,149 @@ namespace MiteRen
             }
             return false;
         }
+
+        #region Session user, lookups and groups for the web services
+
+        /// <summary>
+        /// Signed in means the session holds a UserID, as the pages' CurrentUser reads it.
+        /// </summary>
+        public bool IsLoggedIn(HttpContext context)
+        {
+            return context != null && context.Session != null && context.Session["UserID"] != null;
+        }
+
+        /// <summary>
+        /// 0 when no one is signed in.
+        /// </summary>
+        public int GetCurrentUserID(HttpContext context)
+        {
+            return IsLoggedIn(context) ? Convert.ToInt32(context.Session["UserID"]) : 0;
+        }
+
+        public User GetCurrentUser(HttpContext context)
+        {
+            return IsLoggedIn(context) ? Dal.GetUserByUserID(GetCurrentUserID(context)) : null;
+        }
+
+        public User GetUser(int userID)
+        {
+            return Dal.GetUserByUserID(userID);
+        }
+
+        public Patient GetPatient(int patientID)
+        {
+            return Dal.GetPatientByPatientID(patientID);
+        }
+
+        /// <summary>
+        /// Takes a site-tree node id such as "Document_12" and loads that document.
+        /// </summary>
+        public Document GetDocument(string id)
+        {
+            return Dal.GetDocumentByDocumentID(int.Parse(id.Substring(id.LastIndexOf('_') + 1)));
+        }
+
+        public IEnumerable<Site> GetAllSites()
+        {
+            return Dal.GetSites();
+        }
+
+        public IEnumerable<Document> GetAllDocuments()
+        {
+            return Dal.GetDocuments();
+        }
+
+        public IEnumerable<DocumentType> GetDocumentTypes()
+        {
+            return Dal.GetDocumentTypes();
+        }
+
+        public IList<Site> GetSitesDescendants(Site site)
+        {
+            return getSitesRecursive(site);
+        }
+
+        /// <summary>
+        /// Documents of the patients of this site and of every site below it.
+        /// </summary>
+        public int CountDocumentsDeep(Site site)
+        {
+            var siteIds = getSitesRecursive(site).Select(x => x.SiteID).ToList();
+            siteIds.Add(site.SiteID);
+            using (var uow = new UnitOfWorkScope())
+            {
+                return uow.DbContext.Documents.Count(d => d.Patient.Site != null && siteIds.Contains(d.Patient.Site.SiteID));
+            }
+        }
+
+        /// <summary>
+        /// Patients of the sites the user can reach (GetUserAccessibleSites).
+        /// </summary>
+        public IEnumerable<Patient> GetPatientsQuery(User user)
+        {
+            return GetUserAccessibleSites(user).SelectMany(x => x.Patients).ToList();
+        }
+
+        /// <summary>
+        /// Every patient that belongs to a site.
+        /// </summary>
+        public IEnumerable<Patient> GetSitePatientsQueryAll()
+        {
+            return Dal.GetPatients().Where(p => p.Site != null);
+        }
+
+        public Group GetGroup(int groupID)
+        {
+            using (var uow = new UnitOfWorkScope())
+            {
+                return uow.DbContext.Groups.FirstOrDefault(x => x.GroupID == groupID);
+            }
+        }
+
+        public IEnumerable<GroupWrapper> GetGroups()
+        {
+            using (var uow = new UnitOfWorkScope())
+            {
+                return uow.DbContext.Groups.Select(x => new GroupWrapper { GroupID = x.GroupID, Name = x.Name }).ToList();
+            }
+        }
+
+        /// <summary>
+        /// A group with GroupID 0 is added; a loaded one has its changes saved.
+        /// </summary>
+        public void SaveGroup(Group group)
+        {
+            using (var uow = new UnitOfWorkScope())
+            {
+                if (group.GroupID == 0)
+                    uow.DbContext.Add(group);
+                uow.SaveChanges();
+            }
+        }
+
+        /// <summary>
+        /// A user with UserID 0 is added; a loaded one has its changes saved.
+        /// </summary>
+        public void SaveUser(User user)
+        {
+            using (var uow = new UnitOfWorkScope())
+            {
+                if (user.UserID == 0)
+                    uow.DbContext.Add(user);
+                uow.SaveChanges();
+            }
+        }
+
+        /// <summary>
+        /// A group by id and name, as the site trees list them.
+        /// </summary>
+        public class GroupWrapper
+        {
+            public int GroupID { get; set; }
+            public string Name { get; set; }
+        }
+
+        #endregion
 
         /// <summary>
         /// Formats as "Last, First". When one part is missing the other is used alone, and when
