@@ -6,6 +6,7 @@ using System.Web.Security;
 using System.Data;
 using System.Windows.Forms;
 using MiteRen;
+using SecondOpinion;
 
 namespace WindowsFormsApplication47
 {

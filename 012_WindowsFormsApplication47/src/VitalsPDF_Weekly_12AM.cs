@@ -12,7 +12,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using WindowsFormsApplication47;
-using Vital = MiteRen.Vital;
+using SecondOpinion;
 
 namespace WindowsFormsApplication47
 {

@@ -1,0 +1,2 @@
+// Imported by LogInsightFormatter, which uses nothing from it.
+namespace SecondOpinion.instantMailer { }
