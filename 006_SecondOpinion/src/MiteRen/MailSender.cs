@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Mail;
 
-namespace MiteRen
+namespace SecondOpinion
 {
     public static class MailSender
     {
@@ -111,7 +111,7 @@ namespace MiteRen
             public string HTMLMessageString { get; set; }
             public List<string> Recipients { get; set; }
             public string SuccessfullSendLogPrefix { get; set; }
-            public MiteRen.ws.utility.iCal CalendarInfo { get; set; }
+            public SecondOpinion.ws.utility.iCal CalendarInfo { get; set; }
             public string SubjectOverride { get; set; }
         }
 
@@ -252,7 +252,7 @@ namespace MiteRen
         /// caller's reassignment keeps the same object. Start and end are converted to UTC and
         /// written as yyyyMMddTHHmmss with a trailing Z.
         /// </summary>
-        private static createAndAttachICSResponseClass createAndAttachICS(MailMessage mail, MiteRen.ws.utility.iCal iCal)
+        private static createAndAttachICSResponseClass createAndAttachICS(MailMessage mail, SecondOpinion.ws.utility.iCal iCal)
         {
             createAndAttachICSResponseClass response = new createAndAttachICSResponseClass();
             response.mail = mail;
@@ -331,7 +331,7 @@ namespace MiteRen
             public string DKIMSelector { get; set; }
             public string DKIMPrivateKey { get; set; }
             public bool UseSslTls { get; set; }
-            public MiteRen.ws.utility.iCal CalendarInfo { get; set; }
+            public SecondOpinion.ws.utility.iCal CalendarInfo { get; set; }
             public string SubjectOverride { get; set; }
         }
         private static SuccessTrackerResponse SendDKIMSMTPMail(MailRequest request, List<string> emailRecipiants)

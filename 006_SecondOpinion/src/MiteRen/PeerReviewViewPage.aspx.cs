@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Data.Entity;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Globalization;
@@ -123,7 +124,7 @@ namespace MiteRen
 
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
-                IMiteRenDbContext db = unitOfWork.DbContext;
+                ISecondOpinionDbContext db = unitOfWork.DbContext;
 
                 User currentUser = db.Users.SingleOrDefault(x => x.UserID == currentUserID);
                 PeerReview peerReview = db.PeerReviews.SingleOrDefault(x => x.PeerReviewID == peerReviewID);
@@ -200,7 +201,7 @@ namespace MiteRen
 
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
-                IMiteRenDbContext db = unitOfWork.DbContext;
+                ISecondOpinionDbContext db = unitOfWork.DbContext;
 
                 User currentUser = db.Users.SingleOrDefault(x => x.UserID == currentUserID);
                 PeerReview peerReview = db.PeerReviews.SingleOrDefault(x => x.PeerReviewID == peerReviewID);
@@ -286,7 +287,7 @@ namespace MiteRen
             {
                 using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
                 {
-                    IMiteRenDbContext db = unitOfWork.DbContext;
+                    ISecondOpinionDbContext db = unitOfWork.DbContext;
 
                     User currentUser = db.Users.SingleOrDefault(x => x.UserID == currentUserID);
                     PeerReview peerReview = db.PeerReviews.SingleOrDefault(x => x.PeerReviewID == request.PeerReviewID);
@@ -430,7 +431,7 @@ namespace MiteRen
             {
                 using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
                 {
-                    IMiteRenDbContext db = unitOfWork.DbContext;
+                    ISecondOpinionDbContext db = unitOfWork.DbContext;
 
                     User currentUser = db.Users.SingleOrDefault(x => x.UserID == currentUserID);
                     PeerReview peerReview = db.PeerReviews.SingleOrDefault(x => x.PeerReviewID == request.PeerReviewID);
@@ -507,7 +508,7 @@ namespace MiteRen
             {
                 using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
                 {
-                    IMiteRenDbContext db = unitOfWork.DbContext;
+                    ISecondOpinionDbContext db = unitOfWork.DbContext;
 
                     User currentUser = db.Users.SingleOrDefault(x => x.UserID == currentUserID);
                     PeerReview peerReview = db.PeerReviews.SingleOrDefault(x => x.PeerReviewID == request.PeerReviewID);
@@ -585,7 +586,7 @@ namespace MiteRen
             {
                 using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
                 {
-                    IMiteRenDbContext db = unitOfWork.DbContext;
+                    ISecondOpinionDbContext db = unitOfWork.DbContext;
 
                     User currentUser = db.Users.SingleOrDefault(x => x.UserID == currentUserID);
                     PeerReview peerReview = db.PeerReviews.SingleOrDefault(x => x.PeerReviewID == request.PeerReviewID);
@@ -647,7 +648,7 @@ namespace MiteRen
             {
                 using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
                 {
-                    IMiteRenDbContext db = unitOfWork.DbContext;
+                    ISecondOpinionDbContext db = unitOfWork.DbContext;
 
                     User currentUser = db.Users.SingleOrDefault(x => x.UserID == currentUserID);
                     PeerReview peerReview = db.PeerReviews.SingleOrDefault(x => x.PeerReviewID == request.PeerReviewID);
@@ -738,7 +739,7 @@ namespace MiteRen
 
                 using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
                 {
-                    IMiteRenDbContext db = unitOfWork.DbContext;
+                    ISecondOpinionDbContext db = unitOfWork.DbContext;
 
                     User currentUser = db.Users.SingleOrDefault(x => x.UserID == currentUserID);
                     PeerReview peerReview = db.PeerReviews.SingleOrDefault(x => x.PeerReviewID == request.PeerReviewID);
@@ -804,7 +805,7 @@ namespace MiteRen
         {
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
-                IMiteRenDbContext db = unitOfWork.DbContext;
+                ISecondOpinionDbContext db = unitOfWork.DbContext;
 
                 User currentUser = db.Users.SingleOrDefault(x => x.UserID == currentUserID);
                 PeerReview peerReview = db.PeerReviews.SingleOrDefault(x => x.PeerReviewID == peerReviewID);
@@ -941,7 +942,7 @@ namespace MiteRen
                 throw new InvalidOperationException("The original document author could not be determined.");
             }
 
-            IMiteRenDbContext db = unitOfWork.DbContext;
+            ISecondOpinionDbContext db = unitOfWork.DbContext;
 
             // Include loads the Author with the document in one query.
             Document document = db.Documents.Include("Author").SingleOrDefault(x => x.DocumentID == peerReview.DocumentID);

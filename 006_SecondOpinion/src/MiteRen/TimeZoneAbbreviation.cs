@@ -3,7 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Globalization;
 
-namespace MiteRen 
+namespace SecondOpinion
 {
     public static class TimeZoneAbbreviation
     {

@@ -6,8 +6,9 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using DravoFen;
+using MiteRen;
 
-namespace MiteRen
+namespace SecondOpinion
 {
     /// <summary>
     /// Wraps a ZoomAPI client aimed at one host user; the constructors differ in how that host is
@@ -279,7 +280,7 @@ namespace MiteRen
 
         public SchedInfo createZoomMeeting(DateTime meetingDateTime, int duration, string topic, string attendees)
         {
-            ZoomAPI.StartType startType = ZoomAPI.StartType.Video_Off;
+            ZoomAPI.StartType startType = ZoomAPI.StartType.Video;
 
             string meetingPassword = "";
             // The passcode stays empty unless this setting is on.
@@ -290,7 +291,7 @@ namespace MiteRen
 
             // Zoom receives the UTC start while SchedInfo keeps the caller's value;
             // MeetingPassword is taken from the response, not from the generated value.
-            var rc = ZoomAPI.Meeting_Create_Scheduled(topic, meetingPassword, startType, meetingDateTime.ToUniversalTime(), duration);
+            var rc = ZoomAPI.Meeting_Create_Scheduled(topic, meetingPassword, startType, meetingDateTime.ToUniversalTime(), duration, ZoomAPI.TimeZone.GMT_00_00, false);
             // Host key of the user ZoomAPI currently targets, i.e. the host chosen or created in
             // the constructor.
             var hostKey = ZoomAPI.GetCurrentUserHostKey();

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Web;
 using System.Web.SessionState;
 using S3DSEncDec;
+using System.Data.Entity;
 
 namespace MiteRen
 {
@@ -216,7 +217,7 @@ namespace MiteRen
                             return;
                         }
 
-                        pathName = MiteRenBus.Instance.GetCommunityFilePathName(communityFile, com.miterenbus.DocumentVersionOptions.Original);
+                        pathName = MiteRenBus.Instance.GetCommunityFilePathName(communityFile, DocumentVersionOptions.Original);
                         fileName = communityFile.Name;
                         PatientName = (communityFile.Site == null ? communityFile.MyOwner.FirstName + " " + communityFile.MyOwner.LastName : communityFile.Site.Name);
 

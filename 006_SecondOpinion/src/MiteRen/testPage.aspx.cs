@@ -17,19 +17,19 @@ namespace MiteRen
 {
     public partial class testPage : SOBasePage
     {
-        MiteRen.MiviVan.utility _SOEWS;
+        SecondOpinion.MiviVan.utility _SOEWS;
         /// <summary>
         /// Created lazily with a 600000 ms (10 minute) timeout and its own cookie container, so
         /// calls from this page instance share cookies.
         /// </summary>
-        private MiteRen.MiviVan.utility SOEWS
+        private SecondOpinion.MiviVan.utility SOEWS
         {
             set { _SOEWS = value; }
             get
             {
                 if (_SOEWS == null)
                 {
-                    _SOEWS = new MiteRen.MiviVan.utility();
+                    _SOEWS = new SecondOpinion.MiviVan.utility();
                     _SOEWS.Timeout = 600000;
                     _SOEWS.CookieContainer = new System.Net.CookieContainer();
                 }
@@ -44,7 +44,7 @@ namespace MiteRen
             {
                 if(string.IsNullOrEmpty(_ServerURL))
                 {
-                    var SOEWS = new MiteRen.MiviVan.utility();
+                    var SOEWS = new SecondOpinion.MiviVan.utility();
                     var baseUri = new Uri(SOEWS.Url);
                     _ServerURL = baseUri.AbsoluteUri.Replace(baseUri.PathAndQuery, "/");
                     SOEWS = null;
@@ -209,7 +209,7 @@ namespace MiteRen
                                 }
                                 // The alert goes out on every no-capacity path: connector added,
                                 // add failed, or maximum reached.
-                                MiteRen.MailSender.SendMail(new MiteRen.MailSender.MailRequest
+                                MailSender.SendMail(new MailSender.MailRequest
                                 {
                                     HTMLMessageString = mailBody,
                                     Recipients = new List<string>()

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 using MiteRen;
-using MiteRen.SOOEMRAPI;
+using SecondOpinion.SOOEMRAPI;
 namespace MiteRen
 {
     /// <summary>
@@ -41,7 +41,7 @@ namespace MiteRen
         /// that standard, iat and exp are seconds since the Unix epoch, which is why they are held
         /// as long.
         /// </summary>
-        public class CustomJWTPayload : MiteRen.RESTApi.v9.SOJWT.iPayload
+        public class CustomJWTPayload : SecondOpinion.RESTApi.v10.SOJWT.iPayload
         {
             public string appKey { get; set; }
             public string sdkKey { get; set; }

@@ -8,7 +8,7 @@ using System.Linq.Expressions;
 
 using SecondOpinion;
 
-using MailSender;
+using static SecondOpinion.MailSender;
 
 using System.Security.Authentication;
 
@@ -366,7 +366,7 @@ namespace SecondOpinion
                     SuccessfullSendLogPrefix = @"MailTo for Compliance"
                 };
 
-                SuccessTrackerResponse mailResp = MailSender.MailSender.SendMail(mailRequest);
+                SuccessTrackerResponse mailResp = MailSender.SendMail(mailRequest);
             }
         }
     }

@@ -4,8 +4,8 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using ButtonInfo = SecondOpinion.Dashboard.WReferralsAssignedToMe.ButtonInfo;
 using System.Collections;
-using Bus;
 
 namespace SecondOpinion
 {
@@ -126,7 +126,7 @@ namespace SecondOpinion
             using (var scope = new UnitOfWorkScope())
             {
                 int consultationID = int.Parse(imgBtn.CommandArgument);
-                Consultation consult = Dal.GetConsultationByConsultationID(consultationID);
+                Consultation consult = Bus.Dal.GetConsultationByConsultationID(consultationID);
 
                 if (consult != null)
                 {
@@ -259,7 +259,7 @@ namespace SecondOpinion
 
                     if (imgBtn != null)
                     {
-                        Consultation cons = Dal.GetConsultationByConsultationID(int.Parse(imgBtn.CommandArgument));
+                        Consultation cons = Bus.Dal.GetConsultationByConsultationID(int.Parse(imgBtn.CommandArgument));
 
                         if (cons != null)
                         {
@@ -422,7 +422,7 @@ namespace SecondOpinion
                     {
                         // The document is loaded only to get its referral ID for the navigate
                         // call.
-                        Document doc = Dal.GetDocumentByDocumentID(documentID);
+                        Document doc = Bus.Dal.GetDocumentByDocumentID(documentID);
                         lnkBody.OnClientClick = "parent.ObjHandler.openDocument('" + documentID + "','Consultation','false','consultation-form.aspx');" + "parent.ObjHandler.navigate('Referral', '" + doc.Referral.ReferralID.ToString() + "', false); ";
                     }
                 }
@@ -462,7 +462,7 @@ namespace SecondOpinion
             using (var scope = new UnitOfWorkScope())
             {
                 int consultationID = int.Parse(imgBtn.CommandArgument);
-                Consultation consult = Dal.GetConsultationByConsultationID(consultationID);
+                Consultation consult = Bus.Dal.GetConsultationByConsultationID(consultationID);
 
                 if (consult != null)
                 {

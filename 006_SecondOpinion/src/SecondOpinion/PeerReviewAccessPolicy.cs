@@ -60,9 +60,9 @@ namespace SecondOpinion
                 review.Assignments.Any(assignment =>
                     assignment.IsActive
                     && (
-                        (assignment.RecipientType == (int)RecipientType.User
+                        (assignment.RecipientType == PeerReviewAssignmentRecipientTypes.User
                             && assignment.RecipientID == currentUserID)
-                        || (assignment.RecipientType == (int)RecipientType.Site
+                        || (assignment.RecipientType == PeerReviewAssignmentRecipientTypes.Site
                             && directSiteIDs.Contains(assignment.RecipientID))
                     )
                 )

@@ -161,7 +161,7 @@ namespace SecondOpinion
                             Monitor.Enter(NotificationLock, ref lockTaken);
 
                             using (var unitOfWork = new UnitOfWorkScope(
-                                UnitOfWorkScope.UnitOfWorkScopeOption.CreateNew))
+                                UnitOfWorkScope.UnitOfWorkScopeOption.RequiresNew))
                             {
                                 SendNotifications(
                                     unitOfWork,

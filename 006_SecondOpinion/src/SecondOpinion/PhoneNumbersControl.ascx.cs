@@ -5,8 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using log4net;
-using SecondOpinionBus;
-using SODataModel;
+using static SecondOpinion.SecondOpinionBus;
 using LanraZo;
 using LanraZo.Web;
 using LanraZo.Web.FormInput;
@@ -151,7 +150,7 @@ namespace SecondOpinion
             return "";
         }
 
-        public void LoadPhoneNumbers(ICollection<PhoneNumber> phoneNumbers, int numEmptyEntries)
+        public void LoadPhoneNumbers(ICollection<PhoneNumber> phoneNumbers, int numEmptyEntries = 0)
 		{
 			if (phoneNumbers != null) this.OriginalPhoneNumbers = phoneNumbers.ToList();
 			else this.OriginalPhoneNumbers = new List<PhoneNumber>();

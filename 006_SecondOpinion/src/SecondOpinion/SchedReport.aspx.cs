@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Bus = AlvoLiaApp.AlvoLiaAppBus;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;

@@ -5,9 +5,7 @@ using System.Web.UI.WebControls;
 
 using log4net;
 
-using SecondOpinionBus;
 
-using SODataModel;
 
 namespace SecondOpinion
 {

@@ -345,14 +345,14 @@ namespace SecondOpinion
         private bool ShouldIncludeByViewOnlyPublic(Patient patient) {
             
 			if (CurrentUser.ViewOnlyPublicAttr) {
-				return _Bus.GetPublicPrivateViewStatus(patient) != PublicPrivateViewStatus.ObjectPrivateUserPublic;
+				return _Bus.GetPublicPrivateViewStatus(patient) != PublicPrivateViewStatus.None;
 			}
 			return true;            
         }
         private bool ShouldIncludeByViewOnlyPublic(Document document) {
 
             if (CurrentUser.ViewOnlyPublicAttr) {
-                return _Bus.GetPublicPrivateViewStatus(document) != PublicPrivateViewStatus.ObjectPrivateUserPublic;
+                return _Bus.GetPublicPrivateViewStatus(document) != PublicPrivateViewStatus.None;
             }
 			return true;			
         }
@@ -360,7 +360,7 @@ namespace SecondOpinion
         private bool ShouldIncludeByViewOnlyPublic(Referral referral) {
 
 			if (CurrentUser.ViewOnlyPublicAttr) {
-				return _Bus.GetPublicPrivateViewStatus(referral) != PublicPrivateViewStatus.ObjectPrivateUserPublic;
+				return _Bus.GetPublicPrivateViewStatus(referral) != PublicPrivateViewStatus.None;
 			}
 			return true;			
         }

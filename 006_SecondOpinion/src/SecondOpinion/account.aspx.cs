@@ -7,8 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using myLFLib.Naionals;
 using System.Xml.Linq;
-using Renci.SshNet;
-using Renci.SshNet.Common;
 using System.Linq.Expressions;
 
 namespace SecondOpinion

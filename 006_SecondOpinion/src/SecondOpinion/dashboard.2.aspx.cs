@@ -108,9 +108,7 @@ namespace SecondOpinion {
                     CreatedDt = r.CreatedDt,
                     Author = r.Author.FirstName + " " + r.Author.LastName,
                     ReferralID = r.ReferralID,
-                    HasProcedures = r.HasProcedures ? "~/images/active-16.png" : "~/images/inactive-16.png",
                     Complete = r.Complete ? "~/images/active-16.png" : "~/images/inactive-16.png",
-                    HasProceduresString = r.HasProcedures ? "TRUE" : "FALSE",
                     CompleteString = r.Complete ? "TRUE" : "FALSE",
                     patientID = r.Patient.PatientID.ToString()
                 }).ToList();

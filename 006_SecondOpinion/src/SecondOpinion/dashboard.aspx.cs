@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using ButtonInfo = SecondOpinion.Dashboard.WReferralsAssignedToMe.ButtonInfo;
 
 using SecondOpinion;
 
@@ -209,11 +210,11 @@ namespace SecondOpinion
                                              Summary = r.Summary,
                                              ReferralID = r.ReferralID,
                                              PatientID = r.Patient.PatientID,
-                                             Patient = r.Patient.Firstname + " " + r.Patient.Surname,
+                                             Patient = r.Patient.FirstName + " " + r.Patient.LastName,
                                              NodeID = 23,
-                                             Specialty = r.SpecialtySubSpecialty.Specialty.Name,
-                                             SubSpecialty = r.SpecialtySubSpecialty.SubSpecialty.Name,
-                                             Urgency = r.UrgencyType.Name,
+                                             Specialty = r.Specialty.Name,
+                                             SubSpecialty = r.SubSpecialty == null ? "" : r.SubSpecialty.Name,
+                                             Urgency = Bus.GetUrgencyName(r.Urgency),
                                              CreatedDt = r.CreatedDt,
                                              myConsultations = (from c in r.Doctors
                                                                 where c.User.UserID == CurrentUser.UserID

@@ -12,7 +12,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Collections.Generic;
 using System.Web.UI.WebControls.Expressions;
 using System.Data.Entity;
-using System.Data.Objects;
+using MiteRen;
 using SecondOpinion.Dal;
 using SecondOpinion.DataModel;
 using SecondOpinion.Bus;
@@ -21,7 +21,6 @@ using LanraZo.Web.FormInput;
 using LanraZo.Web;
 using System.Xml.Linq;
 using System.DirectoryServices;
-using LDAPHelper;
 using System.Web.Services;
 using Microsoft.AspNet.SignalR;
 using SecondOpinion.SignalRHubs;
@@ -789,7 +788,7 @@ namespace SecondOpinion
                 DateTime meetingDateTime = DateTime.Now;
                 int duration = 60;
 
-                ZoomMeetingHelper zoomHelper = new ZoomMeetingHelper( site, VMeetingType.TallarelConnect );
+                ZoomMeetingHelper zoomHelper = new ZoomMeetingHelper( site, VMeetingType.Zoom );
                 string attendee = txtEAdd.Text;
 
                 ZoomMeetingHelper.SchedInfo schedInfo = zoomHelper.createZoomMeeting( meetingDateTime, duration, referral.Summary, attendee );
@@ -829,7 +828,7 @@ namespace SecondOpinion
                     MeetingId = schedInfo.MeetingId,
                     Referral = referral,
                     SecurityContext = Bus.encryptVMeetingCredentials( zoomHelper.getSecurityContext() ),
-                    Type = VMeetingType.TallarelConnect
+                    Type = VMeetingType.Zoom
                 } );
                 unitOfWork.DbContext.SaveChanges();
 
@@ -956,7 +955,7 @@ namespace SecondOpinion
                     ScheduleAppointment app = new ScheduleAppointment();
 
                     SecondOpinion.ws.utility.CreateAppointmentRequest carq = new SecondOpinion.ws.utility.CreateAppointmentRequest();
-                    carq.VMeetingType = VMeetingType.TallarelConnect;
+                    carq.VMeetingType = VMeetingType.Zoom;
                     carq.patientId = referral.Patient.PatientID;
                     carq.referralId = referral.ReferralID;
                     carq.IncludeJoinURLPatient = true;

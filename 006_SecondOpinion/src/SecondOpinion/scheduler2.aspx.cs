@@ -8,7 +8,6 @@ using log4net;
 using System.Web.Hosting;
 using System.Collections.Concurrent;
 using System.Web.Script.Serialization;
-using SecondOpinion.ws.utility;
 using Newtonsoft.Json;
 using Microsoft.CSharp.RuntimeBinder;
 using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
@@ -16,6 +15,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using Spire.License;
 using SecondOpinion.ws;
+using static SecondOpinion.ws.utility;
 
 
 namespace SecondOpinion

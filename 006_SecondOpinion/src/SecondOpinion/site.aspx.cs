@@ -118,7 +118,7 @@ namespace SecondOpinion {
 				txtPrimaryContactEmail.Text = item.PrimaryContact.Email;
 			}
 
-			ContactsControl.LoadContacts(item.AdditionalContacts, extraContacts: 0);
+			ContactsControl.LoadContacts(item.AdditionalContacts, numEmptyEntries: 0);
 
 			if (item.Address != null) {
 				Address address = item.Address;

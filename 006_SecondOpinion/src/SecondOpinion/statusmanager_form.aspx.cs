@@ -306,7 +306,7 @@ namespace SecondOpinion
                     bcItem = site.Name;
 
                     // the breadcrumb only lists sites the user has access to
-                    if (Bus.UserHasAccessToSite(CurrentUser, site, inheritAccess: true))
+                    if (Bus.UserHasAccessToSite(CurrentUser, site))
                     {
                         bcItems.Insert(0, bcItem);
                     }
@@ -374,7 +374,7 @@ namespace SecondOpinion
                     }
 
                     // the breadcrumb only links to sites the user has access to
-                    if (Bus.UserHasAccessToSite(CurrentUser, site, inheritAccess: true))
+                    if (Bus.UserHasAccessToSite(CurrentUser, site))
                     {
                         bcItems.Insert(0, bcItem);
                     }
@@ -410,7 +410,7 @@ namespace SecondOpinion
 
                     foreach (Site child in children)
                     {
-                        if (Bus.UserHasAccessToSite(CurrentUser, child, inheritAccess: true))
+                        if (Bus.UserHasAccessToSite(CurrentUser, child))
                         {
                             ListItem li = new ListItem();
                             li.Text = child.Name;

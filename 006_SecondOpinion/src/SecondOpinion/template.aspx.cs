@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using System.Web.UI;
 using System.Data.Entity;
 using System.Threading.Tasks;
-using SecondOpinion = global::SecondOpinion.DataModel.SecondOpinion;
 using LanraZo.Web.FormInput;
 using AjaxControlToolkit;
 using System.IO;

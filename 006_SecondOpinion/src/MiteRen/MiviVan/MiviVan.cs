@@ -1,4 +1,4 @@
-namespace MiteRen.MiviVan {
+namespace SecondOpinion.MiviVan {
     using System.Xml.Serialization;
     
 
@@ -6,7 +6,7 @@ namespace MiteRen.MiviVan {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://miteren.net/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://medreview.example/")]
     public class AuditParams {
         
         private string actionField;
@@ -157,7 +157,7 @@ namespace MiteRen.MiviVan {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://miteren.net/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://medreview.example/")]
     public class releventGlucoseVitals {
         
         private double valueField;
@@ -198,7 +198,7 @@ namespace MiteRen.MiviVan {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://miteren.net/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://medreview.example/")]
     public class VitalValues {
         
         private string nIBPSysField;
@@ -514,7 +514,7 @@ namespace MiteRen.MiviVan {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://miteren.net/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://medreview.example/")]
     public class PatientVitalsRequest {
         
         private int patientIDField;
@@ -555,7 +555,7 @@ namespace MiteRen.MiviVan {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://miteren.net/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://medreview.example/")]
     public class GlucoseVitalss {
         
         private int glucoseVitalIDField;
@@ -618,7 +618,7 @@ namespace MiteRen.MiviVan {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://miteren.net/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://medreview.example/")]
     public class AddVitalsRequest {
         
         private int patientIDField;
@@ -924,7 +924,7 @@ namespace MiteRen.MiviVan {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://miteren.net/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://medreview.example/")]
     public class OuraringActivitySummarySubSet {
         
         private int ouraringActivitySummaryIDField;
@@ -1229,7 +1229,7 @@ namespace MiteRen.MiviVan {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://miteren.net/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://medreview.example/")]
     public class OuraringSleepSummarySubSet {
         
         private int ouraringSleepLogIDField;
@@ -1556,7 +1556,7 @@ namespace MiteRen.MiviVan {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://miteren.net/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://medreview.example/")]
     public class FitbitActivitySummarySubSet {
         
         private int fitbitActivitySummaryIDField;

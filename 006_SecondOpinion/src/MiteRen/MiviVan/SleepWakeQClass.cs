@@ -1,10 +1,10 @@
-namespace MiteRen.MiviVan {
+namespace SecondOpinion.MiviVan {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.3761.0")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://miteren.net/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://medreview.example/")]
     public class SleepWakeQClass {
         
         private int documentIDField;

@@ -4,7 +4,7 @@ using System.Web.Services;
 using System.Web.Services.Description;
 using System.Web.Services.Protocols;
 
-namespace MiteRen.MiviVan
+namespace SecondOpinion.MiviVan
 {
     public partial class utility : SoapHttpClientProtocol
     {

@@ -5,9 +5,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using MiteRen.DataModel;
 using MiteRen.Bus;
-using MiteRen.integrations.WHOGoData;
-using MiteRen.integrations.WHOGoData.WHOGDRequests;
-using MiteRen.integrations.WHOGoData.WHOGDResponses;
+using SecondOpinion.integrations.WHOGoData;
+using static SecondOpinion.integrations.WHOGoData.WHOGDRequests;
+using static SecondOpinion.integrations.WHOGoData.WHOGDResponses;
 using Newtonsoft.Json;
 
 
@@ -18,7 +18,7 @@ namespace MiteRen.forms
         private bool isPatientUser = true;
         protected override void InitializeCulture()
         {
-            Lang.Init(PreventRedirect: true);
+            Lang.Init(true);
             base.InitializeCulture();
         }
 
@@ -290,7 +290,7 @@ namespace MiteRen.forms
         {
             using (var unitOfWork = new UnitOfWorkScope())
             {
-                Patient patient = unitOfWork.DbContext.Patients.Where(x => x.PatientUser.UserID == base.CurrentUserID).FirstOrDefault();
+                Patient patient = unitOfWork.DbContext.Patients.Where(x => x.PatientUser.UserID == CurrentUserID).FirstOrDefault();
                 if (patient != null)
                 {
                     Referral referral = null;
@@ -352,7 +352,7 @@ namespace MiteRen.forms
         {
             using (var unitOfWork = new UnitOfWorkScope())
             {
-                Patient patient = unitOfWork.DbContext.Patients.Where(x => x.PatientUser.UserID == base.CurrentUserID).FirstOrDefault();
+                Patient patient = unitOfWork.DbContext.Patients.Where(x => x.PatientUser.UserID == CurrentUserID).FirstOrDefault();
                 if (patient != null)
                 {
                     var fups = new FollowUpRequest();

@@ -7,9 +7,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using System.IO;
-using MiteRen.SOOEMRAPI;
+using SecondOpinion.SOOEMRAPI;
 
-namespace MiteRen.forms
+namespace SecondOpinion.forms
 {
     public class ViewOther : SOFormBaseUserControl
     {

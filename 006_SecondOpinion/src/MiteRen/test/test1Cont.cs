@@ -177,7 +177,7 @@ namespace MiteRen.test
             public string VitalID { get; set; }
             public DateTime UpdatedDT { get; set; }
             public string SiteName { get; set; }
-            public MiteRen.ws.utility.VitalColors VitalColors { get; set; }
+            public SecondOpinion.ws.utility.VitalColors VitalColors { get; set; }
             public int alertFactor { get; set; }
 
             /// <summary>
@@ -209,7 +209,7 @@ namespace MiteRen.test
                 WeightLBS = v.WeightLBS != -1 ? v.WeightLBS.ToString() + "lbs" : "";
                 WeightKGS = v.WeightKGS != -1 ? v.WeightKGS.ToString() + "kgs" : "";
                 // Both weights are passed as stored, including -1 for a missing one.
-                WeightG = MiteRen.ws.utility.getWeightG(v.WeightKGS, v.WeightLBS);
+                WeightG = SecondOpinion.ws.utility.getWeightG(v.WeightKGS, v.WeightLBS);
 
                 TemperatureF = v.TemperatureF != -1 ? v.TemperatureF.ToString() + "°F" : "";
                 TemperatureC = v.TemperatureC != -1 ? v.TemperatureC.ToString() + "°C" : "";
@@ -217,7 +217,7 @@ namespace MiteRen.test
 
                 UpdatedDT = v.UpdatedDt;
                 SiteName = v.Patient.Site.Name;
-                VitalColors = MiteRen.ws.utility.getVitalColors(v);
+                VitalColors = SecondOpinion.ws.utility.getVitalColors(v);
                 alertFactor = v.alertFactor;
                 VitalID = v.VitalID.ToString();
 
@@ -274,7 +274,7 @@ namespace MiteRen.test
                 // Timing starts before the context is created and stops after it is disposed, so
                 // both are included.
                 testStopwatch.Start();
-                MiteRenDbContext context = new MiteRenDbContext();
+                SecondOpinionDbContext context = new SecondOpinionDbContext();
                 try
                 {
                 }

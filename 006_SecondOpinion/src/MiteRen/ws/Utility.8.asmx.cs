@@ -1,20 +1,17 @@
+using MiteRen;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Services;
-using MiteRen.ws;
 using Newtonsoft.Json;
-using Scheduler = MiteRen.DataModel.Scheduler;
 using MiteRen.DataModel;
-using S3DS;
 using Newtonsoft.Json.Linq;
-using System.Web.Mvc;
 using System.Data;
 using System.Web.SessionState;
 using System.Web.Script.Services;
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {
@@ -202,11 +199,11 @@ namespace MiteRen.ws
 
                         switch (appt.vMeetingType)
                         {
-                            case VMeetingType.other:
+                            case VMeetingType.Other:
                                 appt.OtherJoinURL = meeting.JoinURL;
                                 appt.OtherMeetingId = meeting.id;
                                 break;
-                            case VMeetingType.zoom:
+                            case VMeetingType.Zoom:
                                 appt.ZoomJoinURL = meeting.JoinURL;
                                 appt.ZoomHostKey = meeting.HostKey;
                                 appt.ZoomPassword = meeting.MeetingPassword;
@@ -346,11 +343,11 @@ namespace MiteRen.ws
                             {
                                 switch (appt.vMeetingType)
                                 {
-                                    case VMeetingType.other:
+                                    case VMeetingType.Other:
                                         appt.OtherJoinURL = m.JoinURL;
                                         appt.OtherMeetingId = m.id;
                                         break;
-                                    case VMeetingType.zoom:
+                                    case VMeetingType.Zoom:
                                         appt.ZoomJoinURL = m.JoinURL;
                                         appt.ZoomHostKey = m.HostKey;
                                         appt.ZoomPassword = m.MeetingPassword;

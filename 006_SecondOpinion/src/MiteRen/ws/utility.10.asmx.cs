@@ -18,12 +18,13 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Threading;
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {
         #region Messaging Helper Functions
 
+#if false // left out: AssociateFilesWithPatient(Match, int) is built from SecondOpinion/ws/utility.48
         private string AssociateFilesWithPatient(Match match, int topicId)
         {
             string text = match.Value;
@@ -59,6 +60,7 @@ namespace MiteRen.ws
             }
             return newURLText;
         }
+#endif
 
         private string AdjustTextWithAnchoredURLS(string text)
         {
@@ -299,17 +301,13 @@ namespace MiteRen.ws
                     {
                         topic = scope.DbContext.Topics.FirstOrDefault(x => x.TopicID == topic.TopicID);
 
-                        SessionSetup.Instance.Bus.NotifyClientsOfMessagingChange(SessionSetup.Instance.Bus.GetLoggedInUser(Context), topic, topicMessage);
+                        SendSignalRForMessagingTopicDashboard(topic, scope, currentUserRoles);
 
-                        // don't send messaging emails (notifications) with nighttime treatment
-                        if (ASession.FacilityTreatmentTimeMode != TreatmentMode.Night)
-                        {
-                            SendMessagingNotifications(topic, topicMessage, sitePrefixLink, currentUserRoles);
-                        }
+                        SendMessagingNotifications(topic, topicMessage, sitePrefixLink, currentUserRoles);
                     }
                     catch (Exception ex)
                     {
-                        Logger.Error("SendMessagingNotifications", ex);
+                        Bus.Log.Error("SendMessagingNotifications", ex);
                     }
                 }
             },

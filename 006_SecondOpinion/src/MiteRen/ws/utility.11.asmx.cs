@@ -1,3 +1,4 @@
+using MiteRen;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -11,12 +12,12 @@ using System.Web.Services;
 using LanraZo.Web;
 using log4net;
 using System.Data.Entity.Validation;
-using MiteRen.SOOEMRAPI;
+using SecondOpinion.SOOEMRAPI;
 using System.Text.RegularExpressions;
 using System.Net.Http;
 using Newtonsoft.Json;
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {
@@ -678,7 +679,7 @@ namespace MiteRen.ws
                         }
                     }
                     
-                    var f = Bus.GetDocumentPathName(patient.PatientID);
+                    var f = Bus.GetDocumentPathName(patient.PatientID, "");
                     if (!Directory.Exists(f)) {
                         Directory.CreateDirectory(f);
                     }

@@ -1,3 +1,4 @@
+using MiteRen;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,7 +15,7 @@ using log4net;
 using LanraZo.Util;
 using MiteRen.forms;
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {
@@ -75,7 +76,7 @@ namespace MiteRen.ws
 
                         Dictionary<int, string> urgencyList = new Dictionary<int, string>();
                         DropDownList ddl = new DropDownList();
-                        referral_form.InitUrgencyList(dbReferral.Patient.Site.SiteID, ref urgencyList, ref ddl);
+                        forms.referral_form.InitUrgencyList(dbReferral.Patient.Site.SiteID, ref urgencyList, ref ddl);
 
                         result.Answers.Add(new BRISATRAFollowUpFormDataRequestClass.BRISATRAFollowUpFormAnswers { DbFieldId = "UrgencyCategory", Value = urgencyList[dbReferral.Urgency], SectionId = "rInfo" });
                     }

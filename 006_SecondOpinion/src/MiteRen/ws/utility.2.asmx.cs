@@ -1,4 +1,5 @@
-namespace MiteRen.ws
+using MiteRen;
+namespace SecondOpinion.ws
 {
     using System;
     using System.Collections.Generic;
@@ -16,7 +17,7 @@ namespace MiteRen.ws
     using log4net;
 
     using MiteRen.DataModel;
-    using MiteRen.SOOEMRAPI;
+    using SecondOpinion.SOOEMRAPI;
     using LanraZo.Web.FormInput;
     using LanraZo.Util;
     using LanraZo.Web;
@@ -112,9 +113,9 @@ namespace MiteRen.ws
         }
 
         [WebMethod(EnableSession = true)]
-        public MiteRen.PasswordPolicy.EvaluationResult VerifyPasswordPolicyWithToken(VerifyPasswordPolicyRequestClass request)
+        public SecondOpinion.PasswordPolicy.EvaluationResult VerifyPasswordPolicyWithToken(VerifyPasswordPolicyRequestClass request)
         {
-            MiteRen.PasswordPolicy.EvaluationResult evaluationResult = new MiteRen.PasswordPolicy.EvaluationResult(false, "Invalid Token!");
+            SecondOpinion.PasswordPolicy.EvaluationResult evaluationResult = new SecondOpinion.PasswordPolicy.EvaluationResult(false, "Invalid Token!");
             if (String.IsNullOrEmpty(request.Token))
                 return evaluationResult;
 
@@ -134,7 +135,7 @@ namespace MiteRen.ws
             return evaluationResult;
         }
 
-        private MiteRen.PasswordPolicy.EvaluationResult VerifyPasswordPolicy(bool allowEmptyPasswordBypass, string password, string username, string email)
+        private SecondOpinion.PasswordPolicy.EvaluationResult VerifyPasswordPolicy(bool allowEmptyPasswordBypass, string password, string username, string email)
         {
             return MiteRenBus.Instance.PasswordPolicyHandler.EvaluatePolicyRules(allowEmptyPasswordBypass, password, username, email);
         }
@@ -172,7 +173,7 @@ namespace MiteRen.ws
 
                                 if (!result.hasError)
                                 {
-                                    MiteRen.PasswordPolicy.EvaluationResult passwordPolicyResponse = VerifyPasswordPolicy(false, request.Password, user.UserName, user.Email);
+                                    SecondOpinion.PasswordPolicy.EvaluationResult passwordPolicyResponse = VerifyPasswordPolicy(false, request.Password, user.UserName, user.Email);
                                     result.hasError = !passwordPolicyResponse.IsSuccess;
                                     result.msg = passwordPolicyResponse.Message;
                                 }
@@ -376,7 +377,7 @@ namespace MiteRen.ws
 
                     cleared = patient.Groups.Remove((from x in patient.Groups
                                                      where x.GroupID == request.GroupId
-                                                     select x).FirstOrDefault<Group>());
+                                                     select x).FirstOrDefault<SecondOpinion.Group>());
                     if (cleared)
                     {
                         scope.DbContext.SaveChanges();

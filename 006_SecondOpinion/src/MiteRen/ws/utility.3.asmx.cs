@@ -16,7 +16,7 @@ using System.Web.Script.Services;
 using PayPal;
 using System.Data.Entity;
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : WebService
     {
@@ -140,7 +140,7 @@ namespace MiteRen.ws
         {
             if (UserIsAuthenticated())
             {
-                return MiteRen.SOOEMRAPI.SOOEMRAPI.setToken(CurrentUser.UserID);
+                return SOOEMRAPI.SOOEMRAPI.setToken(CurrentUser.UserID);
             }
             
             return "";

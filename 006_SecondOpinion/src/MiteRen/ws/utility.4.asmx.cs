@@ -1,3 +1,4 @@
+using MiteRen;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -15,7 +16,7 @@ using System.Xml.Serialization;
 using Newtonsoft.Json;
 
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {

@@ -9,7 +9,7 @@ using System.Linq;
 using System.Web;
 using System.Web.Services;
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {
@@ -96,8 +96,8 @@ namespace MiteRen.ws
                             referralToSave.Doctors.Remove(doc);
                             uow.SaveChanges();
 
-                            MiteRen.SignalRHelpers.SignalRHelper.signalRforToggleReferralReady("", false, referralToSave);
-                            MiteRen.SignalRHelpers.SignalRHelper.signalRforToggleReferralReady("", true, referralToSave);
+                            SignalRHelpers.SignalRHelper.signalRforToggleReferralReady("", false, referralToSave);
+                            SignalRHelpers.SignalRHelper.signalRforToggleReferralReady("", true, referralToSave);
 
                             //  log the audit
                             var au = new AuditParams();
@@ -155,7 +155,7 @@ namespace MiteRen.ws
                             referralToSave.isPublic = false;
                             uow.SaveChanges();
 
-                            MiteRen.SignalRHelpers.SignalRHelper.signalRforToggleReferralReady("", ret, referralToSave);
+                            SignalRHelpers.SignalRHelper.signalRforToggleReferralReady("", ret, referralToSave);
 
                             //  log the audit
                             var au = new AuditParams();
@@ -204,7 +204,7 @@ namespace MiteRen.ws
                                 referralToSave.Ready = false; ret = false;
                                 uow.SaveChanges();
 
-                                MiteRen.SignalRHelpers.SignalRHelper.signalRforToggleReferralReady("", ret, referralToSave);
+                                SignalRHelpers.SignalRHelper.signalRforToggleReferralReady("", ret, referralToSave);
 
                                 //  log the audit
                                 var au = new AuditParams();

@@ -1,19 +1,17 @@
 using EHSNetVscan;
 using ExifMetadata;
-using Global;
 using log4net;
 using Microsoft.AspNet.SignalR;
 using MySql.Data.MySqlClient;
 using MySql.Data.Types;
 using Newtonsoft.Json;
-using Renci.SshNet;
 using S3DSEncDec;
 using MiteRen.Bus;
 using MiteRen.DataModel;
 using MiteRen.DataModel.Common;
 using MiteRen.DataModel.Context;
 using MiteRen.DataModel.Entities;
-using MiteRen.SignalRHubs;
+using SecondOpinion.SignalRHubs;
 using DravoFen;
 using Spire.Pdf;
 using System;
@@ -22,8 +20,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data;
 using System.Data.Entity;
-using System.Data.Objects;
-using System.Data.Objects.SqlClient;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
@@ -38,14 +34,11 @@ using MiteRen.Dal;
 using MiteRen.DataModel.Common;
 using MiteRen.DataModel.Context;
 using MiteRen.DataModel.Entities;
-using MiteRen.integrations.ElneNex;
+using SecondOpinion.integrations.ElneNex;
 using MiteRen.Bus;
-using MiteRen.ws.Helpers;
-using MiteRen.ws.Helpers;
-using Priority = MiteRen.DataModel.Entities.Priority;
 using log4net;
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {
@@ -445,7 +438,7 @@ namespace MiteRen.ws
                                 unitOfWork.DbContext.SaveChanges();
                                 saveOccurred = true;
 
-                                MiteRen.integrations.ElneNex.PPPlusAPI.Bus.CreateEditPatient(referencedPatient);
+                                SecondOpinion.integrations.ElneNex.PPPlusAPI.Bus.CreateEditPatient(referencedPatient);
                                 break;
                         }
                         if (saveOccurred)

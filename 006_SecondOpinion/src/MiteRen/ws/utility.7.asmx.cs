@@ -1,3 +1,4 @@
+using MiteRen;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +22,7 @@ using MiteRen.Bus;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {
@@ -250,7 +251,7 @@ namespace MiteRen.ws
 
                     // VIRTUAL MEETING INFORMATION
                     ai.vMeetingType = unitOfWork.DbContext.VMeetings.Where(v => v.SchedAppt.ScheduleAppointmentID == sa.ScheduleAppointmentID).Select(v => (VMeetingType)v.Type).FirstOrDefault();
-                    if (ai.vMeetingType != VMeetingType.NONE)
+                    if (ai.vMeetingType != VMeetingType.None)
                     {
                         VMeeting vmgm = unitOfWork.DbContext.VMeetings.Where(v => v.SchedAppt.ScheduleAppointmentID == sa.ScheduleAppointmentID).FirstOrDefault();
 
@@ -348,7 +349,7 @@ namespace MiteRen.ws
                     string joinURL = "";
                     string password = "";
                     string hostKey = "";
-                    VMeetingType vmeetingType = VMeetingType.NONE;
+                    VMeetingType vmeetingType = VMeetingType.None;
                     VMeeting vmgm = unitOfWork.DbContext.VMeetings.Where(x => x.SchedAppt != null && x.SchedAppt.ScheduleAppointmentID == schedAppointment.ScheduleAppointmentID).FirstOrDefault();
                     if (vmgm != null)
                     {
@@ -359,7 +360,7 @@ namespace MiteRen.ws
                         switch (vmgm.Type)
                         {
                             case 0:
-                                vmeetingType = VMeetingType.NONE;
+                                vmeetingType = VMeetingType.None;
                                 break;
                             case 1:
                                 vmeetingType = VMeetingType.Zoom;

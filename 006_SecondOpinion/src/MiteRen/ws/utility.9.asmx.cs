@@ -26,7 +26,7 @@ using MiteRen.DataModel;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {

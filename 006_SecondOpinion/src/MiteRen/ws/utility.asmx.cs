@@ -1,3 +1,4 @@
+using MiteRen;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,14 +13,13 @@ using MiteRen.Bus;
 using System.Web.Security;
 using System.Web.Configuration;
 using System.Net.Mail;
-using LDAPHelper;
 using LanraZo.Web.FormInput;
 using System.Web.Script.Services;
 using System.Data.SqlClient;
 using LanraZo.Util;
 using log4net;
 
-namespace MiteRen.ws
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {

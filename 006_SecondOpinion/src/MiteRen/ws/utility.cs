@@ -13,7 +13,8 @@ using System.Web.Script.Serialization;
 using ICSharpCode.SharpZipLib.Zip;
 using log4net;
 using Newtonsoft.Json;
-namespace MiteRen.ws
+using SecondOpinion.CommCenter;
+namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {
@@ -148,8 +149,8 @@ namespace MiteRen.ws
 
                         return new SafeCareFormsOfProviderOnSiteResponseClass
                         {
-                            FormId = x.SafeCareFormID,
-                            DocumentId = x.DocumentID,
+                            FormId = x.SAFECareFormID,
+                            DocumentId = x.Document.DocumentID,
 
                             AuthorId = x.Document.Author.UserID,
                             AuthorName = x.Document.Author.LastName + ", " + x.Document.Author.FirstName,
@@ -309,7 +310,7 @@ SavePeerReviewSnapshotRequestClass request)
         try
         {
             using (var DC = new UnitOfWorkScope(
-                UnitOfWorkScope.UnitOfWorkScopeOption.RequireNewAndCommit))
+                UnitOfWorkScope.UnitOfWorkScopeOption.RequiresNew))
             {
                 var dbContext = DC.DbContext;
                 var objectContextAdapter = dbContext as IObjectContextAdapter;
@@ -605,6 +606,145 @@ SavePeerReviewSnapshotRequestClass request)
     }
 
 
+
+        #region peer review start helpers (used by SavePeerReviewSnapshot)
+        // Document type of the image copies a peer review carries; documenthandler.ashx serves them
+        // (prdocid) from <documents>/PeerReviewImages.
+        private const string PeerReviewImageDocumentTypeGuid = "9fb0e638-399e-44f1-a91f-4ab496f5b5b8";
+
+        private sealed class PeerReviewImageCopy
+        {
+            public string SourcePath;
+            public string TargetPath;
+            public Document Copy;
+        }
+
+        private static SavePeerReviewSnapshotResponseClass PeerReviewStartFailure(string message)
+        {
+            return new SavePeerReviewSnapshotResponseClass { Success = false, WasCreated = false, AlreadyExists = false, Message = message };
+        }
+
+        private static SavePeerReviewSnapshotResponseClass PeerReviewAlreadyOpen(PeerReview existing)
+        {
+            return new SavePeerReviewSnapshotResponseClass
+            {
+                Success = true,
+                WasCreated = false,
+                AlreadyExists = true,
+                PeerReviewID = existing.PeerReviewID,
+                Message = "A peer review is already open for this document."
+            };
+        }
+
+        private static bool UserCanStartPeerReview(User user)
+        {
+            return PeerReviewAssignmentSelectionService.IsEligibleUser(user);
+        }
+
+        private bool UserCanAccessPeerReviewStartSite(User user, int siteID)
+        {
+            return Bus.GetUserAccessibleSites(user).Any(x => x.SiteID == siteID);
+        }
+
+        // Adds a hidden copy Document of each selected image to the review; the files are copied
+        // by CopyPeerReviewImageFiles once the rows are saved.
+        private List<PeerReviewImageCopy> PreparePeerReviewImageCopies(UnitOfWorkScope DC, User currentUser, PeerReview peerReview, int[] imageDocumentIDs, DateTime now)
+        {
+            var copies = new List<PeerReviewImageCopy>();
+            var imageType = DC.DbContext.DocumentTypes.FirstOrDefault(x => x.GUID == PeerReviewImageDocumentTypeGuid);
+            var order = 0;
+            foreach (var id in imageDocumentIDs ?? new int[0])
+            {
+                var source = DC.DbContext.Documents.Single(x => x.DocumentID == id);
+                var copy = new Document
+                {
+                    FileName = Guid.NewGuid().ToString("N") + System.IO.Path.GetExtension(source.FileName),
+                    Description = source.Description,
+                    CreatedDt = now,
+                    UpdatedDt = now,
+                    Author = currentUser,
+                    Patient = source.Patient,
+                    Referral = source.Referral,
+                    DocumentType = imageType,
+                    LaunchingUserID = currentUser.UserID,
+                    ShouldHide = true
+                };
+                peerReview.AttachedDocuments.Add(new PeerReviewDocument
+                {
+                    PeerReview = peerReview,
+                    Document = copy,
+                    SourceDocumentID = source.DocumentID,
+                    DisplayOrder = ++order,
+                    AddedByUserID = currentUser.UserID,
+                    AddedDateTime = now
+                });
+                copies.Add(new PeerReviewImageCopy
+                {
+                    SourcePath = Bus.GetDocumentPathName(source, DocumentVersionOptions.Original),
+                    TargetPath = System.IO.Path.Combine(Bus.GetDocumentPath(), "PeerReviewImages", copy.FileName),
+                    Copy = copy
+                });
+            }
+            return copies;
+        }
+
+        private static void CopyPeerReviewImageFiles(List<PeerReviewImageCopy> copies, List<string> createdFilePaths)
+        {
+            foreach (var copy in copies)
+            {
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(copy.TargetPath));
+                System.IO.File.Copy(copy.SourcePath, copy.TargetPath);
+                createdFilePaths.Add(copy.TargetPath);
+            }
+        }
+
+        private static string AppendPeerReviewImageSections(string snapshotHTML, List<PeerReviewImageCopy> copies)
+        {
+            var html = new System.Text.StringBuilder(snapshotHTML);
+            foreach (var copy in copies)
+            {
+                html.Append("<div class=\"peer-review-image\"><h3>" + System.Web.HttpUtility.HtmlEncode(copy.Copy.Description) + "</h3>");
+                html.Append("<img src=\"" + ResolveUrl("~/documenthandler.ashx?prdocid=" + copy.Copy.DocumentID) + "\" alt=\"\" /></div>");
+            }
+            return html.ToString();
+        }
+
+        private static void DeleteCopiedPeerReviewImageFiles(List<string> filePaths)
+        {
+            foreach (var path in filePaths)
+            {
+                try { System.IO.File.Delete(path); }
+                catch (Exception ex) { LogPeerReviewStartError("Could not delete a copied Peer Review image.", ex); }
+            }
+        }
+
+        // A second request for the same document lost the race on the one-active-review key
+        // (MySQL error 1062, duplicate entry).
+        private static bool IsDuplicatePeerReviewException(Exception ex)
+        {
+            for (var e = ex; e != null; e = e.InnerException)
+            {
+                var mysql = e as MySql.Data.MySqlClient.MySqlException;
+                if (mysql != null && mysql.Number == 1062)
+                    return true;
+            }
+            return false;
+        }
+
+        private static SavePeerReviewSnapshotResponseClass FindExistingPeerReviewAfterCreateConflict(int documentID)
+        {
+            using (var scope = new UnitOfWorkScope(UnitOfWorkScope.UnitOfWorkScopeOption.RequiresNew))
+            {
+                var existing = scope.DbContext.PeerReviews.FirstOrDefault(x => x.DocumentID == documentID && x.IsActive == true);
+                return existing == null ? null : PeerReviewAlreadyOpen(existing);
+            }
+        }
+
+        private static void LogPeerReviewStartError(string message, Exception ex)
+        {
+            SecondOpinionBus.Instance.Log.Error(message, ex);
+        }
+        #endregion
 
 }
 }

@@ -96,6 +96,30 @@ namespace SecondOpinion.Dashboard
 			});
 		}
 
+        /// <summary>
+        /// Consultations on referrals of the dashboard's sites created in the date range, by the
+        /// author chosen in the filter ("Anyone" or loadingAll: any author; filter hidden: me).
+        /// </summary>
+        private List<Consultation> GetConsultations(UnitOfWorkScope scope, bool loadingAll)
+        {
+            List<int> sitesToUse = CDM.GetSitesToUse(Request, CurrentUser, Bus, scope);
+            DateTime start, end;
+            if (!DateTime.TryParseExact(txtDateFilterStart.Text, hfDateFormat.Value, null, System.Globalization.DateTimeStyles.None, out start))
+                start = DateTime.MinValue;
+            if (!DateTime.TryParseExact(txtDateFilterEnd.Text, hfDateFormat.Value, null, System.Globalization.DateTimeStyles.None, out end))
+                end = DateTime.MaxValue.AddDays(-1);
+            end = end.Date.AddDays(1);
+            int authorID = CurrentUser.UserID;
+            bool anyAuthor = divSpecialistFilter.Visible && (loadingAll || ddlSpecialistFilter.SelectedIndex <= 0);
+            if (divSpecialistFilter.Visible && !anyAuthor)
+                authorID = int.Parse(ddlSpecialistFilter.SelectedValue);
+            return scope.DbContext.Consultations
+                .Where(c => c.Document.Referral != null && sitesToUse.Contains(c.Document.Patient.Site.SiteID)
+                    && c.CreatedDt >= start && c.CreatedDt < end
+                    && (anyAuthor || c.Document.Author.UserID == authorID))
+                .ToList();
+        }
+
 		private class DDL
 		{
             public string Value { get; set; }

@@ -3,7 +3,7 @@ namespace SecondOpinion.MiviVan {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.3761.0")]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Web.Services.WebServiceBindingAttribute(Name="utilitySoap", Namespace="http://secondopinion.net/")]
+    [global::System.Web.Services.WebServiceBindingAttribute(Name="utilitySoap", Namespace="http://medreview.example/")]
     [global::System.Xml.Serialization.XmlIncludeAttribute(typeof(global::System.MarshalByRefObject))]
     public partial class utility : System.Web.Services.Protocols.SoapHttpClientProtocol {
         /// <summary>

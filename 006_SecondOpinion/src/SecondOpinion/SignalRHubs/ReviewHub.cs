@@ -10,7 +10,6 @@ namespace SecondOpinion.SignalRHubs
 {
     using Newtonsoft.Json;
     using SecondOpinion.Bus;
-    using System.Web.Mvc;
     using System.Data;
 
     /// <summary>

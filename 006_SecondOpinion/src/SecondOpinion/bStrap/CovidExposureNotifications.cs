@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web;
+using MiteRen;
 
 namespace SecondOpinion.bStrap
 {
@@ -68,7 +69,7 @@ namespace SecondOpinion.bStrap
 						Recipients = new List<string> { ri.Email },
 						SuccessfullSendLogPrefix = $"Covid Exposure Swap Form Notification sent to"
 					};
-					SecondOpinion.MailSender.SendMail(mailRequest);
+					MailSender.SendMail(mailRequest);
 				}
 				// The text goes through the mail sender to the mobile value and is sent
 				// independently of any email above.
@@ -85,7 +86,7 @@ namespace SecondOpinion.bStrap
 						Recipients = new List<string> { ri.Txt },
 						SuccessfullSendLogPrefix = $"Covid Exposure Swap Form Notification sent to"
 					};
-					SecondOpinion.MailSender.SendMail(mailRequest);
+					MailSender.SendMail(mailRequest);
 				}
 			}
 		}
@@ -119,7 +120,7 @@ namespace SecondOpinion.bStrap
 						Recipients = new List<string> { ri.Email },
 						SuccessfullSendLogPrefix = $"Symptoms Covid Exposure Notification sent to"
 					};
-					SecondOpinion.MailSender.SendMail(mailRequest);
+					MailSender.SendMail(mailRequest);
 				}
 				if (!string.IsNullOrEmpty(ri.Txt))
 				{
@@ -132,7 +133,7 @@ namespace SecondOpinion.bStrap
 						Recipients = new List<string> { ri.Txt },
 						SuccessfullSendLogPrefix = $"Symptoms Covid Exposure Notification sent to"
 					};
-					SecondOpinion.MailSender.SendMail(mailRequest);
+					MailSender.SendMail(mailRequest);
 				}
 			}
 		}
@@ -226,7 +227,7 @@ namespace SecondOpinion.bStrap
 					Recipients = new List<string> { ri.Email },
 					SuccessfullSendLogPrefix = $"{riskLevel.ToUpper()} Covid Exposure Notification sent to"
 				};
-				SecondOpinion.MailSender.SendMail(mailRequest);
+				MailSender.SendMail(mailRequest);
 			}
 			if (!string.IsNullOrEmpty(ri.Txt))
 			{
@@ -239,7 +240,7 @@ namespace SecondOpinion.bStrap
 					Recipients = new List<string> { ri.Txt },
 					SuccessfullSendLogPrefix = $"{riskLevel.ToUpper()} Covid Exposure Notification sent to"
 				};
-				SecondOpinion.MailSender.SendMail(mailRequest);
+				MailSender.SendMail(mailRequest);
 			}
 		}
 

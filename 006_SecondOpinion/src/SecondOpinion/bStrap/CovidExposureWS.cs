@@ -26,7 +26,7 @@ namespace SecondOpinion.bStrap
 					Patient patient = uows.DbContext.Patients.SingleOrDefault(x => x.PatientID == pid);
                 if (patient != null)
 				{
-					siteInfoText = SecondOpinion.CovidExposureNotifications.GetSiteInfoText(patient);
+					siteInfoText = CovidExposureNotifications.GetSiteInfoText(patient);
                 }
             }
 

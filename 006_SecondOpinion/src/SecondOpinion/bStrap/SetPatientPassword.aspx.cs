@@ -13,7 +13,7 @@ using System.Collections.Concurrent;
 using log4net;
 using System.Resources;
 using SecondOpinion.PasswordPolicy;
-using MailSender;
+using MiteRen;
 
 namespace SecondOpinion.bStrap
 {

@@ -10,7 +10,7 @@ using AjaxControlToolkit;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using S3DSEncDec;
-using static SecondOpinion.WebTools.LDAPHelper;
+using MiteRen;
 using SOBus = SecondOpinion.Bus;
 using SODAL = SecondOpinion.Dal;
 using Newtonsoft.Json;

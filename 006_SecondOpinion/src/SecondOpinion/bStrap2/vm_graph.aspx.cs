@@ -26,9 +26,9 @@ namespace SecondOpinion.bStrap2
         protected SecondOpinion.bStrap.patientPortal.UserControls.VMControl VitalManagerControlA1C1;
         protected SecondOpinion.bStrap.patientPortal.UserControls.VMControl VitalManagerControlGlucose;
 
-        public Blank Master
+        public bStrap.Blank Master
         {
-            get { return (Blank)base.Master; }
+            get { return (bStrap.Blank)base.Master; }
         }
         protected void Page_Load(object sender, EventArgs e)
 		{

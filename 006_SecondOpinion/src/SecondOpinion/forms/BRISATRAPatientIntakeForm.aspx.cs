@@ -12,7 +12,6 @@ using SecondOpinion.Dal;
 using LanraZo.Web;
 using System.IO;
 using SecondOpinion.MiviVan;
-using LDAPHelper;
 using System.Web.SessionState;
 
 namespace SecondOpinion.forms

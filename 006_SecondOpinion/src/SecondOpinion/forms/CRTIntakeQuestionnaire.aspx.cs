@@ -5,7 +5,6 @@ using SecondOpinion;
 using LanraZo;
 using myLFLib.Document;
 using System.Collections.Generic;
-using SecondOpinionDisplayCategory = SecondOpinion.DisplayCategory;
 using Newtonsoft.Json;
 
 namespace SecondOpinion.forms

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Net.Mail;
 using System.Transactions;
-using Bus;
 using System.Web.UI.HtmlControls;
 using LanraZo.Util;
 using SecondOpinion.forms;

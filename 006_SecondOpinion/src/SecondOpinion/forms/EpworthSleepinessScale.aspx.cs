@@ -307,13 +307,13 @@ namespace SecondOpinion.forms
             lblPatientName.InnerText = GetPatientName(ess.Document.Patient);
         }
 
-        string GetPatientDateOfBirth(SecondOpinion.models.Patient patient)
+        string GetPatientDateOfBirth(SecondOpinion.Patient patient)
         {
             string Site_DateFormat = (string.IsNullOrEmpty(patient.Site.DateFormat) ? "MM/dd/yyyy" : patient.Site.DateFormat);
             return patient.DateOfBirth == new DateTime(1850, 9, 1) ? "DOB Not Available" : patient.DateOfBirth.ToString(Site_DateFormat);
         }
 
-        string GetPatientName(SecondOpinion.models.Patient patient)
+        string GetPatientName(SecondOpinion.Patient patient)
         {
 
             string strPatient = "";

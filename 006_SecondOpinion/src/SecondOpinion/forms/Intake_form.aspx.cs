@@ -14,7 +14,6 @@ using System.Data.Entity;
 using System.Data.Common;
 using System.Globalization;
 using SecondOpinion;
-using DataModel;
 using SecondOpinion.SOOEMRAPI;
 namespace SecondOpinion.forms
 {

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using SecondOpinion;
 using System.Web.Services;
-using LDAPHelper;
 using System.Web.UI;
 
 namespace SecondOpinion.forms

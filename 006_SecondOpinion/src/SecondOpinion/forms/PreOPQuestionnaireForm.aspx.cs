@@ -1,6 +1,4 @@
 using AjaxControlToolkit;
-using Bus;
-using DataModel;
 using System;
 using System.Collections.Generic;
 using System.Data;

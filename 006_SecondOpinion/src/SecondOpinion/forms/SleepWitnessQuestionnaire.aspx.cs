@@ -236,7 +236,7 @@ namespace SecondOpinion.forms
             hfReferralID.Value = this.ReferralID.ToString();
 
             pageTitle.InnerText = (GetLocalResourceObject("PageResource1.Title") as string) + " | " +
-                LanraZo.Web.FormInput.Bus.GetPatientFullNameAndVisibleId(swq.Document.Patient, false) + " | " +
+                Bus.GetPatientFullNameAndVisibleId(swq.Document.Patient, false) + " | " +
                 GetPatientDateOfBirth(swq.Document.Patient);
 
             lblPatientName.InnerText = GetPatientName(swq.Document.Patient);

@@ -15,7 +15,6 @@ using System.Linq.Expressions;
 using Newtonsoft.Json;
 using SecondOpinion.MiviVan;
 using SecondOpinion.DataModel;
-using LDAPHelper;
 
 using System.IO;
 

@@ -137,7 +137,7 @@ namespace SecondOpinion.forms
 
 		protected void btnSubmit_Click(object sender, EventArgs e)
 		{
-			using (SecondOpinion.Dal.UnitOfWorkScope scope = new UnitOfWorkScope())
+			using (UnitOfWorkScope scope = new UnitOfWorkScope())
 			{
 				bool newDocument = DocumentID <= 0;
 				var soreferral = scope.DbContext.SOReferrals
@@ -184,7 +184,7 @@ namespace SecondOpinion.forms
 		protected void btnEdit_Click(object sender, EventArgs e)
 		{
 			InEditMode = true;
-			using (SecondOpinion.Dal.UnitOfWorkScope scope = new UnitOfWorkScope())
+			using (UnitOfWorkScope scope = new UnitOfWorkScope())
 			{
 				var soreferral = scope.DbContext.SOReferrals
 					.SingleOrDefault(p => p.Document.DocumentID == DocumentID);

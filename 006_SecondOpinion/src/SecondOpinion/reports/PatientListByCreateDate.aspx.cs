@@ -95,7 +95,7 @@ namespace SecondOpinion.reports
                 }
                 else
                 {
-                    var user = uow.DbContext.Users.Where(x => x.UserID == base.CurrentUserID).FirstOrDefault();
+                    var user = uow.DbContext.Users.Where(x => x.UserID == this.CurrentUserID).FirstOrDefault();
                     foreach (var siteId in accessibleSiteIds)
                     {
                         siteList.Add(siteId);

@@ -15,18 +15,16 @@ namespace SecondOpinion.ws
   /// <summary>
   /// Summary description for utility
   /// </summary>
-  [WebService(Namespace = "http://referrals.example/")]
-  [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-  [System.ComponentModel.ToolboxItem(false)]
-  [System.Web.Script.Services.ScriptService]
   public partial class utility : System.Web.Services.WebService
   {
+#if false // left out: Bus and CurrentUser are built from utility.11
     private ISecondOpinionBus Bus { get { return SecondOpinionApplication.Current.Bus; } }
     /// <summary>
     /// Each read calls GetUser again. A lambda that reads CurrentUser repeats the lookup for every
     /// element it tests.
     /// </summary>
     private User CurrentUser { get { return GetUser(GetCurrentUserID()); } }
+#endif
 
     #region Get Object Contents methods
 
@@ -195,7 +193,7 @@ namespace SecondOpinion.ws
           patients = patients.Where(p => p.FirstName.ToLower().Contains(searchText)
                                      || p.LastName.ToLower().Contains(searchText)
                                      || p.Phone.ToLower().Contains(searchText)
-                                     || (searchInt > 0 && (p.Height == searchInt || p.Weight == searchInt)));
+                                     || (searchInt > 0 && (p.Height == searchInt.ToString() || p.Weight == searchInt)));
         }
 
         if (filterEnd) {

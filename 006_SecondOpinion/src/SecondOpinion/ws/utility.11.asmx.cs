@@ -226,11 +226,11 @@ namespace SecondOpinion.ws
                    
                 if (isDtEndValid)
                 {
-                    files = files.Where(t => t.UploadDt.Date <= dateRangeEnd.Date);
+                    files = files.Where(t => t.CreatedDt.Date <= dateRangeEnd.Date);
                 }
                 else if (isDtStartValid)
                 {
-                    files = files.Where(t => t.UploadDt.Date >= dateRangeStart.Date);
+                    files = files.Where(t => t.CreatedDt.Date >= dateRangeStart.Date);
                 }
             }
 

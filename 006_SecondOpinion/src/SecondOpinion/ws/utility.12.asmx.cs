@@ -45,7 +45,7 @@ namespace SecondOpinion.ws
                             var id = "";
 
                             DocumentType quarentineDocType = null;
-                            if(SecondOpinion.BuildSettings.VScan.DoScan(upload.UploadPath).hasVirus)
+                            if(VScan.DoScan(upload.UploadPath).hasVirus)
                             {
                                 
                                 quarentineDocType = uow.DbContext.DocumentTypes.Where(d => d.GUID == "36ede044-4bf0-4e83-99d3-587e760df89a").FirstOrDefault();
@@ -204,7 +204,7 @@ namespace SecondOpinion.ws
 
 
                             DocumentType quarentineDocType = null;
-                            if(SecondOpinion.BuildSettings.VScan.DoScan(upload.UploadPath).hasVirus)
+                            if(VScan.DoScan(upload.UploadPath).hasVirus)
                             {
                                 
                                 quarentineDocType = uow.DbContext.DocumentTypes.Where(d => d.GUID == "36ede044-4bf0-4e83-99d3-587e760df89a").FirstOrDefault();

@@ -78,7 +78,7 @@ namespace SecondOpinion.ws
                     Vital v = uof.DbContext.Vitals.Where(x => x.VitalID == param.vitalID).FirstOrDefault();
                     if (v != null)
                     {
-                        uof.DbContext.Vitals.Remove(v);
+                        uof.DbContext.Remove(v);
                         uof.DbContext.SaveChanges();
                     }
                 }

@@ -97,7 +97,7 @@ namespace SecondOpinion.ws
                             }
                         }
 
-                        users = referral.Doctors.Where(d => !specList.Any(u => u.UserID == d.UserID)).Select(d => d.User).ToList();
+                        users = referral.Doctors.Where(d => !specList.Any(u => u.UserID == d.User.UserID)).Select(d => d.User).ToList();
 
                         var PhoneNumbers = new List<string>();
                         foreach (var user in users)
@@ -362,7 +362,7 @@ namespace SecondOpinion.ws
                         {
                             bdrList = (from u in bdrList
                                        from d in unitOfWork.DbContext.Doctors
-                                       where d.UserID == u.UserID && d.ReferralID == cons.Referral.ReferralID
+                                       where d.User.UserID == u.UserID && d.Referrals.Any(r => r.ReferralID == cons.Referral.ReferralID)
                                        select u).ToList();
                         }
 

@@ -10,10 +10,6 @@ using System.Drawing.Text;
 
 namespace SecondOpinion.ws
 {
-    [WebService(Namespace = "http://secondopinion.example/")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [System.ComponentModel.ToolboxItem(false)]
-    [System.Web.Script.Services.ScriptService]
     public partial class utility : System.Web.Services.WebService
     {
         public bool sendSchedulerNotification(NotificationsRequest request)

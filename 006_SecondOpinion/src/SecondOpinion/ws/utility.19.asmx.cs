@@ -15,7 +15,6 @@ using SecondOpinion;
 using SecondOpinion.DataModel;
 using SecondOpinion.Bus;
 using SecondOpinion.Dal;
-using SecondOpinion.Resources;
 using SecondOpinion.SignalRHelpers;
 
 using AjaxControlToolkit.HTMLEditor;

@@ -467,7 +467,7 @@ namespace SecondOpinion.ws
 					else
 					{
 						var newSites = userSites.Except( device.Sites ).ToList();
-						var patientsBySite = uow.DbContext.Patients.ToList().Where( p => p.Sites.Intersect( newSites ).Any() ).Where( p => p.DateSubmitted < device.LastSyncDt );
+						var patientsBySite = uow.DbContext.Patients.ToList().Where( p => newSites.Contains( p.Site ) ).Where( p => p.DateSubmitted < device.LastSyncDt );
 						var patientsByDate = uow.DbContext.Patients.ToList().Where( p => p.DateSubmitted > device.LastSyncDt );
 						IEnumerable<Patient> fullPatientList = patientsBySite.Concat( patientsByDate );
 

@@ -7,7 +7,6 @@ using System.Web.Services.Protocols;
 using System.ComponentModel;
 using log4net;
 using System.Reflection;
-using SecondOpinion.ws.helpers;
 using SecondOpinion.DataModel;
 using SecondOpinion.Bus;
 using SecondOpinion.ZoomCallout;

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Web.Services;
-using Bus;
-using Dal;
-using DataModel;
 using System.Web.Script.Serialization;
 using myLFLib;
 using System.Net.Mail;
@@ -14,7 +11,6 @@ using Newtonsoft.Json;
 using Microsoft.AspNet.SignalR;
 using SecondOpinion.SignalRHelpers;
 using System.Drawing.Imaging;
-using MailSender;
 using SecondOpinion.SignalRHubs;
 using SecondOpinion.ZoomCallout;
 using System.Runtime.Remoting.Contexts;
@@ -323,13 +319,13 @@ namespace SecondOpinion.ws
 
             emailedattachment = new String(emailedattachment.Where(n => Char.IsDigit(n)).ToArray()) + domain;
 
-            MailRequest m = new MailRequest
+            MailSender.MailRequest m = new MailSender.MailRequest
             {
                 HTMLMessageString = message,
                 Recipients = new List<string> { emailedattachment },
                 SuccessfullSendLogPrefix = "Test email"
             };
-            SuccessTrackerResponse AttemptReturns = MailSender.MailSender.SendMail(m);
+            MailSender.SuccessTrackerResponse AttemptReturns = MailSender.SendMail(m);
             return true;
         }
 

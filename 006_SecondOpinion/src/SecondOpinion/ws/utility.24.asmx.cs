@@ -21,9 +21,7 @@ using System.Web.Script.Serialization;
 using System.Dynamic;
 using System.Xml.Serialization;
 using System.Net.Mail;
-using Renci.SshNet;
 using Newtonsoft.Json.Linq;
-using Instances = SecondOpinion.DataModel.Instances;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 using Org.BouncyCastle.Utilities.Encoders;
@@ -32,14 +30,10 @@ using LanraZo.Util;
 using System.Data.Entity.Infrastructure;
 using ExifMetadata;
 using System.Security.Claims;
-using System.IdentityModel.Tokens.Jwt;
 using System.Web.Http;
 using System.Net.Http;
 using System.Web;
 using System.Net.Http.Headers;
-using System.DirectoryServices.Protocols;
-using Microsoft.IdentityModel.Tokens;
-using RestSharp;
 
 namespace SecondOpinion.ws
 {

@@ -86,7 +86,7 @@ namespace SecondOpinion.ws {
 									response.JoinURL = schedulerInfo.JoinURL;
 
 									// Send notifications
-									var notificationsRequest = GenerateNotificationRequestForScheduler(unitOfWork, user, request, editingAppointment, schedulerInfo);
+									var notificationsRequest = GenerateNotificationRequestForScheduler(unitOfWork, user, request, editingAppointment, schedulerInfo, false);
 									sendNotifications(notificationsRequest);
 
 									// Create the Audit record
@@ -165,7 +165,7 @@ namespace SecondOpinion.ws {
 							response.JoinURL = schedulerInfo.JoinURL;
 
 							// Send the notifications
-							var notificationsRequest = GenerateNotificationRequestForScheduler(unitOfWork, user, request, newAppointment, schedulerInfo);
+							var notificationsRequest = GenerateNotificationRequestForScheduler(unitOfWork, user, request, newAppointment, schedulerInfo, false);
 							sendNotifications(notificationsRequest);
 
 							SendSignalRForDashboardWVM(schedulerInfo, "", false);

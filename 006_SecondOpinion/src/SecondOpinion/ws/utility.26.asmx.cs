@@ -16,7 +16,6 @@ using LanraZo.Web;
 using SecondOpinion.SignalRHubs;
 using LanraZo.Web.FormInput;
 using LanraZo.Util;
-using SecondOpinion.ws.TYS;
 
 namespace SecondOpinion.ws {
     public partial class utility : System.Web.Services.WebService {

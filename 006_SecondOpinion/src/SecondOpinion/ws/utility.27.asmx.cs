@@ -17,10 +17,6 @@ namespace SecondOpinion.ws
     /// <summary>
     /// Summary description for utility
     /// </summary>
-    [WebService(Namespace = "http://consultservice.example/")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [ToolboxItem(false)]
-    [System.Web.Script.Services.ScriptService]
     public partial class utility : System.Web.Services.WebService
     { 
         #region scheduler services

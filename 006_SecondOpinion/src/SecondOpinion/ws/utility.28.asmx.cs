@@ -18,7 +18,6 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Data.Common;
 using System.Xml.Serialization;
-using Constant = SecondOpinion.DataModel.Constant;
 
 
 

@@ -13,12 +13,9 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json.Linq;
 using System.IO.Compression;
-using System.Windows.Controls;
 using System.Drawing.Imaging;
 using System.Data.Entity;
 using System.Data.Entity.Core.Objects;
-using LDAPHelper;
-using System.DirectoryServices.Protocols;
 using System.Security.AccessControl;
 using System.DirectoryServices;
 

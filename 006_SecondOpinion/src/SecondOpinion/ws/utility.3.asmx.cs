@@ -8,18 +8,15 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Net.Mail;
-using System.Runtime.Caching;
 using System.Web;
 using System.Web.Configuration;
 using System.Web.DynamicData;
-using System.Web.Mvc;
 using System.Web.Security;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Web.UI;
 using log4net;
 using LanraZo.Util;
-using Renci.SshNet;
 using SecondOpinion.Bus;
 using SecondOpinion.DataModel;
 using SecondOpinion.Dal;
@@ -81,7 +78,7 @@ namespace SecondOpinion.ws
                 var tmpUsers = new List<JstreeSiteData>();
                 int roleNotFiltered = 0;
 
-                foreach (var u in sm.UsersInFacility)
+                foreach (var u in sm.Users)
                 {
                     if (isServiceAdmin() || (isSuperSiteAdmin() && u.Roles != "serviceadmin") || (isSiteAdmin() && u.Roles != "serviceadmin" && u.Roles != "supersiteadmin"))
                     {
@@ -120,7 +117,7 @@ namespace SecondOpinion.ws
                             data = "Groups",
                             metadata = new Dictionary<string, object>(),
                             attr = new JstreeSiteDataAttr { rel = "GroupsHeader", id = "GroupsOfSiteId_" + sm.SiteID },
-                            children = GetGroupsTreeRecursive(sm.SubSites, sm.Groups, unitOfWork)
+                            children = GetGroupsTreeRecursive(sm.Sites, sm.Groups, unitOfWork)
                                 .Union(tmpGroups.OrderBy(zz => zz.data)).ToArray()
                         },
                         new JstreeSiteData
@@ -128,7 +125,7 @@ namespace SecondOpinion.ws
                             data = "Users",
                             metadata = new Dictionary<string, object>(),
                             attr = new JstreeSiteDataAttr { rel = "UsersHeader", id = "UsersOfSiteId_" + sm.SiteID },
-                            children = GetUsersTreeRecursive(sm.SubSites, sm, false)
+                            children = GetUsersTreeRecursive(sm.Sites, sm, false)
                                 .Union(tmpUsers.OrderBy(zz => zz.data)).ToArray()
                         }
                     }.ToArray();
@@ -146,7 +143,7 @@ namespace SecondOpinion.ws
 								data = "Groups",
 								metadata = new Dictionary<string, object>(),
 								attr = new JstreeSiteDataAttr { rel = "GroupsHeader", id = "GroupsOfSiteId_" + sm.SiteID },
-								children = GetGroupsTreeRecursive(sm.SubSites, sm.Groups, unitOfWork)
+								children = GetGroupsTreeRecursive(sm.Sites, sm.Groups, unitOfWork)
 							}
 						}.ToArray();
                 }
@@ -163,7 +160,7 @@ namespace SecondOpinion.ws
 								data = "Users",
 								metadata = new Dictionary<string, object>(),
 								attr = new JstreeSiteDataAttr { rel = "UsersHeader", id = "UsersOfSiteId_" + sm.SiteID },
-								children = GetUsersTreeRecursive(sm.SubSites, sm, false)
+								children = GetUsersTreeRecursive(sm.Sites, sm, false)
 							}
 						}.ToArray();
                 }
@@ -363,7 +360,7 @@ namespace SecondOpinion.ws
                     tmpPatients.Add(gg);
                 }
 
-                foreach (var g in sm.PatientsOfSites)
+                foreach (var g in sm.PatientsOfSites.SelectMany(x => x.Patients))
                 {
                     JstreeSiteData gg = new JstreeSiteData();
 
@@ -381,7 +378,7 @@ namespace SecondOpinion.ws
                 var tmpUsers = new List<JstreeSiteData>();
                 int roleNotFiltered = 0;
 
-                foreach (var u in sm.UsersInFacility.ToList().OrderBy(user => user.LastName))
+                foreach (var u in sm.Users.ToList().OrderBy(user => user.LastName))
                 {
                     if (isServiceAdmin() || (isSuperSiteAdmin() && u.Roles != "serviceadmin") || (isSiteAdmin() && u.Roles != "serviceadmin" && u.Roles != "supersiteadmin"))
                     {
@@ -420,7 +417,7 @@ namespace SecondOpinion.ws
                             data = Resources.gResources.String_Patient + "s",
                             metadata = new Dictionary<string, object>(),
                             attr = new JstreeSiteDataAttr { rel = "PatientsHeader", id = "PatientsOfSiteId_" + sm.SiteID },
-                            children = GetPatientsAndUsersTreeRecursive(sm.SubSites, sm, false)
+                            children = GetPatientsAndUsersTreeRecursive(sm.Sites, sm, false)
                                 .Union(tmpPatients.OrderBy(zz => zz.data)).ToArray()
                         },
                         new JstreeSiteData
@@ -428,7 +425,7 @@ namespace SecondOpinion.ws
                             data = "Users",
                             metadata = new Dictionary<string, object>(),
                             attr = new JstreeSiteDataAttr { rel = "UsersHeader", id = "UsersOfSiteId_" + sm.SiteID },
-                            children = GetUsersTreeRecursive(sm.SubSites, sm, false)
+                            children = GetUsersTreeRecursive(sm.Sites, sm, false)
                                 .Union(tmpUsers.OrderBy(zz => zz.data)).ToArray()
                         }
                     }.ToArray();
@@ -446,7 +443,7 @@ namespace SecondOpinion.ws
 								data = Resources.gResources.String_Patient + "s",
 								metadata = new Dictionary<string, object>(),
 								attr = new JstreeSiteDataAttr { rel = "PatientsHeader", id = "PatientsOfSiteId_" + sm.SiteID },
-								children = GetPatientsAndUsersTreeRecursive(sm.SubSites, sm, false),
+								children = GetPatientsAndUsersTreeRecursive(sm.Sites, sm, false),
 							}
 						}.ToArray();
                 }
@@ -463,7 +460,7 @@ namespace SecondOpinion.ws
 								data = "Users",
 								metadata = new Dictionary<string, object>(),
 								attr = new JstreeSiteDataAttr { rel = "UsersHeader", id = "UsersOfSiteId_" + sm.SiteID },
-								children = GetUsersTreeRecursive(sm.SubSites, sm, false)
+								children = GetUsersTreeRecursive(sm.Sites, sm, false)
 							}
 						}.ToArray();
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Data.Objects;
 using System.Web.Services;
 using log4net;
 using SecondOpinion.Bus;

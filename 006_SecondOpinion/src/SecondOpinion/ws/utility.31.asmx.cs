@@ -20,7 +20,6 @@ using System.IO.IsolatedStorage;
 using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Engines;
-using Renci.SshNet;
 using S3DSEncDec;
 using System.Runtime.Serialization.Json;
 using ICSharpCode.SharpZipLib.Zip;

@@ -13,7 +13,6 @@ using System.Web.Services;
 using System.Web.Script.Serialization;
 using System.Net.Http;
 using System.Web.Security;
-using Permissions = LanraZo.Constants.Permissions.Permission;
 using System.Drawing.Imaging;
 using PayPal.PayPalAPIInterfaceService.Model;
 using Microsoft.AspNet.SignalR;

@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Web;
 using System.Web.Services;
-using System.Data.Objects.SqlClient;
 using System.Web.Security;
 using System.IO;
 using System.Web.Configuration;
@@ -25,10 +24,8 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 
 using System.Data.Entity;
-using System.Data.Objects;
 using System.Xml.Schema;
 using System.Security.Cryptography;
-using System.Data.Objects.DataClasses;
 using System.Reflection;
 using System.Security;
 using System.Web.Script.Serialization;

@@ -17,8 +17,6 @@ using LanraZo.Util;
 using SecondOpinion.Bus;
 using SecondOpinion.DataModel;
 using SecondOpinion.Dal;
-using Encounter = SecondOpinion.DataModel.Encounter;
-using Document = SecondOpinion.DataModel.Document;
 
 namespace SecondOpinion.ws
 {

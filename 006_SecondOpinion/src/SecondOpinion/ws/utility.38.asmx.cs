@@ -20,17 +20,12 @@ using System.Collections;
 using SecondOpinion.Bus;
 using System.Transactions;
 using S3DSEncDec;
-using System.Linq.Dynamic;
 
 namespace SecondOpinion.ws
 {
     /// <summary>
     /// A web service for miscellaneous server side calls
     /// </summary>
-    [WebService(Namespace = "http://service-ns.example/")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [System.ComponentModel.ToolboxItem(false)]
-    [System.Web.Script.Services.ScriptService]
     public partial class utility : System.Web.Services.WebService
     {
         /// <summary>

@@ -94,7 +94,7 @@ namespace SecondOpinion.ws {
 
                             //--- save the file to disk --------------
                             byte[] bytes = Convert.FromBase64String(data);
-                            string docPathName = this.Bus.GetDocumentPathName(tDoc);
+                            string docPathName = this.Bus.GetDocumentPathName(tDoc, DocumentVersionOptions.Original);
                             FileInfo docInfo = new FileInfo(docPathName);
                             if (!docInfo.Directory.Exists) {
                                 Directory.CreateDirectory(docInfo.Directory.FullName);

@@ -25,7 +25,6 @@ using LanraZo.Web.FormInput;
 using PayPal;
 
 using ICSharpCode.SharpZipLib.Zip;
-using Renci.SshNet;
 using Spire.Pdf;
 using Spire.Pdf.Graphics;
 

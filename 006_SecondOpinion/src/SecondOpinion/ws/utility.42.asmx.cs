@@ -18,10 +18,6 @@ using Spire.Pdf.Forms;
 
 namespace SecondOpinion.ws
 {
-    [WebService(Namespace = "http://clinic-messaging.example/")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [System.ComponentModel.ToolboxItem(false)]
-    [System.Web.Script.Services.ScriptService]
     public partial class utility : System.Web.Services.WebService
     {
         public partial class TopicMessagesResponseClass

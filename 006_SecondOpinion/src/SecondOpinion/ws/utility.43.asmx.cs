@@ -14,6 +14,7 @@ namespace SecondOpinion.ws
         {
             public partial class SummaryDataClass
             {
+                private string dzx;
                 public string lblPrimaryHealthInsurance
                 {
                     // Reads and writes go straight through to dzx with no check or conversion.

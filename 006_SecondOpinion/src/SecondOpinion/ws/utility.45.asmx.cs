@@ -28,7 +28,6 @@ using PayPal.Api;
 using System.Data.Common;
 using System.Web.Http.Routing;
 using SecondOpinion.Bus;
-using static SecondOpinion.Bus.SecondOpinionController;
 
 using myLFLib;
 using MySql.Data.MySqlClient;
@@ -36,10 +35,6 @@ using System.Data.SqlClient;
 
 namespace SecondOpinion.ws
 {
-    [WebService(Namespace = "http://clinicforms.example/")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [System.ComponentModel.ToolboxItem(false)]
-    [System.Web.Script.Services.ScriptService]
     public partial class utility : System.Web.Services.WebService
     {
         public partial class CRTIntakeQClass

@@ -320,7 +320,7 @@ namespace SecondOpinion.ws
             public string DateStringRangeEnd { get; set; }
             public string IANA { get; set; }
         }
-        public class SafeCareFormsOfProviderOnSiteResponseClass
+        public partial class SafeCareFormsOfProviderOnSiteResponseClass
         {
             public string Summary { get; set; }
             public string Patient { get; set; }

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using LanraZo;
 using System.Collections;
 using System.Security.Cryptography;
-using System.Data.SqlClient;
+using MySql.Data.MySqlClient;
 using System.Text.RegularExpressions;
 using System.Web.Security;
 using LanraZo.Util;
@@ -27,6 +27,7 @@ namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {
+#if false // left out: SaveGroup is built from utility.4
         [WebMethod(EnableSession = true)]
         public GroupAssignmentResponse SaveGroup(SaveGroupRequest request)
         {
@@ -143,6 +144,7 @@ namespace SecondOpinion.ws
 
             return returnValue;
         }
+#endif
 
         [WebMethod(MessageName = "helloDanFileUpload", EnableSession = true)]
         public GetImagesForAdvImageViewerClassResponse helloDanFileUpload(GetImagesForAdvImageViewerClassRequest request)
@@ -182,7 +184,7 @@ namespace SecondOpinion.ws
                     var doc = SecondOpinionBus.Instance.GetDocument(request.id);
                     documents = new[] { doc };
 
-                    if (IsOkWithSecurity(new ObjectInfo(doc), doc) == false)
+                    if (IsOkWithSecurity(new ObjectInfo(doc), doc.Patient) == false)
                         throw new Exception("You don't have access to this patient's files");
                 }
 
@@ -413,15 +415,16 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
                 throw new Exception("User is not logged in.");
             var cu = SecondOpinionBus.Instance.GetCurrentUser(Context);
 
-            using (var connection = new SqlConnection(SOLib.Singleton.Database.MSSqlConnectionString))
-            using (var cmd = new SqlCommand(SqlCommand, connection))
+            using (var scope = new UnitOfWorkScope())
+            using (var connection = new MySqlConnection(((System.Data.Entity.DbContext)scope.DbContext).Database.Connection.ConnectionString))
+            using (var cmd = new MySqlCommand(SqlCommand, connection))
             {
-                cmd.Parameters.Add("@USER_ID", SqlDbType.Int);
+                cmd.Parameters.Add("@USER_ID", MySqlDbType.Int32);
                 cmd.Parameters["@USER_ID"].Value = USER_ID;
 
                 connection.Open();
                 cmd.CommandTimeout = 9999;
-                var da = new SqlDataAdapter(cmd);
+                var da = new MySqlDataAdapter(cmd);
                 var dt = new DataTable("t");
                 da.Fill(dt);
 
@@ -557,6 +560,7 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
 
         #region Helpers
 
+#if false // left out: GetSitesRecursive is built from utility.6
         private IEnumerable<JstreeSiteData> GetSitesRecursive(IEnumerable<Site> sites, Site parentSite, bool onlyImages)
         {
             return sites.Where(x => x.ParentSite == parentSite).Select(s => new JstreeSiteData
@@ -571,6 +575,7 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
                 children = GetSitesRecursive(sites, s, onlyImages).OrderBy(x => x.data).ToArray()
             });
         }
+#endif
 
         private IEnumerable<JstreeSiteData> GetSitesRecursiveFromDataTable(DataTable sites, DataRow parentSite, bool onlyImages)
         {
@@ -613,6 +618,7 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
                 });
         }
 
+#if false // left out: GetAllRecursive is built from utility.7
         public IEnumerable<JstreeSiteData> GetAllRecursive(IEnumerable<Site> sites, Site parentSite, bool onlyReferrals, bool onlyImages)
         {
             var sites2 = sites.Where(x => x.ParentSite == parentSite).Select(s => new JstreeSiteData
@@ -679,6 +685,7 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
                     })
                 ).OrderBy(zz => zz.data);
         }
+#endif
 
         #endregion
     }

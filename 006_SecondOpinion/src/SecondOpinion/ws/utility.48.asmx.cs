@@ -20,15 +20,11 @@ using System.Net.Mime;
 
 namespace SecondOpinion.ws
 {
-    [WebService(Namespace = "http://services.example/")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [System.ComponentModel.ToolboxItem(false)]
-    [System.Web.Script.Services.ScriptService]
     public partial class utility : System.Web.Services.WebService
     {
         #region Chat History
         [WebMethod]
-        public TopicResponseClass Chat_ToggleTopicStatus(ToggleTopicStatusRequestClass request)
+        public SessionlessTopicResponseClass Chat_ToggleTopicStatus(SessionlessToggleTopicStatusRequestClass request)
         {
             Topic topic;
             Patient patient;
@@ -62,7 +58,7 @@ namespace SecondOpinion.ws
 
                 var connectionsInThisTopic = scope.DbContext.SigRConnections.Where(x=> x.ChatTopicGroup != null).ToList();
 
-                TopicResponseClass res = new TopicResponseClass(topic);
+                SessionlessTopicResponseClass res = new SessionlessTopicResponseClass(topic);
 
                 /* foreach connected client trying to see this topic */
                 foreach (var conn in connectionsInThisTopic)
@@ -97,8 +93,9 @@ namespace SecondOpinion.ws
             } // using
         }
 
+#if false // left out: Save_TopicMessages is built from MiteRen/ws/utility.9
         [WebMethod]
-        public TopicMessagesResponseClass Save_TopicMessages(Save_TopicMessagesRequestClass request)
+        public TopicMessagesResponseClass Save_TopicMessages(SessionlessSave_TopicMessagesRequestClass request)
         {
             TopicMessagesResponseClass result;
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
@@ -155,7 +152,7 @@ namespace SecondOpinion.ws
                     /* Update the dashboard if this is the first message added or if the user is a coordinator */
                     SendSignalRForMessagingTopicDashboard(topic, scope, currentUserRoles);
 
-                    TopicResponseClass res = new TopicResponseClass(topic);
+                    SessionlessTopicResponseClass res = new SessionlessTopicResponseClass(topic);
 
                     /* foreach connected client trying to see this topic */
                     foreach (var conn in connectionsInThisTopic)
@@ -203,15 +200,16 @@ namespace SecondOpinion.ws
 
             return result;
         }
+#endif
 
-        public class ToggleTopicStatusRequestClass
+        public class SessionlessToggleTopicStatusRequestClass
         {
             public int TopicID { get; set; }
             public bool? Completed { get; set; }
             public string CurrentUserEmail { get; set; }
         }
 
-        public class Save_TopicMessagesRequestClass
+        public class SessionlessSave_TopicMessagesRequestClass
         {
             public int TopicID { get; set; }
             public string Message { get; set; }
@@ -358,7 +356,7 @@ namespace SecondOpinion.ws
                 CommunicationStatus = topic.CommunicationStatus;
             }
         }
-        public class TopicResponseClass : BaseResponse
+        public class SessionlessTopicResponseClass : BaseResponse
         {
             public int TopicID { get; set; }
             public string Title { get; set; }
@@ -381,8 +379,8 @@ namespace SecondOpinion.ws
 
             public bool IgnoreNotificationsForPatient { get; set; } = false;
 
-            public TopicResponseClass() { }
-            public TopicResponseClass(Topic topic)
+            public SessionlessTopicResponseClass() { }
+            public SessionlessTopicResponseClass(Topic topic)
             {
                 TopicID = topic.TopicID;
                 Title = topic.Title;
@@ -445,8 +443,9 @@ namespace SecondOpinion.ws
                 this.IgnoreNotificationsForPatient = topic.IgnoreNotificationsForPatient == null ? false : topic.IgnoreNotificationsForPatient.Value;
             }
         }
+#if false // left out: Get_TopicMessages is built from MiteRen/ws/utility.10
         [WebMethod]
-        public TopicMessagesResponseClass[] Get_TopicMessages(Get_TopicMessagesRequestClass request)
+        public TopicMessagesResponseClass[] Get_TopicMessages(SessionlessGet_TopicMessagesRequestClass request)
         {
             TopicMessagesResponseClass[] result;
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
@@ -472,6 +471,7 @@ namespace SecondOpinion.ws
 
             return result;
         }
+#endif
 
         public class GetPatientTopicsRequest
         {
@@ -480,13 +480,13 @@ namespace SecondOpinion.ws
             public string CombinedCCRs { get; set; }
             public string CombinedCCPs { get; set; }
         }
-        public class Get_TopicMessagesRequestClass
+        public class SessionlessGet_TopicMessagesRequestClass
         {
             public int TopicID { get; set; }
             public DateTime? LastChatEntry { get; set; }
         }
 
-        public class Save_TopicRequestClass
+        public class SessionlessSave_TopicRequestClass
         {
             public string CommunicationStatus { get; set; }
             public string CoordinatorCommunicationStatus { get; set; }
@@ -505,7 +505,7 @@ namespace SecondOpinion.ws
 
             public bool IgnorePatientNotifications { get; set; }
         }
-        public class Get_PatientTopicsRequestClass
+        public class SessionlessGet_PatientTopicsRequestClass
         {
             public int PatientId { get; set; }
             public int? ExcludeTopicID { get; set; }
@@ -514,8 +514,9 @@ namespace SecondOpinion.ws
             public string[] Roles { get; set; }
             public string ERNotes { get; set; }
         }
+#if false // left out: Get_PatientTopics is built from MiteRen/ws/utility.10
         [WebMethod]
-        public TopicResponseClassForList[] Get_PatientTopics(Get_PatientTopicsRequestClass request)
+        public TopicResponseClassForList[] Get_PatientTopics(SessionlessGet_PatientTopicsRequestClass request)
         {
             List<TopicResponseClassForList> result = new List<TopicResponseClassForList>();
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
@@ -555,10 +556,11 @@ namespace SecondOpinion.ws
                 return result.ToArray();
             }
         }
+#endif
         [WebMethod]
-        public TopicResponseClass On_New_Topic(Save_TopicRequestClass request)
+        public SessionlessTopicResponseClass On_New_Topic(SessionlessSave_TopicRequestClass request)
         {
-            TopicResponseClass topicResponseClass;
+            SessionlessTopicResponseClass topicResponseClass;
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {
                 /* #1 Create the new topic */
@@ -649,7 +651,7 @@ namespace SecondOpinion.ws
 
                 scope.DbContext.SaveChanges();
 
-                topicResponseClass = new TopicResponseClass(topic);
+                topicResponseClass = new SessionlessTopicResponseClass(topic);
 
                 var specialistEmails = string.Join(",", topic.RecipientSpecialistsArray.GetEmailsListForUsersWithNewEmail());
 
@@ -724,7 +726,7 @@ namespace SecondOpinion.ws
                  * - patient issue for coordination
                  * - physician - consult only */
                 var sigRConnection = scope.DbContext.SigRConnections.FirstOrDefault(x => x.Users.Any(y => y.Email == request.AuthorEmail));
-                TopicResponseClass topicForInitiator = new TopicResponseClass(topic);
+                SessionlessTopicResponseClass topicForInitiator = new SessionlessTopicResponseClass(topic);
                 if (sigRConnection != null)
                 {
                     try
@@ -744,6 +746,7 @@ namespace SecondOpinion.ws
         #endregion
 
         #region Dashboard Alerts
+#if false // left out: SendSignalRForMessagingTopicDashboard is built from MiteRen/ws/utility.9
         public void SendSignalRForMessagingTopicDashboard(Topic topic, UnitOfWorkScope scope, string currentUserRoles)
         {
             /* Select coordinators in the same site as the patient */
@@ -812,9 +815,11 @@ namespace SecondOpinion.ws
                 }
             }
         }
+#endif
         #endregion
 
         #region Email Task Scheduling
+#if false // left out: SendMessagingNotifications is built from MiteRen/ws/utility.10
         public void SendMessagingNotifications(Topic topic, TopicMessage topicMessage, string sitePrefixLink, string currentUserRoles)
         {
             string emailSpecialistList = string.Join(" ; ", 
@@ -827,7 +832,7 @@ namespace SecondOpinion.ws
                 /* Send email report immediately, when 1st message inside a topic is created that contains a report trigger send the new report to referring physician */
                 if (topic.Messages.Count == 1 && topicMessage.Date < DateTime.Now.AddMinutes(1) &&  topicMessage.hasMessageReport())
                 {
-                    var topicResponseClass = new TopicResponseClass(topic);
+                    var topicResponseClass = new SessionlessTopicResponseClass(topic);
 
                     EmailManager.GetNewTopicCCEmailToReferringUserWithFirstMessageReport(
                             topicResponseClass,
@@ -1016,26 +1021,27 @@ namespace SecondOpinion.ws
 
 
         }
+#endif
         #endregion
 
         #region Medical Aide In Dying Form
 
-        public class SendMessageAboutFileUploadedRequestClass
+        public class SessionlessSendMessageAboutFileUploadedRequestClass
         {
             public int TopicId { get; set; }
             public string FileName { get; set; }
             public int FileId { get; set; }
             public string SenderEmail { get; set; }
         }
-        public class PreOpQuestionnaireSummaryAndRecommendationsSubmitRequestClass
+        public class SessionlessPreOpQuestionnaireSummaryAndRecommendationsSubmitRequestClass
         {
             public string Pqq { get; set; }
         }
-        public class PreOpQuestionnaireSummaryAndRecommendationsRequestClass
+        public class SessionlessPreOpQuestionnaireSummaryAndRecommendationsRequestClass
         {
             public int DocId { get; set; }
         }
-        public class GetPatientIdByVisibleIdRequestClass
+        public class SessionlessGetPatientIdByVisibleIdRequestClass
         {
             public string VisibleId { get; set; }
             public string ExcludeReferral { get; set; }
@@ -1043,19 +1049,19 @@ namespace SecondOpinion.ws
             public string CurrentUserEmail { get; set; }
         }
 
-        public class FindUncompleteConsultationByCurrentUserInReferralRequestClass
+        public class SessionlessFindUncompleteConsultationByCurrentUserInReferralRequestClass
         {
             public int PatientId { get; set; }
             public string[] Roles { get; set; }
             public string CurrentUserEmail { get; set; }
         }
 
-        public class MAIDRequestClass
+        public class SessionlessMAIDRequestClass
         {
             public int DocId { get; set; }
         }
 
-        public class GetPatientIdByVisibleIdInSiteRequestClass
+        public class SessionlessGetPatientIdByVisibleIdInSiteRequestClass
         {
             public string CurrentUserEmail { get; set; }
             public string[] Roles { get; set; }
@@ -1063,7 +1069,7 @@ namespace SecondOpinion.ws
             public string VisibleId { get; set; }
         }
 
-        public class PreOpQuestionnaireRequestClass
+        public class SessionlessPreOpQuestionnaireRequestClass
         {
             public int DocId { get; set; }
         }
@@ -1080,7 +1086,7 @@ namespace SecondOpinion.ws
             public int SiteID { get; set; }
             public string SiteName { get; set; }
         }
-        public class SANEFormDataRequestClass
+        public class SessionlessSANEFormDataRequestClass
         {
             public int DocId { get; set; }
         }
@@ -1096,7 +1102,7 @@ namespace SecondOpinion.ws
             public int? RequestedReferralID { get; set; }
             public string SANEToken { get; set; }
         }
-        public class BRISATRAFollowUpFormDataRequestClass
+        public class SessionlessBRISATRAFollowUpFormDataRequestClass
         {
             public int DocId { get; set; }
         }
@@ -1111,7 +1117,7 @@ namespace SecondOpinion.ws
             public string MaskedVisibleID { get; set; }
             public int? RequestedReferralID { get; set; }
         }
-        public class BRISATRAIntakeFormDataRequestClass
+        public class SessionlessBRISATRAIntakeFormDataRequestClass
         {
             public int DocId { get; set; }
         }
@@ -1138,7 +1144,7 @@ namespace SecondOpinion.ws
             public int? RequestedReferralID { get; set; }
         }
 
-        private Patient FindPatientByIdInSpecificSite(GetPatientIdByVisibleIdInSiteRequestClass request)
+        private Patient FindPatientByIdInSpecificSite(SessionlessGetPatientIdByVisibleIdInSiteRequestClass request)
         {
             Patient result = null;
 
@@ -1177,7 +1183,7 @@ namespace SecondOpinion.ws
             return result;
         }
 
-        private Patient FindPatientById(GetPatientIdByVisibleIdRequestClass request)
+        private Patient FindPatientById(SessionlessGetPatientIdByVisibleIdRequestClass request)
         {
             Patient result = null;
 
@@ -1219,7 +1225,7 @@ namespace SecondOpinion.ws
         #region Find Uncomplete Referral By Current User and UserRole
         /* Function: Accept patient VisibleID and find referral id with docs in uncomplete state */
         [WebMethod]
-        public MAIDresponse FindPatientVisibleIdInRef(GetPatientIdByVisibleIdRequestClass request)
+        public MAIDresponse FindPatientVisibleIdInRef(SessionlessGetPatientIdByVisibleIdRequestClass request)
         {
             MAIDresponse res = null;
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
@@ -1367,7 +1373,7 @@ namespace SecondOpinion.ws
 
         /* Function: Accept patient VisibleID and find referral id with docs in uncomplete state */
         [WebMethod]
-        public MAIDresponse GetPatientVisibleId(GetPatientIdByVisibleIdRequestClass request)
+        public MAIDresponse GetPatientVisibleId(SessionlessGetPatientIdByVisibleIdRequestClass request)
         {
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {
@@ -1520,7 +1526,7 @@ namespace SecondOpinion.ws
 
         /* Function: Accept patient VisibleID and find referral id with docs in uncomplete state */
         [WebMethod]
-        public MAIDresponse GetPatientVisibleIdInSite(GetPatientIdByVisibleIdInSiteRequestClass request)
+        public MAIDresponse GetPatientVisibleIdInSite(SessionlessGetPatientIdByVisibleIdInSiteRequestClass request)
         {
             MAIDresponse res = null;
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
@@ -1591,7 +1597,7 @@ namespace SecondOpinion.ws
         }
         /* Function: Return the parameters that are needed to build the summary link with appropriate permission to view */
         [WebMethod]
-        public PreOpQuestionnaireSummaryAndRecommendationsResponse PreOpQuestionnaireSummaryAndRecommendations(PreOpQuestionnaireSummaryAndRecommendationsRequestClass request)
+        public PreOpQuestionnaireSummaryAndRecommendationsResponse PreOpQuestionnaireSummaryAndRecommendations(SessionlessPreOpQuestionnaireSummaryAndRecommendationsRequestClass request)
         {
             PreOpQuestionnaireSummaryAndRecommendationsResponse result = new PreOpQuestionnaireSummaryAndRecommendationsResponse();
             result.RequestedReferralID = 0;
@@ -1623,7 +1629,7 @@ namespace SecondOpinion.ws
         }
         /* Function: Return the MAID form data */
         [WebMethod]
-        public MAIDResponse MedicalAidInDying(MAIDRequestClass request)
+        public MAIDResponse MedicalAidInDying(SessionlessMAIDRequestClass request)
         {
             MAIDResponse result = new MAIDResponse();
             result.RequestedReferralID = 0;
@@ -1657,7 +1663,7 @@ namespace SecondOpinion.ws
 
         /* Function: Return the SAFE Patient Info and Lab Marker form data */
         [WebMethod]
-        public SANEResponse SANE_Patient_Info_And_Lab_Marker(SANEFormDataRequestClass request)
+        public SANEResponse SANE_Patient_Info_And_Lab_Marker(SessionlessSANEFormDataRequestClass request)
         {
             SANEResponse result = new SANEResponse();
             result.RequestedReferralID = 0;
@@ -1695,7 +1701,7 @@ namespace SecondOpinion.ws
 
         /* Function: Return the NB ISAEC Follow Up Form data */
         [WebMethod]
-        public BRISATRAFollowUpResponse BRISATRA_Follow_Up(BRISATRAFollowUpFormDataRequestClass request)
+        public BRISATRAFollowUpResponse BRISATRA_Follow_Up(SessionlessBRISATRAFollowUpFormDataRequestClass request)
         {
             BRISATRAFollowUpResponse result = new BRISATRAFollowUpResponse();
             result.RequestedReferralID = 0;
@@ -1732,7 +1738,7 @@ namespace SecondOpinion.ws
             return result;
         }
         [WebMethod]
-        public BRISATRAFollowUpResponse BRISATRA_Follow_Up_ByPatientId(BRISATRAFollowUpFormDataRequestClass request)
+        public BRISATRAFollowUpResponse BRISATRA_Follow_Up_ByPatientId(SessionlessBRISATRAFollowUpFormDataRequestClass request)
         {
             BRISATRAFollowUpResponse result = new BRISATRAFollowUpResponse();
             result.RequestedReferralID = 0;
@@ -1765,7 +1771,7 @@ namespace SecondOpinion.ws
 
         /* Function: Return the NB ISAEC Intake Form data */
         [WebMethod]
-        public BRISATRAIntakeResponse BRISATRA_Intake_Form(BRISATRAIntakeFormDataRequestClass request)
+        public BRISATRAIntakeResponse BRISATRA_Intake_Form(SessionlessBRISATRAIntakeFormDataRequestClass request)
         {
             BRISATRAIntakeResponse result = new BRISATRAIntakeResponse();
             result.RequestedReferralID = 0;
@@ -1802,7 +1808,7 @@ namespace SecondOpinion.ws
         }
 
         [WebMethod]
-        public SANEResponse SANE_Patient_Info_And_Lab_Marker_Patient(SANEFormDataRequestClass request)
+        public SANEResponse SANE_Patient_Info_And_Lab_Marker_Patient(SessionlessSANEFormDataRequestClass request)
         {
             SANEResponse result = new SANEResponse();
             result.RequestedReferralID = 0;
@@ -1838,7 +1844,7 @@ namespace SecondOpinion.ws
 
 
         [WebMethod]
-        public PreOpQuestionnaireResponse PreOp_Questionnaire(PreOpQuestionnaireRequestClass request)
+        public PreOpQuestionnaireResponse PreOp_Questionnaire(SessionlessPreOpQuestionnaireRequestClass request)
         {
             PreOpQuestionnaireResponse result = new PreOpQuestionnaireResponse();
             result.RequestedReferralID = 0;

@@ -24,8 +24,6 @@ using System.Net.Mail;
 
 using SecondOpinion.Bus;
 using SecondOpinion.DataModel;
-using System.Data.Objects;
-using System.Data.Objects.SqlClient;
 using SecondOpinion.Dal;
 using System.Data.Entity;
 
@@ -200,9 +198,9 @@ namespace SecondOpinion.ws
 		public class GetAllClassResponse
 		{
 			public bool HasError { get; set; }
-			public string Errors { get; set; }
+			public WebServiceError[] Errors { get; set; }
 
-			public BindingList<JstreeSiteData> Sites { get; set; }
+			public JstreeSiteData[] Sites { get; set; }
 
 		}
 		public class GetAllClassOptionsRequest
@@ -277,7 +275,7 @@ namespace SecondOpinion.ws
 		public class GetSitesClassResponse
 		{
 			public bool HasError { get; set; }
-			public string Errors { get; set; }
+			public WebServiceError[] Errors { get; set; }
 			public string defaultSiteID { get; set; }
 			public JstreeSiteData[] Sites { get; set; }
 			public bool CollapseSitePanelIfSingleSite { get; set; }

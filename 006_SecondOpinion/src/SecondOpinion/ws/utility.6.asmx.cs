@@ -433,7 +433,7 @@ namespace SecondOpinion.ws
                         siteID = s.SiteID,
                         siteName = s.Name
                     },
-                    children = GetSitesRecursive(s.ChildSites, s)
+                    children = GetSitesRecursive(s.Sites, s)
                 });
             }
             return sitesData.ToArray();

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Dynamic;
 using System.IO;
 using System.Linq.Expressions;
-using Med = SecondOpinion.DataModel.CompositionRoot.Dependencies.Medic;
 using SecondOpinion.DataModel;
 using Newtonsoft.Json;
 

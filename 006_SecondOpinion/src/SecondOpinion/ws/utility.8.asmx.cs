@@ -170,7 +170,7 @@ namespace SecondOpinion.ws
                 {
                     objects = utility.SetPublicPrivateObjectView(objects, unitOfWork);
 
-                    var results = objects.Where(x => x.PublicPrivateViewStatus == PublicPrivateViewStatus.Public || x.PublicPrivateViewStatus == PublicPrivateViewStatus.SharedForReview || x.AuthorID == CurrentUser.UserID);
+                    var results = objects.Where(x => x.PublicPrivateViewStatus == PublicPrivateViewStatus.Full || x.PublicPrivateViewStatus == PublicPrivateViewStatus.Half || x.AuthorID == CurrentUser.UserID);
                     objects = results.ToArray();
                 }
             }
@@ -183,11 +183,11 @@ namespace SecondOpinion.ws
             {
                 foreach (ObjectInfo item in objects)
                 {
-                    item.PublicPrivateViewStatus = PublicPrivateViewStatus.Private;
+                    item.PublicPrivateViewStatus = PublicPrivateViewStatus.None;
                     switch (item.ObjectIDType)
                     {
                         case "Patient":
-                            item.PublicPrivateViewStatus = PublicPrivateViewStatus.Public;
+                            item.PublicPrivateViewStatus = PublicPrivateViewStatus.Full;
                             break;
                         case "Referral":
                             Referral referral = unitOfWork.DbContext.Referrals.Where(x => x.ReferralID == item.ReferralID).FirstOrDefault();

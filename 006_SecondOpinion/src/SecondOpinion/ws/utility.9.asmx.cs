@@ -67,7 +67,7 @@ namespace SecondOpinion.ws
             return errors.ToArray();
         }
 
-        private List<ObjectPathInfo> buildBreadCrumb(Site site, Patient patient, Referral referral, Share share, CommunityFileContainer cFileContainer, GetObjectContentsRequest request, List<ObjectPathInfo> bcItems)
+        private List<ObjectPathInfo> buildBreadCrumb(Site site, Patient patient, Referral referral, Share share, CommunityFileContainer cFileContainer, GetObjectContentsRequest request, List<ObjectPathInfo> bcItems = null)
         {
             if (bcItems == null)
             {
@@ -187,7 +187,7 @@ namespace SecondOpinion.ws
                         || d.Author.LastName.ToLower().Contains(searchText)
                         || d.DocumentType.Description.ToLower().Contains(searchText)
                         || d.Suggestion.ToLower().Contains(searchText)
-                        || d.Comments.Where(c => c.IsCurrent).Any(c => c.FromUser.FirstName.ToLower().Contains(searchText) || c.FromUser.LastName.ToLower().Contains(searchText) || c.Text.ToLower().Contains(searchText)));
+                        || d.Comments.Where(c => c.IsCurrent).Any(c => c.Author.FirstName.ToLower().Contains(searchText) || c.Author.LastName.ToLower().Contains(searchText) || c.Content.ToLower().Contains(searchText)));
                 }
 
                 if (hasDateRangeEnd)
@@ -258,7 +258,7 @@ namespace SecondOpinion.ws
 
                     if (!sites.Any(s => s.SiteID == referral.Patient.Site.SiteID))
                     {
-                        documents = documents.Where(d => d.IsPublic).ToList();
+                        documents = documents.Where(d => d.isPublicViewable).ToList();
                     }
                 }
             }
@@ -285,7 +285,7 @@ namespace SecondOpinion.ws
                         || d.Author.LastName.ToLower().Contains(searchText)
                         || d.DocumentType.Description.ToLower().Contains(searchText)
                         || d.Suggestion.ToLower().Contains(searchText)
-                        || d.Comments.Where(c => c.IsCurrent).Any(c => c.FromUser.FirstName.ToLower().Contains(searchText) || c.FromUser.LastName.ToLower().Contains(searchText) || c.Text.ToLower().Contains(searchText))
+                        || d.Comments.Where(c => c.IsCurrent).Any(c => c.Author.FirstName.ToLower().Contains(searchText) || c.Author.LastName.ToLower().Contains(searchText) || c.Content.ToLower().Contains(searchText))
                         ).ToList();
                 }
 
@@ -414,7 +414,7 @@ namespace SecondOpinion.ws
                         || d.Author.LastName.ToLower().Contains(searchText)
                         || d.DocumentType.Description.ToLower().Contains(searchText)
                         || d.Suggestion.ToLower().Contains(searchText)
-                        || d.Comments.Where(c => c.IsCurrent).Any(c => c.FromUser.FirstName.ToLower().Contains(searchText) || c.FromUser.LastName.ToLower().Contains(searchText) || c.Text.ToLower().Contains(searchText))
+                        || d.Comments.Where(c => c.IsCurrent).Any(c => c.Author.FirstName.ToLower().Contains(searchText) || c.Author.LastName.ToLower().Contains(searchText) || c.Content.ToLower().Contains(searchText))
                         ).ToList();
 
                     // Referrals match on the same substring test across their text fields. A null
@@ -442,7 +442,7 @@ namespace SecondOpinion.ws
                         || (r.Diagnosis9 ?? new Diagnosis()).Description.ToLower().Contains(searchText)
                         || (r.Diagnosis10 ?? new Diagnosis()).Description.ToLower().Contains(searchText)
                         || r.Specialty.Name.ToLower().Contains(searchText)
-                        || r.Comments.Where(c => c.IsCurrent).Any(c => c.FromUser.FirstName.ToLower().Contains(searchText) || c.FromUser.LastName.ToLower().Contains(searchText) || c.Text.ToLower().Contains(searchText))
+                        || r.Comments.Where(c => c.IsCurrent).Any(c => c.Author.FirstName.ToLower().Contains(searchText) || c.Author.LastName.ToLower().Contains(searchText) || c.Content.ToLower().Contains(searchText))
                         ).ToList();
                 }
 
@@ -543,7 +543,7 @@ namespace SecondOpinion.ws
                             || (r.Diagnosis9 ?? new Diagnosis()).Description.ToLower().Contains(searchText)
                             || (r.Diagnosis10 ?? new Diagnosis()).Description.ToLower().Contains(searchText)
                             || r.Specialty.Name.ToLower().Contains(searchText)
-                            || r.Comments.Where(c => c.IsCurrent).Any(c => c.FromUser.FirstName.ToLower().Contains(searchText) || c.FromUser.LastName.ToLower().Contains(searchText) || c.Text.ToLower().Contains(searchText))
+                            || r.Comments.Where(c => c.IsCurrent).Any(c => c.Author.FirstName.ToLower().Contains(searchText) || c.Author.LastName.ToLower().Contains(searchText) || c.Content.ToLower().Contains(searchText))
                             );
 
                     iDocuments = documents.Where(d =>
@@ -553,7 +553,7 @@ namespace SecondOpinion.ws
                         || d.Author.LastName.ToLower().Contains(searchText)
                         || d.DocumentType.Description.ToLower().Contains(searchText)
                         || d.Suggestion.ToLower().Contains(searchText)
-                        || d.Comments.Where(c => c.IsCurrent).Any(c => c.FromUser.FirstName.ToLower().Contains(searchText) || c.FromUser.LastName.ToLower().Contains(searchText) || c.Text.ToLower().Contains(searchText)));
+                        || d.Comments.Where(c => c.IsCurrent).Any(c => c.Author.FirstName.ToLower().Contains(searchText) || c.Author.LastName.ToLower().Contains(searchText) || c.Content.ToLower().Contains(searchText)));
                 }
 
                 if (hasDateRangeEnd)

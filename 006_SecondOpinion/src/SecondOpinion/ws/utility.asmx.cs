@@ -31,7 +31,7 @@ using SecondOpinion.DataModel;
 using System.Xml;
 
 namespace SecondOpinion.ws {
-	[WebService(Namespace = "http://medical-review.example/")]
+	[WebService(Namespace = "http://medreview.example/")]
 	[WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
 	[System.ComponentModel.ToolboxItem(false)]
 	[System.Web.Script.Services.ScriptService]
@@ -140,6 +140,7 @@ namespace SecondOpinion.ws {
 			public string SearchFor;
 		}
 
+#if false // left out: MAIDRequestClass is built from utility.43 (the shape its callers use)
 		public class MAIDRequestClass
 		{
 			public MAIDRequestClass()
@@ -396,6 +397,7 @@ namespace SecondOpinion.ws {
 				}
 			}
 		}
+#endif
 
 		public class SANEFormDataRequestClass
 		{
@@ -417,7 +419,7 @@ namespace SecondOpinion.ws {
 			public string AnswersData;
 		}
 
-		public class BRISATRAFollowUpFormDataRequestClass
+		public class BRISATRAFollowUpFormDataRequestClass : BRISATRAFollowUpFormDataRequestBaseClass
 		{
 			public class BRISATRAFollowUpFormAnswers
 			{
@@ -426,7 +428,13 @@ namespace SecondOpinion.ws {
 				public string QuestionText { get; set; }
 
 				public int QuestionType { get; set; }
+
+				public string DbFieldId { get; set; }
+				public string Value { get; set; }
+				public string SectionId { get; set; }
 			}
+
+			public List<BRISATRAFollowUpFormAnswers> Answers { get; set; }
 
 			public long JobID { get; set; }
 
@@ -437,7 +445,7 @@ namespace SecondOpinion.ws {
 			public string AnswersData;
 		}
 
-		public class BRISATRAIntakeFormDataRequestClass
+		public class BRISATRAIntakeFormDataRequestClass : BRISATRAIntakeFormDataRequestBaseClass
 		{
 			public class BRISATRAIntakeFormAnswers
 			{
@@ -446,7 +454,13 @@ namespace SecondOpinion.ws {
 				public string QuestionText { get; set; }
 
 				public int QuestionType { get; set; }
+
+				public string DbFieldId { get; set; }
+				public string Value { get; set; }
+				public string SectionId { get; set; }
 			}
+
+			public List<BRISATRAIntakeFormAnswers> Answers { get; set; }
 
 			public long JobID { get; set; }
 
@@ -478,6 +492,7 @@ namespace SecondOpinion.ws {
 
 		}
 
+#if false // left out: FitbitActivitySummarySubSet is built from utility.46
 		public class FitbitActivitySummarySubSet
 		{
 			public string patient_firstname { get; set; }
@@ -496,7 +511,9 @@ namespace SecondOpinion.ws {
 			public DateTime date { get; set; }
 			public dynamic steps { get; set; }
 		}
+#endif
 
+#if false // left out: OuraringSleepSummarySubSet is built from utility.46
 		public class OuraringSleepSummarySubSet
 		{
 			public string patient_firstname { get; set; }
@@ -517,7 +534,9 @@ namespace SecondOpinion.ws {
 			public dynamic asleep_grid { get; set; }
 
 		}
+#endif
 
+#if false // left out: OuraringActivitySummarySubSet is built from utility.46
 		public class OuraringActivitySummarySubSet
 		{
 			public string patient_firstname { get; set; }
@@ -536,6 +555,7 @@ namespace SecondOpinion.ws {
 			public DateTime date { get; set; }
 			public dynamic steps { get; set; }
 		}
+#endif
 		#endregion
 	}
 }

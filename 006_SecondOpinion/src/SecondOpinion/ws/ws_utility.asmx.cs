@@ -154,13 +154,13 @@ namespace SecondOpinion.ws
                 {
                     // Comparing Created.Date keeps the whole end day. An end of 2020-03-05 parses
                     // as midnight, yet a patient created at 10:00 that day still passes.
-                    var filterByStartAndEndDate = patients.Where(pat => pat.Created.Date >= dateRangeStart && pat.Created.Date <= dateRangeEnd);
-                    var filterByStartOnlyAndHasNoEndDate = patients.Where(pat => pat.Created.Date >= dateRangeStart && pat.Created == null);
+                    var filterByStartAndEndDate = patients.Where(pat => pat.CreatedDt.Date >= dateRangeStart && pat.CreatedDt.Date <= dateRangeEnd);
+                    var filterByStartOnlyAndHasNoEndDate = patients.Where(pat => pat.CreatedDt.Date >= dateRangeStart && pat.CreatedDt == null);
                     patients = filterByStartAndEndDate.Union(filterByStartOnlyAndHasNoEndDate).ToList();
                 }
                 else if (startDateFilter)
                 {
-                    patients = patients.Where(pat => pat.Created.Date >= dateRangeStart).ToList();
+                    patients = patients.Where(pat => pat.CreatedDt.Date >= dateRangeStart).ToList();
                 }
             }
 
@@ -248,11 +248,11 @@ namespace SecondOpinion.ws
                     // Created is compared with its time of day, unlike the patient filter. An end
                     // of 2020-03-05 parses as midnight, so a referral created at 10:00 that day is
                     // excluded.
-                    shareReferrals = shareReferrals.Where(refer => refer.Created >= dateRangeStart && refer.Created <= dateRangeEnd).ToList();
+                    shareReferrals = shareReferrals.Where(refer => refer.CreatedDt >= dateRangeStart && refer.CreatedDt <= dateRangeEnd).ToList();
                 }
                 else if (startDateFilter)
                 {
-                    shareReferrals = shareReferrals.Where(refer => refer.Created >= dateRangeStart).ToList();
+                    shareReferrals = shareReferrals.Where(refer => refer.CreatedDt >= dateRangeStart).ToList();
                 }
             }
 
@@ -384,7 +384,7 @@ namespace SecondOpinion.ws
                     // && binds tighter than ||, so a user passes if created within the range, or
                     // if the last login attempt is on or after the start with no upper bound, or
                     // if Status is "Active" regardless of dates.
-                    users = users.Where(u => u.CreatedDate >= dateRangeStart && u.CreatedDate <= dateRangeEnd
+                    users = users.Where(u => u.CreatedDt >= dateRangeStart && u.CreatedDt <= dateRangeEnd
                         || u.LastLoginAttemptDate >= dateRangeStart
                             || u.Status == "Active").ToList();
                 }
@@ -392,7 +392,7 @@ namespace SecondOpinion.ws
                 {
                     // With only a start date there is no Active clause, so Active users must meet
                     // a date too.
-                    users = users.Where(u => u.CreatedDate >= dateRangeStart
+                    users = users.Where(u => u.CreatedDt >= dateRangeStart
                     || u.LastLoginAttemptDate >= dateRangeStart).ToList();
                 }
             }
@@ -447,13 +447,13 @@ namespace SecondOpinion.ws
                     // Users2 holds only Active users unless ShowDisabled is set, and the Active
                     // clause passes every one of them. So with an end date and ShowDisabled false,
                     // this keeps the whole list.
-                    users2 = users2.Where(row => (row.CreatedDate >= dateRangeStart && row.CreatedDate <= dateRangeEnd)
+                    users2 = users2.Where(row => (row.CreatedDt >= dateRangeStart && row.CreatedDt <= dateRangeEnd)
                     || (row.LastLoginAttemptDate >= dateRangeStart && row.LastLoginAttemptDate <= dateRangeEnd)
                     || row.Status == "Active").ToList();
                 }
                 else if (startDateFilter)
                 {
-                    users2 = users2.Where(row => row.CreatedDate >= dateRangeStart
+                    users2 = users2.Where(row => row.CreatedDt >= dateRangeStart
                     || row.LastLoginAttemptDate >= dateRangeStart).ToList();
                 }
             }
@@ -507,12 +507,12 @@ namespace SecondOpinion.ws
                 {
                     // A template passes if either its creation or its last update falls in the
                     // range.
-                    templates = templates.Where(t => (t.Created >= dateRangeStart && t.Created <= dateRangeEnd) || (t.Updated >= dateRangeStart && t.Updated <= dateRangeEnd));
+                    templates = templates.Where(t => (t.CreatedDt >= dateRangeStart && t.CreatedDt <= dateRangeEnd) || (t.UpdatedDt >= dateRangeStart && t.UpdatedDt <= dateRangeEnd));
                 }
                 else if (startDateFilter)
                 {
                     // With only a start date, either date on or after the start is enough.
-                    templates = templates.Where(t => t.Created >= dateRangeStart || t.Updated >= dateRangeStart);
+                    templates = templates.Where(t => t.CreatedDt >= dateRangeStart || t.UpdatedDt >= dateRangeStart);
                 }
             }
 

@@ -4,14 +4,13 @@ using System.Linq;
 using System.Net.Http;
 using System.Web;
 using System.Net;
-using MiteRen.integrations;
 using log4net;
 using System.Web.Http;
 using System.Data.Entity;
-using MiteRen.RESTApi.v1;
-using MiteRen.RESTApi.v1.CRACResponse;
+using SecondOpinion.RESTApi.v1;
+using static SecondOpinion.RESTApi.v1.CRACResponse;
 
-namespace MiteRen.RESTApi.Controllers
+namespace SecondOpinion.RESTApi.Controllers
 {
     public class ePatientLookupController : ApiController
     {

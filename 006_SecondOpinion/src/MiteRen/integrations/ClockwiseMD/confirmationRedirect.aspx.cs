@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Web.UI;
 using log4net;
-using ClockwiseMD;
+using static SecondOpinion.integrations.ClockwiseMD.ClockwiseMD;
 
 namespace MiteRen.integrations.ClockwiseMD
 {
@@ -49,11 +49,11 @@ namespace MiteRen.integrations.ClockwiseMD
                 }
             }
 
-            var reservedAtInfo = ClockwiseMD.QueryStringHandler.GetReservedAtQueryString(Request);
+            var reservedAtInfo = QueryStringHandler.GetReservedAtQueryString(Request);
 
             if (reservedAtInfo != null)
             {
-                var hospitalName = ClockwiseMD.QueryStringHandler.GetHospitalNameQueryString(Request, _Log);
+                var hospitalName = QueryStringHandler.GetHospitalNameQueryString(Request, _Log);
 
                 if (!string.IsNullOrEmpty(hospitalName))
                 {

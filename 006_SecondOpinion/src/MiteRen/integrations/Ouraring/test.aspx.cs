@@ -5,11 +5,10 @@ using System.Web.Configuration;
 using System.Security.Authentication;
 using MiteRen.DataModel;
 using MiteRen.Bus;
-using MiteRen.integrations.WHOGoData;
-using MiteRen.integrations.WHOGoData.WHOGDRequests;
-using MiteRen.integrations.WHOGoData.WHOGDResponses;
+using SecondOpinion.integrations.WHOGoData;
+using static SecondOpinion.integrations.WHOGoData.WHOGDRequests;
+using static SecondOpinion.integrations.WHOGoData.WHOGDResponses;
 using Newtonsoft.Json;
-using MiteRen.integrations.Hospitable;
 
 namespace MiteRen.integrations.Ouraring
 {

@@ -3,8 +3,9 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using Newtonsoft.Json;
+using MiteRen;
 
-namespace MiteRen.integrations.WHOGoData
+namespace SecondOpinion.integrations.WHOGoData
 {
     public static class API
     {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace MiteRen.integrations.WHOGoData
+namespace SecondOpinion.integrations.WHOGoData
 {
     /// <summary>
     /// Shapes of the responses read from the public-health data service. Property names keep the

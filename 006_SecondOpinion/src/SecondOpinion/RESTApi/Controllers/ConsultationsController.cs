@@ -7,12 +7,9 @@ using System.Web.UI;
 using System.Net.Http;
 using System.Collections.Generic;
 using System.Web.Http;
-using SecondOpinion.Resources;
 
 using log4net;
 
-using Dal;
-using DataModel;
 
 
 

@@ -5,7 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using SecondOpinion.DataModel;
-using SecondOpinion.RESTApi.v1.CRACRequest;
+using static SecondOpinion.RESTApi.v1.CRACRequest;
 
 namespace SecondOpinion.RESTApi.Controllers
 {

@@ -1,10 +1,9 @@
 using System;
 using System.Net;
 using System.Web.Http;
-using System.Web.Mvc;
 using System.Net.Http;
-using SecondOpinion.RESTApi.v1.CRACRequest;
-using SecondOpinion.RESTApi.v1.CRACResponse;
+using static SecondOpinion.RESTApi.v1.CRACRequest;
+using static SecondOpinion.RESTApi.v1.CRACResponse;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;

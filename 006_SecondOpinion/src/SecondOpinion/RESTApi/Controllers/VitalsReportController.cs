@@ -73,7 +73,7 @@ namespace SecondOpinion.RESTApi.Controllers
 
         }
 
-        private bool CreateVitalsReport(myLF.UnitOfWorkScope unitOfWork, Patient patient, VitalsReportResponseClass response)
+        private bool CreateVitalsReport(UnitOfWorkScope unitOfWork, Patient patient, VitalsReportResponseClass response)
         {
             string baseURL = Request.RequestUri.GetLeftPart(System.UriPartial.Authority);
 

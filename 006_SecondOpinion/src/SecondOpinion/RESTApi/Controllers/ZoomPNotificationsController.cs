@@ -1,4 +1,4 @@
-using SecondOpinion.RESTApi.v1.CRACRequest;
+using static SecondOpinion.RESTApi.v1.CRACRequest;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Microsoft.AspNet.SignalR.Client;
 
 namespace SecondOpinion.bStrap.patientPortal
 {

@@ -134,11 +134,11 @@ namespace SecondOpinion.bStrap.patientPortal
         /// <remarks>
         /// Auto-generated property.
         /// </remarks>
-        public new SecondOpinion.Blank Master
+        public new SecondOpinion.bStrap.Blank Master
         {
             get
             {
-                return ((SecondOpinion.Blank)(base.Master));
+                return ((SecondOpinion.bStrap.Blank)(base.Master));
             }
         }
     }

@@ -5,11 +5,12 @@ using System.Net.Http;
 using System.Web;
 using log4net;
 using System.Net;
-using MiteRen.MiviVan;
+using MiteRen;
+using SecondOpinion.MiviVan;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace MiteRen.RESTApi.Controllers.v3
+namespace SecondOpinion.RESTApi.Controllers.v3
 {
     public class ForaDataUploadController : ApiController
     {
@@ -74,7 +75,7 @@ namespace MiteRen.RESTApi.Controllers.v3
                         return responseMsg;
                     }
 
-                    MiteRen.MiviVan.utility soutil = new MiteRen.MiviVan.utility();
+                    SecondOpinion.MiviVan.utility soutil = new SecondOpinion.MiviVan.utility();
                     soutil.Timeout = 600000;
                     soutil.CookieContainer = new System.Net.CookieContainer();
 

@@ -1,12 +1,13 @@
-using MiteRen.RESTApi.v7.CRACRequest;
-using MiteRen.RESTApi.v7.CRACResponse;
+using MiteRen;
+using SecondOpinion.RESTApi.v7.CRACRequest;
+using SecondOpinion.RESTApi.v7.CRACResponse;
 using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 
-namespace MiteRen.RESTApi.Controllers.v7
+namespace SecondOpinion.RESTApi.Controllers.v7
 {
     public class IndieHealthTS42BController : ApiController
     {
@@ -42,7 +43,7 @@ namespace MiteRen.RESTApi.Controllers.v7
 
                             if (!bExists)
                             {
-                                var addVitalsRequest = new MiteRen.MiviVan.AddVitalsRequest();
+                                var addVitalsRequest = new SecondOpinion.MiviVan.AddVitalsRequest();
 
                                 addVitalsRequest.patientID = vitalDevice.Patient.PatientID;
                                 addVitalsRequest.vitalDeviceID = vitalDevice.VitalDeviceID;
@@ -50,7 +51,7 @@ namespace MiteRen.RESTApi.Controllers.v7
                                 addVitalsRequest.TemperatureF = temperatureF;
                                 addVitalsRequest.TemperatureC = temperatureC;
 
-                                var proxy = new MiteRen.MiviVan.utility();
+                                var proxy = new SecondOpinion.MiviVan.utility();
 
                                 proxy.Timeout = 600000; // 10 minutes
                                 proxy.CookieContainer = new System.Net.CookieContainer(); // don't need to keep alive

@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using SecondOpinion.RESTApi.Utils;
 using SecondOpinion.RESTApi.v10.CRACRequest;
 using SecondOpinion.RESTApi.v10.CRACResponse;
-using SecondOpinion.RESTApi.v10.CRAM;
 using SecondOpinion.RESTApi.v10.SOJWT;
 using LanraZo.Util;
 

@@ -11,10 +11,10 @@ namespace SecondOpinion.RESTApi.Controllers.v3
 {
     public class AuthController : ApiController
     {
-        public HttpResponseMessage Post(v3.CRACRequest.AuthRequest AuthRequest)
+        public HttpResponseMessage Post(RESTApi.v3.CRACRequest.AuthRequest AuthRequest)
         {
             HttpStatusCode code = HttpStatusCode.Unauthorized;
-            v3.CRACResponse.AuthResponse response = new v3.CRACResponse.AuthResponse();
+            RESTApi.v3.CRACResponse.AuthResponse response = new RESTApi.v3.CRACResponse.AuthResponse();
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
                 try

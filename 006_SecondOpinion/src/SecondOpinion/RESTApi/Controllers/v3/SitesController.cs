@@ -6,13 +6,10 @@ using System.Linq;
 using System.Web.UI;
 using System.Net.Http;
 using System.Web.Http;
-using SecondOpinion.Resources;
 using System.Web.Script.Serialization;
 
 using log4net;
 
-using Dal;
-using DataModel;
 using LanraZo.Util;
 
 
@@ -78,7 +75,7 @@ namespace SecondOpinion.RESTApi.Controllers.v3
                         if (Status == HttpStatusCode.OK)
                         {
 
-                            var NewSite = new DataModel.Site();
+                            var NewSite = new Site();
 
                             NewSite.UseGlobalZoomCredentials = true;
                             NewSite.ParentSite = AuthorizedUser.DefaultSite;

@@ -6,13 +6,10 @@ using System.Linq;
 using System.Web.UI;
 using System.Net.Http;
 using System.Web.Http;
-using SecondOpinion.Resources;
 using System.Web.Script.Serialization;
 
 using log4net;
 
-using Dal;
-using DataModel;
 using LanraZo.Util;
 
 
@@ -88,7 +85,7 @@ namespace SecondOpinion.RESTApi.Controllers.v3
                         {
 
 
-                            var NewUser = new DataModel.User();
+                            var NewUser = new User();
 
                             NewUser.UpdatedDt = NewUser.CreatedDt = DateTime.Now;
                             NewUser.Status = "Active";

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using MiteRen;
 using System.Web;
 using System.Web.Http;
 using System.DirectoryServices;
@@ -115,10 +116,10 @@ namespace SecondOpinion.RESTApi.Controllers.v4
             return foundUser;
         }
 
-        public HttpResponseMessage Post(v4.CRACRequest.AuthRequest AuthRequest)
+        public HttpResponseMessage Post(RESTApi.v4.CRACRequest.AuthRequest AuthRequest)
         {
             HttpStatusCode code = HttpStatusCode.Unauthorized;
-            v4.CRACResponse.AuthResponse response = new v4.CRACResponse.AuthResponse();
+            RESTApi.v4.CRACResponse.AuthResponse response = new RESTApi.v4.CRACResponse.AuthResponse();
             response.HitServer = true;
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
@@ -268,7 +269,7 @@ namespace SecondOpinion.RESTApi.Controllers.v4
         public HttpResponseMessage Get(string AuthToken = "")
         {
             HttpStatusCode code = HttpStatusCode.Unauthorized;
-            v4.CRACResponse.AuthResponse response = new v4.CRACResponse.AuthResponse();
+            RESTApi.v4.CRACResponse.AuthResponse response = new RESTApi.v4.CRACResponse.AuthResponse();
             response.HitServer = true;
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {

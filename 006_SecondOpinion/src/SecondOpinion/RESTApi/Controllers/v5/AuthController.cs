@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using MiteRen;
 using System.Web.Http;
 using System.Linq;
 using SecondOpinion.RESTApi.v5.CRACResponse;

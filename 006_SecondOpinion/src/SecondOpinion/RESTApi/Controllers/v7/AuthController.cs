@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net.Http;
+using MiteRen;
 using System.Net;
 using System.Web.Http;
 using System.Web;

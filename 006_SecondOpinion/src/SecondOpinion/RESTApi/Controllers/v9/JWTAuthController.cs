@@ -1,6 +1,6 @@
 using SecondOpinion.RESTApi.v9.CRACRequest;
 using SecondOpinion.RESTApi.v9.CRACResponse;
-using SecondOpinion.RESTApi.v9.SOJWT;
+using SecondOpinion.RESTApi.v10.SOJWT;
 using System.Linq;
 using System.Net;
 using System.Net.Http;

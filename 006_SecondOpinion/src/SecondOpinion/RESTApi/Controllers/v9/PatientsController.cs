@@ -18,7 +18,7 @@ namespace SecondOpinion.RESTApi.Controllers.v9
             using (UnitOfWorkScope SOScope = new UnitOfWorkScope())
             {
                 //Validate UserJWTToken
-                SecondOpinion.RESTApi.v9.CRAM.UserJWTTokenInfo jwtTokenInfo = SecondOpinion.RESTApi.v9.CRAM.GetUserJWTTokenInfo(UserJWTToken, SOScope);
+                SecondOpinion.RESTApi.v10.CRAM.UserJWTTokenInfo jwtTokenInfo = SecondOpinion.RESTApi.v10.CRAM.GetUserJWTTokenInfo(UserJWTToken, SOScope);
 
                 if (jwtTokenInfo != null)
                 {

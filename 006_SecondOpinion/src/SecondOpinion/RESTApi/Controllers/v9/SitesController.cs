@@ -4,9 +4,9 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using SecondOpinion;
-using SecondOpinion.RESTApi.v9;
+using SecondOpinion.RESTApi.v10;
 using SecondOpinion.RESTApi.v9.CRACRequest;
-using SecondOpinion.RESTApi.v9.CRACResponse;
+using SecondOpinion.RESTApi.v10.CRACResponse;
 using log4net;
 
 namespace SecondOpinion.RESTApi.Controllers.v9

@@ -1,0 +1,9 @@
+namespace SecondOpinion.RESTApi
+{
+    /// <summary>
+    /// What every status-carrying response (aResponse) is sent as.
+    /// </summary>
+    public interface iResponse
+    {
+    }
+}
