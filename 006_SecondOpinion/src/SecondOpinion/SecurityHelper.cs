@@ -71,7 +71,7 @@ namespace SecondOpinion
         }
 
         /// <summary>
-        /// A signed-in user without any of the roles gets 403.
+        /// A signed-in user without any of the roles gets 403 and the request ends.
         /// </summary>
         public void VerifyUserInAnyRole(params string[] roles)
         {
@@ -79,7 +79,10 @@ namespace SecondOpinion
             User user = _Page.CurrentUser;
             string[] userRoles = (user == null || user.Roles == null ? "" : user.Roles).Split(',').Select(r => r.Trim()).ToArray();
             if (!roles.Any(r => userRoles.Contains(r)))
-                throw new HttpException(403, "Access denied");
+            {
+                _Page.Response.StatusCode = 403;
+                _Page.Response.End();
+            }
         }
 
         /// <summary>

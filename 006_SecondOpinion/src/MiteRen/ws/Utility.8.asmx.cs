@@ -213,7 +213,7 @@ namespace SecondOpinion.ws
                     }
                     else
                     {
-                        appt.vMeetingType  = VMeetingType.cancelled;
+                        appt.vMeetingType  = VMeetingType.None;
                     }
 
                     appt.StatusColor = string.IsNullOrEmpty(sa.StatusColor) ? "transparent" : sa.StatusColor;
@@ -336,7 +336,7 @@ namespace SecondOpinion.ws
                         appt.groupIds = sa.Groups.Select(x => x.GroupID).ToList();
 
                         appt.vMeetingType = uow.DbContext.VMeetings.Where(v => v.SchedAppt.ScheduleAppointmentID == sa.ScheduleAppointmentID).Select(v => (VMeetingType)v.Type).FirstOrDefault();
-                        if (appt.vMeetingType != VMeetingType.cancelled)
+                        if (appt.vMeetingType != VMeetingType.None)
                         {
                             var m = uow.DbContext.VMeetings.Where(v => v.SchedAppt.ScheduleAppointmentID == sa.ScheduleAppointmentID).FirstOrDefault();
                             if (m != null)

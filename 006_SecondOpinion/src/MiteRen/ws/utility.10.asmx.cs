@@ -24,7 +24,6 @@ namespace SecondOpinion.ws
     {
         #region Messaging Helper Functions
 
-#if false // left out: AssociateFilesWithPatient(Match, int) is built from SecondOpinion/ws/utility.48
         private string AssociateFilesWithPatient(Match match, int topicId)
         {
             string text = match.Value;
@@ -60,7 +59,6 @@ namespace SecondOpinion.ws
             }
             return newURLText;
         }
-#endif
 
         private string AdjustTextWithAnchoredURLS(string text)
         {
@@ -364,7 +362,7 @@ namespace SecondOpinion.ws
                         foreach (var x in topic.Messages)
                         {
                             if (!x.Author.Roles.Contains("patientuser")
-                                && !users.Any(y => x.Author.Email == y.Email && x.Author.Enabled == true))
+                                && !users.Any(y => x.Author.Email == y.Email && x.Author.Status != "Disabled"))
                             {
                                 emails = AddUniqueEmailToList(x.Author.Email, emails);
                                 phoneNumbers = AddUniquePhoneNumbersToList(x.Author.PhoneNumbers, phoneNumbers);

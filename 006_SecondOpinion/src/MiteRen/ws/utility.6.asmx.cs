@@ -469,6 +469,7 @@ namespace SecondOpinion.ws
         #endregion
 
         #region Communit File/Container
+#if false // left out: no caller; needs FileUploadTask, StatusText, getProviderSite, getEHSSite, createFileUploadEvent and doesCommiunityFileExist, which exist nowhere
         private string preprocessFileName(string fileName, string folder, string containerName)
         {
             string newFileName = "";
@@ -544,6 +545,7 @@ namespace SecondOpinion.ws
                 }
             }
         }
+#endif
 
         public class UploadDocumentLinkSubmitRequest
         {

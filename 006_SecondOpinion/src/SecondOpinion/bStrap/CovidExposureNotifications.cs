@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web;
-using MiteRen;
 
 namespace SecondOpinion.bStrap
 {
@@ -69,7 +68,7 @@ namespace SecondOpinion.bStrap
 						Recipients = new List<string> { ri.Email },
 						SuccessfullSendLogPrefix = $"Covid Exposure Swap Form Notification sent to"
 					};
-					MailSender.SendMail(mailRequest);
+					SecondOpinion.MailSender.SendMail(mailRequest);
 				}
 				// The text goes through the mail sender to the mobile value and is sent
 				// independently of any email above.
@@ -86,7 +85,7 @@ namespace SecondOpinion.bStrap
 						Recipients = new List<string> { ri.Txt },
 						SuccessfullSendLogPrefix = $"Covid Exposure Swap Form Notification sent to"
 					};
-					MailSender.SendMail(mailRequest);
+					SecondOpinion.MailSender.SendMail(mailRequest);
 				}
 			}
 		}
@@ -120,7 +119,7 @@ namespace SecondOpinion.bStrap
 						Recipients = new List<string> { ri.Email },
 						SuccessfullSendLogPrefix = $"Symptoms Covid Exposure Notification sent to"
 					};
-					MailSender.SendMail(mailRequest);
+					SecondOpinion.MailSender.SendMail(mailRequest);
 				}
 				if (!string.IsNullOrEmpty(ri.Txt))
 				{
@@ -133,7 +132,7 @@ namespace SecondOpinion.bStrap
 						Recipients = new List<string> { ri.Txt },
 						SuccessfullSendLogPrefix = $"Symptoms Covid Exposure Notification sent to"
 					};
-					MailSender.SendMail(mailRequest);
+					SecondOpinion.MailSender.SendMail(mailRequest);
 				}
 			}
 		}
@@ -227,7 +226,7 @@ namespace SecondOpinion.bStrap
 					Recipients = new List<string> { ri.Email },
 					SuccessfullSendLogPrefix = $"{riskLevel.ToUpper()} Covid Exposure Notification sent to"
 				};
-				MailSender.SendMail(mailRequest);
+				SecondOpinion.MailSender.SendMail(mailRequest);
 			}
 			if (!string.IsNullOrEmpty(ri.Txt))
 			{
@@ -240,7 +239,7 @@ namespace SecondOpinion.bStrap
 					Recipients = new List<string> { ri.Txt },
 					SuccessfullSendLogPrefix = $"{riskLevel.ToUpper()} Covid Exposure Notification sent to"
 				};
-				MailSender.SendMail(mailRequest);
+				SecondOpinion.MailSender.SendMail(mailRequest);
 			}
 		}
 

@@ -13,7 +13,6 @@ using System.Collections.Concurrent;
 using log4net;
 using System.Resources;
 using SecondOpinion.PasswordPolicy;
-using MiteRen;
 
 namespace SecondOpinion.bStrap
 {

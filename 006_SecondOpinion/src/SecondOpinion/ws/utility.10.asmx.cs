@@ -53,7 +53,7 @@ namespace SecondOpinion.ws
       // The branches are exclusive. A specialty filter above zero picks sites by their doctors'
       // specialties, and the share and role branches are not reached at this level.
       if (request.Filter != null && request.Filter.SpecialtyFilterID > 0) {
-        sites = site.Sites.Where(s => s.Doctors.Any(d => d.Specialties.Any(sp => sp.SpecialtyID == request.Filter.SpecialtyFilterID)));
+        sites = site.Sites.Where(s => s.Users.Any(u => unitOfWork.DbContext.Doctors.Any(d => d.User.UserID == u.UserID && d.Specialties.Any(sp => sp.SpecialtyID == request.Filter.SpecialtyFilterID))));
       } else if (request.isShare) {
         // getShare throws when the share is missing or the caller has no access to it.
         Share share = getShare(request.shareID);
@@ -86,16 +86,16 @@ namespace SecondOpinion.ws
           if (cSites.Count() > 0) sites = sites.Concat(cSites);
         }
       }
-      // Applied after recursion, so the text also filters descendants. A null in any listed field
-      // makes ToLower throw NullReferenceException.
+      // Applied after recursion, so the text also filters descendants. A null in any listed field,
+      // or a site with no address or primary contact, makes it throw NullReferenceException.
       if (request.Filter != null && !string.IsNullOrEmpty(request.Filter.ContainsText)) {
         string searchText = request.Filter.ContainsText.ToLower();
         sites = sites.Where(s => s.Name.ToLower().Contains(searchText)
-                                 || s.Contact.ToLower().Contains(searchText)
-                                 || s.City.ToLower().Contains(searchText)
-                                 || s.State.ToLower().Contains(searchText)
-                                 || s.Zip.ToLower().Contains(searchText)
-                                 || s.Phone.ToLower().Contains(searchText)
+                                 || (s.PrimaryContact.FirstName + " " + s.PrimaryContact.LastName).ToLower().Contains(searchText)
+                                 || s.Address.City.ToLower().Contains(searchText)
+                                 || s.Address.State.ToLower().Contains(searchText)
+                                 || s.Address.PostalCode.ToLower().Contains(searchText)
+                                 || s.PhoneNumber.ToLower().Contains(searchText)
                                  || s.Fax.ToLower().Contains(searchText));
       }
 
@@ -192,17 +192,17 @@ namespace SecondOpinion.ws
           int.TryParse(request.Filter.ContainsText, out searchInt);
           patients = patients.Where(p => p.FirstName.ToLower().Contains(searchText)
                                      || p.LastName.ToLower().Contains(searchText)
-                                     || p.Phone.ToLower().Contains(searchText)
+                                     || p.PhoneNumbers.Any(n => n.Number.ToLower().Contains(searchText))
                                      || (searchInt > 0 && (p.Height == searchInt.ToString() || p.Weight == searchInt)));
         }
 
         if (filterEnd) {
-          IEnumerable<Patient> fromStartPatients = patients.Where(p => (p.DateModified ?? p.DateCreated) >= dateRangeStart);
-          IEnumerable<Patient> toEndPatients = patients.Where(p => (p.DateModified ?? p.DateCreated) <= dateRangeEnd);
+          IEnumerable<Patient> fromStartPatients = patients.Where(p => p.UpdatedDt >= dateRangeStart);
+          IEnumerable<Patient> toEndPatients = patients.Where(p => p.UpdatedDt <= dateRangeEnd);
           patients = fromStartPatients.Union(toEndPatients);
         } else if (filterStart) {
-          IEnumerable<Patient> fromStartPatients = patients.Where(p => (p.DateModified ?? p.DateCreated) >= dateRangeStart);
-          IEnumerable<Patient> toEndPatients = patients.Where(p => (p.DateModified ?? p.DateCreated) <= dateRangeEnd);
+          IEnumerable<Patient> fromStartPatients = patients.Where(p => p.UpdatedDt >= dateRangeStart);
+          IEnumerable<Patient> toEndPatients = patients.Where(p => p.UpdatedDt <= dateRangeEnd);
           patients = fromStartPatients.Union(toEndPatients);
         }
       }
@@ -274,13 +274,13 @@ namespace SecondOpinion.ws
           referrals = referrals.Where(r => r.Specialty.Name.ToLower().Contains(searchText));
         }
         if (filterEnd) {
-          // The last modification date is used when present, otherwise DatePosted. Both bounds are
+          // The last modification date (UpdatedDt) is used. Both bounds are
           // inclusive. An end bound given without a time parses as midnight, so items later that
           // day fall outside the range.
-          referrals = referrals.Where(p => (p.DateModified ?? p.DatePosted) >= dateRangeStart && (p.DateModified ?? p.DatePosted) <= dateRangeEnd);
+          referrals = referrals.Where(p => p.UpdatedDt >= dateRangeStart && p.UpdatedDt <= dateRangeEnd);
         } else if (filterStart) {
           // With only a start bound, everything on or after it is kept.
-          referrals = referrals.Where(p => (p.DateModified ?? p.DatePosted) >= dateRangeStart);
+          referrals = referrals.Where(p => p.UpdatedDt >= dateRangeStart);
         }
       }
 
@@ -360,14 +360,14 @@ namespace SecondOpinion.ws
 
           if (!string.IsNullOrEmpty(request.Filter.ContainsText)) {
             string searchText = request.Filter.ContainsText.ToLower();
-            shares = shares.Where(s => s.DateName.ToLower().Contains(searchText)
-                                       || s.Author.FirstName.ToLower().Contains(searchText)
-                                       || (s.Author.LastName ?? "").ToLower().Contains(searchText)).ToList();
+            shares = shares.Where(s => s.Name.ToLower().Contains(searchText)
+                                       || GetUser(s.AuthorId).FirstName.ToLower().Contains(searchText)
+                                       || (GetUser(s.AuthorId).LastName ?? "").ToLower().Contains(searchText)).ToList();
           }
           if (filterEnd) {
-            shares = shares.Where(s => (s.DateModified ?? s.DateSent) >= dateRangeStart && (s.DateModified ?? s.DateSent) <= dateRangeEnd).ToList();
+            shares = shares.Where(s => s.UpdatedDt >= dateRangeStart && s.UpdatedDt <= dateRangeEnd).ToList();
           } else if (filterStart) {
-            shares = shares.Where(s => (s.DateModified ?? s.DateSent) >= dateRangeStart).ToList();
+            shares = shares.Where(s => s.UpdatedDt >= dateRangeStart).ToList();
           }
         }
 

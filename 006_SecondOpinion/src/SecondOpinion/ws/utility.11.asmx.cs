@@ -265,7 +265,7 @@ namespace SecondOpinion.ws
                         bool isAllSpecialties = doctor.isAllSpecialties;
                         currentUserSpecialties = unitOfWork.DbContext.Specialties.Where(s => isAllSpecialties || s.Doctors.Any(sd => sd.User.UserID == CurrentUser.UserID)).ToList();
                     }
-                    patients = patients.ToList().Where(p => CurrentUser.RestrictedSpecialist ? currentUserSpecialties.Any(s => p.Specialties.Any(ps => ps.SpecialtyID == s.SpecialtyID)) : true).ToList();
+                    patients = patients.ToList().Where(p => CurrentUser.RestrictedSpecialist ? currentUserSpecialties.Any(s => p.Referrals.Any(r => r.Specialty != null && r.Specialty.SpecialtyID == s.SpecialtyID)) : true).ToList();
                 }                
             }
 
@@ -333,11 +333,11 @@ namespace SecondOpinion.ws
                     
                     
                     documents = orderedDocuments.Where(d =>
-                                        d.Title.ToLower().Contains(searchText) || //Title matches search text
+                                        d.Description.ToLower().Contains(searchText) || //Title matches search text
                                         (d.Signatory != null && d.Signatory.LastName.ToLower().Contains(searchText)) ||
                                         (d.Patient != null && d.Patient.LastName.ToLower().Contains(searchText)) ||
-                                        (d.AuthorName != null && d.AuthorName.ToLower().Contains(searchText)) ||
-                                        (consultations!=null && consultations.Any(c=>c.ConsultationID==d.ConsultationID))
+                                        (d.Author != null && (d.Author.FirstName + " " + d.Author.LastName).ToLower().Contains(searchText)) ||
+                                        (consultations!=null && consultations.Any(c=>c.Document != null && c.Document.DocumentID==d.DocumentID))
                                         );
                 }
 

@@ -333,7 +333,7 @@ namespace SecondOpinion.ws
                 {
                     using (UnitOfWorkScope scope = new UnitOfWorkScope())
                     {
-                        Site mySite = scope.DbContext.Sites.ToList().Where(s => s.NameClean == SiteName.ToCleanString()).FirstOrDefault();
+                        Site mySite = scope.DbContext.Sites.ToList().Where(s => s.Name.ToCleanString() == SiteName.ToCleanString()).FirstOrDefault();
                         if (mySite == null)
                         {
                             if (CreateSiteIfDNE == true)

@@ -49,7 +49,7 @@ namespace SecondOpinion.ws
                         case "tabHCIHC":
                             // Consultants with a consultation on this referral keep the row. Only
                             // its completion flag is toggled, using the referral ID.
-                            if (referral.Consultations.Any(c => c.Doctor.User.UserID == connection.User.UserID))
+                            if (referral.Consultations.Any(c => c.Document.Author.UserID == connection.User.UserID))
                             {
                                 // Values go to the client as strings, so isComplete arrives as
                                 // "True" or "False".
@@ -116,8 +116,8 @@ namespace SecondOpinion.ws
                             if (referral.isPublic && Bus.UserHasAccessToSite(connection.User, referral.Patient.Site, false))
                             {
                                 // A restricted specialist gets the row only when one of their
-                                // specialties is among the specialties of the patient's site.
-                                if (!connection.User.RestrictedSpecialist || specialties.Any(sp => referral.Patient.Site.Specialties.Select(pSp => pSp.SpecialtyID).Contains(sp.SpecialtyID)))
+                                // specialties is the referral's specialty.
+                                if (!connection.User.RestrictedSpecialist || specialties.Any(sp => referral.Specialty != null && referral.Specialty.SpecialtyID == sp.SpecialtyID))
                                 {
                                     if (isComplete)
                                     {
@@ -143,7 +143,7 @@ namespace SecondOpinion.ws
                             // collection and an empty one are treated alike.
                             if (!referral.isPublic && (referral.Doctors == null || referral.Doctors.Count() == 0) && Bus.UserHasAccessToSite(connection.User, referral.Patient.Site, false))
                             {
-                                if (!connection.User.RestrictedSpecialist || specialties.Any(sp => referral.Patient.Site.Specialties.Select(pSp => pSp.SpecialtyID).Contains(sp.SpecialtyID)))
+                                if (!connection.User.RestrictedSpecialist || specialties.Any(sp => referral.Specialty != null && referral.Specialty.SpecialtyID == sp.SpecialtyID))
                                 {
                                     if (isComplete)
                                     {

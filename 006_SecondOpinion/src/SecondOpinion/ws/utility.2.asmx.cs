@@ -132,7 +132,7 @@ namespace SecondOpinion.ws
 			return ResolveUrl( "~/images/usericons/user.png" );
 		}
 
-		private bool docIsImage( Document d )
+		private static bool docIsImage( Document d )
 		{
 			// let's have a quick function to determine if a document is an image file or not.
 			// we need to check the type if the document type is 'exhibit', 'correspondence', or 'patient report'  
@@ -462,13 +462,13 @@ namespace SecondOpinion.ws
 
 					if ( device.Sites == userSites )
 					{
-						response.Patients = uow.DbContext.Patients.ToList().Where( p => p.DateSubmitted > device.LastSyncDt ).Select( p => new AndroidPatientsInfo( p ) ).ToArray();
+						response.Patients = uow.DbContext.Patients.ToList().Where( p => p.CreatedDt > device.LastSyncDt ).Select( p => new AndroidPatientsInfo( p ) ).ToArray();
 					}
 					else
 					{
 						var newSites = userSites.Except( device.Sites ).ToList();
-						var patientsBySite = uow.DbContext.Patients.ToList().Where( p => newSites.Contains( p.Site ) ).Where( p => p.DateSubmitted < device.LastSyncDt );
-						var patientsByDate = uow.DbContext.Patients.ToList().Where( p => p.DateSubmitted > device.LastSyncDt );
+						var patientsBySite = uow.DbContext.Patients.ToList().Where( p => newSites.Contains( p.Site ) ).Where( p => p.CreatedDt < device.LastSyncDt );
+						var patientsByDate = uow.DbContext.Patients.ToList().Where( p => p.CreatedDt > device.LastSyncDt );
 						IEnumerable<Patient> fullPatientList = patientsBySite.Concat( patientsByDate );
 
 						response.Patients = fullPatientList.ToList().Select( p => new AndroidPatientsInfo( p ) ).ToArray();

@@ -280,7 +280,7 @@ namespace SecondOpinion.ws
 
                     var jsonCommunityForms = communityFormDialogs.Select(a => new JstreeSiteData()
                     {
-                        data = a.DocumentType.DocumentName,
+                        data = unitOfWork.DbContext.DocumentTypes.First(x => x.GUID == a.DocumentTypeGUID).Name,
                         attr = new JstreeSiteDataAttr() { id = "CommFormDialog_" + a.CommunityFormID, rel = "CommunityDialogForm" },
                     });
 

@@ -160,7 +160,7 @@ namespace SecondOpinion.ws
             // its type is the electronic signature type. A .p7s file of another type stays
             // visible.
             IEnumerable<Document> documents = referral.Documents
-                .Where(d => !( ( d.FileName != null && ( d.FileName.ToLower().EndsWith(".p7m") || d.FileName.ToLower().EndsWith(".p7s") ) ) && d.DocumentType.Description == StaticStringResource.Get("electronicSignature") ) )
+                .Where(d => !( ( d.FileName != null && ( d.FileName.ToLower().EndsWith(".p7m") || d.FileName.ToLower().EndsWith(".p7s") ) ) && d.DocumentType.Name == StaticStringResource.Get("electronicSignature") ) )
                 .OrderBy(d => d.CreatedDt)
                 .ThenBy(d => d.DocumentID);
 
@@ -181,11 +181,11 @@ namespace SecondOpinion.ws
                     string searchText = filter.ContainsText.ToLower();
 
                     documents = documents.Where(d =>
-                               d.Name.ToLower().Contains(searchText)
+                               d.FileName.ToLower().Contains(searchText)
                         || (d.Description ?? "").ToLower().Contains(searchText)
                         || d.Author.FirstName.ToLower().Contains(searchText)
                         || d.Author.LastName.ToLower().Contains(searchText)
-                        || d.DocumentType.Description.ToLower().Contains(searchText)
+                        || d.DocumentType.Name.ToLower().Contains(searchText)
                         || d.Suggestion.ToLower().Contains(searchText)
                         || d.Comments.Where(c => c.IsCurrent).Any(c => c.Author.FirstName.ToLower().Contains(searchText) || c.Author.LastName.ToLower().Contains(searchText) || c.Content.ToLower().Contains(searchText)));
                 }
@@ -231,7 +231,7 @@ namespace SecondOpinion.ws
             IList<Document> documents = unitOfWork.DbContext.Documents
                 .Where(d=> d.Referral.ReferralID == referral.ReferralID)
                 .ToList()
-                .Where(d => !((d.FileName != null && (d.FileName.ToLower().EndsWith(".p7m") || d.FileName.ToLower().EndsWith(".p7s"))) && d.DocumentType.Description == StaticStringResource.Get("electronicSignature")))
+                .Where(d => !((d.FileName != null && (d.FileName.ToLower().EndsWith(".p7m") || d.FileName.ToLower().EndsWith(".p7s"))) && d.DocumentType.Name == StaticStringResource.Get("electronicSignature")))
                 .ToList(); 
 
             // Validate patient has been shared 
@@ -279,11 +279,11 @@ namespace SecondOpinion.ws
                     string searchText = request.Filter.ContainsText.ToLower();
 
                     documents = documents.Where(d => 
-                               d.Name.ToLower().Contains(searchText)
+                               d.FileName.ToLower().Contains(searchText)
                         || (d.Description ?? "").ToLower().Contains(searchText)
                         || d.Author.FirstName.ToLower().Contains(searchText)
                         || d.Author.LastName.ToLower().Contains(searchText)
-                        || d.DocumentType.Description.ToLower().Contains(searchText)
+                        || d.DocumentType.Name.ToLower().Contains(searchText)
                         || d.Suggestion.ToLower().Contains(searchText)
                         || d.Comments.Where(c => c.IsCurrent).Any(c => c.Author.FirstName.ToLower().Contains(searchText) || c.Author.LastName.ToLower().Contains(searchText) || c.Content.ToLower().Contains(searchText))
                         ).ToList();
@@ -408,11 +408,11 @@ namespace SecondOpinion.ws
                     string searchText = request.Filter.ContainsText.ToLower();
 
                     documents = documents.Where(d =>
-                               d.Name.ToLower().Contains(searchText)
+                               d.FileName.ToLower().Contains(searchText)
                         || (d.Description ?? "").ToLower().Contains(searchText)
                         || d.Author.FirstName.ToLower().Contains(searchText)
                         || d.Author.LastName.ToLower().Contains(searchText)
-                        || d.DocumentType.Description.ToLower().Contains(searchText)
+                        || d.DocumentType.Name.ToLower().Contains(searchText)
                         || d.Suggestion.ToLower().Contains(searchText)
                         || d.Comments.Where(c => c.IsCurrent).Any(c => c.Author.FirstName.ToLower().Contains(searchText) || c.Author.LastName.ToLower().Contains(searchText) || c.Content.ToLower().Contains(searchText))
                         ).ToList();
@@ -420,7 +420,7 @@ namespace SecondOpinion.ws
                     // Referrals match on the same substring test across their text fields. A null
                     // history, medication, exam, result or plan field counts as empty text.
                     referrals = referrals.Where(r =>
-                        r.Description.ToLower().Contains(searchText)
+                        r.Summary.ToLower().Contains(searchText)
                         || r.Author.FirstName.ToLower().Contains(searchText)
                         || r.Author.LastName.ToLower().Contains(searchText)
                         || (r.ClinicalHistory ?? "").ToLower().Contains(searchText)
@@ -521,7 +521,7 @@ namespace SecondOpinion.ws
 
                     referrals = referrals
                         .Where(r =>
-                            r.Description.ToLower().Contains(searchText)
+                            r.Summary.ToLower().Contains(searchText)
                             || r.Author.FirstName.ToLower().Contains(searchText)
                             || r.Author.LastName.ToLower().Contains(searchText)
                             || (r.ClinicalHistory ?? "").ToLower().Contains(searchText)
@@ -547,11 +547,11 @@ namespace SecondOpinion.ws
                             );
 
                     iDocuments = documents.Where(d =>
-                               d.Name.ToLower().Contains(searchText)
+                               d.FileName.ToLower().Contains(searchText)
                         || (d.Description ?? "").ToLower().Contains(searchText)
                         || d.Author.FirstName.ToLower().Contains(searchText)
                         || d.Author.LastName.ToLower().Contains(searchText)
-                        || d.DocumentType.Description.ToLower().Contains(searchText)
+                        || d.DocumentType.Name.ToLower().Contains(searchText)
                         || d.Suggestion.ToLower().Contains(searchText)
                         || d.Comments.Where(c => c.IsCurrent).Any(c => c.Author.FirstName.ToLower().Contains(searchText) || c.Author.LastName.ToLower().Contains(searchText) || c.Content.ToLower().Contains(searchText)));
                 }

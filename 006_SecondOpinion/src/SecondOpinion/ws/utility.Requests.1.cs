@@ -113,6 +113,7 @@ namespace SecondOpinion.ws
             public bool HasTopic { get; set; }
             public bool CurrentUserHasAccessToAnyNewPatientPortalPSites { get; set; }
             public bool PatientUserIsWithinNewPatientPortalPSites { get; set; }
+            public bool isImage { get; set; }
 
             public ObjectInfo()
             {
@@ -171,6 +172,7 @@ namespace SecondOpinion.ws
                 AuthorID = document.Author == null ? 0 : document.Author.UserID;
                 NumComments = GetDocumentNumComments(document);
                 ShouldHide = document.ShouldHide;
+                isImage = docIsImage(document);
             }
 
             public ObjectInfo(User user)

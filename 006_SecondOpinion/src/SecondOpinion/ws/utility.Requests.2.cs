@@ -437,17 +437,8 @@ namespace SecondOpinion.ws
             public string parentId { get; set; }
             public string rel { get; set; }
             public string descr { get; set; }
-            public string Background { get; set; }
-            public string Profile { get; set; }
-            public string RootUrl { get; set; }
-            public string SSN { get; set; }
-            public string TimesViewed { get; set; }
-            public int TotalEncounters { get; set; }
             public string type { get; set; }
             public string[] metadata { get; set; }
-            public int patId { get; set; }
-            public string tooltip { get; set; }
-            public string viewer { get; set; }
             public string accessionMask { get; set; }
             public string parent { get; set; }
             public string resourceID { get; set; }
@@ -472,15 +463,6 @@ namespace SecondOpinion.ws
             public JstreeSiteData[] Specialties { get; set; }
             public bool HasError { get; set; }
             public WebServiceError[] Errors { get; set; }
-        }
-
-        // Request classes of tree methods that take no input (the parameter is named "dummy").
-        public class JstreeRequest
-        {
-        }
-
-        public class JsTreesRqWithPatientData
-        {
         }
         #endregion
 
@@ -772,22 +754,6 @@ namespace SecondOpinion.ws
             public int ReferralId { get; set; }
             public int DocumentId { get; set; }
         }
-
-        public class MAIDResponse
-        {
-            public int RequestedReferralID { get; set; }
-            public int PatientID { get; set; }
-            public int DocID { get; set; }
-            public string MAIDToken { get; set; }
-        }
-
-        public class PreOpQuestionnaireSummaryAndRecommendationsResponse
-        {
-            public int RequestedReferralID { get; set; }
-            public int PatientID { get; set; }
-            public int DocID { get; set; }
-            public string PqqToken { get; set; }
-        }
         #endregion
 
         #region chat topics
@@ -927,29 +893,11 @@ namespace SecondOpinion.ws
         }
         #endregion
 
-        #region sessionless lookups (utility.48)
+        #region lookups by visible id
         public class GetPatientIdByVisibleIdInSiteRequestClass
         {
             public int SiteId { get; set; }
             public string VisibleId { get; set; }
-        }
-
-        public class BaseResponse
-        {
-        }
-
-        public class EmailResponseClass
-        {
-            public EmailResponseClass()
-            {
-            }
-
-            public EmailResponseClass(string email)
-            {
-                Email = email;
-            }
-
-            public string Email { get; set; }
         }
         #endregion
 
@@ -957,20 +905,6 @@ namespace SecondOpinion.ws
         {
             public DateTime fromDateTime { get; set; }
             public DateTime toDateTime { get; set; }
-        }
-
-
-        // The site's root URL ("https://host/") that the tree links of utility.47 start from.
-        private static class _SO
-        {
-            public static string domainField
-            {
-                get
-                {
-                    var url = HttpContext.Current.Request.Url;
-                    return url.AbsoluteUri.Replace(url.PathAndQuery, "/");
-                }
-            }
         }
 
         // Urgency a referral created from OpenEMR gets (Referral.Urgency).

@@ -48,7 +48,7 @@ namespace SecondOpinion.ws {
 				return new ComplianceFormsResponseClass
 				{
 					result = "ok",
-					data = bus.GetDocumentTypes().Where(docType => docType.Code == (int)DocumentCode.PrisavexComplianceForm || docType.Code == (int)DocumentCode.PrisavexSanitationForm || docType.Code == (int)DocumentCode.PrisavexCleaningForm).Select(docType => new ComplianceFormsResponseClass.DataClass { DocType = docType.Code, Description = docType.Description.Trim() }).ToArray()
+					data = bus.GetDocumentTypes().Where(docType => docType.Code == (int)DocumentCode.PrisavexComplianceForm || docType.Code == (int)DocumentCode.PrisavexSanitationForm || docType.Code == (int)DocumentCode.PrisavexCleaningForm).Select(docType => new ComplianceFormsResponseClass.DataClass { DocType = docType.Code, Description = docType.Name.Trim() }).ToArray()
 				};
 		}
 
@@ -490,6 +490,18 @@ namespace SecondOpinion.ws {
 
 			public dynamic minutes_asleep_grid { get; set; }
 
+			public FitbitSleepSummarySubSet() { }
+
+			// A patient's night as GetFitbitSleepSummary lists it.
+			public FitbitSleepSummarySubSet(FitbitSleepSummary x)
+			{
+				patient_firstname = x.Patient.FirstName;
+				patient_lastname = x.Patient.LastName;
+				patient_email = x.Patient.Email;
+				weekday = x.DateOfSleep.DayOfWeek.ToString();
+				endtime = x.EndTime;
+				minutes_asleep_grid = x.TotalMinutesAsleep;
+			}
 		}
 
 #if false // left out: FitbitActivitySummarySubSet is built from utility.46

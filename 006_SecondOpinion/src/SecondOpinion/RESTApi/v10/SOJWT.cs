@@ -41,7 +41,7 @@ namespace SecondOpinion.RESTApi.v10.SOJWT
         }
 
         /// <summary>
-        /// The token's claims, unverified; null if it is no three-part token.
+        /// The token's claims, unverified; null if it is no three-part token with a JSON body.
         /// </summary>
         public static JObject ReadPayload(string token)
         {
@@ -50,7 +50,14 @@ namespace SecondOpinion.RESTApi.v10.SOJWT
                 return null;
             string body = parts[1].Replace('-', '+').Replace('_', '/');
             body = body.PadRight(body.Length + (4 - body.Length % 4) % 4, '=');
-            return JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(body)));
+            try
+            {
+                return JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(body)));
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
 
         /// <summary>
