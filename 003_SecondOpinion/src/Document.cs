@@ -43,6 +43,7 @@ namespace SecondOpinion
         public string CSToolState { get; set; }
         public double CSToolPixelSpacing { get; set; }
         public bool ShouldHide { get; set; }
+        public string Suggestion { get; set; }
 
         /// <summary>
         /// Virtual navigation properties let Entity Framework lazy-load related rows through
@@ -51,6 +52,8 @@ namespace SecondOpinion
         public virtual Patient Patient { get; set; }
         public virtual Referral Referral { get; set; }
         public virtual User Author { get; set; }
+        public virtual User Signatory { get; set; }
+        public virtual User DocSubmitToUser { get; set; }
         public virtual ICollection<Comment> Comments { get; set; }
         public virtual ICollection<Share> Shares { get; set; }
         public virtual DocumentType DocumentType { get; set; }

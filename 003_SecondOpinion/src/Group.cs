@@ -27,6 +27,7 @@ namespace SecondOpinion
         public int GroupID { get; set; }
         public string Name { get; set; }
         public bool IsSecurityGroup { get; set; }
+        public bool IsPublic { get; set; }
         public System.DateTime CreatedDt { get; set; }
         public System.DateTime UpdatedDt { get; set; }
     

@@ -54,6 +54,8 @@ namespace SecondOpinion
         public string InsuranceMemberID { get; set; }
         public string InsurancePCN { get; set; }
         public string InsuranceNotes { get; set; }
+        public string AccountNumber { get; set; }
+        public string Description { get; set; }
         public string PersonalRelationshipCode { get; set; }
         public string PPlusPatientID { get; set; }
         public string SOClientFolderID { get; set; }

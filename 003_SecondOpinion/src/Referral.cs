@@ -46,6 +46,24 @@ namespace SecondOpinion
         public DateTime CreatedDt { get; set; }
         public DateTime UpdatedDt { get; set; }
         public string PostID { get; set; }
+        public string ClinicalHistory { get; set; }
+        public string FamilyHistory { get; set; }
+        public string MedicalHistory { get; set; }
+        public string Medications { get; set; }
+        public string PersonalHistory { get; set; }
+        public string PhysicalExam { get; set; }
+        public string TestResults { get; set; }
+        public string TreatmentPlan { get; set; }
+        public virtual Diagnosis Diagnosis1 { get; set; }
+        public virtual Diagnosis Diagnosis2 { get; set; }
+        public virtual Diagnosis Diagnosis3 { get; set; }
+        public virtual Diagnosis Diagnosis4 { get; set; }
+        public virtual Diagnosis Diagnosis5 { get; set; }
+        public virtual Diagnosis Diagnosis6 { get; set; }
+        public virtual Diagnosis Diagnosis7 { get; set; }
+        public virtual Diagnosis Diagnosis8 { get; set; }
+        public virtual Diagnosis Diagnosis9 { get; set; }
+        public virtual Diagnosis Diagnosis10 { get; set; }
         public virtual Patient Patient { get; set; }
         public virtual Specialty Specialty { get; set; }
         /// <summary>

@@ -33,6 +33,8 @@ namespace SecondOpinion
 		    this.CommunityFiles = new HashSet<CommunityFile>();
 		    this.PatientsOfSites = new HashSet<Group>();
 		    this.UsersOfSites = new HashSet<Group>();
+		    this.Groups = new HashSet<Group>();
+		    this.CommunityForms = new HashSet<CommunityForm>();
 		}
 
 		[Key()]
@@ -61,6 +63,8 @@ namespace SecondOpinion
         public bool UseGlobalZoomCredentials { get; set; }
         public string PPlusSiteID { get; set; }
         public string NPI { get; set; }
+        public string Fax { get; set; }
+        public bool? OnlyShowImages { get; set; }
 		
 		/// <summary>
 		/// The navigation properties are virtual, so with lazy loading enabled EF loads them
@@ -80,5 +84,11 @@ namespace SecondOpinion
 		public virtual ICollection<CommunityFile> CommunityFiles { get; set; }		
 		public virtual ICollection<Group> PatientsOfSites { get; set; }		
 		public virtual ICollection<Group> UsersOfSites { get; set; }
+		/// <summary>
+		/// The groups whose DefaultSite is this site (no column of its own).
+		/// </summary>
+		[InverseProperty("DefaultSite")]
+		public virtual ICollection<Group> Groups { get; set; }
+		public virtual ICollection<CommunityForm> CommunityForms { get; set; }
     }
 }

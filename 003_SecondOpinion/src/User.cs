@@ -68,6 +68,9 @@ namespace SecondOpinion
         /// </summary>
         public DateTime ExpirationDt { get; set; }
         public DateTime PasswordResetLastDt { get; set; }
+        public DateTime? LastLoginAttemptDate { get; set; }
+        public bool AutomaticallyReceiveOptInText { get; set; }
+        public bool IsResearcher { get; set; }
         public virtual ICollection<Site> Sites { get; set; }
         public virtual ICollection<Address> Addresses { get; set; }
         public virtual ICollection<PhoneNumber> PhoneNumbers { get; set; }

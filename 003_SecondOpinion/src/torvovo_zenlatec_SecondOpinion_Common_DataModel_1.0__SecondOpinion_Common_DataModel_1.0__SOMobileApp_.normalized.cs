@@ -22,6 +22,7 @@ namespace SecondOpinion
 		public int SOMobileAppID { get; set; }
 		public string DeviceID { get; set; }
 		public int PatientsSyncedTo { get; set; }
+		public DateTime? LastSyncDt { get; set; }
 		
 		public virtual ICollection<Site> Sites { get; set; }
 	}

@@ -347,25 +347,11 @@ namespace SecondOpinion
         bool TransformOrientation(string filePath, RotateFlipType iRotation, int orientationPropId);
         #endregion
 
-        #region Session user, lookups and groups
+        #region Lookups for the web services
 
-        bool IsLoggedIn(HttpContext context);
-        int GetCurrentUserID(HttpContext context);
-        User GetCurrentUser(HttpContext context);
-        User GetUser(int userID);
-        Patient GetPatient(int patientID);
-        Document GetDocument(string id);
-        IEnumerable<Site> GetAllSites();
-        IEnumerable<Document> GetAllDocuments();
         IEnumerable<DocumentType> GetDocumentTypes();
-        IList<Site> GetSitesDescendants(Site site);
-        int CountDocumentsDeep(Site site);
-        IEnumerable<Patient> GetPatientsQuery(User user);
-        IEnumerable<Patient> GetSitePatientsQueryAll();
-        Group GetGroup(int groupID);
-        IEnumerable<SecondOpinionBus.GroupWrapper> GetGroups();
-        void SaveGroup(Group group);
-        void SaveUser(User user);
+        bool NotCurrentUserAsSpecialistOfPatient(User user, Patient patient);
+        string CreateAttachmentFile(int topicId, Referral referral, string parentPageUrl, string fileName);
 
         #endregion
 

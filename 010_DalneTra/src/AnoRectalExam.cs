@@ -8,8 +8,6 @@ namespace DalneTra
     
     using System.Data.Entity;
     using System.Data.Entity.Infrastructure;
-    using System.Data.Objects;
-    using System.Data.Objects.DataClasses;
 
     /// <summary>
     /// Mapped to the anorectalexam table; the QA fields come from the base class.

@@ -94,7 +94,7 @@ namespace DalneTra
         /// <summary>
         /// Builds the value string from the list's hidden field, keeping only options found among the category values
         /// </summary>
-        public static string SaveListBoxValues(ListBox lst, TextBox textbox, ControlCollection controls, UnitOfWorkScope unitOfWork)
+        public static string SaveListBoxValues(ListBox lst, TextBox textbox, ControlCollection controls, SecondOpinion.UnitOfWorkScope unitOfWork)
         {
             string strDocOptions = "";
             var catName = textbox.Attributes["data-categoryName"];
@@ -148,6 +148,12 @@ namespace DalneTra
             }
 
             return strDocOptions;
+        }
+
+        public static void UncheckItemsInList(ListControl lst)
+        {
+            foreach (ListItem item in lst.Items)
+                item.Selected = false;
         }
     }
 }

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using SecondOpinion;
-using LanraZo.Web.Mvc.MfWebForms;
 using System.Data;
 using System.Data.Odbc;
 using System.Web.UI.HtmlControls;

@@ -10,7 +10,7 @@ namespace DalneTra
     /// </summary>
     [Serializable]
     [Table("femalegenitalexam")]
-    public class FemaleGenitalExam : DalneTra.BaseQAProperties
+    public class FemaleGenitalExam : BaseQAProperties
     {
         [Key]
         public int FemaleGenitalExamID { get; set; }

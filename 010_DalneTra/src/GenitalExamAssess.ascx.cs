@@ -131,7 +131,7 @@ namespace DalneTra {
             {
                 var specialtyName = "Forensic";
 
-                using (UnitOfWorkScope scope = new UnitOfWorkScope())
+                using (SecondOpinion.UnitOfWorkScope scope = new SecondOpinion.UnitOfWorkScope())
                 {
                     specialtyID = scope.DbContext.Specialties.Where(x => x.Name == specialtyName).Select(x => x.SpecialtyID).FirstOrDefault().ToString();
                 }

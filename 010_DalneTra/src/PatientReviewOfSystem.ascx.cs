@@ -160,7 +160,7 @@ namespace DalneTra
 
                 // List selections are gathered in a separate scope after the text fields are
                 // saved, so a new record already has its row before this step runs.
-                using (UnitOfWorkScope scope = new UnitOfWorkScope())
+                using (SecondOpinion.UnitOfWorkScope scope = new SecondOpinion.UnitOfWorkScope())
                 {
                     // Values are only set on the detached rosData here; they reach the database
                     // through the third scope below.

@@ -7,7 +7,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using SecondOpinion;
-using System.Data.Objects.SqlClient;
 using SecondOpinion.DataModel;
 using Newtonsoft.Json;
 
@@ -293,7 +292,7 @@ namespace DalneTra
                 {
                     // Carrier domains are queried from the category table once for every bound
                     // row.
-                    using (var unitOfWork = new UnitOfWorkScope())
+                    using (var unitOfWork = new SecondOpinion.UnitOfWorkScope())
                     {
                         var catName = Bus.GetPhoneCarrierCategoryName();
 
@@ -433,7 +432,7 @@ namespace DalneTra
         {
         }
 
-        public void SavePhoneNumbers(UnitOfWorkScope unitOfWork, User user)
+        public void SavePhoneNumbers(SecondOpinion.UnitOfWorkScope unitOfWork, User user)
         {
             var changes = GetPhoneNumberChanges();
 
@@ -456,7 +455,7 @@ namespace DalneTra
                 user.PhoneNumbers.Add(ph);
         }
 
-        public void SavePhoneNumbers(UnitOfWorkScope unitOfWork, Patient patient)
+        public void SavePhoneNumbers(SecondOpinion.UnitOfWorkScope unitOfWork, Patient patient)
         {
             var changes = GetPhoneNumberChanges();
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.ComponentModel.DataAnnotations;
 using LanraZo;
-using LanraZo.Management;
 
 namespace DalneTra
 {

@@ -96,7 +96,7 @@ namespace DalneTra
             }
         }
 
-        private void LoadUserSites(UnitOfWorkScope unitOfWork)
+        private void LoadUserSites(SecondOpinion.UnitOfWorkScope unitOfWork)
         {
             var sites = ((SOBasePage)Page).CurrentUserAvailableSites;
 
@@ -160,7 +160,7 @@ namespace DalneTra
                 Site siteSel = Bus.Dal.GetSiteBySiteID(siteID);
                 site = siteSel;
 
-                using (var unitOfWork = new UnitOfWorkScope())
+                using (var unitOfWork = new SecondOpinion.UnitOfWorkScope())
                 {
                     Specialty ft = unitOfWork.DbContext.Specialties.Where(s => s.Name == "Forensic").FirstOrDefault();
                     if (ft != null)
@@ -252,7 +252,7 @@ namespace DalneTra
 
             if (FieldsAreValid())
             {               
-                using (var unitOfWork = new UnitOfWorkScope())
+                using (var unitOfWork = new SecondOpinion.UnitOfWorkScope())
                 {
                     Site siteSelected = Bus.Dal.GetSiteBySiteID(int.Parse(lstSites.SelectedValue));
 
@@ -387,9 +387,9 @@ namespace DalneTra
 
                     reg.Age = string.IsNullOrEmpty(txtAge.Text) ? 0 : int.Parse(txtAge.Text);
 
-                    reg.TopazSig = ((_default)Page).topazSigRaw;
-                    reg.TopazSigImgWidth = ((_default)Page).topazSigRawImgWidth;
-                    reg.TopazSigImgHeight = ((_default)Page).topazSigRawImgHeight;
+                    reg.TopazSig = ((_default)Page).get_topazSigRaw();
+                    reg.TopazSigImgWidth = ((_default)Page).get_topazSigRawImgWidth();
+                    reg.TopazSigImgHeight = ((_default)Page).get_topazSigRawImgHeight();
                     unitOfWork.SaveChanges();
                 }
 
@@ -417,7 +417,7 @@ namespace DalneTra
         {
             var serverDateFormat = ((_default)Page).getDateFormat();
 
-            using (var unitOfWork = new UnitOfWorkScope())
+            using (var unitOfWork = new SecondOpinion.UnitOfWorkScope())
             {
                 LoadUserSites(unitOfWork);
 
@@ -600,7 +600,7 @@ namespace DalneTra
 
 
         #region  AddressesControl           
-        private void SaveAddresses(UnitOfWorkScope unitOfWork, Patient patient)
+        private void SaveAddresses(SecondOpinion.UnitOfWorkScope unitOfWork, Patient patient)
         {
             try
             {

@@ -50,8 +50,8 @@ namespace DalneTra
             {
                 if (System.Web.HttpContext.Current == null)
                     return _CurrentScope;
-                else if (System.Web.HttpContext.Current.Items["UnitOfWorkScope"] != null)
-                    return (UnitOfWorkScope)System.Web.HttpContext.Current.Items["UnitOfWorkScope"];
+                else if (System.Web.HttpContext.Current.Items["DalneTraUnitOfWorkScope"] != null)
+                    return (UnitOfWorkScope)System.Web.HttpContext.Current.Items["DalneTraUnitOfWorkScope"];
                 else
                     return null;
             }
@@ -60,7 +60,7 @@ namespace DalneTra
                 if (System.Web.HttpContext.Current == null)
                     _CurrentScope = value;
                 else
-                    System.Web.HttpContext.Current.Items["UnitOfWorkScope"] = value;
+                    System.Web.HttpContext.Current.Items["DalneTraUnitOfWorkScope"] = value;
             }
         }
 

@@ -1,5 +1,4 @@
 using SecondOpinion;
-using SecondOpinion.Web;
 using LanraZo.Web.FormInput;
 using System;
 using System.Collections.Generic;

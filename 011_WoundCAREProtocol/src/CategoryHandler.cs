@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Reflection;
 using SecondOpinion;
-using SecondOpinion.Data;
 namespace WoundCAREProtocol
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.SessionState;
 using SecondOpinion;
 using SecondOpinion.DataModel;
-using SecondOpinion.Configuration;
 
 
 namespace WoundCAREProtocol

@@ -291,7 +291,7 @@ namespace WoundCAREProtocol
         {
         }
 
-        public void SavePhoneNumbers(UnitOfWorkScope unitOfWork, User user)
+        public void SavePhoneNumbers(SecondOpinion.UnitOfWorkScope unitOfWork, User user)
         {
             PhoneNumberChanges phoneNumberChanges = GetPhoneNumberChanges();
 
@@ -321,7 +321,7 @@ namespace WoundCAREProtocol
             }
         }
 
-        public void SavePhoneNumbers(UnitOfWorkScope unitOfWork, Patient patient)
+        public void SavePhoneNumbers(SecondOpinion.UnitOfWorkScope unitOfWork, Patient patient)
         {
             PhoneNumberChanges phoneNumberChanges = GetPhoneNumberChanges();
 

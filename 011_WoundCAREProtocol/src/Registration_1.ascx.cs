@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using System.Linq;
 using System.Globalization;
 using System.Data.Entity;
-using System.Data.EntityClient;
 using AjaxControlToolkit;
 using LanraZo.Web;
 using LanraZo.Web.FormInput;
@@ -126,7 +125,7 @@ namespace WoundCAREProtocol
 
         #region Access Control
 
-        private void LoadUserSites(UnitOfWorkScope unitOfWork)
+        private void LoadUserSites(SecondOpinion.UnitOfWorkScope unitOfWork)
         {
             var currentUserAvailableSites = ((SOBasePage)Page).CurrentUserAvailableSites;
 
@@ -196,7 +195,7 @@ namespace WoundCAREProtocol
             if (siteId > -1)
             {
                 Site site = Bus.Dal.GetSiteBySiteID(siteId);
-                using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
+                using (SecondOpinion.UnitOfWorkScope unitOfWork = new SecondOpinion.UnitOfWorkScope())
                 {
                     Specialty specialty = unitOfWork.DbContext.Specialties.Where(s => s.Name == "Forensic").FirstOrDefault();
                     if (specialty != null)
@@ -274,7 +273,7 @@ namespace WoundCAREProtocol
         {
             if (FieldsAreValid())
             {
-                using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
+                using (SecondOpinion.UnitOfWorkScope unitOfWork = new SecondOpinion.UnitOfWorkScope())
                 {
                     SecondOpinion.Site siteSelected = Bus.Dal.GetSiteBySiteID(int.Parse(lstSites.SelectedValue));
 
@@ -434,7 +433,7 @@ namespace WoundCAREProtocol
         {
             string dateFormat = ((_default)this.Page).getDateFormat();
 
-            using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
+            using (SecondOpinion.UnitOfWorkScope unitOfWork = new SecondOpinion.UnitOfWorkScope())
             {
                 LoadUserSites(unitOfWork);
 
@@ -576,7 +575,7 @@ namespace WoundCAREProtocol
 
         // Addresses
 
-        private void SaveAddresses(UnitOfWorkScope unitOfWork, Patient patient)
+        private void SaveAddresses(SecondOpinion.UnitOfWorkScope unitOfWork, Patient patient)
         {
             var addrChanges = AddressesControl.GetAddressChanges();
 

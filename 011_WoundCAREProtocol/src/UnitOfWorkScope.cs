@@ -42,8 +42,8 @@ namespace WoundCAREProtocol
             {
                 if (HttpContext.Current == null)
                     return _CurrentScope;
-                else if (HttpContext.Current.Items["UnitOfWorkScope"] != null)
-                    return (UnitOfWorkScope)HttpContext.Current.Items["UnitOfWorkScope"];
+                else if (HttpContext.Current.Items["WoundCAREProtocolUnitOfWorkScope"] != null)
+                    return (UnitOfWorkScope)HttpContext.Current.Items["WoundCAREProtocolUnitOfWorkScope"];
 
                 return null;
             }
@@ -52,7 +52,7 @@ namespace WoundCAREProtocol
                 if (HttpContext.Current == null)
                     _CurrentScope = value;
                 else
-                    HttpContext.Current.Items["UnitOfWorkScope"] = value;
+                    HttpContext.Current.Items["WoundCAREProtocolUnitOfWorkScope"] = value;
             }
         }
 

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Web;
-using LanraZo.Security;
-using LanraZo.Utilities;
 using System.Web.Security;
 using LanraZo.Web;
 using System.Web.UI;

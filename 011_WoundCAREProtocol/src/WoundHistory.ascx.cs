@@ -131,7 +131,7 @@ namespace WoundCAREProtocol
             }
 
             // Second save CharacteristicCategory rows.
-            using (var db = new UnitOfWorkScope())
+            using (var db = new SecondOpinion.UnitOfWorkScope())
             {
                 // Each call returns the value kept on the history row; wHist is detached here, so
                 // these values are only written by the final step.

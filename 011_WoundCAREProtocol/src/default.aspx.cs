@@ -184,7 +184,7 @@ namespace WoundCAREProtocol
             int consultationID = 0;
             Document doc;
 
-            using (var uow2 = new UnitOfWorkScope())
+            using (var uow2 = new SecondOpinion.UnitOfWorkScope())
             {
                 doc = uow2.DbContext.Documents.Where(d => d.DocumentID == id).FirstOrDefault();
                 Consultation consult = uow2.DbContext.Consultations.Where(c => c.ConsultationID == consultationID).FirstOrDefault();
@@ -228,7 +228,7 @@ namespace WoundCAREProtocol
             _FormInputManager.AddFormInputError(fld, message);
         }
 
-        public Document CreateDoc(UnitOfWorkScope unitOfWork, string documentTypeGUID, string tags, string parentIDType = null)
+        public Document CreateDoc(SecondOpinion.UnitOfWorkScope unitOfWork, string documentTypeGUID, string tags, string parentIDType = null)
         {
             return base.CreateDocument(unitOfWork, documentTypeGUID, tags, parentIDType);
         }
@@ -277,7 +277,7 @@ namespace WoundCAREProtocol
         {
             using (var uow = new UnitOfWorkScope())
             {
-                System.Data.Entity.Database.SetInitializer(new WoundCAREProtocol.WoundCAREProtocolDbContextInitializer());
+                System.Data.Entity.Database.SetInitializer(new WoundCAREProtocolDbContextInitializer());
             }
         }
 
@@ -303,7 +303,7 @@ namespace WoundCAREProtocol
         /// </summary>
         protected override void OpenObject(int objectID)
         {
-            using (var uow = new UnitOfWorkScope())
+            using (var uow = new SecondOpinion.UnitOfWorkScope())
             {
                 Document = uow.DbContext.Documents.Where(d => d.DocumentID == objectID).FirstOrDefault();
                 Patient = Document.Patient;
@@ -371,7 +371,7 @@ namespace WoundCAREProtocol
             InEditMode = true;
             updateControls();
 
-            using (var uow = new UnitOfWorkScope())
+            using (var uow = new SecondOpinion.UnitOfWorkScope())
             {
                 string dateFormat = "";
                 switch (parentIDType)
@@ -550,7 +550,7 @@ namespace WoundCAREProtocol
         {
             if (existingPatID > 0)
             {
-                using (var uow = new UnitOfWorkScope())
+                using (var uow = new SecondOpinion.UnitOfWorkScope())
                 {
                     Patient = uow.DbContext.Patients.Where(p => p.PatientID == existingPatID).FirstOrDefault();
                 }

@@ -6,8 +6,9 @@ using System.Data.Entity.Validation;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using System.Data.Entity.ModelConfiguration.Conventions;
-using System.Data.Objects;
-using System.Data.Metadata.Edm;
+using System.Data.Entity.Core;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity.Core.Metadata.Edm;
 
 
 namespace WoundCAREProtocol
@@ -121,7 +122,7 @@ namespace WoundCAREProtocol
             EntityKeyMember keyMember = objectContext.CreateEntityKey(entitySetName, obj).EntityKeyValues[0];
             itemType.GetProperty(keyMember.Key).SetValue(obj, id, null);
             objectContext.CreateObjectSet<T>().Attach(obj);
-            objectContext.ObjectStateManager.ChangeObjectState(obj, System.Data.EntityState.Deleted);
+            objectContext.ObjectStateManager.ChangeObjectState(obj, System.Data.Entity.EntityState.Deleted);
         }
 
     }

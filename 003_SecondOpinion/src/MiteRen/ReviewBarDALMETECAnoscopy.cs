@@ -37,6 +37,7 @@ namespace SecondOpinion
         public int LetterDrafted { get; set; }
 
         public int DocsUploaded { get; set; }
+        public bool VoidedInd { get; set; }
 
         public System.DateTime UpdatedDt { get; set; }
 

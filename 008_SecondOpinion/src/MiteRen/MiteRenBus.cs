@@ -3241,145 +3241,37 @@ namespace SecondOpinion
             return false;
         }
 
-        #region Session user, lookups and groups for the web services
-
-        /// <summary>
-        /// Signed in means the session holds a UserID, as the pages' CurrentUser reads it.
-        /// </summary>
-        public bool IsLoggedIn(HttpContext context)
-        {
-            return context != null && context.Session != null && context.Session["UserID"] != null;
-        }
-
-        /// <summary>
-        /// 0 when no one is signed in.
-        /// </summary>
-        public int GetCurrentUserID(HttpContext context)
-        {
-            return IsLoggedIn(context) ? Convert.ToInt32(context.Session["UserID"]) : 0;
-        }
-
-        public User GetCurrentUser(HttpContext context)
-        {
-            return IsLoggedIn(context) ? Dal.GetUserByUserID(GetCurrentUserID(context)) : null;
-        }
-
-        public User GetUser(int userID)
-        {
-            return Dal.GetUserByUserID(userID);
-        }
-
-        public Patient GetPatient(int patientID)
-        {
-            return Dal.GetPatientByPatientID(patientID);
-        }
-
-        /// <summary>
-        /// Takes a site-tree node id such as "Document_12" and loads that document.
-        /// </summary>
-        public Document GetDocument(string id)
-        {
-            return Dal.GetDocumentByDocumentID(int.Parse(id.Substring(id.LastIndexOf('_') + 1)));
-        }
-
-        public IEnumerable<Site> GetAllSites()
-        {
-            return Dal.GetSites();
-        }
-
-        public IEnumerable<Document> GetAllDocuments()
-        {
-            return Dal.GetDocuments();
-        }
+        #region Lookups for the web services
 
         public IEnumerable<DocumentType> GetDocumentTypes()
         {
             return Dal.GetDocumentTypes();
         }
 
-        public IList<Site> GetSitesDescendants(Site site)
+        /// <summary>
+        /// The patient tree of a user being set up lists the patients none of whose referrals is in
+        /// a specialty the user is a doctor of (GetRestrictedBySpecialtyMatch).
+        /// </summary>
+        public bool NotCurrentUserAsSpecialistOfPatient(User user, Patient patient)
         {
-            return getSitesRecursive(site);
+            return !GetRestrictedBySpecialtyMatch(user, patient);
         }
 
         /// <summary>
-        /// Documents of the patients of this site and of every site below it.
+        /// The link of a file named in a chat message: the newest document of that name of the
+        /// topic's patient (of the referral when one is given), shown by documenthandler.ashx.
+        /// With no such document the link is the site root.
         /// </summary>
-        public int CountDocumentsDeep(Site site)
-        {
-            var siteIds = getSitesRecursive(site).Select(x => x.SiteID).ToList();
-            siteIds.Add(site.SiteID);
-            using (var uow = new UnitOfWorkScope())
-            {
-                return uow.DbContext.Documents.Count(d => d.Patient.Site != null && siteIds.Contains(d.Patient.Site.SiteID));
-            }
-        }
-
-        /// <summary>
-        /// Patients of the sites the user can reach (GetUserAccessibleSites).
-        /// </summary>
-        public IEnumerable<Patient> GetPatientsQuery(User user)
-        {
-            return GetUserAccessibleSites(user).SelectMany(x => x.Patients).ToList();
-        }
-
-        /// <summary>
-        /// Every patient that belongs to a site.
-        /// </summary>
-        public IEnumerable<Patient> GetSitePatientsQueryAll()
-        {
-            return Dal.GetPatients().Where(p => p.Site != null);
-        }
-
-        public Group GetGroup(int groupID)
+        public string CreateAttachmentFile(int topicId, Referral referral, string parentPageUrl, string fileName)
         {
             using (var uow = new UnitOfWorkScope())
             {
-                return uow.DbContext.Groups.FirstOrDefault(x => x.GroupID == groupID);
+                var topic = uow.DbContext.Topics.FirstOrDefault(x => x.TopicID == topicId);
+                var doc = topic == null || topic.Patient == null ? null : topic.Patient.Documents
+                    .Where(d => (d.FileName == fileName || d.Description == fileName) && (referral == null || (d.Referral != null && d.Referral.ReferralID == referral.ReferralID)))
+                    .OrderByDescending(d => d.DocumentID).FirstOrDefault();
+                return doc == null ? parentPageUrl : parentPageUrl + "documenthandler.ashx?did=" + doc.DocumentID;
             }
-        }
-
-        public IEnumerable<GroupWrapper> GetGroups()
-        {
-            using (var uow = new UnitOfWorkScope())
-            {
-                return uow.DbContext.Groups.Select(x => new GroupWrapper { GroupID = x.GroupID, Name = x.Name }).ToList();
-            }
-        }
-
-        /// <summary>
-        /// A group with GroupID 0 is added; a loaded one has its changes saved.
-        /// </summary>
-        public void SaveGroup(Group group)
-        {
-            using (var uow = new UnitOfWorkScope())
-            {
-                if (group.GroupID == 0)
-                    uow.DbContext.Add(group);
-                uow.SaveChanges();
-            }
-        }
-
-        /// <summary>
-        /// A user with UserID 0 is added; a loaded one has its changes saved.
-        /// </summary>
-        public void SaveUser(User user)
-        {
-            using (var uow = new UnitOfWorkScope())
-            {
-                if (user.UserID == 0)
-                    uow.DbContext.Add(user);
-                uow.SaveChanges();
-            }
-        }
-
-        /// <summary>
-        /// A group by id and name, as the site trees list them.
-        /// </summary>
-        public class GroupWrapper
-        {
-            public int GroupID { get; set; }
-            public string Name { get; set; }
         }
 
         #endregion

@@ -47,7 +47,7 @@ namespace DalneTra.ws
             switch (request.Table)
             {
                 case "Registration":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.Registrations.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -61,7 +61,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "PatientInformation":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.Informations.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -75,7 +75,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "PatientPlanOfCare":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.PatientCarePlans.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -89,7 +89,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "PhysicalExamination":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.PhysicalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -103,7 +103,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "PatientSocialHistory":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.SocialHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -117,7 +117,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "PatientReviewOfSystems":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.ReviewOfSystems.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -131,7 +131,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "PatientMedicalHistory":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.MedicalHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -145,7 +145,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "PatientDevelopmentalHistory":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.DevelopmentalHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -159,7 +159,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "PatientAnoRectalExam":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.AnoRectalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -173,7 +173,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "MalePatientGenitalExam":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.MaleGenitalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -187,7 +187,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "InfoRegardingIncident":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.IncidentInfos.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -201,7 +201,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "GenitalExamAssess":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.GenitalExamAssessments.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -215,7 +215,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "FemalPatientGenitalExam":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.FemaleGenitalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -229,7 +229,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "DischargeInfoAlt":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.DischargeInfoAlternatives.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -243,7 +243,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "ChildIntervw":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.ChildInterviews.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -257,7 +257,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "AnogenitalExamination":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.AnogenitalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -271,7 +271,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "PlanOfCareAlt":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.PlanOfCareAlternatives.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (resp != null)
@@ -285,7 +285,7 @@ namespace DalneTra.ws
                     }
                     break;
                 case "CapturedImages":
-                    using (var unit = new SecondOpinion.UnitOfWorkScope())
+                    using (var unit = new UnitOfWorkScope())
                     {
                         var resp = unit.DbContext.CapturedImagesInfos.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if(resp == null)

@@ -61,7 +61,7 @@ namespace WoundCAREProtocol.ws
                 case "DischargeInfoAlt":
                     using (UnitOfWorkScope uow = new UnitOfWorkScope())
                     {
-                        SecondOpinion.DischargeInfoAlternative dc = uow.DbContext.DischargeInfoAlternatives.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        DischargeInfoAlternative dc = uow.DbContext.DischargeInfoAlternatives.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (dc != null)
                         {
 
@@ -76,7 +76,7 @@ namespace WoundCAREProtocol.ws
                 case "WoundHistory":
                     using (UnitOfWorkScope uow = new UnitOfWorkScope())
                     {
-                        SecondOpinion.WHistory wh = uow.DbContext.WHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        WHistory wh = uow.DbContext.WHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (wh != null)
                         {
                             wh.QACreatedDt = System.DateTime.Now.ToUniversalTime();
@@ -90,7 +90,7 @@ namespace WoundCAREProtocol.ws
                 case "WoundCharacteristics":
                     using (UnitOfWorkScope uow = new UnitOfWorkScope())
                     {
-                        SecondOpinion.WCharacteristics wc = uow.DbContext.WCharacteristicss.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        WCharacteristics wc = uow.DbContext.WCharacteristicss.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
                         if (wc != null)
                         {
 
