@@ -78,7 +78,7 @@ namespace SecondOpinion.ws
             using (var scope = new UnitOfWorkScope())
             {
                 patient = scope.DbContext.Patients.Where(s => s.PatientID == patient.PatientID).FirstOrDefault();
-                var users = scope.DbContext.Users.ToList().Where(i => i.RolesUnderReview.Count + i.RolesUnderDiagnosis.Count > 0).ToList(); 
+                var users = scope.DbContext.Users.ToList().Where(i => i.Specialist).ToList(); 
                 var dpNumbers = new List<string>();
 
                 // Get email addresses of all users at site

@@ -59,7 +59,7 @@ namespace SecondOpinion.ws
 
                     foreach (var site in userSites)
                     {
-                        users.AddRange(site.Users.Where(u => u.SpecialtySites.Any(s => aPatient == null ? true : s.HccSpecialtyConstraint.Any(hcc => aPatient.PrimaryHccID != null && hcc.HccSpecialties.HccId == aPatient.PrimaryHccID.Value && hcc.IsActiveConstraint != false))).Distinct());
+                        users.AddRange(site.Users.Where(u => u.Specialist && (aPatient == null ? true : Bus.GetRestrictedBySpecialtyMatch(u, aPatient))).Distinct());
                     }
 
                     result = users.Select(u => new utility.ResourceInfo() { id = "s" + u.UserID.ToString(), title = u.FirstName + " " + u.LastName, type = "Specialist", csvSites = GetCSVSites(u.Sites) }).Distinct().OrderBy(x => x.title).ToList();

@@ -605,6 +605,7 @@ namespace SecondOpinion.ws
 
         #region Private methods
 
+#if false // left out: no caller; reads Site.PatientFolderGUID, which this product's model has not
         private List<ResourceInfo> getDirectDescendents(Site s, IEnumerable<Site> allUserSites)
 		{
 			List<ResourceInfo> returnList = new List<ResourceInfo>();
@@ -617,6 +618,7 @@ namespace SecondOpinion.ws
 			).ToList();
 			return returnList;
 		}
+#endif
 
 		#endregion
 	}

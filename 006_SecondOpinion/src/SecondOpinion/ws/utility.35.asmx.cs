@@ -197,8 +197,8 @@ namespace SecondOpinion.ws
                     x.Sites.Any(y => y.SiteID == patient.Site.SiteID)
                 ).ToList();
 
-                // remove users from the list who don't have a coordinator preference for this patient (HUP_coordReview)
-                allUsers = allUsers.Where(x => x.PatientNotificationList.Where(y => y.HUP.Trim() == patient.HUP.Trim()).Count() > 0).ToList();
+                // remove users from the list who have no access to this patient (as SetPatientPassword does)
+                allUsers = allUsers.Where(x => bus.UserHasAccessToPatient(x, patient)).ToList();
 
                 allUsers.Add(doc.Author);
 

@@ -140,6 +140,7 @@ namespace SecondOpinion.ws
 			public int PageNumber { get; set; }
 			public int virtualDocumentID { get; set; }
 		}
+#if false // left out: no caller; a DICOM viewer product's study/series fields of Document and Patient (ReferralStudy, Dicom*, Series*, AlternativeID ...) that this product's model has not
 		[WebMethod(EnableSession = true)]
 		public List<GetImagesForAdvImageViewerClassResponse> GetImagesForAdvImageViewer(GetImagesForAdvImageViewerClassRequest request)
 		{
@@ -190,6 +191,7 @@ namespace SecondOpinion.ws
 			}
 			return list;
 		}
+#endif
 
 		#endregion
 
@@ -282,6 +284,7 @@ namespace SecondOpinion.ws
 
 		}
 
+#if false // left out: no caller; the MAID site list of a PACS product (Site.DisplaySite/SiteType/AccessionMask/ExportAetGrp/Logo* ...), fields this product's model has not
 		[WebMethod(EnableSession = true)]
 		public GetSitesClassResponse GetMAIDSites()
 		{
@@ -396,6 +399,7 @@ namespace SecondOpinion.ws
 			}
 			return response;
 		}
+#endif
 
 		[WebMethod(EnableSession = true)]
 		public GetSitesClassResponse GetSites(bool getShare = false)

@@ -74,7 +74,7 @@ namespace SecondOpinion.ws
             {
                 using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
                 {
-                    objects = objects.Where(x => unitOfWork.DbContext.Restricteds.Where(r => r.User.UserID == CurrentUser.UserID && x.DocumentID == r.Document.DocumentID && r.isPublicViewable).Any()).ToArray();
+                    objects = objects.Where(x => x.PatientID > 0 && SecondOpinionBus.Instance.UserHasAccessToPatientByTeam(CurrentUser, unitOfWork.DbContext.Patients.First(p => p.PatientID == x.PatientID))).ToArray();
                 }
             }
             return objects;

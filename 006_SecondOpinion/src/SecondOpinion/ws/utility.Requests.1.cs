@@ -247,16 +247,6 @@ namespace SecondOpinion.ws
         // A node of the jstree trees the pages show (sites, groups, users, patients).
         public class JstreeSiteData
         {
-            public enum JstreeSiteType
-            {
-            }
-
-            public class JstreeSiteLogo
-            {
-                public int height { get; set; }
-                public int width { get; set; }
-            }
-
             public string data { get; set; }
             public string title { get; set; }
             public string state { get; set; }
@@ -278,16 +268,6 @@ namespace SecondOpinion.ws
                 title = site.Name;
                 attr = new { href = "#" + site.SiteID, @class = "title", siteID = site.SiteID, siteName = site.Name };
             }
-            public JstreeSiteType siteType { get; set; }
-            public string ActiveDirectoryDomain { get; set; }
-            public string AuthenticationType { get; set; }
-            public string ExpirationDateText { get; set; }
-            public string LogoFileName { get; set; }
-            public string LogoLinkURL { get; set; }
-            public string Note { get; set; }
-            public bool UseExCAlias { get; set; }
-            public JstreeSiteLogo SiteLogo { get; set; }
-            public string SmtpFromAddress { get; set; }
         }
 
         // Pairs a document with a consultation (GetAssignedReferralCount).
@@ -482,14 +462,6 @@ namespace SecondOpinion.ws
 
         public class ComplianceFormsResponseClass
         {
-            public class DataClass
-            {
-                public int DocType { get; set; }
-                public string Description { get; set; }
-            }
-
-            public string result { get; set; }
-            public DataClass[] data { get; set; }
             public int Id { get; set; }
             public string Name { get; set; }
             public string Icon { get; set; }
@@ -747,13 +719,6 @@ namespace SecondOpinion.ws
             supersiteadmin,
             siteadmin,
             user
-        }
-
-        public enum DocumentCode
-        {
-            PrisavexComplianceForm,
-            PrisavexSanitationForm,
-            PrisavexCleaningForm
         }
 
         private bool isServiceAdmin()

@@ -164,8 +164,6 @@ namespace SecondOpinion.ws
             public string title { get; set; }
             public string type { get; set; }
             public string csvSites { get; set; }
-            public string Guid { get; set; }
-            public string Name { get; set; }
             public List<ResourceInfo> children { get; set; }
         }
 
@@ -439,12 +437,6 @@ namespace SecondOpinion.ws
             public string descr { get; set; }
             public string type { get; set; }
             public string[] metadata { get; set; }
-            public string accessionMask { get; set; }
-            public string parent { get; set; }
-            public string resourceID { get; set; }
-            public string maxFreeCacheToUseMB { get; set; }
-            public string quota { get; set; }
-            public string admin { get; set; }
         }
 
         public class JSTreeClassResponse
