@@ -1,0 +1,148 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using LanraZo.Util;
+using MySql.Data.MySqlClient;
+using Xunit;
+
+namespace Site.Tests
+{
+    /// <summary>
+    /// Starts the site as the README does (scripts/start.sh; here with its own run folder, port
+    /// 8091 and database so_test_site, created and seeded by the site's start), gives the seeded
+    /// administrator a password with LanraZo.Util's salt and hash, and stops it with scripts/stop.sh.
+    /// </summary>
+    public class SiteFixture : IDisposable
+    {
+        public const string Url = "http://127.0.0.1:8091/";
+        public const string Password = "Site#Test1";
+        const string Db = "server=127.0.0.1;uid=secondopinion;pwd=secondopinion;database=";
+        readonly string root;
+
+        public SiteFixture()
+        {
+            root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "scripts", "start.sh")))
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+            Script("stop.sh");
+            using (var conn = new MySqlConnection(Db))
+            {
+                conn.Open();
+                var exists = new MySqlCommand("SELECT COUNT(*) FROM information_schema.SCHEMATA WHERE SCHEMA_NAME = 'so_test_site'", conn);
+                if (Convert.ToInt32(exists.ExecuteScalar()) > 0)
+                    new MySqlCommand("DROP DATABASE so_test_site", conn).ExecuteNonQuery();
+            }
+            Script("start.sh");
+            using (var conn = new MySqlConnection(Db + "so_test_site"))
+            {
+                conn.Open();
+                string salt = Util.CreatePasswordSalt();
+                var update = new MySqlCommand("UPDATE user SET PasswordSalt = @salt, Password = @hash WHERE UserName = 'admin'", conn);
+                update.Parameters.AddWithValue("@salt", salt);
+                update.Parameters.AddWithValue("@hash", Util.CreateHashedPassword(salt, Password));
+                Assert.Equal(1, update.ExecuteNonQuery());
+            }
+        }
+
+        public void Dispose()
+        {
+            Script("stop.sh");
+        }
+
+        void Script(string name)
+        {
+            var info = new ProcessStartInfo("bash", Path.Combine(root, "scripts", name)) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            info.EnvironmentVariables["SO_RUN"] = Path.Combine(root, "run", "site-test");
+            info.EnvironmentVariables["SO_PORT"] = "8091";
+            info.EnvironmentVariables["SO_DB"] = "so_test_site";
+            using (var p = Process.Start(info))
+            {
+                string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                if (p.ExitCode != 0)
+                    throw new Exception(name + " failed: " + output);
+            }
+        }
+    }
+
+    public class SiteTests : IClassFixture<SiteFixture>
+    {
+        readonly CookieContainer cookies = new CookieContainer();
+
+        HttpWebResponse Send(string path, string method = "GET", string body = null, string contentType = "application/x-www-form-urlencoded")
+        {
+            var request = (HttpWebRequest)WebRequest.Create(SiteFixture.Url + path);
+            request.Method = method;
+            request.CookieContainer = cookies;
+            request.AllowAutoRedirect = false;
+            request.Timeout = 300000;
+            if (body != null)
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                request.ContentType = contentType;
+                using (var s = request.GetRequestStream())
+                    s.Write(bytes, 0, bytes.Length);
+            }
+            try
+            {
+                return (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException e) when (e.Response != null)
+            {
+                return (HttpWebResponse)e.Response;
+            }
+        }
+
+        static string Text(HttpWebResponse response)
+        {
+            using (response)
+            using (var reader = new StreamReader(response.GetResponseStream()))
+                return reader.ReadToEnd();
+        }
+
+        /// <summary>Posts the sign-in form back with the page's hidden fields.</summary>
+        HttpWebResponse SignIn(string userName, string password)
+        {
+            string page = Text(Send("signin.aspx"));
+            var form = new StringBuilder();
+            foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                form.Append(m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)) + "&");
+            form.Append("txtUsername=" + Uri.EscapeDataString(userName) + "&txtPassword=" + Uri.EscapeDataString(password) + "&btnSubmit=Sign+in");
+            return Send("signin.aspx", "POST", form.ToString());
+        }
+
+        [Fact]
+        public void SignInStopsAtTheLicenceCheck()
+        {
+            var response = SignIn("admin", SiteFixture.Password);
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            Assert.EndsWith("/licensing.aspx", response.Headers["Location"]);
+            response.Close();
+            Assert.Contains("no valid licence", Text(Send("licensing.aspx")));
+            // Nobody was signed in: the dashboard sends back to the sign-in page.
+            response = Send("default.aspx");
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            Assert.Contains("/signin.aspx?returnurl=", response.Headers["Location"]);
+            response.Close();
+        }
+
+        [Fact]
+        public void UtilityServiceListsItsOperations()
+        {
+            var response = Send("ws/utility.asmx");
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Contains("getSitesCountInfo", Text(response));
+        }
+
+        [Fact]
+        public void RestSignInGivesAToken()
+        {
+            var response = Send("api/v7/Auth", "POST", "{\"Username\":\"admin\",\"Password\":\"" + SiteFixture.Password + "\",\"DeviceId\":\"site-test\",\"AppDeveloperKey\":\"APP_DEVELOPER_KEY_1\"}", "application/json");
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Matches("\"AuthToken\":\"[0-9a-f]{32}\"", Text(response));
+        }
+    }
+}
