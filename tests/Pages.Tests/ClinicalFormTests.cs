@@ -1,0 +1,98 @@
+using System;
+using System.Linq;
+using System.Web.UI.HtmlControls;
+using SecondOpinion;
+using SecondOpinion.forms;
+using Xunit;
+
+namespace Pages.Tests
+{
+    public static partial class Scenarios
+    {
+        /// <summary>
+        /// A nurse starts the Bralatra release form for a patient of a site with its own date format,
+        /// fills and submits it, then opens the saved document; returns the prefill, what was
+        /// stored, and what the reopened form shows.
+        /// </summary>
+        public static string BralatraRelease()
+        {
+            User nurse = AddUser("nurse", "siteuser");
+            Site site = AddSite("Release Clinic");
+            Patient patient = AddPatient(site, "Rita", "Ray", "BR-1");
+            using (var uow = new UnitOfWorkScope())
+            {
+                uow.DbContext.Sites.Single(s => s.SiteID == site.SiteID).DateFormat = "dd.MM.yyyy";
+                uow.DbContext.Patients.Single(p => p.PatientID == patient.PatientID).DateOfBirth = new DateTime(1980, 4, 2);
+                DocumentType type = uow.DbContext.Create<DocumentType>();
+                type.Name = "Bralatra Release";
+                type.GUID = "14aa6f06-cf0c-4441-bf24-e60eb8144e6f";
+                type.ParentIDType = "Patient";
+                type.CreatedDt = type.UpdatedDt = DateTime.Now;
+                uow.DbContext.Add(type);
+                uow.SaveChanges();
+            }
+
+            // New form: the page opens in edit mode from ?pidt=Patient&pid=
+            Web.Context("forms/BralatraReleaseForm.aspx", "tn=New&pidt=Patient&pid=" + patient.PatientID, null, nurse);
+            var page = Web.Page<BralatraReleaseForm>();
+            ((ITestableControl)page).TrackViewState();
+            Web.Invoke(page, "CreateObject", IDType.Patient, patient.PatientID);
+            string prefill = Text(page, "txtPatientname") + ";" + Text(page, "txtPatientRecordNumber") + ";" + Text(page, "txtPatientDOB") + ";" + page.InEditMode;
+
+            // Submit: the postback brings the page's view state and the typed values
+            Web.Context("forms/BralatraReleaseForm.aspx", "tn=New&pidt=Patient&pid=" + patient.PatientID, "", nurse);
+            var posted = Web.Page<BralatraReleaseForm>();
+            ((ITestableControl)posted).LoadViewState(((ITestableControl)page).SaveViewState());
+            Web.Field<HtmlInputText>(posted, "txtPatientname").Value = Text(page, "txtPatientname");
+            Web.Field<HtmlInputText>(posted, "txtReleaseToName").Value = "Dr Lee";
+            Web.Field<HtmlInputRadioButton>(posted, "rbAllDocsYes").Checked = true;
+            Web.Field<HtmlInputRadioButton>(posted, "rbHIVNo").Checked = true;
+            Web.Field<HtmlInputCheckBox>(posted, "cbContOfCare").Checked = true;
+            Web.Field<HtmlInputText>(posted, "txtSigPrintedName").Value = "Rita Ray";
+            Web.Invoke(posted, "btnSubmit_Click", posted, EventArgs.Empty);
+
+            int documentID;
+            string stored;
+            DateTime saved;
+            using (var uow = new UnitOfWorkScope())
+            {
+                BralatraRelease r = uow.DbContext.BralatraReleases.Single(x => x.Document.Patient.PatientID == patient.PatientID);
+                documentID = r.Document.DocumentID;
+                saved = r.UpdatedDt;
+                stored = r.Document.DocumentType.Name + ";" + r.Document.Author.UserName + ";" + r.PatientName + ";" + r.ReleaseToName + ";"
+                    + r.PermissionAllDocs + ";" + r.PermissionHIV + ";" + r.ReasonContOfCare + ";" + r.ReasonAtMyRequest + ";" + r.SigPrintedName;
+            }
+            stored += ";" + posted.InEditMode + ";" + (posted.DocumentID == documentID);
+
+            // Saved form: the page opens read-only from ?id=
+            Web.Context("forms/BralatraReleaseForm.aspx", "tn=Doc&id=" + documentID, null, nurse);
+            var again = Web.Page<BralatraReleaseForm>();
+            Web.Invoke(again, "OpenObject", documentID);
+            string reopened = Text(again, "txtReleaseToName") + ";" + Web.Field<HtmlInputRadioButton>(again, "rbAllDocsYes").Checked + ";"
+                + Web.Field<HtmlInputRadioButton>(again, "rbHIVNo").Checked + ";" + (Text(again, "txtSigDate") == saved.ToString("dd.MM.yyyy")) + ";"
+                + Web.Field<HtmlInputText>(again, "txtReleaseToName").Disabled;
+            return prefill + "|" + stored + "|" + reopened;
+        }
+
+        static string Text(object page, string field)
+        {
+            return Web.Field<HtmlInputText>(page, field).Value;
+        }
+    }
+
+    public class ClinicalFormHost : SiteHost { public ClinicalFormHost() : base("so_test_pages_forms") { } }
+
+    public class ClinicalFormTests : IClassFixture<ClinicalFormHost>
+    {
+        readonly ClinicalFormHost _Site;
+        public ClinicalFormTests(ClinicalFormHost site) { _Site = site; }
+
+        [Fact]
+        public void ReleaseFormSubmitStoresTheFormAndReopensItReadOnly()
+        {
+            Assert.Equal("Rita Ray;BR-1;02.04.1980;True"
+                + "|Bralatra Release;nurse;Rita Ray;Dr Lee;True;False;True;False;Rita Ray;False;True"
+                + "|Dr Lee;True;True;True;True", _Site.Run("BralatraRelease"));
+        }
+    }
+}

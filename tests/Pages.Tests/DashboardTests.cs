@@ -1,0 +1,64 @@
+using System;
+using System.Linq;
+using System.Web.UI.WebControls;
+using SecondOpinion;
+using Xunit;
+
+namespace Pages.Tests
+{
+    public static partial class Scenarios
+    {
+        /// <summary>
+        /// A site user's dashboard list "referrals I have created" with an open and a completed
+        /// referral of theirs and another author's open one; returns the listed rows.
+        /// </summary>
+        public static string ReferralsIHaveCreated()
+        {
+            User me = AddUser("dashme", "siteuser");
+            User other = AddUser("dashother", "siteuser");
+            Site site = AddSite("Dash Site");
+            Patient patient = AddPatient(site, "Dan", "Cole", "D-1");
+            using (var uow = new UnitOfWorkScope())
+            {
+                Site s = uow.DbContext.Sites.Single(x => x.SiteID == site.SiteID);
+                uow.DbContext.Users.Single(u => u.UserID == me.UserID).Sites.Add(s);
+                Specialty specialty = uow.DbContext.Create<Specialty>();
+                specialty.Name = "Orthopedics";
+                specialty.CreatedDt = specialty.UpdatedDt = DateTime.Now;
+                uow.DbContext.Add(specialty);
+                foreach (var r in new[] { new { Summary = "Open knee", Author = me.UserID, Complete = false }, new { Summary = "Done hip", Author = me.UserID, Complete = true }, new { Summary = "Other's", Author = other.UserID, Complete = false } })
+                {
+                    Referral referral = uow.DbContext.Create<Referral>();
+                    referral.Summary = r.Summary;
+                    referral.Urgency = 2;
+                    referral.Complete = r.Complete;
+                    referral.Patient = uow.DbContext.Patients.Single(p => p.PatientID == patient.PatientID);
+                    referral.Author = uow.DbContext.Users.Single(u => u.UserID == r.Author);
+                    referral.Specialty = specialty;
+                    referral.CreatedDt = referral.UpdatedDt = new DateTime(2024, 3, 4);
+                    uow.DbContext.Add(referral);
+                }
+                uow.SaveChanges();
+            }
+            var ctx = Web.Context("Dashboard/WReferralsIHaveCreated1.aspx", "", null, me);
+            var page = Web.Page<SecondOpinion.Dashboard.WReferralsIHaveCreated1>();
+            Web.Process(page, ctx);
+            var rows = ((System.Collections.IEnumerable)Web.Field<ListView>(page, "lstvReferralsIHaveCreated").DataSource).Cast<object>();
+            return string.Join("|", rows.Select(o => string.Join(";", new[] { "Summary", "Patient", "SiteName", "CreatedDt", "Urgency" }.Select(n => o.GetType().GetProperty(n).GetValue(o)))));
+        }
+    }
+
+    public class DashboardHost : SiteHost { public DashboardHost() : base("so_test_pages_dashboard") { } }
+
+    public class DashboardTests : IClassFixture<DashboardHost>
+    {
+        readonly DashboardHost _Site;
+        public DashboardTests(DashboardHost site) { _Site = site; }
+
+        [Fact]
+        public void ListsMyOpenReferralsOnly()
+        {
+            Assert.Equal("Open knee;Cole, Dan (D-1);Dash Site;03/04/2024;2-Medium Urgency", _Site.Run("ReferralsIHaveCreated"));
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using OfficeOpenXml;
+using SecondOpinion;
+using Xunit;
+
+namespace Pages.Tests
+{
+    public static partial class Scenarios
+    {
+        /// <summary>
+        /// A coordinator exports the MAID KPI workbook for all dates; returns the sheets and the
+        /// patient's row cells the workbook holds.
+        /// </summary>
+        public static string MAIDKPI()
+        {
+            User coordinator = AddUser("maidcoord", "siteuser");
+            using (var uow = new UnitOfWorkScope())
+            {
+                uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID).CoordinatorAttr = true;
+                Site site = uow.DbContext.Sites.Single(s => s.SiteID == 1);
+                uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID).Sites.Add(site);
+                uow.SaveChanges();
+            }
+            Patient patient = AddPatient(new Site { SiteID = 1 }, "Mary", "Maid", "M-7");
+            using (var uow = new UnitOfWorkScope())
+            {
+                Document doc = uow.DbContext.Create<Document>();
+                doc.Patient = uow.DbContext.Patients.Single(p => p.PatientID == patient.PatientID);
+                doc.DocumentType = uow.DbContext.DocumentTypes.First();
+                doc.CreatedDt = doc.UpdatedDt = DateTime.Now;
+                uow.DbContext.Add(doc);
+                MAIDIntakeForm form = uow.DbContext.Create<MAIDIntakeForm>();
+                form.Document = doc;
+                form.MAIDRequestOutcome = "Approved";
+                form.FirstAssessor = "Dr Able";
+                form.FirstAssessorIsProvider = true;
+                form.FirstAssessmentDate = new DateTime(2024, 2, 3);
+                uow.DbContext.Add(form);
+                uow.SaveChanges();
+            }
+            using (var uow = new UnitOfWorkScope())
+                coordinator = uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID);
+            var ctx = Web.Context("reports/MAIDKPI.aspx", "", null, coordinator);
+            var page = Web.Page<SecondOpinion.reports.MAIDKPI>();
+            Web.Process(page, ctx);
+            Web.Invoke(page, "btnGenerate_Click", page, EventArgs.Empty);
+            using (var xlsx = new ExcelPackage(new MemoryStream(Web.Sent)))
+            {
+                var data = xlsx.Workbook.Worksheets["MAID Patient Data"];
+                var cells = data.Cells.Where(c => c.Value != null).Select(c => c.Value.ToString()).ToList();
+                return string.Join(",", xlsx.Workbook.Worksheets.Select(w => w.Name)) + "|"
+                    + string.Join(",", cells.Where(c => c == "Maid" || c == "M-7" || c == "Approved" || c.StartsWith("Dr Able") || c == "02/03/2024"));
+            }
+        }
+    }
+
+    public class MAIDKPIHost : SiteHost { public MAIDKPIHost() : base("so_test_pages_maidkpi", "<add key=\"ReviewBar_MAID_PSite\" value=\"1\" />") { } }
+
+    public class MAIDKPITests : IClassFixture<MAIDKPIHost>
+    {
+        readonly MAIDKPIHost _Site;
+        public MAIDKPITests(MAIDKPIHost site) { _Site = site; }
+
+        [Fact]
+        public void WorkbookHoldsThePatientsMAIDData()
+        {
+            Assert.Equal("MAID Patient Data,MAID Summary|Maid,M-7,Approved,Dr Able (Provider),02/03/2024", _Site.Run("MAIDKPI"));
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using System.Web.UI.WebControls;
+using SecondOpinion;
+using Xunit;
+
+namespace Pages.Tests
+{
+    public static partial class Scenarios
+    {
+        /// <summary>
+        /// An admin opens template.aspx for a new template of a site and submits it with the
+        /// given name; returns the stored templates of that name.
+        /// </summary>
+        public static string SaveTemplate(string name)
+        {
+            User admin = AddUser("tadmin" + Guid.NewGuid().ToString("N").Substring(0, 6), "serviceadmin");
+            Site site = AddSite("Template Site " + name.Length);
+            var ctx = Web.Context("template.aspx", "parentId=" + site.SiteID, null, admin);
+            var page = Web.Page<template>();
+            Web.Process(page, ctx);
+            var type = Web.Field<DropDownList>(page, "ddlType");
+            type.Items.Add(new ListItem("Referral", "Referral"));
+            type.SelectedValue = "Referral";
+            Web.Field<TextBox>(page, "txtName").Text = name;
+            Web.Field<TextBox>(page, "txtBody").Text = "<p>See <a href=\"http://guide.test/knee\">the guide</a></p>";
+            Web.Field<RadioButton>(page, "rbDescendants").Checked = true;
+            Web.Invoke(page, "btnSubmit_Click", page, EventArgs.Empty);
+            using (var uow = new UnitOfWorkScope())
+                return string.Join("|", uow.DbContext.Templates.Where(t => t.Name == name).ToList()
+                    .Select(t => t.Type + ";" + t.Site.Name + ";" + t.propagate + ";" + t.Author.UserName.StartsWith("tadmin") + ";" + t.Body));
+        }
+    }
+
+    public class TemplateHost : SiteHost { public TemplateHost() : base("so_test_pages_template", "<add key=\"SpecialtyVariation\" value=\"Default\" />") { } }
+
+    public class TemplateTests : IClassFixture<TemplateHost>
+    {
+        readonly TemplateHost _Site;
+        public TemplateTests(TemplateHost site) { _Site = site; }
+
+        [Fact]
+        public void SavesTheTemplateForTheSiteWithLinksOpeningNewTabs()
+        {
+            Assert.Equal("Referral;Template Site 12;True;True;<p>See <a target='_blank' href=\"http://guide.test/knee\">the guide</a></p>",
+                _Site.Run("SaveTemplate", "Knee Consult"));
+        }
+
+        [Fact]
+        public void RefusesANameWithMarkup()
+        {
+            Assert.Equal("", _Site.Run("SaveTemplate", "Knee <b>"));
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Linq;
+using SecondOpinion;
+using Xunit;
+
+namespace WebService.Tests
+{
+    public static partial class Scenarios
+    {
+        /// <summary>
+        /// TogglePatientLock by a user with or without the lock right; returns the answer and the
+        /// stored lock.
+        /// </summary>
+        public static string LockPatient(string lockAttr)
+        {
+            User author = AddUser("a" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
+            User user = AddUser("u" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser", lockAttr == "yes");
+            Patient patient = AddPatient(AddSite("Clinic"), "L-1", author);
+            var r = Service(user).TogglePatientLock(patient.PatientID);
+            Patient stored = Load(db => db.Patients.Single(p => p.PatientID == patient.PatientID));
+            return r.IsLocked + "|" + (r.LockedByUserID == user.UserID.ToString()) + "|" + stored.Locked + "|" + (stored.LockedBy == user.UserID);
+        }
+
+        /// <summary>
+        /// ToggleReferralReady on a new or a completed referral; returns the answer and the stored
+        /// Ready flag.
+        /// </summary>
+        public static string ReferralReady(string complete)
+        {
+            User user = AddUser("d" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
+            Referral referral = AddReferral(AddPatient(AddSite("Clinic"), "R-1", user), user);
+            if (complete == "yes")
+                using (var uow = new UnitOfWorkScope())
+                {
+                    uow.DbContext.Referrals.Single(x => x.ReferralID == referral.ReferralID).Complete = true;
+                    uow.SaveChanges();
+                }
+            bool answer = Service(user).ToggleReferralReady(referral.ReferralID, "", "");
+            return answer + "|" + Load(db => db.Referrals.Single(x => x.ReferralID == referral.ReferralID).Ready);
+        }
+
+        /// <summary>
+        /// deleteObj of a fresh referral, by its author or by another site user; returns the answer,
+        /// whether the referral is still stored and the audit rows of the deletion.
+        /// </summary>
+        public static string DeleteReferral(string by)
+        {
+            User author = AddUser("w" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
+            Referral referral = AddReferral(AddPatient(AddSite("Clinic"), "D-1", author), author);
+            User user = by == "author" ? author : AddUser("o" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
+            bool answer = Service(user).deleteObj(new SecondOpinion.ws.utility.deleteObjSubmitRequest { idType = "Referral", id = referral.ReferralID });
+            return answer + "|" + Load(db => db.Referrals.Any(x => x.ReferralID == referral.ReferralID))
+                + "|" + Load(db => db.Audits.Count(a => a.Action == "Delete" && a.ObjectType == "Referral" && a.ObjectID == referral.ReferralID && a.CUID == user.UserID));
+        }
+    }
+
+    public class RecordHost : WsHost { public RecordHost() : base("so_test_ws_records") { } }
+
+    public class RecordTests : IClassFixture<RecordHost>
+    {
+        readonly RecordHost _Site;
+        public RecordTests(RecordHost site) { _Site = site; }
+
+        [Fact]
+        public void UserWithLockRightLocksThePatient()
+        {
+            Assert.Equal("True|True|True|True", _Site.Run("LockPatient", "yes"));
+        }
+
+        [Fact]
+        public void UserWithoutLockRightLeavesThePatientOpen()
+        {
+            Assert.Equal("False|False|False|False", _Site.Run("LockPatient", "no"));
+        }
+
+        [Fact]
+        public void ReadyTogglesOnAnOpenReferral()
+        {
+            Assert.Equal("True|True", _Site.Run("ReferralReady", "no"));
+        }
+
+        [Fact]
+        public void CompletedReferralKeepsItsReadyFlag()
+        {
+            Assert.Equal("False|False", _Site.Run("ReferralReady", "yes"));
+        }
+
+        [Fact]
+        public void AuthorDeletesAFreshReferral()
+        {
+            Assert.Equal("True|False|1", _Site.Run("DeleteReferral", "author"));
+        }
+
+        [Fact]
+        public void OtherUserCannotDeleteTheReferral()
+        {
+            Assert.Equal("False|True|0", _Site.Run("DeleteReferral", "other"));
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SecondOpinion;
+using Xunit;
+
+namespace WebService.Tests
+{
+    public static partial class Scenarios
+    {
+        static Share AddShare(User author)
+        {
+            return Add<Share>((s, db) =>
+            {
+                s.Name = "Second look";
+                s.AuthorId = author.UserID;
+                s.Active = true;
+                s.ClaimToken = Guid.NewGuid().ToString("N");
+                s.Expiration = DateTime.Now.AddDays(7);
+                s.CreatedDt = s.UpdatedDt = DateTime.Now;
+            });
+        }
+
+        /// <summary>
+        /// ToggleShareActive twice on an active share; returns both answers and the stored flag.
+        /// </summary>
+        public static string ToggleShare()
+        {
+            User user = AddUser("s" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
+            Share share = AddShare(user);
+            var ws = Service(user);
+            bool first = ws.ToggleShareActive(share.ShareID);
+            bool stored = Load(db => db.Shares.Single(x => x.ShareID == share.ShareID).Active);
+            bool second = ws.ToggleShareActive(share.ShareID);
+            return first + "|" + stored + "|" + second;
+        }
+
+        /// <summary>
+        /// DeleteShare of a stored share and of an unknown one.
+        /// </summary>
+        public static string DeleteShare()
+        {
+            User user = AddUser("x" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
+            Share share = AddShare(user);
+            var ws = Service(user);
+            bool deleted = ws.DeleteShare(share.ShareID);
+            bool unknown = ws.DeleteShare(share.ShareID + 1000);
+            return deleted + "|" + unknown + "|" + Load(db => db.Shares.Any(x => x.ShareID == share.ShareID));
+        }
+
+        /// <summary>
+        /// SaveGroup of a new group with a patient and a user, then GetGroup of it.
+        /// </summary>
+        public static string SaveGroup()
+        {
+            User user = AddUser("g" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteadmin");
+            Site site = AddSite("Clinic");
+            Patient patient = AddPatient(site, "G-1", user);
+            var ws = Service(user);
+            bool saved = ws.SaveGroup(new SecondOpinion.ws.utility.SaveGroupRequest
+            {
+                GroupName = "Cardiology team",
+                GroupSiteId = site.SiteID,
+                SelectedGroups = new[] { "Patient_" + patient.PatientID, "User_" + user.UserID }
+            });
+            int groupId = Load(db => db.Groups.Single(g => g.Name == "Cardiology team").GroupID);
+            var r = ws.GetGroup(new SecondOpinion.ws.utility.GetGroupRequest { GroupId = groupId });
+            return saved + "|" + string.Join(",", r.Patient_Ids.Select(id => id == patient.PatientID ? "patient" : "?"))
+                + "|" + string.Join(",", r.User_Ids.Select(id => id == user.UserID ? "user" : "?")) + "|" + (r.DefaultSite == site.SiteID);
+        }
+
+        /// <summary>
+        /// schedulerSetAppointmentStatus of a stored appointment and of an unknown one.
+        /// </summary>
+        public static string AppointmentStatus()
+        {
+            User user = AddUser("c" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
+            var appointment = Add<ScheduleAppointment>((a, db) =>
+            {
+                a.Title = "Follow-up";
+                a.User = db.Users.Single(u => u.UserID == user.UserID);
+                a.Date = a.TimeStart = DateTime.Today.AddDays(1).AddHours(9);
+                a.TimeEnd = a.TimeStart.AddHours(1);
+                a.LastNotificationSent = DateTime.Now;
+            });
+            var ws = Service(user);
+            bool set = ws.schedulerSetAppointmentStatus(new SecondOpinion.ws.utility.schedulerSetAppointmentStatusRequestClass { AppointmentId = appointment.ScheduleAppointmentID, StatusColor = "green" });
+            bool unknown = ws.schedulerSetAppointmentStatus(new SecondOpinion.ws.utility.schedulerSetAppointmentStatusRequestClass { AppointmentId = appointment.ScheduleAppointmentID + 1000, StatusColor = "red" });
+            return set + "|" + unknown + "|" + Load(db => db.ScheduleAppointments.Single(x => x.ScheduleAppointmentID == appointment.ScheduleAppointmentID).StatusColor);
+        }
+    }
+
+    public class SharingHost : WsHost { public SharingHost() : base("so_test_ws_sharing") { } }
+
+    public class SharingTests : IClassFixture<SharingHost>
+    {
+        readonly SharingHost _Site;
+        public SharingTests(SharingHost site) { _Site = site; }
+
+        [Fact]
+        public void ShareActiveFlagToggles()
+        {
+            Assert.Equal("False|False|True", _Site.Run("ToggleShare"));
+        }
+
+        [Fact]
+        public void DeleteShareRemovesOnlyAStoredShare()
+        {
+            Assert.Equal("True|False|False", _Site.Run("DeleteShare"));
+        }
+
+        [Fact]
+        public void SavedGroupHoldsItsPatientsAndUsers()
+        {
+            Assert.Equal("True|patient|user|True", _Site.Run("SaveGroup"));
+        }
+
+        [Fact]
+        public void AppointmentStatusIsStoredForAKnownAppointment()
+        {
+            Assert.Equal("True|False|green", _Site.Run("AppointmentStatus"));
+        }
+    }
+}
