@@ -1,5 +1,4 @@
 using System;
-using System.Data.Objects.DataClasses;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -7,7 +6,6 @@ using System.Web.Http;
 using SecondOpinion;
 using System.Data;
 using Newtonsoft.Json;
-using SecondOpinion.Web.Models.ClientModels;
 
 namespace FormPlugin_XRay
 {

@@ -77,12 +77,12 @@ namespace FormPlugin_XRay {
             // request's Items so it follows that request.
             get {
                 if (HttpContext.Current == null) return _CurrentScope;
-                else if (HttpContext.Current.Items["UnitOfWorkScope"] != null) return (UnitOfWorkScope)HttpContext.Current.Items["UnitOfWorkScope"];
+                else if (HttpContext.Current.Items["XRayUnitOfWorkScope"] != null) return (UnitOfWorkScope)HttpContext.Current.Items["XRayUnitOfWorkScope"];
                 else return null;
             }
             set {
                 if (HttpContext.Current == null) _CurrentScope = value;
-                else HttpContext.Current.Items["UnitOfWorkScope"] = value;
+                else HttpContext.Current.Items["XRayUnitOfWorkScope"] = value;
             }
         }
 

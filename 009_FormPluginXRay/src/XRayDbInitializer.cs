@@ -1,8 +1,8 @@
 using System.Linq;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
-using System.Data.EntityClient;
-using System.Data.Metadata.Edm;
+using System.Data.Entity.Core.EntityClient;
+using System.Data.Entity.Core.Metadata.Edm;
 using SecondOpinion;
 
 
@@ -74,7 +74,7 @@ namespace FormPlugin_XRay
             objContext.CreateObjectSet<T>().Attach(item);
 
             //delete
-            objContext.ObjectStateManager.ChangeObjectState(item, System.Data.EntityState.Deleted);
+            objContext.ObjectStateManager.ChangeObjectState(item, System.Data.Entity.EntityState.Deleted);
         }
     }
 

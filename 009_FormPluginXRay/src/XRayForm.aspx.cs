@@ -10,7 +10,6 @@ using SecondOpinion;
 using System.Data;
 using System.Data.Entity.Migrations;
 using MySql.Data.Entity;
-using Microsoft.AspNet.SignalR.Messaging;
 using System.Data.Entity;
 
 namespace FormPlugin_XRay
@@ -272,7 +271,7 @@ namespace FormPlugin_XRay
                     dt.GUID = "259dd4e2-d508-4b84-87b5-c201c20c0094";
                     dt.ViewPageName = "Plugins/XRay/XRayForm.aspx";
                     dt.LargeIcon = "XRay-128.png";
-                    dt.ParentIDType = IDType.Referral;
+                    dt.ParentIDType = IDType.Referral.ToString();
                     dt.PAssembly = pA;
                     unitOfWork.DbContext.Add(dt);
                     unitOfWork.SaveChanges();

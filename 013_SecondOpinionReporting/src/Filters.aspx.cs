@@ -14,9 +14,9 @@ namespace SecondOpinion.Reporting
         {
             if (!IsPostBack)
                {
-                   using (UnitOfWorkScope scope = new UnitOfWorkScope())
+                   using (SecondOpinion.UnitOfWorkScope scope = new SecondOpinion.UnitOfWorkScope())
                    {
-                       User CurrentUser = scope.DbContext.Users.Where(u => u.UserID == base.CurrentUser.UserID).FirstOrDefault();
+                       User CurrentUser = scope.DbContext.Users.Where(u => u.UserID == this.CurrentUser.UserID).FirstOrDefault();
 
                        IList<Site> sites = Bus.GetUserAccessibleSites(CurrentUser).ToList();
                        sites.Insert(0, new Site() { Name = "All", SiteID = 0 });

@@ -87,7 +87,7 @@ namespace SecondOpinion.Reporting
             
             string AppPath = "";
             AppPath = AppDomain.CurrentDomain.RelativeSearchPath + "\\";
-            using (var scope = new UnitOfWorkScope())
+            using (var scope = new SecondOpinion.UnitOfWorkScope())
             {
                 var plugins = scope.DbContext.PAssemblys.ToList();
                 foreach (PAssembly pa in plugins)
@@ -296,7 +296,7 @@ namespace SecondOpinion.Reporting
                 {
 
                     List<string> results = new List<string>();
-                    using (var ctx = new UnitOfWorkScope())
+                    using (var ctx = new SecondOpinion.UnitOfWorkScope())
                     {
 
                         ResultGrid.DataSource = getResults(RestrictQuery.getRestrictedQuery(sql, CurrentUser, Page));

@@ -22,7 +22,7 @@ namespace SecondOpinion.Reporting
             bool isPatientRecord = determineIfPatientRecord(queryString);
             bool isReferralRecord = determineIfReferralRecord(queryString);
 
-            using (new UnitOfWorkScope()) 
+            using (new SecondOpinion.UnitOfWorkScope()) 
             {
                 IList<Site> CUSites = Bus.GetUserAccessibleSites(CurrentUser).ToList();
 

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using SecondOpinion.Bll;
 using System.Linq.Expressions;
 
 namespace SecondOpinion.Reporting
@@ -22,7 +21,7 @@ namespace SecondOpinion.Reporting
         public void installPlugin()
         {
 
-            using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
+            using (SecondOpinion.UnitOfWorkScope unitOfWork = new SecondOpinion.UnitOfWorkScope())
             {
                 var haspPlugin = unitOfWork.DbContext.PPlugins.Any(p => p.Page == "Reporting.aspx");
                 if (!haspPlugin)
@@ -31,6 +30,8 @@ namespace SecondOpinion.Reporting
                     pluginEntity.Page = "Reporting.aspx";
                     pluginEntity.Name = "Reporting";
                     pluginEntity.ButtonImage = "btnReporting.png";
+                    unitOfWork.DbContext.Add(pluginEntity);
+                    unitOfWork.SaveChanges();
                 }
             }
         }

@@ -53,7 +53,7 @@ namespace SecondOpinion.Reporting
 
             // cast the context to get the object context and container
             var context = ((System.Data.Entity.Infrastructure.IObjectContextAdapter)this).ObjectContext;
-            var container = context.MetadataWorkspace.GetEntityContainer(context.DefaultContainerName, System.Data.Metadata.Edm.DataSpace.CSpace);
+            var container = context.MetadataWorkspace.GetEntityContainer(context.DefaultContainerName, System.Data.Entity.Core.Metadata.Edm.DataSpace.CSpace);
 
             // Only select the entity set whose element type matches the item type because we need to get the primary key
             var entitySetBase = container.BaseEntitySets.First(b => b.ElementType.Name == itemType.Name);
@@ -66,7 +66,7 @@ namespace SecondOpinion.Reporting
             itemType.GetProperty(key.Key).SetValue(item, id, null);
             // Because we are using existing entities we need to attach it first
             context.CreateObjectSet<T>().Attach(item);
-            context.ObjectStateManager.ChangeObjectState(item, System.Data.EntityState.Deleted);
+            context.ObjectStateManager.ChangeObjectState(item, System.Data.Entity.EntityState.Deleted);
         }
     }
 }

@@ -23,7 +23,6 @@ using Korzh.EasyQuery.Db;
 using Korzh.EasyQuery.EF;
 using Korzh.EasyQuery.WebControls;
 
-using SecondOpinion.Bll;
 using System.Linq.Expressions;
 
 namespace SecondOpinion.Reporting
@@ -91,7 +90,7 @@ namespace SecondOpinion.Reporting
             ///Add to SOEModel for use within Query Builder
             string pluginDLLPath = "";
             pluginDLLPath = AppDomain.CurrentDomain.RelativeSearchPath + "\\";
-            using (var unitOfWork = new UnitOfWorkScope())
+            using (var unitOfWork = new SecondOpinion.UnitOfWorkScope())
             {
                 var paList = unitOfWork.DbContext.PAssemblys.ToList();
                 //add plugin DataModel here
@@ -203,7 +202,7 @@ namespace SecondOpinion.Reporting
 
                     //First set default value of SqlTextBox.Text
 
-                    using (var unitOfWorker = new UnitOfWorkScope())
+                    using (var unitOfWorker = new SecondOpinion.UnitOfWorkScope())
                     {
                         this.SqlTextBox.Text = RestrictQuery.getRestrictedQuery(queryString, this.CurrentUser, this.Page);
                     }
@@ -213,7 +212,7 @@ namespace SecondOpinion.Reporting
                 else
                 {
                     Session["filters"] = null;
-                    using (var unitOfWorker = new UnitOfWorkScope())
+                    using (var unitOfWorker = new SecondOpinion.UnitOfWorkScope())
                     {
                         this.SqlTextBox.Text = RestrictQuery.getRestrictedQuery(queryString, this.CurrentUser, this.Page);
                     }

@@ -18,7 +18,6 @@ using Korzh.EasyQuery;
 using Korzh.EasyQuery.Db;
 using Korzh.EasyQuery.WebControls;
 
-using SecondOpinion.Bll;
 
 namespace SecondOpinion.Reporting
 {

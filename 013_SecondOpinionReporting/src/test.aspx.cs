@@ -36,7 +36,7 @@ namespace SecondOpinion.Reporting
             // determines if we are working with referral data
             bool hasReferralData = determineIfReferralRecord(queryString);
 
-            using (var ctx = new UnitOfWorkScope())
+            using (var ctx = new SecondOpinion.UnitOfWorkScope())
             {
                 // the sites the current user has access to
                 IList<Site> CUSites = Bus.GetUserAccessibleSites(CurrentUser).ToList();

@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 
-namespace SecondOpinion
+namespace SecondOpinion.Reporting
 {
     // This class is used for creating a new connection to the database during a request to the server,
     // sharing it with nested scopes
@@ -39,8 +39,8 @@ namespace SecondOpinion
             {
                 if (HttpContext.Current == null)
                     return _CurrentScope;
-                else if (HttpContext.Current.Items["UnitOfWorkScope"] != null)
-                    return (UnitOfWorkScope)HttpContext.Current.Items["UnitOfWorkScope"];
+                else if (HttpContext.Current.Items["ReportingUnitOfWorkScope"] != null)
+                    return (UnitOfWorkScope)HttpContext.Current.Items["ReportingUnitOfWorkScope"];
                 else
                     return null;
             }
@@ -49,7 +49,7 @@ namespace SecondOpinion
                 if (HttpContext.Current == null)
                     _CurrentScope = value;
                 else
-                    HttpContext.Current.Items["UnitOfWorkScope"] = value;
+                    HttpContext.Current.Items["ReportingUnitOfWorkScope"] = value;
             }
         }
 

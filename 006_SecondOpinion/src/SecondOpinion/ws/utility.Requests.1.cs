@@ -578,6 +578,7 @@ namespace SecondOpinion.ws
             public int aReferralId { get; set; }
             public string Specialists { get; set; }
             public string altMessage { get; set; }
+            public string AuthToken { get; set; }
             public string altMessage2 { get; set; }
             public string altMessage3 { get; set; }
             public string altMessage4 { get; set; }

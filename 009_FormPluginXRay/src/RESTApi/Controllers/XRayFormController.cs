@@ -75,7 +75,7 @@ namespace FormPlugin_XRay.RESTApi.Controllers
                             {
                                 _Log.Info("XRayFormController RESTAPI POST : Post() : (Duplicate Post found)");
                                 rep = new XRRACResponse.XRayFormResponse(x);
-                                return this.Request.CreateResponse(StatusCode, rep);
+                                return this.Request.CreateResponse(HttpStatusCode.OK, rep);
                             }
                         }
                     }
@@ -299,6 +299,7 @@ namespace FormPlugin_XRay.RESTApi.Controllers
                         {
                             x = scope.DbContext.Create<XRay>();
                             x.DocumentID = d.DocumentID;
+                            x.PostID = XRayFormRequest.PostID;
 
                             x.FormType = "";
                             x.LNMP = "";
