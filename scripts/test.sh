@@ -10,7 +10,15 @@ runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.e
 out=$(mktemp -d)
 rc=0
 for dll in tests/*.Tests/bin/Debug/*.Tests.dll; do
-  mono "$runner" "$dll" -noshadow -parallel none -xml "$out/$(basename "$dll").xml" || rc=1
+  xml="$out/$(basename "$dll").xml"
+  if ! mono "$runner" "$dll" -noshadow -parallel none -xml "$xml"; then
+    # Mono 6.8 now and then aborts in its runtime (SIGABRT) before any result is written: one more
+    # run then. Failed tests write their results and are not run again.
+    if [ -s "$xml" ]; then rc=1
+    else echo "The runner stopped without results; running $(basename "$dll") once more."
+      mono "$runner" "$dll" -noshadow -parallel none -xml "$xml" || rc=1
+    fi
+  fi
 done
 python3 - "$out" <<'PY'
 import sys, glob, xml.etree.ElementTree as ET
