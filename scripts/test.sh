@@ -11,14 +11,13 @@ out=$(mktemp -d)
 rc=0
 for dll in tests/*.Tests/bin/Debug/*.Tests.dll; do
   xml="$out/$(basename "$dll").xml"
-  if ! mono "$runner" "$dll" -noshadow -parallel none -xml "$xml"; then
-    # Mono 6.8 now and then aborts in its runtime (SIGABRT) before any result is written: one more
-    # run then. Failed tests write their results and are not run again.
-    if [ -s "$xml" ]; then rc=1
-    else echo "The runner stopped without results; running $(basename "$dll") once more."
-      mono "$runner" "$dll" -noshadow -parallel none -xml "$xml" || rc=1
-    fi
-  fi
+  # Mono 6.8 now and then aborts in its runtime (SIGABRT) before any result is written: the
+  # assembly is run again then, twice at most. Failed tests write their results and are not rerun.
+  for try in 1 2 3; do
+    if mono "$runner" "$dll" -noshadow -parallel none -xml "$xml"; then break; fi
+    if [ -s "$xml" ] || [ $try = 3 ]; then rc=1; break; fi
+    echo "The runner stopped without results; running $(basename "$dll") again."
+  done
 done
 python3 - "$out" <<'PY'
 import sys, glob, xml.etree.ElementTree as ET
