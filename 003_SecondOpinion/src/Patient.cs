@@ -76,6 +76,8 @@ namespace SecondOpinion
         public DateTime CovidExposureRiskLevelSetDate { get; set; }
         public bool HasSentCovidExposureSymptomNotification { get; set; }
         public DateTime LastCDNotificationSent { get; set; }
+        // The patient's picture that the document tree shows for the site (utility.47 GetJstreeDocuments).
+        public string ImageURL { get; set; }
         public DateTime CreatedDt { get; set; }
         public DateTime UpdatedDt { get; set; }
 

@@ -65,6 +65,9 @@ namespace SecondOpinion
         public string NPI { get; set; }
         public string Fax { get; set; }
         public bool? OnlyShowImages { get; set; }
+        // The site's picture and view count that the document tree shows (utility.47 GetJstreeDocuments).
+        public string ImageURL { get; set; }
+        public int NumberOfTimesViewed { get; set; }
 		
 		/// <summary>
 		/// The navigation properties are virtual, so with lazy loading enabled EF loads them

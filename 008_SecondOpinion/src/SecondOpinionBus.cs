@@ -352,6 +352,14 @@ namespace SecondOpinion
         IEnumerable<DocumentType> GetDocumentTypes();
         bool NotCurrentUserAsSpecialistOfPatient(User user, Patient patient);
         string CreateAttachmentFile(int topicId, Referral referral, string parentPageUrl, string fileName);
+        IEnumerable<Patient> GetPatientsQuery(User user);
+        int CountDocumentsDeep(Site site);
+        IEnumerable<SecondOpinionBus.GroupWrapper> GetGroups();
+        /// <summary>
+        /// groupId 0 (the default) gives the rows of every group.
+        /// </summary>
+        IEnumerable<GroupPatientAssignment> GetPatientGroupAssignment(int groupId = 0);
+        IEnumerable<GroupPatientAssignment> GetUserGroupAssignment(int groupId = 0);
 
         #endregion
 
@@ -374,5 +382,16 @@ namespace SecondOpinion
         Full,
         Half,
         None
+    }
+
+    /// <summary>
+    /// A member of a group: a row of Group.Patients (ClassId a PatientID) or, from
+    /// GetUserGroupAssignment, of Group.Users (ClassId a UserID).
+    /// </summary>
+    public class GroupPatientAssignment
+    {
+        public int GroupID { get; set; }
+        public string GroupName { get; set; }
+        public int ClassId { get; set; }
     }
 }

@@ -1449,6 +1449,15 @@ namespace SecondOpinion
 
         }
 
+        /// <summary>
+        /// A group as the site trees list it (GetGroups).
+        /// </summary>
+        public class GroupWrapper
+        {
+            public int GroupID { get; set; }
+            public string Name { get; set; }
+        }
+
         public class EpicFlowsheetRowIds
         {
             public int HeartRate { get; set; }
@@ -3271,6 +3280,59 @@ namespace SecondOpinion
                     .Where(d => (d.FileName == fileName || d.Description == fileName) && (referral == null || (d.Referral != null && d.Referral.ReferralID == referral.ReferralID)))
                     .OrderByDescending(d => d.DocumentID).FirstOrDefault();
                 return doc == null ? parentPageUrl : parentPageUrl + "documenthandler.ashx?did=" + doc.DocumentID;
+            }
+        }
+
+        /// <summary>
+        /// The patients of the sites the user can reach (GetUserAccessibleSites).
+        /// </summary>
+        public IEnumerable<Patient> GetPatientsQuery(User user)
+        {
+            return GetUserAccessibleSites(user).SelectMany(s => s.Patients).Distinct();
+        }
+
+        /// <summary>
+        /// The documents of the patients of the site and of all its descendant sites.
+        /// </summary>
+        public int CountDocumentsDeep(Site site)
+        {
+            var siteIds = getSitesRecursive(site).Select(s => s.SiteID).ToList();
+            siteIds.Add(site.SiteID);
+            using (var uow = new UnitOfWorkScope())
+            {
+                return uow.DbContext.Documents.Count(d => d.Patient.Site != null && siteIds.Contains(d.Patient.Site.SiteID));
+            }
+        }
+
+        public IEnumerable<GroupWrapper> GetGroups()
+        {
+            using (var uow = new UnitOfWorkScope())
+            {
+                return uow.DbContext.Groups.Select(x => new GroupWrapper { GroupID = x.GroupID, Name = x.Name }).ToList();
+            }
+        }
+
+        /// <summary>
+        /// One row per patient of a group (Group.Patients), of every group when groupId is 0.
+        /// </summary>
+        public IEnumerable<GroupPatientAssignment> GetPatientGroupAssignment(int groupId = 0)
+        {
+            using (var uow = new UnitOfWorkScope())
+            {
+                return uow.DbContext.Groups.Where(g => groupId == 0 || g.GroupID == groupId)
+                    .SelectMany(g => g.Patients.Select(p => new GroupPatientAssignment { GroupID = g.GroupID, GroupName = g.Name, ClassId = p.PatientID })).ToList();
+            }
+        }
+
+        /// <summary>
+        /// One row per user of a group (Group.Users), of every group when groupId is 0.
+        /// </summary>
+        public IEnumerable<GroupPatientAssignment> GetUserGroupAssignment(int groupId = 0)
+        {
+            using (var uow = new UnitOfWorkScope())
+            {
+                return uow.DbContext.Groups.Where(g => groupId == 0 || g.GroupID == groupId)
+                    .SelectMany(g => g.Users.Select(u => new GroupPatientAssignment { GroupID = g.GroupID, GroupName = g.Name, ClassId = u.UserID })).ToList();
             }
         }
 

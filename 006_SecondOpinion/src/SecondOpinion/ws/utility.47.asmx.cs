@@ -156,32 +156,34 @@ namespace SecondOpinion.ws
         public GetImagesForAdvImageViewerClassResponse GetImagesForAdvImageViewerClass(GetImagesForAdvImageViewerClassRequest request)
         {
             GetImagesForAdvImageViewerClassResponse returnValue = new GetImagesForAdvImageViewerClassResponse();
+            // Sites, patients and documents are read lazily after the bus and Dal calls: one context for the call.
+            using var scope = new UnitOfWorkScope();
 
             try
             {
-                if (SecondOpinionBus.Instance.IsLoggedIn(Context) == false)
+                if (UserIsAuthenticated() == false)
                     throw new Exception("User is not logged in.");
-                var cu = SecondOpinionBus.Instance.GetCurrentUser(Context);
+                var cu = CurrentUser;
 
                 IEnumerable<Document> documents;
 
-                var URLPrefix = _SO.domainField + @"Handler/";
+                var URLPrefix = HttpContext.Current.Request.Url.AbsoluteUri.Replace(HttpContext.Current.Request.Url.PathAndQuery, "/");
 
                 //-textual key?
                 int textualKey = 0;
                 if (int.TryParse(request.id, out textualKey))
                 {
-                    var p = SecondOpinionBus.Instance.GetPatient(textualKey);
+                    var p = SecondOpinionBus.Instance.Dal.GetPatientByPatientID(textualKey);
                     documents = p.Documents;
                     if (IsOkWithSecurity(new ObjectInfo(p), p) == false)
                         throw new Exception("You don't have access to this patient's files");
 
-                    if (cu.isAdmin == false && cu.UserID != textualKey)
+                    if (isServiceAdmin() == false && cu.UserID != textualKey)
                         throw new Exception("You are not allowed to get the documents of other users!");
                 }
                 else
                 {
-                    var doc = SecondOpinionBus.Instance.GetDocument(request.id);
+                    var doc = SecondOpinionBus.Instance.Dal.GetDocumentByDocumentID(int.Parse(request.id.Substring(request.id.IndexOf('_') + 1)));
                     documents = new[] { doc };
 
                     if (IsOkWithSecurity(new ObjectInfo(doc), doc.Patient) == false)
@@ -212,11 +214,12 @@ namespace SecondOpinion.ws
         public JstreeSiteData[] GetJstreeSites(object dummy)
         {
             var returnValue = new List<JstreeSiteData>();
-            if (SecondOpinionBus.Instance.IsLoggedIn(Context) == false)
+            using var scope = new UnitOfWorkScope();
+            if (UserIsAuthenticated() == false)
                 throw new Exception("User is not logged in.");
-            var cu = SecondOpinionBus.Instance.GetCurrentUser(Context);
+            var cu = CurrentUser;
 
-            var sites = SecondOpinionBus.Instance.GetAllSites();
+            var sites = SecondOpinionBus.Instance.Dal.GetSites();
 
             foreach (Site s in sites)
             {
@@ -250,11 +253,12 @@ namespace SecondOpinion.ws
         public JstreeSiteData[] GetJstreeSitesWithStudies(JsTreesRqWithPatientData dummy)
         {
             var returnValue = new List<JstreeSiteData>();
-            if (SecondOpinionBus.Instance.IsLoggedIn(Context) == false)
+            using var scope = new UnitOfWorkScope();
+            if (UserIsAuthenticated() == false)
                 throw new Exception("User is not logged in.");
-            var cu = SecondOpinionBus.Instance.GetCurrentUser(Context);
+            var cu = CurrentUser;
 
-            var sites = SecondOpinionBus.Instance.GetAllSites();
+            var sites = SecondOpinionBus.Instance.Dal.GetSites();
 
             foreach (var s in sites)
             {
@@ -313,11 +317,12 @@ namespace SecondOpinion.ws
         public JstreeSiteData[] GetJstreeDocuments(object dummy)
         {
             var returnValue = new List<JstreeSiteData>();
-            if (SecondOpinionBus.Instance.IsLoggedIn(Context) == false)
+            using var scope = new UnitOfWorkScope();
+            if (UserIsAuthenticated() == false)
                 throw new Exception("User is not logged in.");
-            var cu = SecondOpinionBus.Instance.GetCurrentUser(Context);
+            var cu = CurrentUser;
 
-            var sites = SecondOpinionBus.Instance.GetAllSites();
+            var sites = SecondOpinionBus.Instance.Dal.GetSites();
 
             foreach (var s in sites)
             {
@@ -345,7 +350,7 @@ namespace SecondOpinion.ws
                         Profile = HttpUtility.UrlEncode((((s.Patients.Count > 0) ? s.Patients.Select(x => x.ImageURL ?? string.Empty).FirstOrDefault() : s.ImageURL) ?? string.Empty)),
 						TimesViewed = s.NumberOfTimesViewed,
 						TotalEncounters = SecondOpinionBus.Instance.CountDocumentsDeep(s),
-						RootUrl = _SO.domainField
+						RootUrl = HttpContext.Current.Request.Url.AbsoluteUri.Replace(HttpContext.Current.Request.Url.PathAndQuery, "/")
                     },
                     data = s.Name + " (" + s.SiteID + ")",
                     children = GetAllRecursive(sites, s, false, false).OrderBy(x => x.data).ToArray()
@@ -359,18 +364,18 @@ namespace SecondOpinion.ws
                     .Where(p => p.Site.SiteID == s.SiteID && (p.Referrals.Count > 0))
                     .Select(p => new JstreeSiteData
                     {
-                        data = string.Concat(p.LastName, ",", p.FirstName, " (", p.UserID, ")"),
+                        data = string.Concat(p.LastName, ",", p.FirstName, " (", p.PatientUser?.UserID, ")"),
 						attr = new JstreeSiteDataAttr
 						{
 						    id = "Patient_" + p.PatientID.ToString(),
 						    rel = "Patient",
 						    viewer = "ReferralListingsPage",
-						    SSN = p.SSN ?? string.Empty
+						    SSN = p.SPatientID ?? string.Empty
 						},
                         children = p.Referrals.Where(x => IsOkWithSecurity(new ObjectInfo(x), x.Patient)).Select(pr =>
                             new JstreeSiteData
                             {
-                                data = Regex.Split(pr.Description, "#ENCOUNTER#")[0],
+                                data = Regex.Split(pr.Summary, "#ENCOUNTER#")[0],
                                 attr = new JstreeSiteDataAttr
                                 {
                                     id = "CaseId_" + pr.ReferralID.ToString(),
@@ -388,8 +393,8 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public JstreeSiteData[] GetJstreeMyImages(JstreeRequest dummy)
         {
-            var USER_ID = SecondOpinionBus.Instance.GetCurrentUserID(Context);
-            var CurrentUser = SecondOpinionBus.Instance.GetUser(USER_ID);
+            var USER_ID = this.CurrentUser.UserID;
+            var CurrentUser = GetUser(USER_ID);
             var SqlCommand = @"
 select Sites.SiteID, ParentSiteID, sites.Name, dbo.GetAllChildSites(Sites.SiteID), case b.DocumentID >0 when 1 then 'True' else 'False' end as hasImage from Sites
 left join
@@ -411,9 +416,9 @@ where
 group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.Name , case b.DocumentID >0 when 1 then 'True' else 'False' end
             ";
             var returnValue = new List<JstreeSiteData>();
-            if (SecondOpinionBus.Instance.IsLoggedIn(Context) == false)
+            if (UserIsAuthenticated() == false)
                 throw new Exception("User is not logged in.");
-            var cu = SecondOpinionBus.Instance.GetCurrentUser(Context);
+            var cu = CurrentUser;
 
             using (var scope = new UnitOfWorkScope())
             using (var connection = new MySqlConnection(((System.Data.Entity.DbContext)scope.DbContext).Database.Connection.ConnectionString))
@@ -481,12 +486,13 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
         public JstreeSiteData[] GetJstreeMyImages_timeout(JstreeRequest dummy)
         {
             var returnValue = new List<JstreeSiteData>();
-            if (SecondOpinionBus.Instance.IsLoggedIn(Context) == false)
+            using var scope = new UnitOfWorkScope();
+            if (UserIsAuthenticated() == false)
                 throw new Exception("User is not logged in.");
-            var cu = SecondOpinionBus.Instance.GetCurrentUser(Context);
+            var cu = CurrentUser;
 
-            var sites = SecondOpinionBus.Instance.GetAllSites();
-            var sitesWithDocs = SecondOpinionBus.Instance.GetAllDocuments().Select(x => x.Referral.Patient.Site.SiteID).ToList();
+            var sites = SecondOpinionBus.Instance.Dal.GetSites();
+            var sitesWithDocs = SecondOpinionBus.Instance.Dal.GetDocuments().Select(x => x.Referral.Patient.Site.SiteID).ToList();
             foreach (var s in sites)
             {
                 // here, we're presumably only showing the root nodes or something
@@ -504,7 +510,7 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
                 {
                     continue;
                 }
-                var sitesDescandants = SecondOpinionBus.Instance.GetSitesDescendants(s);
+                var sitesDescandants = SecondOpinionBus.Instance.getSitesRecursive(s);
                 if (sitesDescandants.ToList().Exists(x=> sitesWithDocs.Contains(x.SiteID)))
                 {
                     continue;

@@ -106,9 +106,19 @@ namespace SecondOpinion.ws
 			public int[] PatientIDs { get; set; }
 			public int[] ReferralIDs { get; set; }
 			public int[] DocumentIDs { get; set; }
+			public string id { get; set; }
 		}
 		public class GetImagesForAdvImageViewerClassResponse
 		{
+			// GetImagesForAdvImageViewerClass (utility.47): the images in files, one item each.
+			public List<GetImagesForAdvImageViewerClassResponse> files { get; set; }
+			public List<string> errors { get; set; } = new List<string>();
+			public int docId { get; set; }
+			public string tooltip { get; set; }
+			public string url { get; set; }
+			public string[] metadata { get; set; }
+			public int patientId { get; set; }
+			public string toolstate { get; set; }
 			public bool HasError { get; set; }
 			public bool FileExists { get; set; }
 			public int StudyID { get; set; }

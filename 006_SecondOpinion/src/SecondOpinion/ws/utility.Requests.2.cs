@@ -437,6 +437,15 @@ namespace SecondOpinion.ws
             public string descr { get; set; }
             public string type { get; set; }
             public string[] metadata { get; set; }
+            public string viewer { get; set; }
+            public string tooltip { get; set; }
+            public int patId { get; set; }
+            public int TotalEncounters { get; set; }
+            public int TimesViewed { get; set; }
+            public string SSN { get; set; }
+            public string RootUrl { get; set; }
+            public string Profile { get; set; }
+            public string Background { get; set; }
         }
 
         public class JSTreeClassResponse
