@@ -26,6 +26,8 @@ namespace SecondOpinion
         public DateTime CreatedDt { get; set; }
 
         public DateTime UpdatedDt { get; set; }
+        public string Status { get; set; }
+        public virtual Site Site { get; set; }
 
 
         /// <summary>

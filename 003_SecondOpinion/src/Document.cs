@@ -58,5 +58,8 @@ namespace SecondOpinion
         public virtual ICollection<Share> Shares { get; set; }
         public virtual DocumentType DocumentType { get; set; }
         public virtual CommunityFile CommFile { get; set; }
+        public virtual ICollection<BRISATRAFollowUpForm> BRISATRAFollowUpForms { get; set; }
+        public virtual ICollection<BRISATRAIntakeForm> BRISATRAIntakeForms { get; set; }
+        public virtual ICollection<PreOPQuestionnaire> PreOpQuestionnaireForms { get; set; }
     }
 }

@@ -130,6 +130,11 @@ namespace SecondOpinion
         IQueryable<PeerReviewUserState> PeerReviewUserStates { get; }
         IQueryable<PeerReviewAssignment> PeerReviewAssignments { get; }
         IQueryable<PeerReviewDocument> PeerReviewDocuments { get; }
+        IQueryable<ImageDocument> ImageDocuments { get; }
+        IQueryable<ReferralDoctors> ReferralDoctors { get; }
+        IQueryable<SanePatient> SanePatients { get; }
+        IQueryable<MaidPatient> MaidPatients { get; }
+        IQueryable<EncryptionPatient> EncryptionPatients { get; }
 
         IQueryable<PeerReviewEmailState> PeerReviewEmailStates { get; }
 /// <summary>

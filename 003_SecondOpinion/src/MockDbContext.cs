@@ -117,6 +117,11 @@ namespace SecondOpinion
         public PeerReviewUserState[] TestPeerReviewUserStates;
         public PeerReviewAssignment[] TestPeerReviewAssignments;
         public PeerReviewDocument[] TestPeerReviewDocuments;
+        public ImageDocument[] TestImageDocuments;
+        public ReferralDoctors[] TestReferralDoctors;
+        public SanePatient[] TestSanePatients;
+        public MaidPatient[] TestMaidPatients;
+        public EncryptionPatient[] TestEncryptionPatients;
         public PeerReviewEmailState[] TestPeerReviewEmailStates;
 
         /// <summary>
@@ -234,6 +239,11 @@ namespace SecondOpinion
         public IQueryable<PeerReviewUserState> PeerReviewUserStates { get { return TestPeerReviewUserStates.AsQueryable(); } }
         public IQueryable<PeerReviewAssignment> PeerReviewAssignments { get { return TestPeerReviewAssignments.AsQueryable(); } }
         public IQueryable<PeerReviewDocument> PeerReviewDocuments { get { return TestPeerReviewDocuments.AsQueryable(); } }
+        public IQueryable<ImageDocument> ImageDocuments { get { return TestImageDocuments.AsQueryable(); } }
+        public IQueryable<ReferralDoctors> ReferralDoctors { get { return TestReferralDoctors.AsQueryable(); } }
+        public IQueryable<SanePatient> SanePatients { get { return TestSanePatients.AsQueryable(); } }
+        public IQueryable<MaidPatient> MaidPatients { get { return TestMaidPatients.AsQueryable(); } }
+        public IQueryable<EncryptionPatient> EncryptionPatients { get { return TestEncryptionPatients.AsQueryable(); } }
         public IQueryable<PeerReviewEmailState> PeerReviewEmailStates { get { return TestPeerReviewEmailStates.AsQueryable(); } }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
@@ -24,6 +25,7 @@ namespace SecondOpinion
             NotificationPhoneNumbers = new HashSet<PhoneNumber>();
             Vitals = new HashSet<Vital>();
             VitalDevices = new HashSet<VitalDevice>();
+            ImageDocuments = new HashSet<ImageDocument>();
         }
 
         [Key]
@@ -78,6 +80,7 @@ namespace SecondOpinion
         public DateTime LastCDNotificationSent { get; set; }
         public DateTime CreatedDt { get; set; }
         public DateTime UpdatedDt { get; set; }
+        public string LastViewedBy { get; set; }
 
         public virtual Site Site { get; set; }
         public virtual User Author { get; set; }
@@ -98,5 +101,20 @@ namespace SecondOpinion
         public virtual ICollection<PhoneNumber> NotificationPhoneNumbers { get; set; }
         public virtual ICollection<Vital> Vitals { get; set; }
         public virtual ICollection<VitalDevice> VitalDevices { get; set; }
+        public virtual ICollection<ImageDocument> ImageDocuments { get; set; }
+
+        /// <summary>
+        /// The doctors of the patient's referrals (ws/utility.48).
+        /// </summary>
+        [NotMapped]
+        public IEnumerable<ReferralDoctors> Doctors { get { return Referrals.SelectMany(x => x.ReferralDoctors); } }
+
+        /// <summary>
+        /// The patient's documents not filled in yet (no file).
+        /// </summary>
+        public IEnumerable<ImageDocument> getUncompleteDocs()
+        {
+            return ImageDocuments.Where(x => string.IsNullOrEmpty(x.ImageFilename));
+        }
     }
 }

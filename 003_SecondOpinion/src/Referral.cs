@@ -26,6 +26,8 @@ namespace SecondOpinion
             this.Doctors = new HashSet<Doctor>();
             this.Shares = new HashSet<Share>();
             this.Consultations = new HashSet<Consultation>();
+            this.ReferralDoctors = new HashSet<ReferralDoctors>();
+            this.ImageDocuments = new HashSet<ImageDocument>();
         }
         [Key]
         public int ReferralID { get; set; }
@@ -54,6 +56,9 @@ namespace SecondOpinion
         public string PhysicalExam { get; set; }
         public string TestResults { get; set; }
         public string TreatmentPlan { get; set; }
+        public string VisibleID { get; set; }
+        public string MaskedVisibleID { get; set; }
+        public string StatusDescription { get; set; }
         public virtual Diagnosis Diagnosis1 { get; set; }
         public virtual Diagnosis Diagnosis2 { get; set; }
         public virtual Diagnosis Diagnosis3 { get; set; }
@@ -77,6 +82,8 @@ namespace SecondOpinion
         public virtual ICollection<Doctor> Doctors { get; set; }
         public virtual ICollection<Share> Shares { get; set; }
         public virtual ICollection<Consultation> Consultations { get; set; }
+        public virtual ICollection<ReferralDoctors> ReferralDoctors { get; set; }
+        public virtual ICollection<ImageDocument> ImageDocuments { get; set; }
 
     }
 }

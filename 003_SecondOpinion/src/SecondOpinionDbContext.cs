@@ -198,6 +198,11 @@ namespace SecondOpinion
         public DbSet<PeerReviewUserState> PeerReviewUserStates { get; set; }
         public DbSet<PeerReviewAssignment> PeerReviewAssignments { get; set; }
         public DbSet<PeerReviewDocument> PeerReviewDocuments { get; set; }
+        public DbSet<ImageDocument> ImageDocuments { get; set; }
+        public DbSet<ReferralDoctors> ReferralDoctors { get; set; }
+        public DbSet<SanePatient> SanePatients { get; set; }
+        public DbSet<MaidPatient> MaidPatients { get; set; }
+        public DbSet<EncryptionPatient> EncryptionPatients { get; set; }
         public DbSet<PeerReviewEmailState> PeerReviewEmailStates { get; set; }
         #endregion
 
@@ -303,6 +308,11 @@ namespace SecondOpinion
         IQueryable<PeerReviewUserState> ISecondOpinionDbContext.PeerReviewUserStates { get { return PeerReviewUserStates; } }
         IQueryable<PeerReviewAssignment> ISecondOpinionDbContext.PeerReviewAssignments { get { return PeerReviewAssignments; } }
         IQueryable<PeerReviewDocument> ISecondOpinionDbContext.PeerReviewDocuments { get { return PeerReviewDocuments; } }
+        IQueryable<ImageDocument> ISecondOpinionDbContext.ImageDocuments { get { return ImageDocuments; } }
+        IQueryable<ReferralDoctors> ISecondOpinionDbContext.ReferralDoctors { get { return ReferralDoctors; } }
+        IQueryable<SanePatient> ISecondOpinionDbContext.SanePatients { get { return SanePatients; } }
+        IQueryable<MaidPatient> ISecondOpinionDbContext.MaidPatients { get { return MaidPatients; } }
+        IQueryable<EncryptionPatient> ISecondOpinionDbContext.EncryptionPatients { get { return EncryptionPatients; } }
         IQueryable<PeerReviewEmailState> ISecondOpinionDbContext.PeerReviewEmailStates { get { return PeerReviewEmailStates; } }
         #endregion
 

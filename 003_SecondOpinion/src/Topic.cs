@@ -26,6 +26,27 @@ namespace SecondOpinion
         public bool IsComplete { get; set; }
         public System.DateTime CreatedDt { get; set; }
         public System.DateTime UpdatedDt { get; set; }
+        public System.DateTime? CloseDate { get; set; }
+        public string CCReferrer { get; set; }
+        public string CCReferrerNewEmail { get; set; }
+        public string CCPatient { get; set; }
+        public string CCPatientNewEmail { get; set; }
+        public string RecipientSpecialists { get; set; }
+        public string CommunicationStatus { get; set; }
+        public string CoordinatorCommunicationStatus { get; set; }
+        public string ERNotes { get; set; }
+        public bool? IgnoreNotificationsForPatient { get; set; }
+
+        /// <summary>
+        /// The email columns above as lists (ws/utility.48); made on first use, kept in memory.
+        /// </summary>
+        [NonSerialized] TopicEmailList _CCReferrersArray, _CCPatientsArray, _RecipientSpecialistsArray;
+        [NotMapped]
+        public TopicEmailList CCReferrersArray { get { return _CCReferrersArray ?? (_CCReferrersArray = new TopicEmailList(CCReferrer, x => CCReferrer = x, x => CCReferrerNewEmail = x)); } }
+        [NotMapped]
+        public TopicEmailList CCPatientsArray { get { return _CCPatientsArray ?? (_CCPatientsArray = new TopicEmailList(CCPatient, x => CCPatient = x, x => CCPatientNewEmail = x)); } }
+        [NotMapped]
+        public TopicEmailList RecipientSpecialistsArray { get { return _RecipientSpecialistsArray ?? (_RecipientSpecialistsArray = new TopicEmailList(RecipientSpecialists, x => RecipientSpecialists = x, null)); } }
 
         /// <summary>
         /// Virtual so Entity Framework can lazy-load the linked records.

@@ -36,7 +36,7 @@ namespace SecondOpinion.ws
                 /* Update status on topic */
                 topic = scope.DbContext.Topics.Single(x => x.TopicID == request.TopicID);
                 patient = scope.DbContext.Patients.Single(x => x.PatientID == topic.Patient.PatientID);
-                topic.CompletedDate = request.Completed;
+                topic.IsComplete = request.Completed == true;
 
                 var user = scope.DbContext.Users.Where(x => x.Email == request.CurrentUserEmail).FirstOrDefault();
                 if (user != null)
@@ -54,7 +54,7 @@ namespace SecondOpinion.ws
                 scope.DbContext.SaveChanges();
 
                 var affectedUser = scope.DbContext.Users.Single(x => x.Email == request.CurrentUserEmail);
-                currentUserRole = affectedUser.RolesWithoutViewer;
+                currentUserRole = affectedUser.Roles;
 
                 var connectionsInThisTopic = scope.DbContext.SigRConnections.Where(x=> x.ChatTopicGroup != null).ToList();
 
@@ -303,10 +303,12 @@ namespace SecondOpinion.ws
             return isAssociated;
         }
 
+#if false // left out: AssociateFilesWithPatient(Match, int) is built from MiteRen/ws utility.10
         public string AssociateFilesWithPatient(Match match, int topicId)
         {
             return match.Value;
         }
+#endif
         #endregion
 
         #region Query Topic Chat
@@ -330,7 +332,7 @@ namespace SecondOpinion.ws
             {
                 TopicID = topic.TopicID;
                 Title = topic.Title;
-                CreatedDate = topic.CreatedDate;
+                CreatedDate = topic.CreatedDt;
                 PatientID = topic.Patient.PatientID;
 
                 if (topic.CCReferrerNewEmail == "New")
@@ -395,14 +397,14 @@ namespace SecondOpinion.ws
                 if (topic.Messages != null)
                 {
                     Messages = new List<TopicMessagesResponseClass>();
-                    foreach (var item in topic.Messages.OrderByDescending(x => x.TopicMessageDate))
+                    foreach (var item in topic.Messages.OrderByDescending(x => x.CreatedDt))
                     {
-                        TopicMessagesResponseClass m = new TopicMessagesResponseClass(item);
+                        TopicMessagesResponseClass m = new TopicMessagesResponseClass(item, SecondOpinionBus.Instance);
 
                         Messages.Add(m);
                     }
                 }
-                CreatedDate = topic.CreatedDate;
+                CreatedDate = topic.CreatedDt;
 
                 CCReferrerCombinedList = topic.CCReferrer;
                 var cc_pcp_email_list = string.Join(",", topic.CCReferrersArray.GetEmailsListForUsersWithNewEmail());
@@ -412,9 +414,9 @@ namespace SecondOpinion.ws
                 }
 
                 PatientID = topic.Patient.PatientID;
-                Patient = topic.Patient.LastName + ", " + topic.Patient.FirstName + " " + topic.Patient.MiddleInitial;
+                Patient = topic.Patient.LastName + ", " + topic.Patient.FirstName + " " + topic.Patient.MiddleName;
 
-                PatientEmail = topic.Patient.Emails;
+                PatientEmail = topic.Patient.Email;
 
 
                 if (topic.Author != null)
@@ -572,7 +574,7 @@ namespace SecondOpinion.ws
                 topic.CoordinatorCommunicationStatus = request.CoordinatorCommunicationStatus;
             
                 topic.Description = request.Message;
-                topic.CreatedDate = DateTime.Now;
+                topic.CreatedDt = topic.UpdatedDt = DateTime.Now;
                 topic.CCReferrer = request.CC;
                 topic.CCPatient = request.CCPatient;
                 topic.Patient = patient;
@@ -587,6 +589,7 @@ namespace SecondOpinion.ws
                     patient.LastViewedBy = user.First().FirstName + " " + user.First().LastName;
                 }
 
+                scope.DbContext.Add(topic);
                 scope.DbContext.SaveChanges();
 
                 /* Find new Referrers and send email / alert, then update email address field. */
@@ -636,7 +639,7 @@ namespace SecondOpinion.ws
                             // update the relational mapping...
                             if (string.IsNullOrEmpty(imageDocument.PatientAssociatedFilenames))
                             {
-                                imageDocument.PatientAssociatedFilenames = "Patient-Filename: (" + commFileName + ") / " + topicIdAsString + "\\" + imageDocument.NewDocumentName + ".FileLocation: Specialist-Files-uploaded-by-" + patient.DataOwner.ToString();
+                                imageDocument.PatientAssociatedFilenames = "Patient-Filename: (" + commFileName + ") / " + topicIdAsString + "\\" + imageDocument.NewDocumentName + ".FileLocation: Specialist-Files-uploaded-by-" + patient.Site.Name;
                             }
 
                             // ensure that patient images associations with this topic are not already on the email files to attach
@@ -708,7 +711,7 @@ namespace SecondOpinion.ws
                     dynamicEmailMessage.Body = NGINX.RewriteClickableIDsTopic(dynamicEmailMessage.Body, topic);
 
                     dynamicEmailMessage.Body = NGINX.RewriteLink(dynamicEmailMessage.Body,
-                        Uri.UriSchemeHttps + Uri.SchemeDelimiter + topic.GetBodyMessagingLink(sitePrefixLink, x.RolesWithoutViewer));
+                        Uri.UriSchemeHttps + Uri.SchemeDelimiter + topic.GetBodyMessagingLink(sitePrefixLink, x.Roles));
 
                     dynamicEmailMessage.Body = dynamicEmailMessage.Body.Replace("{{defaultNonLinkSubject}}", dynamicEmailMessage.Subject + " - New chat started");
 
@@ -725,7 +728,7 @@ namespace SecondOpinion.ws
                  * Use case:
                  * - patient issue for coordination
                  * - physician - consult only */
-                var sigRConnection = scope.DbContext.SigRConnections.FirstOrDefault(x => x.Users.Any(y => y.Email == request.AuthorEmail));
+                var sigRConnection = scope.DbContext.SigRConnections.FirstOrDefault(x => x.User.Email == request.AuthorEmail);
                 SessionlessTopicResponseClass topicForInitiator = new SessionlessTopicResponseClass(topic);
                 if (sigRConnection != null)
                 {
@@ -1085,6 +1088,7 @@ namespace SecondOpinion.ws
             public string MaskedVisibleID { get; set; }
             public int SiteID { get; set; }
             public string SiteName { get; set; }
+            public MaidPatient MAIDToken { get; set; }
         }
         public class SessionlessSANEFormDataRequestClass
         {
@@ -1171,7 +1175,7 @@ namespace SecondOpinion.ws
                     foreach (Patient patient in filteredByInSite)
                     {
                         // If valid, the passed-in VisibleID is the same as one of the patient's VisibleIDs...
-                        if (patient.FolderId.Equals(request.VisibleId, StringComparison.InvariantCultureIgnoreCase))
+                        if (patient.VisibleID.Equals(request.VisibleId, StringComparison.InvariantCultureIgnoreCase))
                         {
                             result = patient;
                             break;
@@ -1210,7 +1214,7 @@ namespace SecondOpinion.ws
                     foreach (Patient patient in filteredByInSite)
                     {
                         // If valid, the passed-in VisibleID is the same as one of the patient's VisibleIDs...
-                        if (patient.FolderId.Equals(request.VisibleId, StringComparison.InvariantCultureIgnoreCase))
+                        if (patient.VisibleID.Equals(request.VisibleId, StringComparison.InvariantCultureIgnoreCase))
                         {
                             result = patient;
                             break;
@@ -1239,7 +1243,7 @@ namespace SecondOpinion.ws
                     var activeNonRejectedReferrals = patient
                         .Referrals
                         .Where(x =>
-                            x.Doctors.Where(y => y.ReferralDoctorRoleType == "Specialist"
+                            x.ReferralDoctors.Where(y => y.ReferralDoctorRoleType == "Specialist"
                             || y.ReferralDoctorRoleType == "Second Specialist"
                             || y.ReferralDoctorRoleType == "Additional Specialist" 
                             && y.Doctor.Status == "A").Any())
@@ -1252,9 +1256,9 @@ namespace SecondOpinion.ws
                     {
                         // Check if users are currently not able to access the referral based on site access
                         if ((request.CurrentUserEmail.ToLower() == SecondOpinionUIConfig.ADMIN_LOGIN &&
-                            referral.Doctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site == null) ||
+                            referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site == null) ||
 
-                            (referral.Doctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site != null))
+                            (referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site != null))
                         {
                             foreach (var document in uncompleteDocs)
                             {
@@ -1263,9 +1267,9 @@ namespace SecondOpinion.ws
                                     res = new MAIDresponse();
                                     res.SiteID = 0;
                                     res.RequestedReferralID = (int)referral.ReferralID;
-                                    res.Creator = referral.Creator.Person.FirstName + " " + referral.Creator.Person.LastName;
+                                    res.Creator = referral.Author.FirstName + " " + referral.Author.LastName;
                                     res.PatientID = (int)document.CreatorID;
-                                    res.Patient = referral.Patient.Person.FirstName + " " + referral.Patient.Person.LastName;
+                                    res.Patient = referral.Patient.FirstName + " " + referral.Patient.LastName;
                                     res.DateUpdated = document.UpdateDate.ToString();
                                     res.DocID = document.DocumentID.Value;
                                     res.VisibleID = referral.VisibleID.ToUpper();
@@ -1289,8 +1293,8 @@ namespace SecondOpinion.ws
                         IQueryable<ReferralDoctors> referralDoctors = scope.DbContext.ReferralDoctors;
 
                         var referralAuthor =
-                            scope.DbContext.UserOwnedSites.Where(x => x.UserID == currentUserLoggedInId)
-                                .Distinct().Select(x => x.Site.ParentSite);
+                            scope.DbContext.Users.Where(x => x.UserID == currentUserLoggedInId).SelectMany(x => x.Sites)
+                                .Distinct().Select(x => x.ParentSite);
 
                         var distinctListOfParentSites = referralAuthor.Select(x => x.SiteID).ToList();
 
@@ -1301,7 +1305,7 @@ namespace SecondOpinion.ws
                                 x.ReferralDoctorRoleType == "Second Specialist" ||
                                 x.ReferralDoctorRoleType == "Additional Specialist")
                                 .Where(x => x.Doctor.DoctorID == currentUserLoggedInId)
-                                .SelectMany(x => x.Doctor.Site.ParentSite.Wards).Select(x => x.ParentHospital)
+                                .SelectMany(x => x.Doctor.Site.ParentSite.Sites).Select(x => x.ParentSite)
                                 .Where(x => x.ParentSite != null).Select(x => x.ParentSite.SiteID);
 
                             /* we need to only include the patients under the coordinator site */
@@ -1319,21 +1323,21 @@ namespace SecondOpinion.ws
                                 {
                                     // Check if users are currently not able to access the referral based on site access
                                     if ((request.CurrentUserEmail.ToLower() == SecondOpinionUIConfig.ADMIN_LOGIN &&
-                                        item.Referral.Doctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site == null) ||
+                                        item.Referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site == null) ||
 
                                         /* let's do isCoordinationForThisSite.Any() as an extra safety layer (coordATTR shouldn't be enough to access...) */
-                                        (item.Referral.Doctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site != null &&
+                                        (item.Referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site != null &&
                                         isCoordinationForThisSite.Any() &&
                                         isCoordinationForThisSite.ToList().Contains(
-                                            item.Referral.Doctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site.ParentSite.SiteID) &&
+                                            item.Referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site.ParentSite.SiteID) &&
                                             (doc.ImageFilename != null && doc.ImageFilename.Length == 0) && doc.CreatorID == 0))
                                     {
                                         res = new MAIDresponse();
-                                        res.SiteID = item.Referral.Doctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site.ParentSite.SiteID ?? 0;
+                                        res.SiteID = item.Referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site.ParentSite.SiteID;
                                         res.RequestedReferralID = (int)item.ReferralID;
-                                        res.Creator = item.Referral.Creator.Person.FirstName + " " + item.Referral.Creator.Person.LastName;
+                                        res.Creator = item.Referral.Author.FirstName + " " + item.Referral.Author.LastName;
                                         res.PatientID = (int)doc.CreatorID;
-                                        res.Patient = item.Referral.Patient.Person.FirstName + " " + item.Referral.Patient.Person.LastName;
+                                        res.Patient = item.Referral.Patient.FirstName + " " + item.Referral.Patient.LastName;
                                         res.DateUpdated = doc.UpdateDate.ToString();
                                         res.DocID = doc.DocumentID.Value;
                                         res.VisibleID = item.Referral.VisibleID.ToUpper();
@@ -1346,7 +1350,7 @@ namespace SecondOpinion.ws
                 }
                 else if ((request.Roles.Contains(Roles.Specialist) || request.Roles.Contains(Roles.PACAdmin)) && request.ExcludeReferral != null)
                 {
-                    var referral = scope.DbContext.PatientSpecialists.Where(x => x.Doctor.DoctorID == currentUserLoggedInId).Where(x => x.Patient.PatientID == patient.PatientID).Select(x => x.Referral).FirstOrDefault();
+                    var referral = scope.DbContext.ReferralDoctors.Where(x => x.Doctor.DoctorID == currentUserLoggedInId).Where(x => x.Referral.Patient.PatientID == patient.PatientID).Select(x => x.Referral).FirstOrDefault();
 
                     var doc = referral.ImageDocuments.Where(x => x.DocumentID != null).Distinct()
                         .ToList().OrderByDescending(x => x.CreateTS).ThenByDescending(x => x.UpdateDate).FirstOrDefault();
@@ -1356,9 +1360,9 @@ namespace SecondOpinion.ws
                         res = new MAIDresponse();
                         res.SiteID = 0;
                         res.RequestedReferralID = (int)referral.ReferralID;
-                        res.Creator = referral.Creator.Person.FirstName + " " + referral.Creator.Person.LastName;
+                        res.Creator = referral.Author.FirstName + " " + referral.Author.LastName;
                         res.PatientID = (int)doc.CreatorID;
-                        res.Patient = referral.Patient.Person.FirstName + " " + referral.Patient.Person.LastName;
+                        res.Patient = referral.Patient.FirstName + " " + referral.Patient.LastName;
                         res.DateUpdated = doc.UpdateDate.ToString();
                         res.DocID = doc.DocumentID.Value;
                         res.VisibleID = referral.VisibleID.ToUpper();
@@ -1389,7 +1393,7 @@ namespace SecondOpinion.ws
                         patient
                         .Referrals
                         .Where(x =>
-                            x.Doctors.Where(y =>
+                            x.ReferralDoctors.Where(y =>
                                 y.ReferralDoctorRoleType == "Specialist"
                                 || y.ReferralDoctorRoleType == "Second Specialist"
                                 || y.ReferralDoctorRoleType == "Additional Specialist"
@@ -1410,9 +1414,9 @@ namespace SecondOpinion.ws
                                 res.SiteID = 0;
                                 res.DocID = doc.DocumentID.Value;
                                 res.RequestedReferralID = (int)referral.ReferralID;
-                                res.Creator = referral.Creator.Person.FirstName + " " + referral.Creator.Person.LastName;
+                                res.Creator = referral.Author.FirstName + " " + referral.Author.LastName;
                                 res.PatientID = (int)doc.CreatorID;
-                                res.Patient = referral.Patient.Person.FirstName + " " + referral.Patient.Person.LastName;
+                                res.Patient = referral.Patient.FirstName + " " + referral.Patient.LastName;
                                 res.DateUpdated = doc.UpdateDate.ToString();
                                 res.VisibleID = referral.VisibleID.ToUpper();
                                 res.MaskedVisibleID = referral.MaskedVisibleID.ToUpper();
@@ -1425,7 +1429,7 @@ namespace SecondOpinion.ws
                     {
                         IQueryable<ReferralDoctors> referralDoctors = scope.DbContext.ReferralDoctors;
 
-                        var referralAuthor = scope.DbContext.UserOwnedSites.Where(x => x.UserID == currentUserLoggedInId).Distinct().Select(x => x.Site.ParentSite);
+                        var referralAuthor = scope.DbContext.Users.Where(x => x.UserID == currentUserLoggedInId).SelectMany(x => x.Sites).Distinct().Select(x => x.ParentSite);
 
                         var distinctListOfParentSites = referralAuthor.Select(x => x.SiteID).ToList();
 
@@ -1436,7 +1440,7 @@ namespace SecondOpinion.ws
                                 x.ReferralDoctorRoleType == "Second Specialist" ||
                                 x.ReferralDoctorRoleType == "Additional Specialist")
                                 .Where(x => x.Doctor.DoctorID == currentUserLoggedInId)
-                                .SelectMany(x => x.Doctor.Site.ParentSite.Wards).Select(x => x.ParentHospital)
+                                .SelectMany(x => x.Doctor.Site.ParentSite.Sites).Select(x => x.ParentSite)
                                 .Where(x => x.ParentSite != null).Select(x => x.ParentSite.SiteID);
 
                             /* we need to only include the patients under the coordinator site */
@@ -1453,19 +1457,19 @@ namespace SecondOpinion.ws
                                 if (doc != null)
                                 {
                                     /* let's do isCoordinationForThisSite.Any() as an extra safety layer (coordATTR shouldn't be enough to access...) */
-                                    if ((item.Referral.Doctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site != null &&
+                                    if ((item.Referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site != null &&
                                         isCoordinationForThisSite.Any() &&
                                         isCoordinationForThisSite.ToList().Contains(
-                                            item.Referral.Doctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site.ParentSite.SiteID) &&
+                                            item.Referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site.ParentSite.SiteID) &&
                                             (doc.ImageFilename == null || doc.ImageFilename.Length == 0) && doc.CreatorID == 0))
                                     {
                                         var res = new MAIDresponse();
-                                        res.SiteID = item.Referral.Doctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site.ParentSite.SiteID ?? 0;
+                                        res.SiteID = item.Referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site.ParentSite.SiteID;
                                         res.DocID = doc.DocumentID.Value;
                                         res.RequestedReferralID = (int)item.ReferralID;
-                                        res.Creator = item.Referral.Creator.Person.FirstName + " " + item.Referral.Creator.Person.LastName;
+                                        res.Creator = item.Referral.Author.FirstName + " " + item.Referral.Author.LastName;
                                         res.PatientID = (int)doc.CreatorID;
-                                        res.Patient = item.Referral.Patient.Person.FirstName + " " + item.Referral.Patient.Person.LastName;
+                                        res.Patient = item.Referral.Patient.FirstName + " " + item.Referral.Patient.LastName;
                                         res.DateUpdated = doc.UpdateDate.ToString();
                                         res.VisibleID = item.Referral.VisibleID.ToUpper();
                                         res.MaskedVisibleID = item.Referral.MaskedVisibleID.ToUpper();
@@ -1480,9 +1484,9 @@ namespace SecondOpinion.ws
                 else if ((request.Roles.Contains(Roles.Specialist) || request.Roles.Contains(Roles.PACAdmin)) && request.ExcludeReferral != null)
                 {
                     var referral = 
-                        scope.DbContext.PatientSpecialists
+                        scope.DbContext.ReferralDoctors
                         .Where(x => x.Doctor.DoctorID == currentUserLoggedInId)
-                        .Where(x => x.Patient.PatientID == patient.PatientID)
+                        .Where(x => x.Referral.Patient.PatientID == patient.PatientID)
                         .Select(x => x.Referral)
                         .FirstOrDefault();
 
@@ -1495,9 +1499,9 @@ namespace SecondOpinion.ws
                         res.SiteID = 0;
                         res.DocID = doc.DocumentID.Value;
                         res.RequestedReferralID = (int)referral.ReferralID;
-                        res.Creator = referral.Creator.Person.FirstName + " " + referral.Creator.Person.LastName;
+                        res.Creator = referral.Author.FirstName + " " + referral.Author.LastName;
                         res.PatientID = (int)doc.CreatorID;
-                        res.Patient = referral.Patient.Person.FirstName + " " + referral.Patient.Person.LastName;
+                        res.Patient = referral.Patient.FirstName + " " + referral.Patient.LastName;
                         res.DateUpdated = doc.UpdateDate.ToString();
                         res.VisibleID = referral.VisibleID.ToUpper();
                         res.MaskedVisibleID = referral.MaskedVisibleID.ToUpper();
@@ -1510,9 +1514,9 @@ namespace SecondOpinion.ws
                     fallbackRes.SiteID = 0;
                     fallbackRes.DocID = 0;
                     fallbackRes.RequestedReferralID = (int)referral.ReferralID;
-                    fallbackRes.Creator = referral.Creator.Person.FirstName + " " + referral.Creator.Person.LastName;
+                    fallbackRes.Creator = referral.Author.FirstName + " " + referral.Author.LastName;
                     fallbackRes.PatientID = 0;
-                    fallbackRes.Patient = referral.Patient.Person.FirstName + " " + referral.Patient.Person.LastName;
+                    fallbackRes.Patient = referral.Patient.FirstName + " " + referral.Patient.LastName;
                     fallbackRes.DateUpdated = DateTime.Now.ToString();
                     fallbackRes.VisibleID = referral.VisibleID.ToUpper();
                     fallbackRes.MaskedVisibleID = referral.MaskedVisibleID.ToUpper();
@@ -1543,7 +1547,7 @@ namespace SecondOpinion.ws
 
                     var patientInSiteId = scope.DbContext.Patients.Single(x => x.Site.SiteID == usingSiteId);
 
-                    var referralDataByPatient = scope.DbContext.Referrals.OrderByDescending(x => x.ReferralID).ToList().FirstOrDefault(x => x.OwnerPatient.PatientID == patientInSiteId.PatientID);
+                    var referralDataByPatient = scope.DbContext.Referrals.OrderByDescending(x => x.ReferralID).ToList().FirstOrDefault(x => x.Patient.PatientID == patientInSiteId.PatientID);
 
                     if (referralDataByPatient.StatusDescription == null || referralDataByPatient.StatusDescription.Length == 0)
                     {
@@ -1581,7 +1585,7 @@ namespace SecondOpinion.ws
                                 res.SiteID = usingSiteId;
                                 res.DocID = doc.DocumentID == null ? 0 : doc.DocumentID.Value;
                                 res.RequestedReferralID = (int)referral.ReferralID;
-                                res.Creator = patient.Doctors.BackActiveDoctor() == null ? "" : patient.Doctors.BackActiveDoctor().Person.FirstName + " " + patient.Doctors.BackActiveDoctor().Person.LastName;
+                                res.Creator = patient.Doctors.BackActiveDoctor() == null ? "" : patient.Doctors.BackActiveDoctor().User.FirstName + " " + patient.Doctors.BackActiveDoctor().User.LastName;
                                 res.PatientID = patient.PatientID;
                                 res.Patient = patient.FirstName + " " + patient.LastName;
                                 res.DateUpdated = doc.UpdateDate.ToString();
@@ -1629,9 +1633,9 @@ namespace SecondOpinion.ws
         }
         /* Function: Return the MAID form data */
         [WebMethod]
-        public MAIDResponse MedicalAidInDying(SessionlessMAIDRequestClass request)
+        public MAIDresponse MedicalAidInDying(SessionlessMAIDRequestClass request)
         {
-            MAIDResponse result = new MAIDResponse();
+            MAIDresponse result = new MAIDresponse();
             result.RequestedReferralID = 0;
             result.PatientID = 0;
             result.DocID = 0;
@@ -1688,7 +1692,7 @@ namespace SecondOpinion.ws
                         result.PatientID = result.PatientID == 0 || result.PatientID == 1 ? 0 : result.PatientID;
                         result.PatientFirstName = result.PatientID == 0 ? "" : scope.DbContext.Patients.Single(x => x.PatientID == doc.CreatorID).FirstName;
                         result.PatientLastName = result.PatientID == 0 ? "" : scope.DbContext.Patients.Single(x => x.PatientID == doc.CreatorID).LastName;
-                        result.PatientMiddleInitial = result.PatientID == 0 ? "" : scope.DbContext.Patients.Single(x => x.PatientID == doc.CreatorID).MiddleInitial;
+                        result.PatientMiddleInitial = result.PatientID == 0 ? "" : scope.DbContext.Patients.Single(x => x.PatientID == doc.CreatorID).MiddleName;
                         result.SANEToken = result.PatientID == 0 ? "" : scope.DbContext.SanePatients.Single(x => x.PatientID == doc.CreatorID).ReferralToken.ToString();
                     }
 
@@ -1726,11 +1730,11 @@ namespace SecondOpinion.ws
 
                         var brisaTraFollowUpForm = doc.Father.BRISATRAFollowUpForms.First();
 
-                        var p = brisaTraFollowUpForm.Patient;
+                        var p = brisaTraFollowUpForm.Document.Patient;
 
                         result.PatientFirstName = p.FirstName;
                         result.PatientLastName = p.LastName;
-                        result.PatientMiddleInitial = p.MiddleInitial;                   
+                        result.PatientMiddleInitial = p.MiddleName;                   
                     }
                 }
             }
@@ -1758,11 +1762,11 @@ namespace SecondOpinion.ws
 
                     var brisaTraFollowUpForm = doc.Father.BRISATRAFollowUpForms.First();
 
-                    var p = brisaTraFollowUpForm.Patient;
+                    var p = brisaTraFollowUpForm.Document.Patient;
 
                     result.PatientFirstName = p.FirstName;
                     result.PatientLastName = p.LastName;
-                    result.PatientMiddleInitial = p.MiddleInitial;
+                    result.PatientMiddleInitial = p.MiddleName;
                 }
             }
 
@@ -1795,11 +1799,11 @@ namespace SecondOpinion.ws
 
                         var brisaTraIntakeForm = doc.Father.BRISATRAIntakeForms.First();
 
-                        var p = brisaTraIntakeForm.Patient;
+                        var p = brisaTraIntakeForm.Document.Patient;
 
                         result.PatientFirstName = p.FirstName;
                         result.PatientLastName = p.LastName;
-                        result.PatientMiddleInitial = p.MiddleInitial;
+                        result.PatientMiddleInitial = p.MiddleName;
                     }
                 }
             }
@@ -1824,13 +1828,13 @@ namespace SecondOpinion.ws
                     result.SANEToken = scope.DbContext.SanePatients.Single(x => x.PatientID == patientId).ReferralToken.ToString();
                     result.PatientID = patientId;
 
-                    var p = Patient.FindByPatientID(patientId);
+                    var p = scope.DbContext.Patients.SingleOrDefault(x => x.PatientID == patientId);
 
                     if (p != null)
                     {
                         result.PatientFirstName = p.FirstName;
                         result.PatientLastName = p.LastName;
-                        result.PatientMiddleInitial = p.MiddleInitial;
+                        result.PatientMiddleInitial = p.MiddleName;
                     }
                 }
                 catch (Exception e)
@@ -1869,11 +1873,11 @@ namespace SecondOpinion.ws
 
                         var pqq = doc.Father.PreOpQuestionnaireForms.First();
 
-                        var p = pqq.Patient;
+                        var p = pqq.Document.Patient;
 
                         result.PatientFirstName = p.FirstName;
                         result.PatientLastName = p.LastName;
-                        result.PatientMiddleInitial = p.MiddleInitial;
+                        result.PatientMiddleInitial = p.MiddleName;
                     }
 
                 }

@@ -1,0 +1,19 @@
+namespace SecondOpinion
+{
+    using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
+
+    /// <summary>
+    /// The token a patient's form link carries (read by ws/utility.48).
+    /// </summary>
+    [Serializable]
+    [Table("sanepatient")]
+    public class SanePatient
+    {
+        [Key]
+        public int SanePatientID { get; set; }
+        public int PatientID { get; set; }
+        public string ReferralToken { get; set; }
+    }
+}
