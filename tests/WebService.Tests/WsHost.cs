@@ -57,6 +57,7 @@ namespace WebService.Tests
   </connectionStrings>
   <appSettings>
     <add key=""documentsPath"" value=""{docs}"" />
+    <add key=""server"" value=""127.0.0.1"" />
     <add key=""SMTPHost"" value=""127.0.0.1"" />
     <add key=""SMTPPort"" value=""2525"" />
     <add key=""SMTPUsername"" value=""noreply@secondopinion.test"" />
