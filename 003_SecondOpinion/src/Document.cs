@@ -44,6 +44,19 @@ namespace SecondOpinion
         public double CSToolPixelSpacing { get; set; }
         public bool ShouldHide { get; set; }
         public string Suggestion { get; set; }
+        public string DicomSeriesDescription { get; set; }
+        public string DicomSOPInstanceUID { get; set; }
+        public string StudyInstanceUid { get; set; }
+        public string StudyDescription { get; set; }
+        public string SeriesInstanceUid { get; set; }
+        public string SeriesName { get; set; }
+        public string DicomContentTags { get; set; }
+        public string AcquisitionInformation { get; set; }
+        public string DicomInformationTags { get; set; }
+        public System.DateTime? SeriesDate { get; set; }
+        public System.DateTime? StudyDate { get; set; }
+        public int? DicomImageHeight { get; set; }
+        public int? DicomImageWidth { get; set; }
 
         /// <summary>
         /// Virtual navigation properties let Entity Framework lazy-load related rows through
@@ -58,5 +71,6 @@ namespace SecondOpinion
         public virtual ICollection<Share> Shares { get; set; }
         public virtual DocumentType DocumentType { get; set; }
         public virtual CommunityFile CommFile { get; set; }
+        public virtual ReferralStudy ReferralStudy { get; set; }
     }
 }

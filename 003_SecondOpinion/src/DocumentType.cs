@@ -29,6 +29,7 @@ namespace SecondOpinion
         public string FormClass { get; set; }
         public bool ShowInNewDocList { get; set; }
         public bool isDraftable { get; set; }
+        public int Code { get; set; }
         public DateTime CreatedDt { get; set; }
         public DateTime UpdatedDt { get; set; }
 

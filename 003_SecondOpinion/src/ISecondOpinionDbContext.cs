@@ -132,6 +132,8 @@ namespace SecondOpinion
         IQueryable<PeerReviewDocument> PeerReviewDocuments { get; }
 
         IQueryable<PeerReviewEmailState> PeerReviewEmailStates { get; }
+        IQueryable<ReferralStudy> ReferralStudies { get; }
+        IQueryable<ExportAetGrp> ExportAetGrps { get; }
 /// <summary>
 /// Nothing queued by Add, Remove or RemoveByID reaches the database until this is called; the
 /// return value is the count of rows written.

@@ -118,6 +118,8 @@ namespace SecondOpinion
         public PeerReviewAssignment[] TestPeerReviewAssignments;
         public PeerReviewDocument[] TestPeerReviewDocuments;
         public PeerReviewEmailState[] TestPeerReviewEmailStates;
+        public ReferralStudy[] TestReferralStudies;
+        public ExportAetGrp[] TestExportAetGrps;
 
         /// <summary>
         /// Each property wraps the current array in a fresh LINQ-to-Objects queryable on every
@@ -235,6 +237,8 @@ namespace SecondOpinion
         public IQueryable<PeerReviewAssignment> PeerReviewAssignments { get { return TestPeerReviewAssignments.AsQueryable(); } }
         public IQueryable<PeerReviewDocument> PeerReviewDocuments { get { return TestPeerReviewDocuments.AsQueryable(); } }
         public IQueryable<PeerReviewEmailState> PeerReviewEmailStates { get { return TestPeerReviewEmailStates.AsQueryable(); } }
+        public IQueryable<ReferralStudy> ReferralStudies { get { return TestReferralStudies.AsQueryable(); } }
+        public IQueryable<ExportAetGrp> ExportAetGrps { get { return TestExportAetGrps.AsQueryable(); } }
 
         /// <summary>
         /// Throws on every call, so no change is ever persisted. A test that reaches SaveChanges

@@ -199,6 +199,8 @@ namespace SecondOpinion
         public DbSet<PeerReviewAssignment> PeerReviewAssignments { get; set; }
         public DbSet<PeerReviewDocument> PeerReviewDocuments { get; set; }
         public DbSet<PeerReviewEmailState> PeerReviewEmailStates { get; set; }
+        public DbSet<ReferralStudy> ReferralStudies { get; set; }
+        public DbSet<ExportAetGrp> ExportAetGrps { get; set; }
         #endregion
 
         #region IQueryable implementation
@@ -304,6 +306,8 @@ namespace SecondOpinion
         IQueryable<PeerReviewAssignment> ISecondOpinionDbContext.PeerReviewAssignments { get { return PeerReviewAssignments; } }
         IQueryable<PeerReviewDocument> ISecondOpinionDbContext.PeerReviewDocuments { get { return PeerReviewDocuments; } }
         IQueryable<PeerReviewEmailState> ISecondOpinionDbContext.PeerReviewEmailStates { get { return PeerReviewEmailStates; } }
+        IQueryable<ReferralStudy> ISecondOpinionDbContext.ReferralStudies { get { return ReferralStudies; } }
+        IQueryable<ExportAetGrp> ISecondOpinionDbContext.ExportAetGrps { get { return ExportAetGrps; } }
         #endregion
 
         #region MySql
@@ -566,6 +570,9 @@ namespace SecondOpinion
                 .WithMany()
                 .HasForeignKey(x => x.PeerReviewID)
                 .WillCascadeOnDelete(false);		
+
+            // Site.PatientUser is no inverse of User.DefaultSite.
+            modelBuilder.Entity<Site>().HasOptional(x => x.PatientUser).WithMany();
 
             #endregion
 

@@ -65,12 +65,28 @@ namespace SecondOpinion
         public string NPI { get; set; }
         public string Fax { get; set; }
         public bool? OnlyShowImages { get; set; }
+        public string PatientFolderGUID { get; set; }
+        public bool DisplaySite { get; set; }
+        public int SiteType { get; set; }
+        public string AccessionMask { get; set; }
+        public string ActiveDirectoryDomain { get; set; }
+        public string AuthenticationType { get; set; }
+        public DateTime? Expiration { get; set; }
+        public string LogoFileName { get; set; }
+        public string LogoLinkURL { get; set; }
+        public int? LogoHeight { get; set; }
+        public int? LogoWidth { get; set; }
+        public string Note { get; set; }
+        public bool UseExCAlias { get; set; }
+        public string SmtpFromAddress { get; set; }
 		
 		/// <summary>
 		/// The navigation properties are virtual, so with lazy loading enabled EF loads them
 		/// through a proxy on first access.
 		/// </summary>
 		public virtual Site ParentSite { get; set; }		
+		public virtual ExportAetGrp ExportAetGrp { get; set; }
+		public virtual User PatientUser { get; set; }
 		public virtual Address Address { get; set; }		
 		public virtual Contact PrimaryContact { get; set; }		
 		public virtual ICollection<User> Users { get; set; }		

@@ -62,6 +62,7 @@ namespace SecondOpinion
         public DateTime UpdatedDt { get; set; }
         public string PPlusUserID { get; set; }
         public bool HasSentNotificationBeforeUserSignedIn { get; set; }
+        public int Quota { get; set; }
         /// <summary>
         /// ExpirationDt and PasswordResetLastDt cannot be null either. An unset one reads as
         /// DateTime.MinValue, not as "no expiry".

@@ -605,20 +605,18 @@ namespace SecondOpinion.ws
 
         #region Private methods
 
-#if false // left out: no caller; reads Site.PatientFolderGUID, which this product's model has not
         private List<ResourceInfo> getDirectDescendents(Site s, IEnumerable<Site> allUserSites)
 		{
 			List<ResourceInfo> returnList = new List<ResourceInfo>();
 			returnList = allUserSites.Where(x => x.ParentSite != null && x.ParentSite.SiteID == s.SiteID).Select(x =>
 				new ResourceInfo
 				{
-					Guid = x.PatientFolderGUID,
-					Name = x.Name
+					id = x.PatientFolderGUID,
+					title = x.Name
 				}
 			).ToList();
 			return returnList;
 		}
-#endif
 
 		#endregion
 	}

@@ -140,7 +140,6 @@ namespace SecondOpinion.ws
 			public int PageNumber { get; set; }
 			public int virtualDocumentID { get; set; }
 		}
-#if false // left out: no caller; a DICOM viewer product's study/series fields of Document and Patient (ReferralStudy, Dicom*, Series*, AlternativeID ...) that this product's model has not
 		[WebMethod(EnableSession = true)]
 		public List<GetImagesForAdvImageViewerClassResponse> GetImagesForAdvImageViewer(GetImagesForAdvImageViewerClassRequest request)
 		{
@@ -161,10 +160,10 @@ namespace SecondOpinion.ws
 
 							 DocumentID = x.DocumentID,
 							 PatientID = x.Patient.PatientID,
-							 PatientName = x.Patient.AlternativeID + " - " + x.Patient.PatientName,
-							 ReferralID = x.Referral.ReferralID,
-							 StudyID = x.ReferralStudy.ReferralStudyID,
-							 FileName = x.FileInfo.Replace("StudyViewer.aspx", getPage()),
+							 PatientName = x.Patient.VisibleID + " - " + x.Patient.FirstName + " " + x.Patient.LastName,
+							 ReferralID = x.Referral == null ? -1 : x.Referral.ReferralID,
+							 StudyID = x.ReferralStudy == null ? -1 : x.ReferralStudy.ReferralStudyID,
+							 FileName = GetDocumentUrl(x).Replace("StudyViewer.aspx", getPage()),
 							 SeriesDescription = x.DicomSeriesDescription ?? "",
 							 DicomSOPInstanceUID = x.DicomSOPInstanceUID,
 							 StudyInstanceUid = x.StudyInstanceUid ?? "",
@@ -172,17 +171,17 @@ namespace SecondOpinion.ws
 							 SeriesInstanceUid = x.SeriesInstanceUid ?? "",
 							 SeriesName = x.SeriesName ?? "",
 							 ContentType = x.DicomContentTags ?? "",
-							 CreateDate = x.CreateDate,
+							 CreateDate = x.CreatedDt,
 							 AcquisitionInformation = x.AcquisitionInformation ?? "",
 							 DicomInformationTag = x.DicomInformationTags ?? "",
-							 Referral_ClinicalHistory = x.Referral.ClinicalHistory ?? "",
+							 Referral_ClinicalHistory = x.Referral == null ? "" : x.Referral.ClinicalHistory ?? "",
 							 SeriesDate = x.SeriesDate,
 							 StudyDate = x.StudyDate,
-							 FileExists = !string.IsNullOrWhiteSpace(x.PhysicalPath) && File.Exists(x.PhysicalPath),
-							 ViewerUrl = URLPrefix + fixRelativePath(x.FileInfo).Replace("StudyViewer.aspx", getPage()),
+							 FileExists = File.Exists(Bus.GetDocumentPathName(x, DocumentVersionOptions.Original)),
+							 ViewerUrl = URLPrefix + fixRelativePath(GetDocumentUrl(x)).Replace("StudyViewer.aspx", getPage()),
 							 Height = x.DicomImageHeight ?? 0,
 							 Width = x.DicomImageWidth ?? 0,
-							 GroupedViewerUrl = URLPrefix + fixRelativePath(x.FileUrl)
+							 GroupedViewerUrl = URLPrefix + fixRelativePath(GetImageUrl(x))
 
 						 });
 
@@ -191,7 +190,6 @@ namespace SecondOpinion.ws
 			}
 			return list;
 		}
-#endif
 
 		#endregion
 
@@ -284,7 +282,6 @@ namespace SecondOpinion.ws
 
 		}
 
-#if false // left out: no caller; the MAID site list of a PACS product (Site.DisplaySite/SiteType/AccessionMask/ExportAetGrp/Logo* ...), fields this product's model has not
 		[WebMethod(EnableSession = true)]
 		public GetSitesClassResponse GetMAIDSites()
 		{
@@ -336,7 +333,7 @@ namespace SecondOpinion.ws
 							id = "Site_" + x.SiteID.ToString(),
 							rel = "Site",
 							accessionMask = x.AccessionMask,
-							parent = (x.ParentSite != null ? x.ParentSite.SiteID.ToString() : ""),
+							parentId = (x.ParentSite != null ? x.ParentSite.SiteID.ToString() : ""),
 							resourceID = x.ExportAetGrp != null ? x.ExportAetGrp.RsID.ToString() : "",
 							maxFreeCacheToUseMB = x.ExportAetGrp != null ? x.ExportAetGrp.MaxFreeCacheToUseMB.ToString() : "",
 							quota = x.PatientUser != null ? x.PatientUser.Quota.ToString() : "",
@@ -369,7 +366,7 @@ namespace SecondOpinion.ws
 							id = "Site_" + x.SiteID.ToString(),
 							rel = "Site",
 							accessionMask = x.AccessionMask,
-							parent = (x.ParentSite != null ? x.ParentSite.SiteID.ToString() : ""),
+							parentId = (x.ParentSite != null ? x.ParentSite.SiteID.ToString() : ""),
 							resourceID = x.ExportAetGrp != null ? x.ExportAetGrp.RsID.ToString() : "",
 							maxFreeCacheToUseMB = x.ExportAetGrp != null ? x.ExportAetGrp.MaxFreeCacheToUseMB.ToString() : "",
 							quota = x.PatientUser != null ? x.PatientUser.Quota.ToString() : ""
@@ -399,7 +396,6 @@ namespace SecondOpinion.ws
 			}
 			return response;
 		}
-#endif
 
 		[WebMethod(EnableSession = true)]
 		public GetSitesClassResponse GetSites(bool getShare = false)

@@ -256,6 +256,26 @@ namespace SecondOpinion.ws
             [XmlIgnore]
             public dynamic metadata { get; set; }
             public JstreeSiteData[] children { get; set; }
+            // The MAID site list (GetMAIDSites) also gives a site's settings.
+            public JstreeSiteType siteType { get; set; }
+            public string ActiveDirectoryDomain { get; set; }
+            public string AuthenticationType { get; set; }
+            public string ExpirationDateText { get; set; }
+            public string LogoFileName { get; set; }
+            public string LogoLinkURL { get; set; }
+            public string Note { get; set; }
+            public bool UseExCAlias { get; set; }
+            public JstreeSiteLogo SiteLogo { get; set; }
+            public string SmtpFromAddress { get; set; }
+
+            // Site.SiteType as a number; 0, the only value the site stores, named for the XML serializer.
+            public enum JstreeSiteType { Site }
+
+            public class JstreeSiteLogo
+            {
+                public int height { get; set; }
+                public int width { get; set; }
+            }
 
             public JstreeSiteData()
             {
@@ -465,6 +485,15 @@ namespace SecondOpinion.ws
             public int Id { get; set; }
             public string Name { get; set; }
             public string Icon { get; set; }
+            // BtGetComplianceForms answers with these.
+            public string result { get; set; }
+            public DataClass[] data { get; set; }
+
+            public class DataClass
+            {
+                public int DocType { get; set; }
+                public string Description { get; set; }
+            }
         }
 
         public class SignComplianceFormRequestClass

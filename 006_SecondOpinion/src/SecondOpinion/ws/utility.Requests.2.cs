@@ -437,6 +437,12 @@ namespace SecondOpinion.ws
             public string descr { get; set; }
             public string type { get; set; }
             public string[] metadata { get; set; }
+            // GetMAIDSites
+            public string accessionMask { get; set; }
+            public string resourceID { get; set; }
+            public string maxFreeCacheToUseMB { get; set; }
+            public string quota { get; set; }
+            public string admin { get; set; }
         }
 
         public class JSTreeClassResponse

@@ -41,7 +41,6 @@ namespace SecondOpinion.ws {
 
 		private ISecondOpinionBus _Bus;
 		#endregion
-#if false // left out: no caller; lists another product's form types by DocumentType.Code (Prisavex codes), a column this product's model has not
 		[WebMethod(EnableSession = true), ScriptMethod(ResponseFormat = ResponseFormat.Json, UseHttpGet = false)]
 		public ComplianceFormsResponseClass BtGetComplianceForms()
 		{
@@ -52,7 +51,6 @@ namespace SecondOpinion.ws {
 					data = bus.GetDocumentTypes().Where(docType => docType.Code == (int)DocumentCode.PrisavexComplianceForm || docType.Code == (int)DocumentCode.PrisavexSanitationForm || docType.Code == (int)DocumentCode.PrisavexCleaningForm).Select(docType => new ComplianceFormsResponseClass.DataClass { DocType = docType.Code, Description = docType.Name.Trim() }).ToArray()
 				};
 		}
-#endif
 
 		#region Methods
 

@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using LanraZo.Util;
+using SecondOpinion;
+using SecondOpinion.Bus;
+using Xunit;
+using Ws = SecondOpinion.ws.utility;
+
+namespace WebService.Tests
+{
+    public static partial class Scenarios
+    {
+        // The site's settings plus the MAID parent site the request's bus reads.
+        class MaidSettings : IConfigurationManager
+        {
+            public NameValueCollection AppSettings { get; } = new NameValueCollection(ConfigurationManager.AppSettings);
+            public string ConnectionStrings(string name) { return ConfigurationManager.ConnectionStrings[name].ConnectionString; }
+            public T GetSection<T>(string sectionName) { return default(T); }
+        }
+
+        static Document AddDocument(Patient patient, Referral referral, string typeGuid, string fileName, User author)
+        {
+            return Add<Document>((d, db) =>
+            {
+                d.FileName = fileName;
+                d.Description = fileName;
+                d.Patient = db.Patients.Single(p => p.PatientID == patient.PatientID);
+                d.Referral = referral == null ? null : db.Referrals.Single(r => r.ReferralID == referral.ReferralID);
+                d.DocumentType = db.DocumentTypes.Single(t => t.GUID == typeGuid);
+                d.Author = db.Users.Single(u => u.UserID == author.UserID);
+                d.CreatedDt = d.UpdatedDt = d.DraftDtTm = DateTime.Now;
+            });
+        }
+
+        static Site AddChildSite(string name, Site parent, Action<Site> fill)
+        {
+            Site site = AddSite(name);
+            using (var uow = new UnitOfWorkScope())
+            {
+                Site s = uow.DbContext.Sites.Single(x => x.SiteID == site.SiteID);
+                s.ParentSite = parent == null ? null : uow.DbContext.Sites.Single(x => x.SiteID == parent.SiteID);
+                fill(s);
+                uow.SaveChanges();
+            }
+            return site;
+        }
+
+        /// <summary>
+        /// GetImagesForAdvImageViewer for a patient with an image on a referral (its file on disk),
+        /// an image on the patient itself and a PDF; returns each listed image, what a user
+        /// who sees only public documents gets (the referral's image is public) and how many an
+        /// anonymous request gets.
+        /// </summary>
+        public static string ImageViewerList()
+        {
+            User admin = AddUser("i" + Guid.NewGuid().ToString("N").Substring(0, 6), "serviceadmin");
+            User viewer = AddUser("x" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
+            Patient patient = AddPatient(AddSite("Clinic"), "I-" + Guid.NewGuid().ToString("N").Substring(0, 4), admin);
+            Referral referral = AddReferral(patient, admin);
+            Document scan = AddDocument(patient, referral, "8796565b-dc2f-47ea-a1b9-3db50ea4af6a", "scan.png", admin);
+            using (var uow = new UnitOfWorkScope())
+            {
+                uow.DbContext.Referrals.Single(r => r.ReferralID == referral.ReferralID).ClinicalHistory = "Chest pain";
+                uow.DbContext.Documents.Single(d => d.DocumentID == scan.DocumentID).isPublicViewable = true;
+                uow.DbContext.Users.Single(u => u.UserID == viewer.UserID).ViewOnlyPublicAttr = true;
+                uow.SaveChanges();
+            }
+            AddDocument(patient, null, "bccb038e-8dd2-431a-aaad-99e125e352dc", "photo.jpg", admin);
+            AddDocument(patient, null, "bccb038e-8dd2-431a-aaad-99e125e352dc", "notes.pdf", admin);
+            string path = Load(db => SecondOpinionBus.Instance.GetDocumentPathName(db.Documents.Single(d => d.DocumentID == scan.DocumentID), DocumentVersionOptions.Original));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllBytes(path, new byte[] { 1 });
+
+            var request = new Ws.GetImagesForAdvImageViewerClassRequest { PatientIDs = new[] { patient.PatientID }, ReferralIDs = new int[0], DocumentIDs = new int[0] };
+            var images = Service(admin).GetImagesForAdvImageViewer(request);
+            return string.Join(",", images.OrderBy(i => i.DocumentID).Select(i => i.PatientName.StartsWith(patient.VisibleID + " - First") + "/" + (i.ReferralID == referral.ReferralID) + "/" + i.Referral_ClinicalHistory + "/" + i.StudyID + "/" + i.FileExists + "/" + new Uri(i.ViewerUrl).PathAndQuery.Replace("=" + i.DocumentID, "=N")))
+                + "|" + string.Join(",", Service(viewer).GetImagesForAdvImageViewer(request).Select(i => i.DocumentID == scan.DocumentID)) + "|" + Service(null).GetImagesForAdvImageViewer(request).Count;
+        }
+
+        /// <summary>
+        /// GetMAIDSites under a new MAID parent site whose children are named by ministry or not;
+        /// shown names the sites marked DisplaySite when any is. Returns name/parent/state/expiry/admin.
+        /// </summary>
+        public static string MaidSites(string display)
+        {
+            User admin = AddUser("m" + Guid.NewGuid().ToString("N").Substring(0, 6), "serviceadmin");
+            Site parent = AddChildSite("MAID Region", null, s => { });
+            AddChildSite("MOH East", parent, s => s.Expiration = new DateTime(2030, 1, 15));
+            AddChildSite("Clinic West", parent, s => { });
+            AddChildSite("MCSS South", parent, s => s.DisplaySite = display == "some");
+
+            Ws ws = Service(admin);
+            var settings = new MaidSettings();
+            settings.AppSettings["ReviewBar_MAID_PSite"] = parent.SiteID.ToString();
+            SecondOpinionBus.Instance.Configuration = settings;
+            var answer = ws.GetMAIDSites();
+            return string.Join(",", answer.Sites.Select(x => x.data + "/" + (x.attr.parentId == parent.SiteID.ToString() ? "P" : x.attr.parentId) + "/" + x.state + "/" + x.ExpirationDateText + "/" + x.attr.admin));
+        }
+
+        /// <summary>
+        /// GetMAIDSites of an anonymous request.
+        /// </summary>
+        public static string MaidSitesAnonymous()
+        {
+            try { Service(null).GetMAIDSites(); return "answered"; }
+            catch (ApplicationException e) { return e.Message; }
+        }
+
+        /// <summary>
+        /// BtGetComplianceForms with the three compliance codes on new document types, and one type
+        /// without a code; returns the answer's result and the listed types.
+        /// </summary>
+        public static string ComplianceFormTypes()
+        {
+            foreach (var t in new[] { Tuple.Create("Sanitation Form  ", DocumentCode.PrisavexSanitationForm), Tuple.Create(" Compliance Form", DocumentCode.PrisavexComplianceForm), Tuple.Create("Cleaning Form", DocumentCode.PrisavexCleaningForm), Tuple.Create("Other Form", (DocumentCode)0) })
+                Add<DocumentType>((d, db) =>
+                {
+                    d.Name = t.Item1;
+                    d.Code = (int)t.Item2;
+                    d.GUID = Guid.NewGuid().ToString();
+                    d.CreatedDt = d.UpdatedDt = DateTime.Now;
+                });
+            var answer = Service(null).BtGetComplianceForms();
+            return answer.result + "|" + string.Join(",", answer.data.OrderBy(d => d.DocType).Select(d => d.DocType + "=" + d.Description + "."));
+        }
+    }
+
+    public class ViewerFormsHost : WsHost { public ViewerFormsHost() : base("so_test_ws_viewerforms") { } }
+
+    public class ViewerFormsTests : IClassFixture<ViewerFormsHost>
+    {
+        readonly ViewerFormsHost _Site;
+        public ViewerFormsTests(ViewerFormsHost site) { _Site = site; }
+
+        [Fact]
+        public void ImageViewerListsThePatientsImagesAndOnlyPublicOnesToPublicOnlyUsers()
+        {
+            Assert.Equal("True/True/Chest pain/-1/True//forms/image-form.aspx?id=N,True/False//-1/False//forms/uploadfile-form.aspx?id=N|True|0", _Site.Run("ImageViewerList"));
+        }
+
+        [Fact]
+        public void MaidSitesListTheMinistrySitesUnderTheMaidParent()
+        {
+            Assert.Equal("MAID Region//closed/No Expiration Date/,MCSS South/P//No Expiration Date/,MOH East/P//2030-Jan-15/", _Site.Run("MaidSites", "none"));
+        }
+
+        [Fact]
+        public void MaidSitesMarkedForDisplayAreTheOnlyOnesListed()
+        {
+            Assert.Equal("MCSS South/P//No Expiration Date/false", _Site.Run("MaidSites", "some"));
+        }
+
+        [Fact]
+        public void MaidSitesNeedASignedInUser()
+        {
+            Assert.Equal("User is not authenticated.", _Site.Run("MaidSitesAnonymous"));
+        }
+
+        [Fact]
+        public void ComplianceFormTypesAreTheTypesWithTheComplianceCodes()
+        {
+            Assert.Equal("ok|1=Compliance Form.,2=Sanitation Form.,3=Cleaning Form.", _Site.Run("ComplianceFormTypes"));
+        }
+    }
+}
