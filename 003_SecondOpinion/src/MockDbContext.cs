@@ -123,6 +123,8 @@ namespace SecondOpinion
         public MaidPatient[] TestMaidPatients;
         public EncryptionPatient[] TestEncryptionPatients;
         public PeerReviewEmailState[] TestPeerReviewEmailStates;
+        public ReferralStudy[] TestReferralStudies;
+        public ExportAetGrp[] TestExportAetGrps;
 
         /// <summary>
         /// Each property wraps the current array in a fresh LINQ-to-Objects queryable on every
@@ -245,6 +247,8 @@ namespace SecondOpinion
         public IQueryable<MaidPatient> MaidPatients { get { return TestMaidPatients.AsQueryable(); } }
         public IQueryable<EncryptionPatient> EncryptionPatients { get { return TestEncryptionPatients.AsQueryable(); } }
         public IQueryable<PeerReviewEmailState> PeerReviewEmailStates { get { return TestPeerReviewEmailStates.AsQueryable(); } }
+        public IQueryable<ReferralStudy> ReferralStudies { get { return TestReferralStudies.AsQueryable(); } }
+        public IQueryable<ExportAetGrp> ExportAetGrps { get { return TestExportAetGrps.AsQueryable(); } }
 
         /// <summary>
         /// Throws on every call, so no change is ever persisted. A test that reaches SaveChanges

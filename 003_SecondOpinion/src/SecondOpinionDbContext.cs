@@ -204,6 +204,8 @@ namespace SecondOpinion
         public DbSet<MaidPatient> MaidPatients { get; set; }
         public DbSet<EncryptionPatient> EncryptionPatients { get; set; }
         public DbSet<PeerReviewEmailState> PeerReviewEmailStates { get; set; }
+        public DbSet<ReferralStudy> ReferralStudies { get; set; }
+        public DbSet<ExportAetGrp> ExportAetGrps { get; set; }
         #endregion
 
         #region IQueryable implementation
@@ -314,6 +316,8 @@ namespace SecondOpinion
         IQueryable<MaidPatient> ISecondOpinionDbContext.MaidPatients { get { return MaidPatients; } }
         IQueryable<EncryptionPatient> ISecondOpinionDbContext.EncryptionPatients { get { return EncryptionPatients; } }
         IQueryable<PeerReviewEmailState> ISecondOpinionDbContext.PeerReviewEmailStates { get { return PeerReviewEmailStates; } }
+        IQueryable<ReferralStudy> ISecondOpinionDbContext.ReferralStudies { get { return ReferralStudies; } }
+        IQueryable<ExportAetGrp> ISecondOpinionDbContext.ExportAetGrps { get { return ExportAetGrps; } }
         #endregion
 
         #region MySql
@@ -576,6 +580,9 @@ namespace SecondOpinion
                 .WithMany()
                 .HasForeignKey(x => x.PeerReviewID)
                 .WillCascadeOnDelete(false);		
+
+            // Site.PatientUser is no inverse of User.DefaultSite.
+            modelBuilder.Entity<Site>().HasOptional(x => x.PatientUser).WithMany();
 
             #endregion
 

@@ -446,6 +446,12 @@ namespace SecondOpinion.ws
             public string RootUrl { get; set; }
             public string Profile { get; set; }
             public string Background { get; set; }
+            // GetMAIDSites
+            public string accessionMask { get; set; }
+            public string resourceID { get; set; }
+            public string maxFreeCacheToUseMB { get; set; }
+            public string quota { get; set; }
+            public string admin { get; set; }
         }
 
         public class JSTreeClassResponse
