@@ -9,8 +9,6 @@ namespace WebService.Tests
 {
     public static partial class Scenarios
     {
-        static string Id() { return Guid.NewGuid().ToString("N").Substring(0, 6); }
-
         static ImageDocument AddImageDocument(Patient patient, Referral referral, Document father, string name, string file)
         {
             return Add<ImageDocument>((d, db) =>
@@ -47,8 +45,8 @@ namespace WebService.Tests
         /// </summary>
         public static string SessionlessNewTopic()
         {
-            User author = AddUser("a" + Id(), "siteuser");
-            Patient patient = AddPatient(AddSite("Clinic"), "S-" + Id(), author);
+            User author = AddUser("a" + Tag(), "siteuser");
+            Patient patient = AddPatient(AddSite("Clinic"), "S-" + Tag(), author);
             AddImageDocument(patient, null, null, "scan_ab12", null);
             var res = Service(null).On_New_Topic(new Ws.SessionlessSave_TopicRequestClass { PatientId = patient.PatientID, Title = "Pain", Message = "See [scan_ab12]", AuthorEmail = author.Email, CC = "ref@example.test", CCPatient = "pat@example.test", RecipientSpecialists = "sp1@example.test;sp2@example.test", CommunicationStatus = "Open" });
             var topic = Load(db => db.Topics.Single(t => t.TopicID == res.TopicID));
@@ -64,8 +62,8 @@ namespace WebService.Tests
         /// </summary>
         public static string SessionlessToggle()
         {
-            User author = AddUser("g" + Id(), "siteuser");
-            Patient patient = AddPatient(AddSite("Clinic"), "G-" + Id(), author);
+            User author = AddUser("g" + Tag(), "siteuser");
+            Patient patient = AddPatient(AddSite("Clinic"), "G-" + Tag(), author);
             var topic = Service(null).On_New_Topic(new Ws.SessionlessSave_TopicRequestClass { PatientId = patient.PatientID, Title = "Q", Message = "Open", AuthorEmail = author.Email });
             var res = Service(null).Chat_ToggleTopicStatus(new Ws.SessionlessToggleTopicStatusRequestClass { TopicID = topic.TopicID, Completed = true, CurrentUserEmail = author.Email });
             var closed = Load(db => db.Topics.Single(t => t.TopicID == topic.TopicID));
@@ -81,10 +79,10 @@ namespace WebService.Tests
         /// </summary>
         public static string SessionlessAssociateFiles()
         {
-            User author = AddUser("f" + Id(), "siteuser");
-            Patient patient = AddPatient(AddSite("Clinic"), "F-" + Id(), author);
+            User author = AddUser("f" + Tag(), "siteuser");
+            Patient patient = AddPatient(AddSite("Clinic"), "F-" + Tag(), author);
             var topic = Service(null).On_New_Topic(new Ws.SessionlessSave_TopicRequestClass { PatientId = patient.PatientID, Title = "Files", Message = "Upload", AuthorEmail = author.Email });
-            string folder = Path.Combine(Path.GetTempPath(), "ws-tests", "files-" + Id());
+            string folder = Path.Combine(Path.GetTempPath(), "ws-tests", "files-" + Tag());
             Directory.CreateDirectory(folder);
             string name = "VisibleID_ImageNamed_12_storedas_34.png";
             File.WriteAllText(folder + "\\" + name, "image");
@@ -105,9 +103,9 @@ namespace WebService.Tests
         /// </summary>
         public static string SessionlessPatientLookup()
         {
-            User coordinator = AddUser("c" + Id(), "siteuser");
-            Site site = AddSite("Lookup" + Id());
-            Patient patient = AddPatient(site, "L-" + Id(), coordinator);
+            User coordinator = AddUser("c" + Tag(), "siteuser");
+            Site site = AddSite("Lookup" + Tag());
+            Patient patient = AddPatient(site, "L-" + Tag(), coordinator);
             Referral referral = AddSpecialistReferral(patient, coordinator, site);
             var doc = AddImageDocument(patient, referral, null, "form", null);
             var request = new Ws.SessionlessGetPatientIdByVisibleIdRequestClass { VisibleId = patient.VisibleID, ExcludeReferral = "none", Roles = new[] { "Coordinator" }, CurrentUserEmail = coordinator.Email };
@@ -125,8 +123,8 @@ namespace WebService.Tests
         /// </summary>
         public static string SessionlessLookupRules()
         {
-            User coordinator = AddUser("r" + Id(), "siteuser");
-            Patient patient = AddPatient(AddSite("Clinic"), "R-" + Id(), coordinator);
+            User coordinator = AddUser("r" + Tag(), "siteuser");
+            Patient patient = AddPatient(AddSite("Clinic"), "R-" + Tag(), coordinator);
             AddImageDocument(patient, AddSpecialistReferral(patient, coordinator, null), null, "form", "filled.pdf");
             var request = new Ws.SessionlessGetPatientIdByVisibleIdRequestClass { VisibleId = patient.VisibleID, ExcludeReferral = "none", Roles = new[] { "Coordinator" }, CurrentUserEmail = coordinator.Email };
             var filled = Service(null).GetPatientVisibleId(request);
@@ -140,8 +138,8 @@ namespace WebService.Tests
         /// </summary>
         public static string SessionlessForms()
         {
-            User author = AddUser("m" + Id(), "siteuser");
-            Patient patient = AddPatient(AddSite("Clinic"), "M-" + Id(), author);
+            User author = AddUser("m" + Tag(), "siteuser");
+            Patient patient = AddPatient(AddSite("Clinic"), "M-" + Tag(), author);
             Load(db => { db.Patients.Single(p => p.PatientID == patient.PatientID).MiddleName = "Q"; return db.SaveChanges(); });
             Referral referral = AddReferral(patient, author);
             // documents 0 and 1 stand for a blank SANE form: the form's document comes after one

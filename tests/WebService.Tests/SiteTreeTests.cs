@@ -8,35 +8,6 @@ namespace WebService.Tests
 {
     public static partial class Scenarios
     {
-        static string Tag() { return Guid.NewGuid().ToString("N").Substring(0, 6); }
-
-        static Site AddChildSite(Site parent, string name)
-        {
-            Site site = AddSite(name);
-            using (var uow = new UnitOfWorkScope())
-            {
-                uow.DbContext.Sites.Single(s => s.SiteID == site.SiteID).ParentSite = uow.DbContext.Sites.Single(s => s.SiteID == parent.SiteID);
-                uow.SaveChanges();
-            }
-            return site;
-        }
-
-        // A document of the patient (of the referral when given) of the seeded type guid.
-        static Document AddDocument(Patient patient, Referral referral, User author, string typeGuid, string fileName)
-        {
-            return Add<Document>((d, db) =>
-            {
-                d.Patient = db.Patients.Single(p => p.PatientID == patient.PatientID);
-                d.Referral = referral == null ? null : db.Referrals.Single(r => r.ReferralID == referral.ReferralID);
-                d.Author = db.Users.Single(u => u.UserID == author.UserID);
-                d.DocumentType = db.DocumentTypes.Single(t => t.GUID == typeGuid);
-                d.FileName = fileName;
-                d.Description = fileName;
-                d.CSToolState = "{\"zoom\":2}";
-                d.CreatedDt = d.UpdatedDt = d.DraftDtTm = new DateTime(2024, 3, 5);
-            });
-        }
-
         const string UploadToPatient = "bccb038e-8dd2-431a-aaad-99e125e352dc", Image = "8796565b-dc2f-47ea-a1b9-3db50ea4af6a";
 
         static string Tree(Ws.JstreeSiteData[] nodes)

@@ -21,33 +21,6 @@ namespace WebService.Tests
             public T GetSection<T>(string sectionName) { return default(T); }
         }
 
-        static Document AddDocument(Patient patient, Referral referral, string typeGuid, string fileName, User author)
-        {
-            return Add<Document>((d, db) =>
-            {
-                d.FileName = fileName;
-                d.Description = fileName;
-                d.Patient = db.Patients.Single(p => p.PatientID == patient.PatientID);
-                d.Referral = referral == null ? null : db.Referrals.Single(r => r.ReferralID == referral.ReferralID);
-                d.DocumentType = db.DocumentTypes.Single(t => t.GUID == typeGuid);
-                d.Author = db.Users.Single(u => u.UserID == author.UserID);
-                d.CreatedDt = d.UpdatedDt = d.DraftDtTm = DateTime.Now;
-            });
-        }
-
-        static Site AddChildSite(string name, Site parent, Action<Site> fill)
-        {
-            Site site = AddSite(name);
-            using (var uow = new UnitOfWorkScope())
-            {
-                Site s = uow.DbContext.Sites.Single(x => x.SiteID == site.SiteID);
-                s.ParentSite = parent == null ? null : uow.DbContext.Sites.Single(x => x.SiteID == parent.SiteID);
-                fill(s);
-                uow.SaveChanges();
-            }
-            return site;
-        }
-
         /// <summary>
         /// GetImagesForAdvImageViewer for a patient with an image on a referral (its file on disk),
         /// an image on the patient itself and a PDF; returns each listed image, what a user
@@ -60,7 +33,7 @@ namespace WebService.Tests
             User viewer = AddUser("x" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
             Patient patient = AddPatient(AddSite("Clinic"), "I-" + Guid.NewGuid().ToString("N").Substring(0, 4), admin);
             Referral referral = AddReferral(patient, admin);
-            Document scan = AddDocument(patient, referral, "8796565b-dc2f-47ea-a1b9-3db50ea4af6a", "scan.png", admin);
+            Document scan = AddDocument(patient, referral, admin, Image, "scan.png");
             using (var uow = new UnitOfWorkScope())
             {
                 uow.DbContext.Referrals.Single(r => r.ReferralID == referral.ReferralID).ClinicalHistory = "Chest pain";
@@ -68,8 +41,8 @@ namespace WebService.Tests
                 uow.DbContext.Users.Single(u => u.UserID == viewer.UserID).ViewOnlyPublicAttr = true;
                 uow.SaveChanges();
             }
-            AddDocument(patient, null, "bccb038e-8dd2-431a-aaad-99e125e352dc", "photo.jpg", admin);
-            AddDocument(patient, null, "bccb038e-8dd2-431a-aaad-99e125e352dc", "notes.pdf", admin);
+            AddDocument(patient, null, admin, UploadToPatient, "photo.jpg");
+            AddDocument(patient, null, admin, UploadToPatient, "notes.pdf");
             string path = Load(db => SecondOpinionBus.Instance.GetDocumentPathName(db.Documents.Single(d => d.DocumentID == scan.DocumentID), DocumentVersionOptions.Original));
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllBytes(path, new byte[] { 1 });
@@ -87,10 +60,10 @@ namespace WebService.Tests
         public static string MaidSites(string display)
         {
             User admin = AddUser("m" + Guid.NewGuid().ToString("N").Substring(0, 6), "serviceadmin");
-            Site parent = AddChildSite("MAID Region", null, s => { });
-            AddChildSite("MOH East", parent, s => s.Expiration = new DateTime(2030, 1, 15));
-            AddChildSite("Clinic West", parent, s => { });
-            AddChildSite("MCSS South", parent, s => s.DisplaySite = display == "some");
+            Site parent = AddChildSite(null, "MAID Region");
+            AddChildSite(parent, "MOH East", s => s.Expiration = new DateTime(2030, 1, 15));
+            AddChildSite(parent, "Clinic West");
+            AddChildSite(parent, "MCSS South", s => s.DisplaySite = display == "some");
 
             Ws ws = Service(admin);
             var settings = new MaidSettings();

@@ -194,6 +194,38 @@ namespace WebService.Tests
             });
         }
 
+        static string Tag() { return Guid.NewGuid().ToString("N").Substring(0, 6); }
+
+        static Site AddChildSite(Site parent, string name, Action<Site> fill = null)
+        {
+            Site site = AddSite(name);
+            using (var uow = new UnitOfWorkScope())
+            {
+                Site s = uow.DbContext.Sites.Single(x => x.SiteID == site.SiteID);
+                s.ParentSite = parent == null ? null : uow.DbContext.Sites.Single(x => x.SiteID == parent.SiteID);
+                if (fill != null)
+                    fill(s);
+                uow.SaveChanges();
+            }
+            return site;
+        }
+
+        // A document of the patient (of the referral when given) of the seeded type guid.
+        static Document AddDocument(Patient patient, Referral referral, User author, string typeGuid, string fileName)
+        {
+            return Add<Document>((d, db) =>
+            {
+                d.Patient = db.Patients.Single(p => p.PatientID == patient.PatientID);
+                d.Referral = referral == null ? null : db.Referrals.Single(r => r.ReferralID == referral.ReferralID);
+                d.Author = db.Users.Single(u => u.UserID == author.UserID);
+                d.DocumentType = db.DocumentTypes.Single(t => t.GUID == typeGuid);
+                d.FileName = fileName;
+                d.Description = fileName;
+                d.CSToolState = "{\"zoom\":2}";
+                d.CreatedDt = d.UpdatedDt = d.DraftDtTm = new DateTime(2024, 3, 5);
+            });
+        }
+
         static T Load<T>(Func<ISecondOpinionDbContext, T> query)
         {
             using (var uow = new UnitOfWorkScope())
