@@ -68,11 +68,21 @@ namespace Site.Tests
         }
     }
 
-    public class SiteTests : IClassFixture<SiteFixture>
+    [CollectionDefinition("Site")]
+    public class SiteCollection : ICollectionFixture<SiteFixture>
     {
-        readonly CookieContainer cookies = new CookieContainer();
+    }
 
-        HttpWebResponse Send(string path, string method = "GET", string body = null, string contentType = "application/x-www-form-urlencoded")
+    /// <summary>
+    /// One browser session on the started site: its own cookies, requests without following
+    /// redirects, and the sign-in pages posted back as a user does.
+    /// </summary>
+    [Collection("Site")]
+    public abstract class SiteSession
+    {
+        protected readonly CookieContainer cookies = new CookieContainer();
+
+        protected HttpWebResponse Send(string path, string method = "GET", string body = null, string contentType = "application/x-www-form-urlencoded")
         {
             var request = (HttpWebRequest)WebRequest.Create(SiteFixture.Url + path);
             request.Method = method;
@@ -96,24 +106,33 @@ namespace Site.Tests
             }
         }
 
-        static string Text(HttpWebResponse response)
+        protected static string Text(HttpWebResponse response)
         {
             using (response)
             using (var reader = new StreamReader(response.GetResponseStream()))
                 return reader.ReadToEnd();
         }
 
-        /// <summary>Posts the sign-in form back with the page's hidden fields.</summary>
-        HttpWebResponse SignIn(string userName, string password)
+        /// <summary>The page's hidden fields (view state, event validation) as form data.</summary>
+        protected static string HiddenFields(string page)
         {
-            string page = Text(Send("signin.aspx"));
             var form = new StringBuilder();
             foreach (Match m in Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
                 form.Append(m.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(m.Groups[2].Value)) + "&");
-            form.Append("txtUsername=" + Uri.EscapeDataString(userName) + "&txtPassword=" + Uri.EscapeDataString(password) + "&btnSubmit=Sign+in");
-            return Send("signin.aspx", "POST", form.ToString());
+            return form.ToString();
         }
 
+        /// <summary>Posts a sign-in form (signin.aspx, or the code's other one, bStrap/signin.aspx) back with the page's hidden fields.</summary>
+        protected HttpWebResponse SignIn(string userName, string password, string page = "signin.aspx")
+        {
+            string form = HiddenFields(Text(Send(page)));
+            return Send(page, "POST", form + "txtUsername=" + Uri.EscapeDataString(userName) + "&txtPassword=" + Uri.EscapeDataString(password) + "&btnSubmit=Sign+in");
+        }
+    }
+
+    [Collection("Site")]
+    public class SiteTests : SiteSession
+    {
         [Fact]
         public void SignInStopsAtTheLicenceCheck()
         {
