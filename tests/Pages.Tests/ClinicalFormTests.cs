@@ -23,12 +23,6 @@ namespace Pages.Tests
             {
                 uow.DbContext.Sites.Single(s => s.SiteID == site.SiteID).DateFormat = "dd.MM.yyyy";
                 uow.DbContext.Patients.Single(p => p.PatientID == patient.PatientID).DateOfBirth = new DateTime(1980, 4, 2);
-                DocumentType type = uow.DbContext.Create<DocumentType>();
-                type.Name = "Bralatra Release";
-                type.GUID = "14aa6f06-cf0c-4441-bf24-e60eb8144e6f";
-                type.ParentIDType = "Patient";
-                type.CreatedDt = type.UpdatedDt = DateTime.Now;
-                uow.DbContext.Add(type);
                 uow.SaveChanges();
             }
 
@@ -91,7 +85,7 @@ namespace Pages.Tests
         public void ReleaseFormSubmitStoresTheFormAndReopensItReadOnly()
         {
             Assert.Equal("Rita Ray;BR-1;02.04.1980;True"
-                + "|Bralatra Release;nurse;Rita Ray;Dr Lee;True;False;True;False;Rita Ray;False;True"
+                + "|Bralatra Release Form;nurse;Rita Ray;Dr Lee;True;False;True;False;Rita Ray;False;True"
                 + "|Dr Lee;True;True;True;True", _Site.Run("BralatraRelease"));
         }
     }

@@ -17,7 +17,7 @@ namespace RestApi.Tests
     /// <summary>
     /// The REST API as the site serves it: an in-memory HttpServer over the site's own route
     /// registration (WebApiConfig.Register), on so_test_rest created from the model, with a site,
-    /// a clinician of that site and a registered application.
+    /// a clinician of that site and an application registered twice under one name with two keys.
     /// </summary>
     public class RestDatabase
     {
@@ -25,6 +25,7 @@ namespace RestApi.Tests
         public const string Password = "Rest#Pass1";
         public const string AppName = "ClinicApp";
         public const string AppKey = "clinic-app-key";
+        public const string SecondAppKey = "clinic-app-key-2";
 
         public readonly HttpClient Client;
 
@@ -74,6 +75,7 @@ namespace RestApi.Tests
                 user.DefaultSite = site;
                 db.Add(user);
                 db.Add(new RstAppDeveloper { AppName = AppName, DeveloperName = "Clinic", AppDeveloperKey = AppKey, CreatedDt = now, UpdatedDt = now });
+                db.Add(new RstAppDeveloper { AppName = AppName, DeveloperName = "Clinic", AppDeveloperKey = SecondAppKey, CreatedDt = now, UpdatedDt = now });
                 uow.SaveChanges();
             }
         }
@@ -110,9 +112,9 @@ namespace RestApi.Tests
             return (string)Json(response)["AuthToken"];
         }
 
-        string UserJWT()
+        string UserJWT(string appKey = RestDatabase.AppKey)
         {
-            var response = Send(HttpMethod.Post, "api/v10/UserJWTAuth", new { Username = RestDatabase.UserName, Password = RestDatabase.Password, AppDeveloperKey = RestDatabase.AppKey });
+            var response = Send(HttpMethod.Post, "api/v10/UserJWTAuth", new { Username = RestDatabase.UserName, Password = RestDatabase.Password, AppDeveloperKey = appKey });
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             return (string)Json(response)["JWTToken"];
         }
@@ -160,6 +162,8 @@ namespace RestApi.Tests
             var sites = Send(HttpMethod.Get, "api/v10/Sites?UserJWTToken=" + userToken);
             Assert.Equal(HttpStatusCode.OK, sites.StatusCode);
             Assert.Contains("Clinic", Json(sites)["Sites"].Select(s => (string)s["Name"]));
+            // A token signed with the key of the second application of that name is accepted too.
+            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Get, "api/v10/Sites?UserJWTToken=" + UserJWT(RestDatabase.SecondAppKey)).StatusCode);
 
             // A token whose signature does not match its application's key is refused.
             string forged = userToken.Substring(0, userToken.LastIndexOf('.') + 1) + "AAAA";

@@ -31,7 +31,7 @@ namespace WebService.Tests
         public void PatientNodeCarriesNameVisibleIdAndForm()
         {
             string node = _Site.Run("PatientNode", "serviceadmin");
-            Assert.Matches(@"^Patient_\d+\|FirstV-17 LastV-17\|V-17\|/forms/patient-form\.aspx\?id=\d+$", node);
+            Assert.Matches(@"^Patient_\d+\|FirstV-17 LastV-17\|V-17\|/forms/Intake_form\.aspx\?id=\d+$", node);
         }
 
         [Fact]

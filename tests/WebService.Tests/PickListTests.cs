@@ -66,6 +66,20 @@ namespace WebService.Tests
             service.removeCategories(new[] { Pick(list, null) });
             return afterOne + "|" + Load(db => db.Categories.Count(c => c.Name == list));
         }
+
+        /// <summary>
+        /// AddNewSpecialty of two names, then the specialty picker's GetSpecialities: returns
+        /// whether each comes back with its name and id.
+        /// </summary>
+        public static string SpecialtyPicker()
+        {
+            var service = Service(AddUser("p" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteadmin"));
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+            service.AddNewSpecialty("Cardio" + tag);
+            service.AddNewSpecialty("Derma" + tag);
+            var answer = service.GetSpecialities(0).Specialties;
+            return string.Join(",", new[] { "Cardio", "Derma" }.Select(n => answer.Any(s => s.Name == n + tag && s.SpecialtyID == Load(db => db.Specialties.Single(x => x.Name == n + tag).SpecialtyID))));
+        }
     }
 
     public class PickListHost : WsHost { public PickListHost() : base("so_test_ws_picklists") { } }
@@ -97,6 +111,12 @@ namespace WebService.Tests
         public void RemovingByValueThenByName()
         {
             Assert.Equal("B|0", _Site.Run("RemovePickList"));
+        }
+
+        [Fact]
+        public void SpecialtyPickerGetsIdsAndNames()
+        {
+            Assert.Equal("True,True", _Site.Run("SpecialtyPicker"));
         }
     }
 }

@@ -9,22 +9,6 @@ namespace WebService.Tests
 {
     public static partial class Scenarios
     {
-        const string SleepWitnessQType = "9411bcf9-a626-4c2a-a1f1-95c28cd3c269";
-
-        static void AddSleepWitnessQType()
-        {
-            if (Load(db => db.DocumentTypes.Any(t => t.GUID == SleepWitnessQType)))
-                return;
-            Add<DocumentType>((t, db) =>
-            {
-                t.Name = "Sleep Witness Questionnaire";
-                t.GUID = SleepWitnessQType;
-                t.ParentIDType = "Patient";
-                t.isDraftable = true;
-                t.CreatedDt = t.UpdatedDt = DateTime.Now;
-            });
-        }
-
         static Ws.SleepWitnessQClass.SleepWitnessQBehavior Behavior(string name, bool isChecked)
         {
             return new Ws.SleepWitnessQClass.SleepWitnessQBehavior
@@ -42,7 +26,6 @@ namespace WebService.Tests
         /// </summary>
         public static string SleepWitnessQ()
         {
-            AddSleepWitnessQType();
             User user = AddUser("q" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
             Patient patient = AddPatient(AddSite("Clinic"), "Q-" + Guid.NewGuid().ToString("N").Substring(0, 4), user);
             var form = new Ws.SleepWitnessQClass

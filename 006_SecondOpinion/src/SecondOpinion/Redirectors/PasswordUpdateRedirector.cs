@@ -80,7 +80,7 @@ namespace SecondOpinion.Redirectors
 						user.resetTokenCreatedDt = DateTime.Now;
 						uows.DbContext.SaveChanges();
 
-						page.Response.Redirect("/signout.aspx?returnurl=" + HttpUtility.UrlEncode("/pwpolicyupdate.aspx?resetToken=" + resetToken + "&policychanged=" + policyChanged), true);
+						page.Response.Redirect("/signout.aspx?returnurl=" + HttpUtility.UrlEncode("/accountrecovery.aspx?resetToken=" + resetToken + "&policychanged=" + policyChanged), true);
 					}
                 }
             }

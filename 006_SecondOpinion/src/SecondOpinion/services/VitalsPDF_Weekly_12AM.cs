@@ -110,7 +110,7 @@ namespace SecondOpinion.services
                             foreach (Vital vital in filteredUpdated)
                             {
                                 string patID = vital.Patient.PatientID.ToString();
-                                string url = Path.Combine(BaseSOService.ServerURL, "forms/vitalmanager-graph-form.aspx?Print=1&id=VM_Graph_Patient_" + patID + "&IncludeDesc=0&Columns=Blood%20Pressure,Pulse,SPO2,Respiration,Weight%20LBS,Weight%20KGS,Weight%20g,Temperature%20%C2%B0F,Temperature%20%C2%B0C,eAG,A1C1,Alert%20Factor&DateFrom=" + pdfTimeFrameStart + "&DateTo=" + pdfTimeFrameEnd + "&tabIndex=3&tn=VM_Graph_Patient_" + patID.ToString() + "&useVerticalMiddle=1");
+                                string url = Path.Combine(BaseSOService.ServerURL, "bStrap/patientPortal/vm_graph_form.aspx?Print=1&id=VM_Graph_Patient_" + patID + "&IncludeDesc=0&Columns=Blood%20Pressure,Pulse,SPO2,Respiration,Weight%20LBS,Weight%20KGS,Weight%20g,Temperature%20%C2%B0F,Temperature%20%C2%B0C,eAG,A1C1,Alert%20Factor&DateFrom=" + pdfTimeFrameStart + "&DateTo=" + pdfTimeFrameEnd + "&tabIndex=3&tn=VM_Graph_Patient_" + patID.ToString() + "&useVerticalMiddle=1");
 
                                 // this is the name it will be saved as
                                 string pdfFileName = pdfTimeFrameStart.Replace("/", "-")+"_"+ pdfTimeFrameEnd.Replace("/", "-") + "_" + vital.Patient.LastName + "_" + vital.Patient.FirstName + "_" + vital.Patient.VisibleID + "_" + vital.Patient.DateOfBirth.ToString("MM-dd-yyyy") + ".pdf";

@@ -254,7 +254,7 @@ namespace SecondOpinion.ws
                             }
 
                             info.PatientID = patient.PatientID;
-                            info.URL = ResolveUrl(!String.IsNullOrEmpty(patient.ViewPageName) ? ("~/forms/" + patient.ViewPageName + "?id=" + patient.PatientID) : ("~/forms/patient-form.aspx?id=" + patient.PatientID));
+                            info.URL = ResolveUrl(!String.IsNullOrEmpty(patient.ViewPageName) ? ("~/forms/" + patient.ViewPageName + "?id=" + patient.PatientID) : ("~/forms/Intake_form.aspx?id=" + patient.PatientID));
                             info.Name = TruncateName(patient.FirstName + " " + patient.LastName);
                             info.Tooltip = Resources.gResources.String_Patient + ": " + patient.FirstName + " " + patient.LastName + " (" + patient.VisibleID + ")";
                             info.ImageUrl = ResolveUrl("~/images/patient-128.png");

@@ -145,7 +145,7 @@ namespace SecondOpinion.ws
 
             public ObjectInfo(Patient patient)
                 : this("Patient", patient.PatientID, patient.FirstName + " " + patient.LastName, Resources.gResources.String_Patient + ": " + patient.FirstName + " " + patient.LastName + " (" + patient.VisibleID + ")",
-                      !String.IsNullOrEmpty(patient.ViewPageName) ? ("~/forms/" + patient.ViewPageName + "?id=" + patient.PatientID) : ("~/forms/patient-form.aspx?id=" + patient.PatientID), "~/images/patient-128.png", patient.CreatedDt)
+                      !String.IsNullOrEmpty(patient.ViewPageName) ? ("~/forms/" + patient.ViewPageName + "?id=" + patient.PatientID) : ("~/forms/Intake_form.aspx?id=" + patient.PatientID), "~/images/patient-128.png", patient.CreatedDt)
             {
                 PatientID = patient.PatientID;
                 Detail = patient.VisibleID;
@@ -443,7 +443,14 @@ namespace SecondOpinion.ws
 
             public SpecialtyInfo(Specialty specialty)
             {
+                SpecialtyID = specialty.SpecialtyID;
+                Name = specialty.Name;
+                ParentSpecialtyID = specialty.ParentSpecialty == null ? (int?)null : specialty.ParentSpecialty.SpecialtyID;
             }
+
+            public int SpecialtyID { get; set; }
+            public string Name { get; set; }
+            public int? ParentSpecialtyID { get; set; }
         }
 
         public class GetSpecialtiesResponse : WebServiceResponse

@@ -85,7 +85,7 @@ namespace SecondOpinion.RESTApi.Controllers
 
             string patientID = patient.PatientID.ToString();
             string queryURL = baseURL +
-                "/forms/vitalmanager-graph-form.aspx?Print=1&id=VM_Graph_Patient_" + patientID +
+                "/bStrap/patientPortal/vm_graph_form.aspx?Print=1&id=VM_Graph_Patient_" + patientID +
                 "&IncludeDesc=0" +
                 "&Columns=" +
                 "Blood%20Pressure,Pulse,SPO2,Respiration,Weight%20LBS,Weight%20KGS,Weight%20g,Temperature%20%C2%B0F,Temperature%20%C2%B0C,eAG,A1C1,Alert%20Factor" +

@@ -6,8 +6,8 @@ namespace SecondOpinion.RESTApi.v10
 {
     /// <summary>
     /// Checks the JWTs that v9 JWTAuth (system) and v10 UserJWTAuth (user) hand out: the issuer
-    /// names an application, whose key must have signed the token, and the token must not have
-    /// expired.
+    /// names an application, the key of one application of that name must have signed the token,
+    /// and the token must not have expired.
     /// </summary>
     public static class CRAM
     {
@@ -27,8 +27,8 @@ namespace SecondOpinion.RESTApi.v10
             if (payload == null)
                 return null;
             string appName = (string)payload["iss"];
-            var appDeveloper = scope.DbContext.RstAppDevelopers.Where(x => x.AppName == appName).FirstOrDefault();
-            if (appDeveloper == null || !HS256.IsValid(token, appDeveloper.AppDeveloperKey))
+            var appDeveloper = scope.DbContext.RstAppDevelopers.Where(x => x.AppName == appName).ToList().FirstOrDefault(x => HS256.IsValid(token, x.AppDeveloperKey));
+            if (appDeveloper == null)
                 return null;
             return new SystemJWTTokenInfo { AppDeveloper = appDeveloper };
         }
