@@ -50,6 +50,15 @@ namespace SecondOpinion.Dashboard
         protected HtmlGenericControl divSpecialistAndUserFilter;
         protected DropDownList ddlSpecialistAndUserFilter;
         protected ListView lstvReferralsIHaveCreated;
+
+        /// <summary>
+        /// The markup's script URL ("/js/Global.js" under the application root).
+        /// </summary>
+        protected string Where(string path)
+        {
+            return SecondOpinion.Web.WebPaths.Where(path);
+        }
+
         protected void Page_Load(object sender, EventArgs e)
         {
             // This must run before loadList. A hidden parent makes the dropdown's Visible read

@@ -44,7 +44,7 @@ namespace SecondOpinion.Dashboard
                     break;
                 case "tabWRIHC":
                     iftabWRIHC.Attributes.Add("onload", "$('#tabWRIHCLoading').hide();");
-                    iftabWRIHC.Attributes.Add("src", "WReferralsIHaveCreated.aspx");
+                    iftabWRIHC.Attributes.Add("src", "WReferralsIHaveCreated1.aspx");
                     break;
                 case "tabWRATM":
                     iftabWRATM.Attributes.Add("onload", "$('#tabWRATMLoading').hide();");

@@ -107,7 +107,7 @@ namespace SecondOpinion.UserControls
                     Summary = r.Summary,
                     Patient = r.Patient.FirstName + " " + r.Patient.LastName + " (" + r.Patient.VisibleID + ")",
                     Specialty = r.Specialty.Name,
-                    SubSpecialty = r.SubSpecialty.Name,
+                    SubSpecialty = r.SubSpecialty == null ? "" : r.SubSpecialty.Name,
                     CreatedDt = r.CreatedDt,
                     Urgency = r.Urgency == 1 ? "Low Urgency" : r.Urgency == 2 ? "Medium Urgency" : r.Urgency == 3 ? "High Urgency" : r.Urgency == 4 ? "Very High Urgency" : "",
                     ReferralID = r.ReferralID,

@@ -1,0 +1,20 @@
+<%@ Page Language="C#" Inherits="SecondOpinion.Dashboard.WReferralsUnassigned" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>Unassigned referrals</title></head>
+<body>
+  <form id="form1" runat="server">
+    <h2>Unassigned Referrals</h2>
+    <asp:ListView ID="lstvReferralsUnassigned" runat="server" OnItemDataBound="lstvReferralsUnassigned_ItemDataBound">
+      <LayoutTemplate>
+        <table><tr><th>Summary</th><th>Patient</th><th>Site</th><th>Specialty</th><th>Author</th><th>Created</th><th>Urgency</th></tr>
+        <asp:PlaceHolder ID="itemPlaceholder" runat="server" /></table>
+      </LayoutTemplate>
+      <EmptyDataTemplate><p>No referrals.</p></EmptyDataTemplate>
+      <ItemTemplate>
+        <tr><td><asp:LinkButton ID="lnkSummary" runat="server" referralID='<%# Eval("ReferralID") %>'><%# Server.HtmlEncode(Convert.ToString(Eval("Summary"))) %></asp:LinkButton></td><td><asp:LinkButton ID="lnkPatient" runat="server" patientID='<%# Eval("patientID") %>'><%# Server.HtmlEncode(Convert.ToString(Eval("Patient"))) %></asp:LinkButton></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("SiteName"))) %></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("Specialty"))) %></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("Author"))) %></td><td><%# Eval("CreatedDt") %></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("Urgency"))) %></td></tr>
+      </ItemTemplate>
+    </asp:ListView>
+  </form>
+</body>
+</html>

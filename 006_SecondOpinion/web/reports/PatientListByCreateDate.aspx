@@ -1,0 +1,21 @@
+<%@ Page Language="C#" Inherits="SecondOpinion.reports.PatientListByCreateDate" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>Patient list by creation date</title></head>
+<body>
+  <form id="form1" runat="server">
+    <asp:HiddenField ID="hidIsEditing" runat="server" />
+    <asp:HiddenField ID="hfDateFormat" runat="server" Value="dd/MM/yyyy" />
+    <asp:HiddenField ID="hfCheckedSites" runat="server" />
+    <h1>Patient List By Creation Date</h1>
+    <div id="Allowed" runat="server">
+      <p><label for="txtDateRangeStart">Created from (dd/mm/yyyy)</label> <input type="text" id="txtDateRangeStart" runat="server" /></p>
+      <p><label for="txtDateRangeEnd">Created to (dd/mm/yyyy)</label> <input type="text" id="txtDateRangeEnd" runat="server" /></p>
+      <p><asp:Button ID="btnGenerate" runat="server" Text="Generate Excel file" OnClick="btnGenerate_Click" /></p>
+    </div>
+    <div id="NotAllowed" runat="server">
+      <p>You are not allowed to export this data.</p>
+    </div>
+  </form>
+</body>
+</html>

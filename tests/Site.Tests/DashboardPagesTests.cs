@@ -1,0 +1,97 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Site.Tests
+{
+    /// <summary>
+    /// Issue 22's pages (dashboard lists, bulletin board, reports, fixes, error and test pages)
+    /// and issue 24's dashboard tabs, opened on the started site as the seeded service admin.
+    /// </summary>
+    [Collection("Site")]
+    public class DashboardPagesTests : SiteSession
+    {
+        string Call(string method, string json)
+        {
+            return Text(Send("ws/utility.asmx/" + method, "POST", json, "application/json; charset=utf-8"));
+        }
+
+        /// <summary>Creates a share through the web method the site uses; returns its claim token.</summary>
+        string NewShare(string name)
+        {
+            string d = Call("CreateShare", "{\"request\":{\"Name\":\"" + name + "\",\"Expires\":\"0\",\"IsRestricted\":false,\"UsersByEmail\":[],\"UserIdsBySelection\":[],\"Shares\":[]}}");
+            return Regex.Match(d, "\"d\":\"([0-9a-f]{32})\"").Groups[1].Value;
+        }
+
+        string Claim(string token)
+        {
+            return Regex.Match(Call("ClaimShare", "{\"ClaimToken\":\"" + token + "\",\"userId\":\"\"}"), "\"ShareId\":\"(\\d+)\"").Groups[1].Value;
+        }
+
+        [Fact]
+        public void EveryPageOpensWithTheTextItsCodeWrites()
+        {
+            SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
+            string name = "dash share " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string shareID = Claim(NewShare(name));
+            var pages = new[,]
+            {
+                { "Dashboard/dashboard.aspx", "WReferralsIHaveCreated1.aspx" },
+                { "Dashboard/WReferralsIHaveCreated1.aspx", "Anyone" },
+                { "Dashboard/WReferralsAssignedToMe.aspx", "Anyone" },
+                { "Dashboard/HConsultationsIHaveCreated.aspx", "Anyone" },
+                { "Dashboard/ShareClaimedByList.aspx?shareid=" + shareID, "<td>admin</td>" },
+                { "Dashboard/WVideoMeetings.aspx", "DetermineZoomViews();" },
+                { "Dashboard/testpage.aspx", "Dashboard test page" },
+                { "Dashboard/WReferralsUnassigned.aspx", "Unassigned Referrals" },
+                { "Dashboard/WReferralsAssignedToPublic.aspx", "Referrals Assigned To Public" },
+                { "Dashboard/SIHaveCreated.aspx", name },
+                { "Dashboard/SIHaveClaimed.aspx", name },
+                { "Dashboard/HReferralsIHaveCreated.aspx", "Completed Referrals I Have Created" },
+                { "CommCenter/BulletinBoard.aspx", "Bulletin Board" },
+                { "CommCenter/BulletinDetails.aspx", "Bulletin Not Found" },
+                { "reports/Provider_Summary.aspx", "SiteName" },
+                { "reports/SANEFormDataExport.aspx", "Generate Excel file" },
+                { "reports/CovidExposureReport.aspx", "Covid Exposure Report" },
+                { "reports/AccessLog.aspx?id=0", "Access denied" },
+                { "reports/MAIDKPI.aspx", "Generate Excel file" },
+                { "reports/PatientListByCreateDate.aspx", "Generate Excel file" },
+                { "Fix/SchedSiteFix.aspx", "Fix applied" },
+                { "Fix/ViewAccessLogFix.aspx", "Fix applied" },
+                { "Fix/OrientationFix.aspx", "Orientation Fix" },
+                { "Error/_404.aspx", "Page not found" },
+                { "aTest.aspx", "aTest" },
+                { "test3.aspx", "scheduler reminder test" },
+                { "testPage.aspx", "testPage" },
+                { "test/EpicIntegration.aspx", "Epic integration test" },
+                { "test/bootstrap/bootstrapTesting.aspx", "Bootstrap testing" },
+                { "test/cornerstoneTest/newestAnns/newestAnns.aspx", "Cornerstone annotations test" },
+                { "test/cornerstoneTest/newestAnns/tAnn.aspx", "Cornerstone tAnn test" },
+                { "test/test1cont2.aspx", "test1cont2" },
+                { "test/testPh.aspx", "Phone numbers test" },
+            };
+            for (int i = 0; i < pages.GetLength(0); i++)
+            {
+                var response = Send(pages[i, 0]);
+                string page = Text(response);
+                Assert.True(response.StatusCode == HttpStatusCode.OK, pages[i, 0] + ": " + response.StatusCode + " " + page);
+                Assert.True(page.Contains(pages[i, 1]), pages[i, 0] + " lacks " + pages[i, 1]);
+            }
+        }
+
+        [Fact]
+        public void SharesIHaveClaimedTabListsTheClaimedSharesOnly()
+        {
+            SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            Claim(NewShare("claimed one " + tag));
+            Claim(NewShare("claimed two " + tag));
+            NewShare("unclaimed " + tag);
+            string page = Text(Send("Dashboard/SIHaveClaimed.aspx"));
+            Assert.Contains("claimed one " + tag, page);
+            Assert.Contains("claimed two " + tag, page);
+            Assert.DoesNotContain("unclaimed " + tag, page);
+        }
+    }
+}
