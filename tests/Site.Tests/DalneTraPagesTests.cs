@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Site.Tests
+{
+    /// <summary>
+    /// Issue 23's DalneTra plug-in pages, opened as the site opens a plug-in form (its installer, a new
+    /// exam on a site, the saved exam by document id, its discharge print) as the seeded service admin.
+    /// </summary>
+    [Collection("Site")]
+    public class DalneTraPagesTests : SiteSession
+    {
+        /// <summary>Every field a browser posts back from the page, with the given ones changed.</summary>
+        static string Form(string page, Dictionary<string, string> set)
+        {
+            var f = new Dictionary<string, string>();
+            Func<string, string, string> attr = (tag, name) => WebUtility.HtmlDecode(Regex.Match(tag, " " + name + "=\"([^\"]*)\"").Groups[1].Value);
+            foreach (Match m in Regex.Matches(page, "<input [^>]*>"))
+            {
+                string type = attr(m.Value, "type"), name = attr(m.Value, "name");
+                if (name != "" && (type == "text" || type == "hidden" || m.Value.Contains("checked=\"checked\"")))
+                    f[name] = attr(m.Value, "value");
+            }
+            foreach (Match m in Regex.Matches(page, "<textarea [^>]*>([^<]*)</textarea>"))
+                f[attr(m.Value, "name")] = WebUtility.HtmlDecode(m.Groups[1].Value).Trim();
+            foreach (Match m in Regex.Matches(page, "<select [^>]*>([\\s\\S]*?)</select>"))
+            {
+                Match o = Regex.Match(m.Groups[1].Value, "selected=\"selected\" value=\"([^\"]*)\"");
+                if (!o.Success) o = Regex.Match(m.Groups[1].Value, "value=\"([^\"]*)\"");
+                if (o.Success) f[attr(m.Value, "name")] = WebUtility.HtmlDecode(o.Groups[1].Value);
+            }
+            foreach (var kv in set) f[kv.Key] = kv.Value;
+            // The rich-text editors encode their text before the form is sent, as the browser does.
+            foreach (var k in f.Keys.Where(k => k.EndsWith("Body")).ToList()) f[k] = WebUtility.HtmlEncode(f[k]);
+            return string.Join("&", f.Select(kv => Uri.EscapeDataString(kv.Key) + "=" + Uri.EscapeDataString(kv.Value)));
+        }
+
+        string Open(string path, string expected, string body = null)
+        {
+            var response = Send(path, body == null ? "GET" : "POST", body);
+            string page = Text(response);
+            Assert.True(response.StatusCode == HttpStatusCode.OK, path + ": " + response.StatusCode + " " + page);
+            Assert.True(page.Contains(expected), path + " lacks " + expected);
+            return page;
+        }
+
+        [Fact]
+        public void EveryPageOpensWithTheTextItsCodeWrites()
+        {
+            SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
+            string id = "DT-" + Guid.NewGuid().ToString("N").Substring(0, 8), root = "forms/Plugins/DalneTra/";
+            Open(root + "Install.aspx", "DalneTra plug-in");
+            Open(root + "testPh.aspx", "ScriptManager1");
+            // A new exam on site 1 lists the user's sites; registering the child saves the patient and
+            // the exam document, and the form goes on with every section in edit mode.
+            string newExam = root + "default.aspx?pidt=Site&pid=1&tn=New";
+            string page = Open(newExam, "Second Opinion");
+            string R = "RegistrationCNewPat$";
+            page = Open(newExam, "PatientSocialHistoryC$txtRespAddr", Form(page, new Dictionary<string, string> {
+                { R + "lstSites", "1" }, { R + "txtVisibleID", id }, { R + "txtFirstName", "Dana" }, { R + "txtLastName", id },
+                { R + "txtDateOfBirth", "02/03/2014" }, { R + "txtGender", "F" }, { R + "lstUrgency", "1" }, { "btnSubmit", "Submit" } }));
+            string doc = Regex.Match(page, "id=\"hidDocumentID\"[^>]*value=\"(\\d+)\"").Groups[1].Value;
+            Assert.NotEqual("", doc);
+            // Saving the sections, then the saved exam opened by its document id and its discharge print.
+            Open(newExam, id, Form(page, new Dictionary<string, string> {
+                { "PatientSocialHistoryC$txtRespAddr", "12 Elm St" }, { "DischargeInfoAltC$txtDiscInfoAltBody", "Rest at home" }, { "btnSubmit", "Submit" } }));
+            page = Open(root + "default.aspx?id=" + doc + "&tn=Document_" + doc, "12 Elm St");
+            Assert.Contains(id, page);
+            Open(root + "PrintDischargeInfo.aspx?id=" + doc + "&tn=Document_" + doc, "Rest at home");
+        }
+    }
+}
