@@ -200,6 +200,13 @@ namespace RestApi.Tests
             var byId = Json(Send(HttpMethod.Get, "api/v4/Patients?AuthToken=" + AuthToken() + "&id=" + patientId));
             Assert.Equal("MRN-LOOK", (string)byId.Single()["VisibleID"]);
 
+            // The search's given SQL names the table "Patient"; it finds both patients of the name.
+            AddPatient("MRN-TWIN1", "Twinsearch");
+            AddPatient("MRN-TWIN2", "Twinsearch");
+            var found = Send(HttpMethod.Get, "api/v4/Patients?AuthToken=" + AuthToken() + "&id=" + patientId + "&By=Search-twinsearch");
+            Assert.Equal(HttpStatusCode.OK, found.StatusCode);
+            Assert.Equal(new[] { "MRN-TWIN1", "MRN-TWIN2" }, Json(found).Select(p => (string)p["VisibleID"]).OrderBy(v => v));
+
             int siteId = Db(db => db.Sites.Single(s => s.Name == "Clinic").SiteID);
             var v9 = Send(HttpMethod.Get, "api/v9/Patients?UserJWTToken=" + UserJWT() + "&SiteId=" + siteId);
             Assert.Equal(HttpStatusCode.OK, v9.StatusCode);
