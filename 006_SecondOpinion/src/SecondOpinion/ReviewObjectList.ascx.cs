@@ -63,7 +63,7 @@ namespace SecondOpinion
                 foreach (var item in GetChildren())
                     AddLink(item.Item2, "open:" + item.Item1 + ":" + item.Item3);
                 string parentType = ParentIDType.ToString();
-                foreach (DocumentType dt in BasePage.Bus.GetDocumentTypes().Where(d => d.ParentIDType == parentType))
+                foreach (DocumentType dt in BasePage.Bus.GetDocumentTypes().Where(d => d.ParentIDType == parentType && d.ViewControlName != null && d.ViewControlName.EndsWith(".ascx")))
                     AddLink("New " + dt.Name, "new:" + dt.DocumentTypeID);
             }
         }

@@ -397,7 +397,7 @@ namespace SecondOpinion
 
                         foreach (var siteData in sites.Sites)
                         {
-                            children.Add(new Site { SiteID = Int32.Parse(siteData.attr.id), Name = siteData.data });
+                            children.Add(new Site { SiteID = (int)siteData.attr.siteID, Name = siteData.title });
                         }
                     }
                     else
