@@ -1,0 +1,58 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Site.Tests
+{
+    /// <summary>
+    /// Issue 18's staff pages (account, sites, templates, visits, scheduling and the small pages),
+    /// opened on the started site as the seeded service admin, with their callers' query strings.
+    /// </summary>
+    [Collection("Site")]
+    public class StaffPagesTests : SiteSession
+    {
+        [Fact]
+        public void EveryPageOpensWithTheTextItsCodeWrites()
+        {
+            SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
+            // A site made through site.aspx (its save script names the new site's id), used below as the callers pass it.
+            string name = "staff site " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string page = Text(Send("site.aspx"));
+            page = Text(Send("site.aspx", "POST", HiddenFields(page) + "txtName=" + Uri.EscapeDataString(name) + "&lstCountry=US&lstState=NY&ddlDateFormat=MM%2Fdd%2Fyyyy&btnSubmit=Save"));
+            string site = Regex.Match(page, @"parent\.refreshTree\((\d+)\)").Groups[1].Value;
+            Assert.True(site != "", "site.aspx did not save: " + page);
+            var pages = new[,]
+            {
+                { "account.aspx", "serviceadmin" },
+                { "editaccountoemr.aspx", "RegisterFormInputElements" },
+                { "accountrecovery.aspx?resetToken=none", "Invalid Token!" },
+                { "users.aspx", "<td>ssadmin</td>" },
+                { "site.aspx?id=" + site, "value=\"" + name + "\"" },
+                { "template.aspx?parentId=" + site, name + " + Descendants" },
+                { "templateResults.aspx?myTemplates=1&templateType=Referral", "value=\"1\"" },
+                { "DynamicTemplateResults.aspx?myTemplates=1&templateType=Referral", "value=\"1\"" },
+                { "patientvisit.aspx?siteID=" + site, "selectFromTemplates.aspx?siteID=" + site },
+                { "scheduler2.aspx", "hfScheduleTimeIncrementStepMinutes" },
+                { "SchedList.aspx", "hfScheduleTimeIncrementStepMinutes" },
+                { "SchedReport.aspx?fromDate=01/01/2001&toDate=01/02/2001", "No appointments." },
+                { "DashboardStaff.aspx", "None." },
+                { "PHAPregnancyTest.aspx?PatientID=0", "RegisterFormInputElements" },
+                { "SOCamera.aspx", "Version 0." },
+                { "VSeeFrame.aspx?username=ann&firstname=Ann&lastname=Lee", " Ann Lee " },
+                { "About.aspx", "About" },
+                { "PrivacyPolicy.aspx", "Privacy Policy of" },
+                { "closeTab.aspx", "id=\"lblMessage\"" },
+                { "RefreshSessionState.aspx", "Session refreshed." },
+                { "SMSDomainHelp.aspx", "SMS domain help" },
+            };
+            for (int i = 0; i < pages.GetLength(0); i++)
+            {
+                var response = Send(pages[i, 0]);
+                page = Text(response);
+                Assert.True(response.StatusCode == HttpStatusCode.OK, pages[i, 0] + ": " + response.StatusCode + " " + page);
+                Assert.True(page.Contains(pages[i, 1]), pages[i, 0] + " lacks " + pages[i, 1]);
+            }
+        }
+    }
+}
