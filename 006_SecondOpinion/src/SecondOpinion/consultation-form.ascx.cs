@@ -137,6 +137,7 @@ namespace SecondOpinion
                         consultation = unitOfWork.DbContext.Create<Consultation>();
                         consultation.CreatedDt = consultation.UpdatedDt = DateTime.Now;
                         consultation.Document = doc;
+                        consultation.Referral = this.Referral;
                         consultation.Body = this.GetBodyText();
 
                         unitOfWork.DbContext.Add(consultation);
