@@ -3,7 +3,7 @@
 <asp:ScriptManagerProxy ID="ScriptManagerProxy1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server">
   <ContentTemplate>
-    <fi:FormInputField ID="fldAddresses" runat="server">
+    <fi:FormInputField ID="fldAddresses" runat="server"></fi:FormInputField>
       <asp:ListView ID="lstvAddresses" runat="server" OnItemCommand="lstvAddresses_ItemCommand" OnItemDataBound="lstvAddresses_ItemDataBound" OnItemDeleting="lstvAddresses_ItemDeleting">
         <LayoutTemplate>
           <asp:PlaceHolder ID="itemPlaceholder" runat="server" />
@@ -26,6 +26,5 @@
           </fieldset>
         </ItemTemplate>
       </asp:ListView>
-    </fi:FormInputField>
   </ContentTemplate>
 </asp:UpdatePanel>

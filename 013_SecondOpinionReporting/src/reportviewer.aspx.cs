@@ -196,7 +196,7 @@ namespace SecondOpinion.Reporting
                 if ((hasPatientRecordId || hasReferralRecordId) && !isForcedQuery)
                 {
                     //This signals that the filter window should be displayed only if the report supports it
-                    string src = "/forms/plugins/reporting/filters.aspx?patientFilter=" + hasPatientRecordId + "&referralFilter=" + hasReferralRecordId + "&isDateFound=" + isDateFound;
+                    string src = "/forms/Plugins/Reporting/Filters.aspx?patientFilter=" + hasPatientRecordId + "&referralFilter=" + hasReferralRecordId + "&isDateFound=" + isDateFound;
                     string launchFilters = "launchFilters('" + src + "');";
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "launchFilters", launchFilters, true);
 
