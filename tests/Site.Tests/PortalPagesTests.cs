@@ -97,6 +97,7 @@ namespace Site.Tests
                 { "integrations/ClockwiseMD/confirmationRedirect.aspx", "Appointment confirmation" },
                 { "bStrap/CovidExposureRiskNotification.aspx?usefrench=0&notification=dailyreminder&pid=" + patientID, "exposure notification" },
                 { "bStrap/PatientPasswordSuccess.aspx", "Password set" },
+                { "bStrap/SetPatientPassword.aspx?token=unknown", "This link is not valid" },
                 { "External/RalneNo/ApptReminders/appt_reminders.aspx", "Appointment reminders" },
                 // the last: the exposure page signs the patient out
                 { "bStrap/CovidExposureNotInRange.aspx", "The exposure follow-up form is open from" },
