@@ -54,7 +54,7 @@ namespace Site.Tests
             string page = Open(form, "--Choose a site--");
             page = Open(form, "parent.ObjHandler.navigate('Referral',", Form(page, R + "lstSites", "1", R + "txtVisibleID", id, R + "txtFirstName", "Wren",
                 R + "txtLastName", id, R + "txtDateOfBirth", "02/03/1950", R + "txtGender", "F", R + "txtRegBody", "Leg ulcer", "btnSubmit", "Submit"));
-            string doc = Regex.Match(page, "id=\"hidDocumentID\" value=\"(\\d+)\"").Groups[1].Value;
+            string doc = Regex.Match(page, "id=\"hidDocumentID\"[^>]*value=\"(\\d+)\"").Groups[1].Value;
             Assert.NotEqual("", doc);
             Open(form, id, Form(page, "WoundCharsC$txtWoundDimens", "3 x 2 cm", "WoundHistC$txtChanges", "Smaller",
                 "DischargeInfoAltC$txtDiscInfoAltBody", "Keep it dry", "btnSubmit", "Submit"));
