@@ -5,7 +5,7 @@
 <body>
   <form id="form1" runat="server">
     <h2>Shares I Have Created</h2>
-    <asp:ListView ID="lstvSharesIHaveCreated" runat="server">
+    <asp:ListView ID="lstvShares" runat="server">
       <LayoutTemplate>
         <table><tr><th>Name</th><th>Created</th><th>Expires</th><th>Days left</th><th>Active</th></tr>
         <asp:PlaceHolder ID="itemPlaceholder" runat="server" /></table>

@@ -5,7 +5,7 @@
 <body>
   <form id="form1" runat="server">
     <h2>Unassigned Referrals</h2>
-    <asp:ListView ID="lstvReferralsUnassigned" runat="server" OnItemDataBound="lstvReferralsUnassigned_ItemDataBound">
+    <asp:ListView ID="lstvReferrals" runat="server" OnItemDataBound="lstvReferrals_ItemDataBound">
       <LayoutTemplate>
         <table><tr><th>Summary</th><th>Patient</th><th>Site</th><th>Specialty</th><th>Author</th><th>Created</th><th>Urgency</th></tr>
         <asp:PlaceHolder ID="itemPlaceholder" runat="server" /></table>

@@ -1,61 +1,15 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Web;
-using System.Web.UI;
-using System.Web.UI.HtmlControls;
-using System.Web.UI.WebControls;
-
 
 namespace SecondOpinion.Dashboard
 {
     /// <summary>
     /// Dashboard tab "tabSIHClaimed": the shares the user has claimed, newest first.
     /// </summary>
-    public class SIHaveClaimed : SOBasePage
+    public class SIHaveClaimed : SIHaveCreated
     {
-        private IList<SharesIHaveClaimedInfo> sharesIHaveClaimed;
-
-        protected HtmlForm form1;
-        protected ListView lstvSharesIHaveClaimed;
-
-        [Serializable]
-        private class SharesIHaveClaimedInfo
+        protected override IQueryable<Share> MyShares(UnitOfWorkScope unitOfWork, int userID)
         {
-            public string Name { get; set; }
-            public string CreatedDt { get; set; }
-            public int ShareID { get; set; }
-            public string ExpireDate { get; set; }
-            public string DaysLeft { get; set; }
-            public string Active { get; set; }
-            public string ActiveString { get; set; }
-        }
-
-        protected void Page_Load(object sender, EventArgs e)
-        {
-            loadList();
-        }
-
-        private void loadList()
-        {
-            using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
-            {
-                int userID = CurrentUserID;
-                sharesIHaveClaimed = unitOfWork.DbContext.Shares.Where(s => s.Users.Any(u => u.UserID == userID)).OrderByDescending(s => s.CreatedDt).ToList()
-                    .Select(s => new SharesIHaveClaimedInfo
-                    {
-                        Name = s.Name,
-                        CreatedDt = s.CreatedDt.ToString("MM/dd/yyyy"),
-                        ShareID = s.ShareID,
-                        ExpireDate = s.Expiration.ToString("MM/dd/yyyy"),
-                        DaysLeft = Math.Max(0, (s.Expiration.Date - DateTime.Now.Date).Days).ToString(),
-                        Active = s.Active ? "~/images/active-16.png" : "~/images/inactive-16.png",
-                        ActiveString = s.Active ? "TRUE" : "FALSE"
-                    }).ToList();
-            }
-
-            lstvSharesIHaveClaimed.DataSource = sharesIHaveClaimed;
-            lstvSharesIHaveClaimed.DataBind();
+            return unitOfWork.DbContext.Shares.Where(s => s.Users.Any(u => u.UserID == userID));
         }
     }
 }

@@ -10,17 +10,18 @@ using System.Web.UI.WebControls;
 namespace SecondOpinion.Dashboard
 {
     /// <summary>
-    /// Dashboard tab "tabSIHCreated": the shares the user has created, newest first.
+    /// Dashboard tab "tabSIHCreated": the shares the user has created, newest first (SIHaveClaimed:
+    /// the ones the user has claimed).
     /// </summary>
     public class SIHaveCreated : SOBasePage
     {
-        private IList<SharesIHaveCreatedInfo> sharesIHaveCreated;
+        private IList<ShareInfo> shares;
 
         protected HtmlForm form1;
-        protected ListView lstvSharesIHaveCreated;
+        protected ListView lstvShares;
 
         [Serializable]
-        private class SharesIHaveCreatedInfo
+        private class ShareInfo
         {
             public string Name { get; set; }
             public string CreatedDt { get; set; }
@@ -36,13 +37,18 @@ namespace SecondOpinion.Dashboard
             loadList();
         }
 
+        protected virtual IQueryable<Share> MyShares(UnitOfWorkScope unitOfWork, int userID)
+        {
+            return unitOfWork.DbContext.Shares.Where(s => s.AuthorId == userID);
+        }
+
         private void loadList()
         {
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
                 int userID = CurrentUserID;
-                sharesIHaveCreated = unitOfWork.DbContext.Shares.Where(s => s.AuthorId == userID).OrderByDescending(s => s.CreatedDt).ToList()
-                    .Select(s => new SharesIHaveCreatedInfo
+                shares = MyShares(unitOfWork, userID).OrderByDescending(s => s.CreatedDt).ToList()
+                    .Select(s => new ShareInfo
                     {
                         Name = s.Name,
                         CreatedDt = s.CreatedDt.ToString("MM/dd/yyyy"),
@@ -54,8 +60,8 @@ namespace SecondOpinion.Dashboard
                     }).ToList();
             }
 
-            lstvSharesIHaveCreated.DataSource = sharesIHaveCreated;
-            lstvSharesIHaveCreated.DataBind();
+            lstvShares.DataSource = shares;
+            lstvShares.DataBind();
         }
     }
 }

@@ -12,17 +12,18 @@ namespace SecondOpinion.Dashboard
     /// <summary>
     /// Dashboard tab "tabPR": ready, open, public referrals of the dashboard's sites (for a
     /// restricted specialist only those of their specialties) that the user has not completed a
-    /// consultation on; the filter of ws utility.16 / SignalRHelper.
+    /// consultation on; the filter of ws utility.16 / SignalRHelper. WReferralsUnassigned lists
+    /// the private ones with no doctor assigned instead.
     /// </summary>
     public class WReferralsAssignedToPublic : SOBasePage
     {
-        private IList<ReferralsAssignedToPublicInfo> referralsAssignedToPublic;
+        private IList<ReferralInfo> referrals;
 
         protected HtmlForm form1;
-        protected ListView lstvReferralsAssignedToPublic;
+        protected ListView lstvReferrals;
 
         [Serializable]
-        private class ReferralsAssignedToPublicInfo
+        private class ReferralInfo
         {
             public string Summary { get; set; }
             public string Urgency { get; set; }
@@ -40,8 +41,12 @@ namespace SecondOpinion.Dashboard
             loadList();
         }
 
-        private List<Referral> GetReferralsAssignedToPublic(UnitOfWorkScope unitOfWork)
+        /// <summary>Public referrals here; private ones with no doctor in WReferralsUnassigned.</summary>
+        protected virtual bool ListsPublic { get { return true; } }
+
+        private List<Referral> GetReferrals(UnitOfWorkScope unitOfWork)
         {
+            bool isPublic = ListsPublic;
             List<int> sitesToUse = CDM.GetSitesToUse(Request, CurrentUser, Bus, unitOfWork);
             int userID = CurrentUser.UserID;
             bool restricted = CurrentUser.RestrictedSpecialist;
@@ -49,7 +54,8 @@ namespace SecondOpinion.Dashboard
 
             List<Referral> rr = (from p in unitOfWork.DbContext.Patients
                                  from r in p.Referrals
-                                 where r.Ready == true && r.Complete == false && r.isPublic == true &&
+                                 where r.Ready == true && r.Complete == false && r.isPublic == isPublic &&
+                                     (isPublic || r.Doctors.Count() == 0) &&
                                      sitesToUse.Contains(p.Site.SiteID)
                                  select r).ToList();
 
@@ -65,7 +71,7 @@ namespace SecondOpinion.Dashboard
         {
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
-                referralsAssignedToPublic = GetReferralsAssignedToPublic(unitOfWork).Select(r => new ReferralsAssignedToPublicInfo
+                referrals = GetReferrals(unitOfWork).Select(r => new ReferralInfo
                 {
                     Summary = r.Summary,
                     Patient = (String.IsNullOrEmpty(r.Patient.LastName) ? r.Patient.FirstName : r.Patient.LastName + ", " + r.Patient.FirstName) + " (" + r.Patient.VisibleID + ")",
@@ -79,11 +85,11 @@ namespace SecondOpinion.Dashboard
                 }).ToList();
             }
 
-            lstvReferralsAssignedToPublic.DataSource = referralsAssignedToPublic;
-            lstvReferralsAssignedToPublic.DataBind();
+            lstvReferrals.DataSource = referrals;
+            lstvReferrals.DataBind();
         }
 
-        protected void lstvReferralsAssignedToPublic_ItemDataBound(object sender, ListViewItemEventArgs e)
+        protected void lstvReferrals_ItemDataBound(object sender, ListViewItemEventArgs e)
         {
             if (e.Item.ItemType == ListViewItemType.DataItem)
             {
