@@ -28,7 +28,8 @@ namespace Provider.Tests
                 var tables = store.BaseEntitySets.OfType<EntitySet>().Select(s => s.Table).ToList();
                 Assert.True(tables.Count > 100);
                 var existing = db.Database.SqlQuery<string>("SELECT CONVERT(TABLE_NAME USING utf8mb4) FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()").ToList();
-                Assert.Empty(tables.Except(existing));
+                // The server stores table names in lower case (lower_case_table_names=1).
+                Assert.Empty(tables.Except(existing, StringComparer.OrdinalIgnoreCase));
                 Assert.Contains("siteuser", existing);
                 Assert.True(db.Sites.Count() >= 2);
             }
