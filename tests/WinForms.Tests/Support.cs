@@ -31,8 +31,12 @@ namespace WinForms.Tests
             using (var conn = new MySqlConnection(builder.ConnectionString))
             {
                 conn.Open();
-                using (var cmd = new MySqlCommand("DROP DATABASE IF EXISTS `" + database + "`", conn))
-                    cmd.ExecuteNonQuery();
+                // MySql.Data 6.9.12 fails on the warning of DROP DATABASE IF EXISTS, so it asks first.
+                var exists = new MySqlCommand("SELECT COUNT(*) FROM information_schema.SCHEMATA WHERE SCHEMA_NAME = @db", conn);
+                exists.Parameters.AddWithValue("@db", database);
+                if (Convert.ToInt32(exists.ExecuteScalar()) > 0)
+                    using (var cmd = new MySqlCommand("DROP DATABASE `" + database + "`", conn))
+                        cmd.ExecuteNonQuery();
             }
             using (var db = new SecondOpinionDbContext())
                 db.Database.Initialize(true);
