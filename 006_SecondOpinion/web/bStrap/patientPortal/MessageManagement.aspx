@@ -8,7 +8,6 @@ function soHf(id) { var e = document.getElementById(id); if (!e && window.parent
 function soShow(id, r) { document.getElementById(id).textContent = JSON.stringify(r, null, 1); }
 </script>
 <script type="text/javascript">
-<script type="text/javascript">
 function topicId() { return parseInt(soHf("hfTopicId"), 10) || 0; }
 function loadFiles() { soWs("ws/MessageManagementWS.asmx/GetAllCommunityFiles", { request: { CurrentUserID: parseInt(soHf("hfCurrentUserID"), 10) || 0 } }, function (r) { soShow("files", r); }); }
 function loadMessages() { if (topicId() > 0) soWs("../../ws/utility.asmx/Get_TopicMessages", { request: { TopicId: topicId() } }, function (r) { soShow("messages", r); }); }
