@@ -80,7 +80,7 @@ namespace SecondOpinion.forms
                         FileInfo orginalFileInfo = new FileInfo(originalFileName);
                         string guidedFileName = chunk == 0 ? Guid.NewGuid().ToString("N") + orginalFileInfo.Extension : "";
                         string fpath = wsutility.getUploadPath(guidedFileName, "", IdType, int.Parse(objId), "", "", originalFileName, int.Parse(userId));
-                        string[] pr = fpath.Split('\\');
+                        string[] pr = fpath.Split('\\', '/');
                         mdb.GUIDFileName = pr[pr.Length - 1];
 
                         long start = 0;

@@ -8,15 +8,10 @@ function soHf(id) { var e = document.getElementById(id); if (!e && window.parent
 function soShow(id, r) { document.getElementById(id).textContent = JSON.stringify(r, null, 1); }
 </script>
 <script type="text/javascript">
-<script type="text/javascript">
-function soCookie(name) { var m = document.cookie.match(new RegExp("(?:^|; )" + name.replace(/\./g, "\\.") + "=([^;]*)")); return m ? decodeURIComponent(m[1]) : ""; }
 function upload() {
   var file = document.getElementById("fileUpload").files[0]; if (!file) return false;
   var pid = soHf("hfPatientID"), uid = soHf("hfCurrentUserID");
-  // UploadHandler signs the request in again with the forms ticket it is given (setAuth); without a readable one it would sign the user out.
-  var soauth = soCookie(".ASPXAUTH") || soCookie(".MONOAUTH");
-  if (!soauth) { document.getElementById("result").textContent = "Upload is not available."; return false; }
-  var data = new FormData(); data.append("file", file, file.name); data.append("soauth", soauth);
+  var data = new FormData(); data.append("file", file, file.name);
   var x = new XMLHttpRequest(); x.open("POST", "../../forms/UploadHandler.aspx?IdType=Patient&patId=" + pid + "&objId=" + pid + "&userId=" + uid + "&propagate=0&name=" + encodeURIComponent(file.name), true);
   x.onload = function () { document.getElementById("result").textContent = x.status == 200 ? "Uploaded: " + x.responseText : "Upload failed (" + x.status + ")."; };
   x.send(data); return false;
