@@ -38,6 +38,15 @@ cp -r 006_SecondOpinion/web/. "$site/"
 for part in 009_FormPluginXRay 010_DalneTra 011_WoundCAREProtocol 013_SecondOpinionReporting 006_SecondOpinion; do
   if ls $part/bin/Debug/*.dll >/dev/null 2>&1; then cp $part/bin/Debug/*.dll "$site/bin/"; fi
 done
+# The code links to these pages by lower-case paths (bstrap/signin.aspx, bstrap2/dashboard.aspx,
+# bstrap/patientportal/patientportal.aspx, integrations/fitbit/fitbitauthorization.aspx), which Mono
+# finds only after the page was once opened under its own case: links in those cases reach them.
+ln -s bStrap "$site/bstrap"
+ln -s bStrap2 "$site/bstrap2"
+ln -s patientPortal "$site/bStrap/patientportal"
+ln -s PatientPortal.aspx "$site/bStrap/patientPortal/patientportal.aspx"
+ln -s Fitbit "$site/integrations/fitbit"
+ln -s FitbitAuthorization.aspx "$site/integrations/Fitbit/fitbitauthorization.aspx"
 sed -e "s#@RUN@#$run#g" -e "s#@DB@#$db#g" -e "s#@PORT@#$port#g" 006_SecondOpinion/web/Web.config > "$site/Web.config"
 
 export MONO_IOMAP=all
