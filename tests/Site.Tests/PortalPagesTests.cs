@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace Site.Tests
@@ -62,6 +63,18 @@ namespace Site.Tests
             Assert.NotEqual("", patientID);
             // The patient enters a reading through the web method the vitals page calls; the graph lists it.
             string saved = Text(Send("ws/utility.asmx/AddVitals", "POST", "{\"VitalData\":{\"patientID\":" + patientID + ",\"NIBPSYS\":121,\"NIBPDIA\":81}}", "application/json; charset=utf-8"));
+            // The documents page's script posts the file to UploadHandler; the forms cookie carries the sign-in.
+            string userID = Regex.Match(home, "id=\"hfCurrentUserID\" value=\"(\\d+)\"").Groups[1].Value;
+            string uploaded = Text(Send("forms/UploadHandler.aspx?IdType=Patient&patId=" + patientID + "&objId=" + patientID + "&userId=" + userID + "&propagate=0&name=note.txt", "POST",
+                "--b\r\nContent-Disposition: form-data; name=\"file\"; filename=\"note.txt\"\r\nContent-Type: text/plain\r\n\r\nPortal note\r\n--b--\r\n", "multipart/form-data; boundary=b"));
+            string documentID = Regex.Match(uploaded, "\"result\" : \"(\\d+)\"").Groups[1].Value;
+            using (var conn = new MySqlConnection("server=127.0.0.1;uid=secondopinion;pwd=secondopinion;database=so_test_site"))
+            {
+                conn.Open();
+                var document = new MySqlCommand("SELECT Patient_PatientID FROM document WHERE DocumentID = @id", conn);
+                document.Parameters.AddWithValue("@id", documentID);
+                Assert.Equal(patientID, Convert.ToString(document.ExecuteScalar()));
+            }
             Check(new[,]
             {
                 { "bStrap/patientPortal/DocumentManagement.aspx", "UploadHandler.aspx" },
@@ -97,7 +110,7 @@ namespace Site.Tests
                 { "integrations/ClockwiseMD/confirmationRedirect.aspx", "Appointment confirmation" },
                 { "bStrap/CovidExposureRiskNotification.aspx?usefrench=0&notification=dailyreminder&pid=" + patientID, "exposure notification" },
                 { "bStrap/PatientPasswordSuccess.aspx", "Password set" },
-                { "bStrap/SetPatientPassword.aspx?token=unknown", "This link is not valid" },
+                { "bstrap/SetPatientPassword.aspx?token=unknown", "This link is not valid" },
                 { "External/RalneNo/ApptReminders/appt_reminders.aspx", "Appointment reminders" },
                 // the last: the exposure page signs the patient out
                 { "bStrap/CovidExposureNotInRange.aspx", "The exposure follow-up form is open from" },
