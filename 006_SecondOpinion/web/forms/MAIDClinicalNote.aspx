@@ -63,6 +63,7 @@
         }
         var res = soWM('Submit_MAIDClinicalNote', { request: r });
         if (res == null || res.d == null) return false;
+        if (!(res.d.DocumentId > 0)) { alert('The form was not saved.'); return false; }
         var tn = /[?&]tn=([^&]*)/.exec(window.location.search);
         window.location.href = window.location.pathname + '?id=' + res.d.DocumentId + '&tn=' + (tn ? tn[1] : 'Document_' + res.d.DocumentId);
         return false;

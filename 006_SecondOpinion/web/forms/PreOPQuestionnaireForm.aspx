@@ -499,10 +499,10 @@
       <p><label for="f_txtFollowUpReason">txt Follow Up Reason</label> <input type="text" id="f_txtFollowUpReason" data-f="txtFollowUpReason" /></p>
       <p><label for="f_txtInterventionOTCAppointmentConsentDate">txt Intervention OTCAppointment Consent Date</label> <input type="text" id="f_txtInterventionOTCAppointmentConsentDate" data-f="txtInterventionOTCAppointmentConsentDate" /></p>
       <p><label for="f_txtInterventionOTCAppointmentConsentFrom">txt Intervention OTCAppointment Consent From</label> <input type="text" id="f_txtInterventionOTCAppointmentConsentFrom" data-f="txtInterventionOTCAppointmentConsentFrom" /></p>
-      <p><button type="button" onclick="return soSubmit();">Save</button></p>
+      <p><button type="button" onclick="return soSubmit(true);">Save</button> <button type="button" onclick="return soSubmit(false);">Save draft</button></p>
     </div>
     <script type="text/javascript">
-      // Saves the answers through the form's web method (then reopens the saved document), and loads a saved document's answers.
+      // Saves the answers through the form's web method, as final or as a draft (then reopens the saved document), and loads a saved document's answers.
       function soWM(method, data) {
         var x = new XMLHttpRequest();
         x.open('POST', '<%= ResolveUrl("~/ws/utility.asmx/") %>' + method, false);
@@ -513,8 +513,8 @@
       }
       function soVal(id) { return parseInt(document.getElementById(id).value, 10) || -1; }
       function soIds() { return { DocumentId: soVal('<%= hfDocumentID.ClientID %>'), PatientId: soVal('<%= hfPatientID.ClientID %>'), ReferralId: soVal('<%= hfReferralID.ClientID %>'), PreOpId: soVal('<%= hfId.ClientID %>') }; }
-      function soSubmit() {
-        var r = soIds(); r.Answers = [];
+      function soSubmit(isFinal) {
+        var r = soIds(); r.IsFinal = isFinal; r.Answers = [];
         var f = document.querySelectorAll('#soAnswers [data-f]');
         for (var i = 0; i < f.length; i++) {
           var v = f[i].getAttribute('data-t') == 'b' ? (f[i].checked ? 'True' : 'False') : f[i].value;
@@ -522,6 +522,7 @@
         }
         var res = soWM('Submit_PreOpQuestionnaire', { request: r });
         if (res == null || res.d == null) return false;
+        if (!(res.d.DocumentId > 0)) { alert('The form was not saved.'); return false; }
         var tn = /[?&]tn=([^&]*)/.exec(window.location.search);
         window.location.href = window.location.pathname + '?id=' + res.d.DocumentId + '&tn=' + (tn ? tn[1] : 'Document_' + res.d.DocumentId);
         return false;
