@@ -239,6 +239,7 @@ namespace SecondOpinion
             d.DocumentType = Bus.Dal.GetDocumentTypeByDocumentTypeGUID(documentTypeGUID, null);
             // FileName defaults to the document type's name.
             d.FileName = d.DocumentType.Name;
+            d.Description = d.FileName;
             d.Tags = tags;
             // The document is only added to the unit of work's context, and saving is left to the
             // caller.
