@@ -55,7 +55,7 @@ namespace SecondOpinion.forms
                 InEditMode = false;
                 FillLists(referral.Patient, unitOfWork);
                 LoadControls(referral);
-                UpdateControls();
+                UpdateControls(referral.Locked);
             }
         }
 
@@ -81,7 +81,7 @@ namespace SecondOpinion.forms
                 ListItem urgency = ddlUrgency.Items.FindByValue(Bus.GetReferralUrgencyDefault());
                 if (urgency != null) ddlUrgency.SelectedValue = urgency.Value;
 
-                UpdateControls();
+                UpdateControls(false);
             }
         }
 
@@ -113,11 +113,11 @@ namespace SecondOpinion.forms
                 ddlSpecialty.SelectedValue = referral.Specialty.SpecialtyID.ToString();
         }
 
-        private void UpdateControls()
+        private void UpdateControls(bool locked)
         {
             btnSubmit.Visible = InEditMode;
             btnCancel.Visible = InEditMode;
-            btnEdit.Visible = !InEditMode;
+            btnEdit.Visible = !InEditMode && !locked;
             pnlRead.Visible = !InEditMode;
             pnlEdit.Visible = InEditMode;
         }
@@ -177,7 +177,7 @@ namespace SecondOpinion.forms
 
                 InEditMode = false;
                 LoadControls(referral);
-                UpdateControls();
+                UpdateControls(referral.Locked);
 
                 RaiseFormChanged(new FormEventArgs
                 {
@@ -193,7 +193,7 @@ namespace SecondOpinion.forms
         {
             OpenObject(ReferralID);
             InEditMode = true;
-            UpdateControls();
+            UpdateControls(false);
         }
 
         protected void btnCancel_Click(object sender, EventArgs e)
