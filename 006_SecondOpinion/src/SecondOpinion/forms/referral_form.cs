@@ -16,7 +16,8 @@ namespace SecondOpinion.forms
             {3, "Low"},
             {4, "Medium"},
             {5, "High"},
-            {6, "Positive"}
+            {6, "Positive"},
+            {7, "Prior PCR Positive"}
         };
 
         /// <summary>
