@@ -62,11 +62,12 @@ namespace Site.Tests
             Assert.Contains("Body " + unique, page);
             Assert.Equal("Body " + unique, Scalar("SELECT g.Body FROM generalnote g JOIN document d ON d.DocumentID = g.Document_DocumentID WHERE d.Referral_ReferralID = " + rid));
 
-            // A consultation of the referral, saved through consultation-form, deleted through deleteObj.
+            // A consultation of the referral, saved through consultation-form, listed in the consultation history, deleted through deleteObj.
             path = "forms/consultation-form.aspx?pidt=Referral&pid=" + rid + "&tn=New";
             Post(path, Open(path, "Consultation"), "ConsultationForm%24txtBody=Consult+" + unique + "&ConsultationForm%24btnSubmit=Submit");
             string did = Convert.ToString(Scalar("SELECT Document_DocumentID FROM consultation WHERE Body = 'Consult " + unique + "'"));
             Open("forms/consultation-form.aspx?id=" + did + "&tn=Document_" + did, "Consult " + unique);
+            Open("Dashboard/HConsultationsIHaveCreated.aspx", "(MP-" + unique + ")");
             Assert.Contains("true", Text(Send("ws/utility.asmx/deleteObj", "POST", "{\"request\":{\"id\":" + did + ",\"idType\":\"Document\"}}", "application/json")));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM document WHERE DocumentID = " + did)));
 

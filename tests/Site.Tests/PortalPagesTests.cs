@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace Site.Tests
@@ -112,6 +113,16 @@ namespace Site.Tests
                 { "bStrap2/vm_graph.aspx" + graph, "Patient: Rita " + user },
             });
             Assert.Equal("{\"d\":true}", saved);
+            // The patient's exposure form with a positive test within 90 days saves risk 7 (Prior PCR Positive) and reads its
+            // e-mail template; the redirect after it needs CovidExposurePSite, which the test site's Web.config leaves out.
+            SignIn(user, password, "bStrap/signin.aspx").Close();
+            string exposure = "forms/CovidExposureToColleagueForm.aspx";
+            Post(exposure, Text(Send(exposure)), "rbTestedPositiveWith90Days=rbTestedPositiveWith90DaysYes&btnSubmit=Submit");
+            using (var conn = new MySqlConnection("server=127.0.0.1;uid=secondopinion;pwd=secondopinion;database=so_test_site"))
+            {
+                conn.Open();
+                Assert.Equal(7, Convert.ToInt32(new MySqlCommand("SELECT CovidExposureRiskLevel FROM patient WHERE PatientID = " + patientID, conn).ExecuteScalar()));
+            }
         }
     }
 }
