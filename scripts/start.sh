@@ -40,7 +40,8 @@ for part in 009_FormPluginXRay 010_DalneTra 011_WoundCAREProtocol 013_SecondOpin
 done
 # The code links to these pages by lower-case paths (bstrap/signin.aspx, bstrap2/dashboard.aspx,
 # bstrap/patientportal/patientportal.aspx, integrations/fitbit/fitbitauthorization.aspx), which Mono
-# finds only after the page was once opened under its own case: links in those cases reach them.
+# finds only after the page was once opened under its own case: links in those cases reach them (and
+# the COVID e-mail templates the code reads from bstrap/).
 ln -s bStrap "$site/bstrap"
 ln -s bStrap2 "$site/bstrap2"
 ln -s patientPortal "$site/bStrap/patientportal"

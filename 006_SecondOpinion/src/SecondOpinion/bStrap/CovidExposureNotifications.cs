@@ -53,11 +53,11 @@ namespace SecondOpinion.bStrap
 				{
 					if (patient.UseFrench)
 					{
-						page = $"~/bStrap/{page}.fr-CA.htm";
+						page = $"~/bstrap/{page}.fr-CA.htm";
 					}
 					else
 					{
-						page = $"~/bStrap/{page}.htm";
+						page = $"~/bstrap/{page}.htm";
 					}
 					var baseHtml = File.ReadAllText(HttpContext.Current.Server.MapPath(page));
 					var htmlStr = baseHtml.Replace("<$LinkHere>", HttpContext.Current.Request.Url.AbsoluteUri.Replace(HttpContext.Current.Request.Url.PathAndQuery, "/") + $"bstrap/signin.aspx");
@@ -104,11 +104,11 @@ namespace SecondOpinion.bStrap
 				{
 					if (patient.UseFrench)
 					{
-						page = $"~/bStrap/{page}.fr-CA.htm";
+						page = $"~/bstrap/{page}.fr-CA.htm";
 					}
 					else
 					{
-						page = $"~/bStrap/{page}.htm";
+						page = $"~/bstrap/{page}.htm";
 					}
 					var baseHtml = File.ReadAllText(HttpContext.Current.Server.MapPath(page));
 					var htmlStr = baseHtml;
@@ -211,11 +211,11 @@ namespace SecondOpinion.bStrap
 			{
 				if (patient.UseFrench)
 				{
-					page = $"~/bStrap/{page}.fr-CA.htm";
+					page = $"~/bstrap/{page}.fr-CA.htm";
 				}
 				else
 				{
-					page = $"~/bStrap/{page}.htm";
+					page = $"~/bstrap/{page}.htm";
 				}
 				var baseHtml = File.ReadAllText(HttpContext.Current.Server.MapPath(page));
 				var htmlStr = baseHtml;

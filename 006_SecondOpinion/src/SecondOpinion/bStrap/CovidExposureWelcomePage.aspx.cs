@@ -23,7 +23,7 @@ namespace SecondOpinion.bStrap
             bool useFrench = Request.QueryString["usefrench"] == "1";
             string link = ResolveUrl("~/bStrap/SetPatientPassword.aspx?token=" + HttpUtility.UrlEncode(Request.QueryString["token"] ?? ""));
 
-            string template = Server.MapPath("~/bStrap/CovidExposureWelcomeEmail" + suffix + (useFrench ? ".fr-CA" : "") + ".htm");
+            string template = Server.MapPath("~/bstrap/CovidExposureWelcomeEmail" + suffix + (useFrench ? ".fr-CA" : "") + ".htm");
             string body = File.Exists(template) ? File.ReadAllText(template).Replace("<$LinkHere>", link) : "";
 
             int patientID;

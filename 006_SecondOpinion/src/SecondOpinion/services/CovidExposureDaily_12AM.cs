@@ -141,8 +141,8 @@ namespace SecondOpinion.services
 					var link = Path.Combine(ServerURL, "bstrap/signin.aspx?usefrench=" + (patient.UseFrench ? "1" : "0"));
 					// The template is read from disk for each patient. A missing file throws and
 					// ends the night's run.
-					var htmlBody = patient.UseFrench ? File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bStrap/CovidExposureInitialReminderEmail.fr-CA.htm")) 
-						: File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bStrap/CovidExposureInitialReminderEmail.htm"));
+					var htmlBody = patient.UseFrench ? File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bstrap/CovidExposureInitialReminderEmail.fr-CA.htm")) 
+						: File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bstrap/CovidExposureInitialReminderEmail.htm"));
 					htmlBody = htmlBody.Replace("<$LinkHere>", link);
 					string email = htmlBody;
 					email += SecondOpinion.bStrap.CovidExposureNotifications.GetSiteInfoText(patient);
@@ -195,8 +195,8 @@ namespace SecondOpinion.services
 				if(!string.IsNullOrEmpty(info.Email))
 				{
 					var link = Path.Combine(ServerURL, "bstrap/signin.aspx?usefrench=" + (patient.UseFrench ? "1" : "0"));
-					var htmlBody = patient.UseFrench ? File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bStrap/CovidExposureDailyReminderEmail.fr-CA.htm")) 
-						: File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bStrap/CovidExposureDailyReminderEmail.htm"));
+					var htmlBody = patient.UseFrench ? File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bstrap/CovidExposureDailyReminderEmail.fr-CA.htm")) 
+						: File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bstrap/CovidExposureDailyReminderEmail.htm"));
 					htmlBody = htmlBody.Replace("<$LinkHere>", link);string email = htmlBody;
 					email = htmlBody;
 					email += SecondOpinion.bStrap.CovidExposureNotifications.GetSiteInfoText(patient);
@@ -234,8 +234,8 @@ namespace SecondOpinion.services
 				if(!string.IsNullOrEmpty(info.Email))
 				{
 					var link = Path.Combine(ServerURL, "bstrap/SetPatientPassword.aspx?token=" + patient.PatientUser.resetToken);
-					var htmlBody = patient.UseFrench ? File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bStrap/CovidExposureWelcomeEmail" + suffix + ".fr-CA.htm")) 
-						: File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bStrap/CovidExposureWelcomeEmail" + suffix + ".htm"));
+					var htmlBody = patient.UseFrench ? File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bstrap/CovidExposureWelcomeEmail" + suffix + ".fr-CA.htm")) 
+						: File.ReadAllText(Path.Combine(HostingEnvironment.MapPath("~/"), "bstrap/CovidExposureWelcomeEmail" + suffix + ".htm"));
 					var email = htmlBody.ToString().Replace("<$LinkHere>", link);
 					email = email + SecondOpinion.bStrap.CovidExposureNotifications.GetSiteInfoText(patient);
 					var req = new MailSender.MailRequest { 
