@@ -2,7 +2,36 @@
 <%@ Register TagPrefix="fi" Namespace="LanraZo.Web.FormInput" Assembly="LanraZo.Web.FormInput" %>
 <!DOCTYPE html>
 <html>
-<head id="Head1" runat="server"><title>Template</title></head>
+<head id="Head1" runat="server"><title>Template</title>
+<script type="text/javascript">
+function wsCall(method, args, done) {
+  var x = new XMLHttpRequest();
+  x.open('POST', '<%= ResolveUrl("~/ws/utility.asmx/") %>' + method, true);
+  x.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
+  x.onload = function () { var r = null; try { r = JSON.parse(x.responseText).d; } catch (e) { } done(x.status == 200, r); };
+  x.send(JSON.stringify(args));
+}
+function setSpecialties() {
+  var ids = ''; var boxes = document.querySelectorAll('#specialtyList input');
+  for (var i = 0; i < boxes.length; i++) if (boxes[i].checked) ids += boxes[i].value + ',';
+  document.getElementById('<%= hfcsvTemplateSpecialties.ClientID %>').value = ids;
+}
+function listSpecialties() {
+  wsCall('GetSpecialities', { parentSpecialityID: 0 }, function (ok, r) {
+    if (!ok || !r || r.HasError) return;
+    var chosen = ',' + document.getElementById('<%= hfcsvTemplateSpecialties.ClientID %>').value;
+    var list = document.getElementById('specialtyList');
+    var all = [{ SpecialtyID: 0, Name: 'All specialties' }].concat(r.Specialties);
+    for (var i = 0; i < all.length; i++) {
+      var label = document.createElement('label'), box = document.createElement('input');
+      box.type = 'checkbox'; box.value = all[i].SpecialtyID; box.checked = chosen.indexOf(',' + all[i].SpecialtyID + ',') >= 0; box.onclick = setSpecialties;
+      label.appendChild(box); label.appendChild(document.createTextNode(all[i].Name + ' ')); list.appendChild(label);
+    }
+  });
+}
+window.addEventListener('load', listSpecialties);
+</script>
+</head>
 <body>
   <form id="form1" runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server" />
@@ -34,7 +63,7 @@
     <fi:FormInputField ID="fldBody" runat="server"><p><label for="txtBody">Body</label><br /><asp:TextBox ID="txtBody" runat="server" TextMode="MultiLine" Rows="15" Columns="80" /></p>
       <ajaxToolkit:HtmlEditorExtender ID="heeBody" runat="server" TargetControlID="txtBody" OnImageUploadComplete="heeBody_ImageUploadComplete" />
     </fi:FormInputField>
-    <div id="fldAssigned" runat="server"></div>
+    <div id="fldAssigned" runat="server"><p>Specialties<br /><span id="specialtyList"></span></p></div>
   </form>
 </body>
 </html>
