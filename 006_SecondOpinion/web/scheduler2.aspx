@@ -46,6 +46,30 @@ function addAppointment() {
   }, function (ok, r) { say(ok && r ? r.msg : 'The appointment could not be created.'); });
   return false;
 }
+function scheduleDay(mdy) { return mdy.slice(-4) == '0001' ? '' : mdy; }
+function scheduleKey(mdy) { var p = mdy.split('/'); return p[2] + p[0] + p[1]; }
+function showSchedule() {
+  var from = document.getElementById('listFrom').value.replace(/-/g, ''), to = document.getElementById('listTo').value.replace(/-/g, '');
+  var ids = document.getElementById('listSpecialists').value.split(','), rows = document.getElementById('scheduleRows');
+  rows.innerHTML = '';
+  var show = function (ok, list) {
+    if (!ok || !list) { rows.insertRow(-1).insertCell(-1).textContent = 'The schedule could not be read.'; return; }
+    for (var i = 0; i < list.length; i++) {
+      var e = list[i], start = scheduleDay(e.ranges[0].start), end = scheduleDay(e.ranges[0].end);
+      if ((from && end && scheduleKey(end) < from) || (to && start && scheduleKey(start) > to)) continue;
+      var tr = rows.insertRow(-1), cells = [e.rendering == 'background' ? 'Availability' : 'Appointment', e.resourceId.substring(1), start == end ? start : start + ' - ' + end, e.dow || '', e.start, e.end, e.title || '', e.description || ''];
+      for (var c = 0; c < cells.length; c++) tr.insertCell(-1).textContent = cells[c];
+    }
+  };
+  var tz = new Date().getTimezoneOffset(), iana = Intl.DateTimeFormat().resolvedOptions().timeZone, mine = true;
+  for (var k = 0; k < ids.length; k++) {
+    if (!ids[k].trim()) continue;
+    mine = false; wsCall('schedulerSUAvailability', { specialistId: 's' + ids[k].trim(), timeZoneOffsetMinutes: tz, IANA: iana }, show);
+  }
+  if (mine) wsCall('schedulerCUAvailability', { timeZoneOffsetMinutes: tz, IANA: iana }, show);
+  return false;
+}
+window.addEventListener('load', showSchedule);
 </script>
 </head>
 <body>
@@ -78,6 +102,13 @@ function addAppointment() {
     <asp:HiddenField ID="hf_Patients" runat="server" />
     <p><asp:Literal ID="Literal1" runat="server" Text="Calendar" />: <asp:Literal ID="Literal2" runat="server" Text="Day" /> | <asp:Literal ID="Literal3" runat="server" Text="Week" /> | <asp:Literal ID="Literal4" runat="server" Text="Month" /> | <asp:Literal ID="Literal5" runat="server" Text="Today" /></p>
     <p><label for="txtDateJumper">Go to date</label> <asp:TextBox ID="txtDateJumper" runat="server" /></p>
+    <fieldset>
+      <legend>Appointments and availability</legend>
+      <p>Dates (yyyy-MM-dd, optional) from <input type="text" id="listFrom" title="List from" /> to <input type="text" id="listTo" title="List to" /></p>
+      <p><label for="listSpecialists">Specialists (user IDs, comma-separated; empty: mine)</label><br /><input type="text" id="listSpecialists" /></p>
+      <p><input type="button" value="Show" onclick="return showSchedule();" /></p>
+      <table><thead><tr><th>Kind</th><th>Specialist (user ID)</th><th>Dates</th><th>Days</th><th>From</th><th>To</th><th>Title</th><th>Description</th></tr></thead><tbody id="scheduleRows"></tbody></table>
+    </fieldset>
     <fieldset>
       <legend>Add an appointment</legend>
       <fi:FormInputField ID="fiSASite" runat="server"><p><label for="ddlSASites_Search">Site (ID)</label><br /><asp:TextBox ID="ddlSASites_Search" runat="server" /></p></fi:FormInputField>
