@@ -54,5 +54,19 @@ namespace Site.Tests
                 Assert.True(page.Contains(pages[i, 1]), pages[i, 0] + " lacks " + pages[i, 1]);
             }
         }
+
+        [Fact]
+        public void ATemplateSavedWithASpecialtyIsListedByThePickerOfThatSpecialtyOnly()
+        {
+            SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
+            // Two specialties of the list template.aspx offers; the first one ticked, as its boxes fill hfcsvTemplateSpecialties.
+            var ids = Regex.Matches(Text(Send("ws/utility.asmx/GetSpecialities", "POST", "{\"parentSpecialityID\":0}", "application/json; charset=utf-8")), "\"SpecialtyID\":(\\d+)");
+            string name = "specialty template " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string page = Text(Send("template.aspx?data=1"));
+            Text(Send("template.aspx?data=1", "POST", HiddenFields(page) + "txtName=" + Uri.EscapeDataString(name) + "&ddlType=Referral&Propagate=rbCurSite&txtBody=body&hfcsvTemplateSpecialties=" + ids[0].Groups[1].Value + "%2C&btnSubmit=Save"));
+            Func<string, string> picker = id => Text(Send(WebUtility.HtmlDecode(Regex.Match(Text(Send("selectFromTemplates.aspx?templateType=Referral&specialtyID=" + id)), "<iframe id=\"ifrMyTemplates\"[^>]* src=\"/([^\"]+)\"").Groups[1].Value)));
+            Assert.Contains(name, picker(ids[0].Groups[1].Value));
+            Assert.DoesNotContain(name, picker(ids[1].Groups[1].Value));
+        }
     }
 }
