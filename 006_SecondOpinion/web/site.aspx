@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="SecondOpinion.site" %>
+<%@ Page Language="C#" Inherits="SecondOpinion.site" EnableEventValidation="false" %>
 <%@ Register TagPrefix="fi" Namespace="LanraZo.Web.FormInput" Assembly="LanraZo.Web.FormInput" %>
 <%@ Register TagPrefix="uc" TagName="ContactsControl" Src="~/ContactsControl.ascx" %>
 <!DOCTYPE html>

@@ -3,9 +3,11 @@
 <asp:ScriptManagerProxy ID="ScriptManagerProxy1" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server">
   <ContentTemplate>
-    <fi:FormInputField ID="fldAddresses" runat="server">
+    <%-- The list stays outside the field: Mono cannot load the view state of a ListView given focus attributes. --%>
+    <fi:FormInputField ID="fldAddresses" runat="server"></fi:FormInputField>
       <asp:ListView ID="lstvAddresses" runat="server" OnItemCommand="lstvAddresses_ItemCommand" OnItemDataBound="lstvAddresses_ItemDataBound" OnItemDeleting="lstvAddresses_ItemDeleting">
-        <LayoutTemplate><div><asp:PlaceHolder ID="itemPlaceholder" runat="server" /></div></LayoutTemplate>
+        <LayoutTemplate><div><asp:PlaceHolder ID="itemPlaceholder" runat="server" /></div>
+          <p><asp:LinkButton ID="btnNewAddress" runat="server" CommandName="New" Text="Add address" /></p></LayoutTemplate>
         <ItemTemplate>
           <fieldset>
             <fi:FormInputField ID="fldAddressType" runat="server"><p>Address type
@@ -20,11 +22,11 @@
               <asp:TextBox ID="txtState" runat="server" Text='<%# Eval("State") %>' /></p>
             <p>Postal code <asp:TextBox ID="txtPostalCode" runat="server" Text='<%# Eval("PostalCode") %>' /></p>
             <asp:LinkButton ID="btnDeleteAddress" runat="server" CommandName="Delete" CommandArgument='<%# Eval("AddressID") %>' Text="Remove address" />
-            <asp:LinkButton ID="btnNewAddress" runat="server" CommandName="New" Text="Add address" />
           </fieldset>
         </ItemTemplate>
-        
+        <EmptyDataTemplate>
+          <p>No addresses. <asp:LinkButton ID="btnNewAddress" runat="server" CommandName="New" Text="Add address" /></p>
+        </EmptyDataTemplate>
       </asp:ListView>
-    </fi:FormInputField>
   </ContentTemplate>
 </asp:UpdatePanel>

@@ -7,21 +7,23 @@
 <asp:HiddenField ID="hidPhoneNumbersViewState" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server">
   <ContentTemplate>
-    <fi:FormInputField ID="fldPhoneNumbers" runat="server">
+    <%-- The list stays outside the field: Mono cannot load the view state of a ListView given focus attributes. --%>
+    <fi:FormInputField ID="fldPhoneNumbers" runat="server"></fi:FormInputField>
       <asp:ListView ID="lstvPhoneNumbers" runat="server" OnItemCommand="lstvPhoneNumbers_ItemCommand" OnItemDataBound="lstvPhoneNumbers_ItemDataBound" OnItemDeleting="lstvPhoneNumbers_ItemDeleting">
-        <LayoutTemplate><div><asp:PlaceHolder ID="itemPlaceholder" runat="server" /></div></LayoutTemplate>
+        <LayoutTemplate><div><asp:PlaceHolder ID="itemPlaceholder" runat="server" /></div>
+          <p><asp:LinkButton ID="btnNewPhone" runat="server" CommandName="NewPhone" Text="Add phone" /></p></LayoutTemplate>
         <ItemTemplate>
           <p>Phone type
             <asp:DropDownList ID="lstPhoneNumberType" runat="server" CssClass="lstPhoneNumberType"><asp:ListItem Text="Home" /><asp:ListItem Text="Mobile" /><asp:ListItem Text="Work" /><asp:ListItem Text="Other" /></asp:DropDownList>
             Number <asp:TextBox ID="txtNumber" runat="server" Text='<%# Eval("Number") %>' />
             Carrier <asp:DropDownList ID="ddlDomains" runat="server" />
             Other carrier domain <asp:TextBox ID="txtDomain" runat="server" Text='<%# Eval("Domain") %>' />
-            <asp:LinkButton ID="btnDeletePhone" runat="server" CommandName="DeletePhone" CommandArgument='<%# Eval("PhoneNumberID") %>' Text="Remove phone" />
-            <asp:LinkButton ID="btnNewPhone" runat="server" CommandName="NewPhone" Text="Add phone" /></p>
+            <asp:LinkButton ID="btnDeletePhone" runat="server" CommandName="DeletePhone" CommandArgument='<%# Eval("PhoneNumberID") %>' Text="Remove phone" /></p>
         </ItemTemplate>
-        
+        <EmptyDataTemplate>
+          <p>No phone numbers. <asp:LinkButton ID="btnNewPhone" runat="server" CommandName="NewPhone" Text="Add phone" /></p>
+        </EmptyDataTemplate>
       </asp:ListView>
-    </fi:FormInputField>
     <asp:Button ID="btnDummyRefresh" runat="server" Text="Refresh phone numbers" OnClick="btnDummyRefresh_Click" />
   </ContentTemplate>
 </asp:UpdatePanel>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="DalneTra._default" ValidateRequest="false" %>
+<%@ Page Language="C#" Inherits="DalneTra._default" ValidateRequest="false" EnableEventValidation="false" %>
 <%@ Register TagPrefix="dt" TagName="AnogenitalExamination" Src="AnogenitalExamination.ascx" %>
 <%@ Register TagPrefix="dt" TagName="CapturedImages" Src="CapturedPhotos.ascx" %>
 <%@ Register TagPrefix="dt" TagName="ChildIntervw" Src="ChildIntervw.ascx" %>

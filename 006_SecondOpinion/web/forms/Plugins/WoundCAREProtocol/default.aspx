@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="WoundCAREProtocol._default" %>
+<%@ Page Language="C#" Inherits="WoundCAREProtocol._default" EnableEventValidation="false" %>
 <%@ Register TagPrefix="uc" TagName="Registration" Src="Registration_1.ascx" %>
 <%@ Register TagPrefix="uc" TagName="WoundCharacteristics" Src="WoundCharacteristics.ascx" %>
 <%@ Register TagPrefix="uc" TagName="WoundHistory" Src="WoundHistory.ascx" %>
