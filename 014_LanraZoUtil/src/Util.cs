@@ -815,7 +815,7 @@ namespace LanraZo.Util
             int newHeight = (int)(img.Height / maxRatio);
 
             Bitmap newImage = new Bitmap(newWidth, newHeight);
-            newImage.SetResolution(img.HorizontalResolution, img.VerticalResolution);
+            if (img.HorizontalResolution > 0 && img.VerticalResolution > 0) newImage.SetResolution(img.HorizontalResolution, img.VerticalResolution);
 
             using (Graphics g = Graphics.FromImage(newImage))
             {
