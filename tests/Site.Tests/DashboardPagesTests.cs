@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Text.RegularExpressions;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace Site.Tests
@@ -78,6 +79,33 @@ namespace Site.Tests
                 Assert.True(response.StatusCode == HttpStatusCode.OK, pages[i, 0] + ": " + response.StatusCode + " " + page);
                 Assert.True(page.Contains(pages[i, 1]), pages[i, 0] + " lacks " + pages[i, 1]);
             }
+        }
+
+        [Fact]
+        public void DashboardOpensForASpecialistWithACompletedAssignedReferral()
+        {
+            SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
+            string unique = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string token = Regex.Match(Text(Send("api/v7/Auth", "POST", "{\"Username\":\"admin\",\"Password\":\"" + SiteFixture.Password + "\",\"DeviceId\":\"dp\",\"AppDeveloperKey\":\"APP_DEVELOPER_KEY_1\"}", "application/json")), "\"AuthToken\":\"(\\w+)\"").Groups[1].Value;
+            string pid = Regex.Match(Text(Send("api/v6/Patients", "POST", "{\"AuthToken\":\"" + token + "\",\"FirstName\":\"Dp\",\"LastName\":\"" + unique + "\",\"Email\":\"dp@patient.test\",\"Gender\":\"F\",\"DOB\":\"1980-02-03\",\"VisibleID\":\"DP-" + unique + "\",\"SiteName\":\"DpSite\"}", "application/json")), "\"PatientID\":(\\d+)").Groups[1].Value;
+            string path = "forms/referral-form.aspx?pidt=Patient&pid=" + pid + "&tn=New";
+            string page = Text(Send(path));
+            Text(Send(path, "POST", HiddenFields(page) + "ReferralForm%24txtSummary=Done+" + unique + "&ReferralForm%24ddlUrgency=2&ReferralForm%24ddlSpecialty=" + Regex.Match(page, "<option[^>]*value=\"(\\d+)\">Other<").Groups[1].Value + "&ReferralForm%24btnSubmit=Submit"));
+            // No page makes a doctor: admin is made one here, then assigned and the referral completed through the site's web methods.
+            string rid, uid;
+            using (var conn = new MySqlConnection("server=127.0.0.1;uid=secondopinion;pwd=secondopinion;database=so_test_site"))
+            {
+                conn.Open();
+                new MySqlCommand("INSERT INTO doctor (isRealDoctor, isAllSpecialties, CreatedDt, UpdatedDt, User_UserID) SELECT 1, 1, NOW(), NOW(), UserID FROM user WHERE UserName = 'admin'", conn).ExecuteNonQuery();
+                uid = Convert.ToString(new MySqlCommand("SELECT UserID FROM user WHERE UserName = 'admin'", conn).ExecuteScalar());
+                rid = Convert.ToString(new MySqlCommand("SELECT ReferralID FROM referral WHERE Summary = 'Done " + unique + "'", conn).ExecuteScalar());
+            }
+            Call("SaveAssignedDoctorChanges", "{\"referralId\":" + rid + ",\"csvUsers\":\"" + uid + "\"}");
+            Assert.Contains("true", Call("ForceReferralComplete", "{\"ReferralID\":" + rid + ",\"conId\":\"\",\"target\":\"\"}"));
+            var response = Send("default.aspx");
+            page = Text(response);
+            Assert.True(response.StatusCode == HttpStatusCode.OK, "default.aspx: " + response.StatusCode + " " + page);
+            Assert.Matches("lstvHReferralsAssignedToMe_\\w+_lnkSummary_0\" referralID=\"" + rid + "\"", page);
         }
 
         [Fact]

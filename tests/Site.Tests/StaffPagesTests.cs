@@ -16,12 +16,17 @@ namespace Site.Tests
         public void EveryPageOpensWithTheTextItsCodeWrites()
         {
             SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
-            // A site made through site.aspx (its save script names the new site's id), used below as the callers pass it.
+            // A site made through site.aspx (its save script names the new site's id), used below as the callers pass it,
+            // saved with its first contact and phone number (the empty contact list's "Add a contact" link).
             string name = "staff site " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string fields = "txtName=" + Uri.EscapeDataString(name) + "&lstCountry=US&lstState=NY&ddlDateFormat=MM%2Fdd%2Fyyyy";
             string page = Text(Send("site.aspx"));
-            page = Text(Send("site.aspx", "POST", HiddenFields(page) + "txtName=" + Uri.EscapeDataString(name) + "&lstCountry=US&lstState=NY&ddlDateFormat=MM%2Fdd%2Fyyyy&btnSubmit=Save"));
+            page = Text(Send("site.aspx", "POST", HiddenFields(page).Replace("__EVENTTARGET=&", "__EVENTTARGET=ContactsControl%24lstvContacts%24ctl00%24lnkNewContact&") + fields));
+            string c = "&ContactsControl%24lstvContacts%24ctl01%24";
+            page = Text(Send("site.aspx", "POST", HiddenFields(page) + fields + c + "txtFirstName=Cora" + c + "PhoneNumbersControl%24lstvPhoneNumbers%24ctl01%24txtNumber=5551234567&btnSubmit=Save"));
             string site = Regex.Match(page, @"parent\.refreshTree\((\d+)\)").Groups[1].Value;
             Assert.True(site != "", "site.aspx did not save: " + page);
+            Assert.Contains("value=\"5551234567\"", Text(Send("site.aspx?id=" + site)));
             var pages = new[,]
             {
                 { "account.aspx", "serviceadmin" },
