@@ -67,9 +67,9 @@ namespace DalneTra
             //unless this line is used to initialize the database, updating the data model does not work.
             setDBInitializer();
 
-            // Every postback except the one flagged by the Edit button is treated as a save: the
-            // client sets hidEditClicked to "T" before posting, and the flag is reset here so the
-            // next postback saves again.
+            // Every postback except the ones flagged by the Edit and Cancel buttons is treated as a
+            // save: the client sets hidEditClicked to "T" before posting, and the flag is reset here
+            // so the next postback saves again.
             if (IsPostBack)
             {
                 if (hidEditClicked.Value == "T")

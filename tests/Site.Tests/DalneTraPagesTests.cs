@@ -68,8 +68,13 @@ namespace Site.Tests
             // Saving the sections, then the saved exam opened by its document id and its discharge print.
             Open(newExam, id, Form(page, new Dictionary<string, string> {
                 { "PatientSocialHistoryC$txtRespAddr", "12 Elm St" }, { "DischargeInfoAltC$txtDiscInfoAltBody", "Rest at home" }, { "btnSubmit", "Submit" } }));
-            page = Open(root + "default.aspx?id=" + doc + "&tn=Document_" + doc, "12 Elm St");
+            string saved = root + "default.aspx?id=" + doc + "&tn=Document_" + doc;
+            page = Open(saved, "12 Elm St");
             Assert.Contains(id, page);
+            // An edit cancelled stores nothing: Cancel flags its postback as Edit does.
+            page = Open(saved, "btnCancel", Form(page, new Dictionary<string, string> { { "hidEditClicked", "T" }, { "btnEdit", "Edit" } }));
+            Assert.Contains("getElementById('hidEditClicked').value='T'", WebUtility.HtmlDecode(Regex.Match(page, "<input[^>]*name=\"btnCancel\"[^>]*>").Value));
+            Open(saved, id, Form(page, new Dictionary<string, string> { { "DischargeInfoAltC$txtDiscInfoAltBody", "Cancelled" }, { "hidEditClicked", "T" }, { "btnCancel", "Cancel" } }));
             Open(root + "PrintDischargeInfo.aspx?id=" + doc + "&tn=Document_" + doc, "Rest at home");
         }
     }

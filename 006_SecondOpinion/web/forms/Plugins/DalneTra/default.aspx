@@ -51,7 +51,7 @@
       <asp:Button ID="btnSubmit" runat="server" Text="Submit" />
       <asp:Button ID="btnSubmitDraft" runat="server" Text="Save draft" OnClick="btnSubmitDraft_Click" />
       <asp:Button ID="btnEdit" runat="server" Text="Edit" OnClick="btnEdit_Click" OnClientClick="document.getElementById('hidEditClicked').value='T';" />
-      <asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" />
+      <asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" OnClientClick="document.getElementById('hidEditClicked').value='T';" />
       <asp:Button ID="btnSendNotification" runat="server" Text="Send notification" />
       Locked <asp:Label ID="lblLockedBy" runat="server" />
     </p>

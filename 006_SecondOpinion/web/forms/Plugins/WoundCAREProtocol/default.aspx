@@ -36,7 +36,7 @@
     <p>
       <asp:Button ID="btnSubmit" runat="server" Text="Submit" />
       <asp:Button ID="btnEdit" runat="server" Text="Edit" OnClick="btnEdit_Click" OnClientClick="document.getElementById('hidEditClicked').value='T';" />
-      <asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" />
+      <asp:Button ID="btnCancel" runat="server" Text="Cancel" OnClick="btnCancel_Click" OnClientClick="document.getElementById('hidEditClicked').value='T';" />
       <asp:Button ID="btnSendNotification" runat="server" Text="Send notification" />
       <asp:LinkButton ID="lnkPrintThisForm" runat="server" Text="Print this form" OnClientClick="window.print(); return false;" />
       <asp:LinkButton ID="lnkPrintConsentForm" runat="server" Text="Print consent form" />
