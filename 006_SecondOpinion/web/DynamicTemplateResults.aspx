@@ -11,7 +11,7 @@
       </LayoutTemplate>
       <EmptyDataTemplate><p>No templates.</p></EmptyDataTemplate>
       <ItemTemplate>
-        <tr><td><%# Server.HtmlEncode(Convert.ToString(Eval("Name"))) %></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("Specialty"))) %></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("UpdatedDt"))) %></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("templateData"))) %></td><td><asp:ImageButton ID="imgbtnDelete" runat="server" AlternateText="Delete" ToolTip="Delete" CommandArgument='<%# Eval("templateID") %>' OnClick="DeleteTemplate_Click" Visible='<%# (int)Eval("templateID") > 0 %>' /></td></tr>
+        <tr><td><%# Server.HtmlEncode(Convert.ToString(Eval("Name"))) %></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("Specialty"))) %></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("UpdatedDt"))) %></td><td><%# Server.HtmlEncode(Convert.ToString(Eval("templateData"))) %></td><td><a href="#" onclick="var body = this.parentNode.parentNode.cells[3].textContent, t = document.createElement('textarea'); t.innerHTML = body; parent.opener.useTemplate(body, t.value); parent.close(); return false;">Use</a> <asp:ImageButton ID="imgbtnDelete" runat="server" AlternateText="Delete" ToolTip="Delete" CommandArgument='<%# Eval("templateID") %>' OnClick="DeleteTemplate_Click" Visible='<%# (int)Eval("templateID") > 0 %>' /></td></tr>
       </ItemTemplate>
     </asp:ListView>
   </form>

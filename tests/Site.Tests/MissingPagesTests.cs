@@ -70,6 +70,16 @@ namespace Site.Tests
             Assert.Contains("true", Text(Send("ws/utility.asmx/deleteObj", "POST", "{\"request\":{\"id\":" + did + ",\"idType\":\"Document\"}}", "application/json")));
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM document WHERE DocumentID = " + did)));
 
+            // A template of the user's, used from the picker (whose "Use" posts the consultation form's
+            // SelTemplateControl back with the template's body), fills a consultation that saves it.
+            Post("template.aspx?parentId=1&data=1", Open("template.aspx?parentId=1&data=1", "Template"), "Propagate=rbCurSite&txtName=Tpl" + unique
+                + "&ddlType=Consultation&hfcsvTemplateSpecialties=0&txtBody=Plan%3A+rest+%26amp%3B+" + unique + "&btnSubmit=Save");
+            string body = WebUtility.HtmlDecode(Regex.Match(Open("templateResults.aspx?siteID=1&templateType=Consultation&specialtyID=1&myTemplates=1", ">Use</a>"), "<td>(Plan: rest [^<]*)</td>").Groups[1].Value);
+            page = Post(path, Regex.Replace(Open(path, "Select from templates"), "name=\"__EVENT(TARGET|ARGUMENT)\"", ""), "__EVENTTARGET=ConsultationForm%24SelTemplateControl&__EVENTARGUMENT=" + Uri.EscapeDataString(body));
+            Assert.Contains("Plan: rest &amp; " + unique + "</textarea>", page);
+            Post(path, page, "ConsultationForm%24txtBody=" + Uri.EscapeDataString(body) + "&ConsultationForm%24btnSubmit=Submit");
+            Assert.Equal("Plan: rest & " + unique, Convert.ToString(Scalar("SELECT Body FROM consultation WHERE Referral_ReferralID = " + rid)).Trim());
+
             // An uploaded file of the referral (the site's own chunked upload) opened through uploadfile-form.
             Assert.Contains("true", Text(Send("ws/utility.asmx/SaveCapturedFileChunk", "POST", "{\"request\":{\"UploadId\":\"mp" + unique + "\",\"ChunkIndex\":0,\"ChunkBase64\":\"iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4z8AAAAMBAQDJ/pLvAAAAAElFTkSuQmCC\"}}", "application/json")));
             Assert.Contains("true", Text(Send("ws/utility.asmx/FinalizeCapturedFileChunk", "POST", "{\"request\":{\"UploadId\":\"mp" + unique + "\",\"CreatedDatetTimeMS\":1700000000000,\"MimeType\":\"image/jpeg\",\"CurrentUserId\":" + Scalar("SELECT UserID FROM user WHERE UserName = 'admin'") + ",\"PatientId\":" + pid + ",\"ReferralId\":" + rid + "}}", "application/json")));

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 
 namespace SecondOpinion
 {
-public partial class SelTemplateControl : SOBaseUserControl
+public partial class SelTemplateControl : SOBaseUserControl, IPostBackEventHandler
 {
     public class TemplateSelectedEventArgs
     {
@@ -57,6 +57,16 @@ public partial class SelTemplateControl : SOBaseUserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        // The picker's "Use" (templateResults.aspx) calls useTemplate of the window that opened it,
+        // which posts this control back with the template's body (the submit event first lets the
+        // rich-text editors encode their text, as a submit button's postback does).
+        hrefSelectFromTemplates.Attributes["onclick"] = "window.useTemplate = function (body) { theForm.dispatchEvent(new Event('submit')); " + Page.ClientScript.GetPostBackEventReference(this, "").Replace("''", "body") + "; };";
+    }
+
+    public void RaisePostBackEvent(string eventArgument)
+    {
+        if (TemplateSelected != null)
+            TemplateSelected(this, new TemplateSelectedEventArgs { Template = new Template { Body = eventArgument } });
     }
 }
 

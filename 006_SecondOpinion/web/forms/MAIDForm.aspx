@@ -47,7 +47,7 @@
     <asp:Label ID="lblScaleReg" runat="server" />
     <asp:Label runat="server" AssociatedControlID="txtRegBody" Text="Reg Body" /> <asp:TextBox ID="txtRegBody" runat="server" /><br />
     <ajaxToolkit:HtmlEditorExtender ID="HERegBody" runat="server" TargetControlID="txtRegBody" />
-    <a id="hrefRegSelectFromTemplates" runat="server" href="#">href Reg Select From Templates</a>
+    <a id="hrefRegSelectFromTemplates" runat="server" href="#" target="_blank" rel="opener" onclick="var t = document.getElementById('txtRegBody'); window.useTemplate = function (body, text) { t.value = text; };">href Reg Select From Templates</a>
     <a id="hrefRegSaveTemplate" runat="server" href="#">href Reg Save Template</a>
     <input type="radio" id="rbPatientNatDeathReasonablyForeseeableYes" name="rbPatientNatDeathReasonablyForeseeable" runat="server" /><label for="rbPatientNatDeathReasonablyForeseeableYes">Patient Nat Death Reasonably Foreseeable Yes</label><br />
     <input type="radio" id="rbPatientNatDeathReasonablyForeseeableNo" name="rbPatientNatDeathReasonablyForeseeable" runat="server" /><label for="rbPatientNatDeathReasonablyForeseeableNo">Patient Nat Death Reasonably Foreseeable No</label><br />

@@ -15,7 +15,7 @@
   <fi:FormInputField ID="fldDiscInfoAltBody" runat="server"><p>
     Disc Info Alt Body <asp:TextBox ID="txtDiscInfoAltBody" runat="server" TextMode="MultiLine" /><br />
     <ajaxToolkit:HtmlEditorExtender ID="HEDiscInfoAltBody" runat="server" TargetControlID="txtDiscInfoAltBody" />
-    <a id="hrefDiscInfoAltSelectFromTemplates" runat="server">Disc Info Alt Select From Templates</a>
+    <a id="hrefDiscInfoAltSelectFromTemplates" runat="server" target="_blank" rel="opener" onclick="var t = this.parentNode.getElementsByTagName('textarea')[0]; window.useTemplate = function (body, text) { t.value = text; };">Disc Info Alt Select From Templates</a>
     <a id="hrefDiscInfoAltSaveTemplate" runat="server">Disc Info Alt Save Template</a>
     </p></fi:FormInputField>
 </asp:Panel>

@@ -15,7 +15,7 @@
   <fi:FormInputField ID="fldGenExamAssessBody" runat="server"><p>
     Gen Exam Assess Body <asp:TextBox ID="txtGenExamAssessBody" runat="server" TextMode="MultiLine" /><br />
     <ajaxToolkit:HtmlEditorExtender ID="HEGenExamAssessBody" runat="server" TargetControlID="txtGenExamAssessBody" />
-    <a id="hrefGenExamAssessSelectFromTemplates" runat="server">Gen Exam Assess Select From Templates</a>
+    <a id="hrefGenExamAssessSelectFromTemplates" runat="server" target="_blank" rel="opener" onclick="var t = this.parentNode.getElementsByTagName('textarea')[0]; window.useTemplate = function (body, text) { t.value = text; };">Gen Exam Assess Select From Templates</a>
     <a id="hrefGenExamAssessSaveTemplate" runat="server">Gen Exam Assess Save Template</a>
     </p></fi:FormInputField>
 </asp:Panel>

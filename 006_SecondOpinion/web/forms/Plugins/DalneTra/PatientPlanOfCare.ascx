@@ -90,7 +90,7 @@
   <fi:FormInputField ID="fldPlanOfCareAltBody" runat="server"><p>
     Plan Of Care Alt Body <asp:TextBox ID="txtPlanOfCareAltBody" runat="server" TextMode="MultiLine" /><br />
     <ajaxToolkit:HtmlEditorExtender ID="HEPlanOfCareAltBody" runat="server" TargetControlID="txtPlanOfCareAltBody" />
-    <a id="hrefPlanOfCareAltSelectFromTemplates" runat="server">Plan Of Care Alt Select From Templates</a>
+    <a id="hrefPlanOfCareAltSelectFromTemplates" runat="server" target="_blank" rel="opener" onclick="var t = this.parentNode.getElementsByTagName('textarea')[0]; window.useTemplate = function (body, text) { t.value = text; };">Plan Of Care Alt Select From Templates</a>
     <a id="hrefPlanOfCareAltSaveTemplate" runat="server">Plan Of Care Alt Save Template</a>
     </p></fi:FormInputField>
 </asp:Panel>

@@ -59,6 +59,6 @@
     <tr><td>Phone numbers</td><td><dt:PhoneNumbersControl ID="PhoneNumbersControl" runat="server" /></td></tr>
     <tr><td>Referral summary</td><td><asp:TextBox ID="txtReferralSummary" runat="server" /></td></tr>
     <tr><td>Referral</td><td><asp:TextBox ID="txtRegBody" runat="server" TextMode="MultiLine" /><ajaxToolkit:HtmlEditorExtender ID="HERegBody" runat="server" TargetControlID="txtRegBody" />
-      <a id="hrefRegSelectFromTemplates" runat="server">Select from templates</a> <a id="hrefRegSaveTemplate" runat="server">Save as template</a></td></tr>
+      <a id="hrefRegSelectFromTemplates" runat="server" target="_blank" rel="opener" onclick="var t = this.parentNode.getElementsByTagName('textarea')[0]; window.useTemplate = function (body, text) { t.value = text; };">Select from templates</a> <a id="hrefRegSaveTemplate" runat="server">Save as template</a></td></tr>
   </table>
 </asp:Panel>

@@ -65,7 +65,7 @@
     <tr><td>Referral summary</td><td><asp:TextBox ID="txtReferralSummary" runat="server" /></td></tr>
     <tr><td>Referral</td><td><asp:TextBox ID="txtRegBody" runat="server" TextMode="MultiLine" />
       <ajaxToolkit:HtmlEditorExtender ID="HERegBody" runat="server" TargetControlID="txtRegBody" />
-      <a id="hrefRegSelectFromTemplates" runat="server" target="_blank">Select from templates</a>
+      <a id="hrefRegSelectFromTemplates" runat="server" target="_blank" rel="opener" onclick="var t = this.parentNode.getElementsByTagName('textarea')[0]; window.useTemplate = function (body, text) { t.value = text; };">Select from templates</a>
       <a id="hrefRegSaveTemplate" runat="server" target="_blank">Save as template</a></td></tr>
     <tr><td>QA comment</td><td><asp:TextBox ID="txtQA" runat="server" TextMode="MultiLine" /></td></tr>
   </table>
