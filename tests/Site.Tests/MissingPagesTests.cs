@@ -75,8 +75,12 @@ namespace Site.Tests
             // SelTemplateControl back with the template's body), fills a consultation that saves it.
             Post("template.aspx?parentId=1&data=1", Open("template.aspx?parentId=1&data=1", "Template"), "Propagate=rbCurSite&txtName=Tpl" + unique
                 + "&ddlType=Consultation&hfcsvTemplateSpecialties=0&txtBody=Plan%3A+rest+%26amp%3B+" + unique + "&btnSubmit=Save");
-            string body = WebUtility.HtmlDecode(Regex.Match(Open("templateResults.aspx?siteID=1&templateType=Consultation&specialtyID=1&myTemplates=1", ">Use</a>"), "<td>(Plan: rest [^<]*)</td>").Groups[1].Value);
-            page = Post(path, Regex.Replace(Open(path, "Select from templates"), "name=\"__EVENT(TARGET|ARGUMENT)\"", ""), "__EVENTTARGET=ConsultationForm%24SelTemplateControl&__EVENTARGUMENT=" + Uri.EscapeDataString(body));
+            // The form's "Select from templates" opens the picker, whose "my templates" frame lists it.
+            page = Open(path, "Select from templates");
+            string picker = WebUtility.HtmlDecode(Regex.Match(page, "href=\"/(selectFromTemplates\\.aspx\\?[^\"]+)\"").Groups[1].Value);
+            string results = WebUtility.HtmlDecode(Regex.Match(Open(picker, "ifrMyTemplates"), "<iframe id=\"ifrMyTemplates\"[^>]* src=\"/([^\"]+)\"").Groups[1].Value);
+            string body = WebUtility.HtmlDecode(Regex.Match(Open(results, ">Use</a>"), "<td>(Plan: rest [^<]*)</td>").Groups[1].Value);
+            page = Post(path, Regex.Replace(page, "name=\"__EVENT(TARGET|ARGUMENT)\"", ""), "__EVENTTARGET=ConsultationForm%24SelTemplateControl&__EVENTARGUMENT=" + Uri.EscapeDataString(body));
             Assert.Contains("Plan: rest &amp; " + unique + "</textarea>", page);
             Post(path, page, "ConsultationForm%24txtBody=" + Uri.EscapeDataString(body) + "&ConsultationForm%24btnSubmit=Submit");
             Assert.Equal("Plan: rest & " + unique, Convert.ToString(Scalar("SELECT Body FROM consultation WHERE Referral_ReferralID = " + rid)).Trim());

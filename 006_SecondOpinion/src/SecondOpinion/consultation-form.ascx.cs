@@ -90,6 +90,7 @@ namespace SecondOpinion
             {
                 StartNewDocument(parentIDType, parentID);
                 this.ViewDocumentHeader.LoadPatient(this.Referral.Patient);
+                SelTemplateControl.setRestrictions(this.Referral.Patient.Site, "Consultation", Convert.ToString(this.Referral.Specialty?.SpecialtyID));
                 UpdateControls();
             }
         }
