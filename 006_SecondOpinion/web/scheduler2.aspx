@@ -46,31 +46,8 @@ function addAppointment() {
   }, function (ok, r) { say(ok && r ? r.msg : 'The appointment could not be created.'); });
   return false;
 }
-function scheduleDay(mdy) { return mdy.slice(-4) == '0001' ? '' : mdy; }
-function scheduleKey(mdy) { var p = mdy.split('/'); return p[2] + p[0] + p[1]; }
-function showSchedule() {
-  var from = document.getElementById('listFrom').value.replace(/-/g, ''), to = document.getElementById('listTo').value.replace(/-/g, '');
-  var ids = document.getElementById('listSpecialists').value.split(','), rows = document.getElementById('scheduleRows');
-  rows.innerHTML = '';
-  var show = function (ok, list) {
-    if (!ok || !list) { rows.insertRow(-1).insertCell(-1).textContent = 'The schedule could not be read.'; return; }
-    for (var i = 0; i < list.length; i++) {
-      var e = list[i], start = scheduleDay(e.ranges[0].start), end = scheduleDay(e.ranges[0].end);
-      if ((from && end && scheduleKey(end) < from) || (to && start && scheduleKey(start) > to)) continue;
-      var tr = rows.insertRow(-1), cells = [e.rendering == 'background' ? 'Availability' : 'Appointment', e.resourceId.substring(1), start == end ? start : start + ' - ' + end, e.dow || '', e.start, e.end, e.title || '', e.description || ''];
-      for (var c = 0; c < cells.length; c++) tr.insertCell(-1).textContent = cells[c];
-    }
-  };
-  var tz = new Date().getTimezoneOffset(), iana = Intl.DateTimeFormat().resolvedOptions().timeZone, mine = true;
-  for (var k = 0; k < ids.length; k++) {
-    if (!ids[k].trim()) continue;
-    mine = false; wsCall('schedulerSUAvailability', { specialistId: 's' + ids[k].trim(), timeZoneOffsetMinutes: tz, IANA: iana }, show);
-  }
-  if (mine) wsCall('schedulerCUAvailability', { timeZoneOffsetMinutes: tz, IANA: iana }, show);
-  return false;
-}
-window.addEventListener('load', showSchedule);
 </script>
+<script type="text/javascript" src="scheduleList.js"></script>
 </head>
 <body>
   <form id="form1" runat="server">
