@@ -14,8 +14,12 @@ function wsCall(method, request, done) {
   x.send(body);
 }
 function say(msg) { document.getElementById('schedMessage').textContent = msg; }
-function timeOn(day, hhmm) { var p = (hhmm || '00:00').split(':'); var d = new Date(day.getTime()); d.setHours(parseInt(p[0], 10), parseInt(p[1] || '0', 10), 0, 0); return d; }
-function yearOne() { var d = new Date(2000, 0, 1); d.setFullYear(1); return d; }
+// Typed dates and hours are held as wall-clock times in the UTC fields of a Date (new Date('yyyy-MM-dd') is
+// UTC midnight): schedulerAddAvailability reads them so and adds timeZoneOffsetMinutes itself;
+// schedulerCreateAppointment reads an instant, so the appointment sends localTime(...) of them.
+function timeOn(day, hhmm) { var p = (hhmm || '00:00').split(':'); var d = new Date(day.getTime()); d.setUTCHours(parseInt(p[0], 10), parseInt(p[1] || '0', 10), 0, 0); return d; }
+function localTime(w) { return new Date(w.getUTCFullYear(), w.getUTCMonth(), w.getUTCDate(), w.getUTCHours(), w.getUTCMinutes()); }
+function yearOne() { var d = new Date(Date.UTC(2000, 0, 1)); d.setUTCFullYear(1); return d; }
 function parseDay(s) { if (!s) return yearOne(); var d = new Date(s); return isNaN(d) ? yearOne() : d; }
 function addAvailability() {
   var days = ''; var boxes = document.querySelectorAll('input[name=availDay]');
@@ -34,9 +38,9 @@ function addAppointment() {
   var day = new Date(document.getElementById('<%= txtSAApptDate.ClientID %>').value);
   var num = function (id) { return parseInt(document.getElementById(id).value || '0', 10) || 0; };
   wsCall('schedulerCreateAppointment', {
-    editAppointmentId: -1, date: wsDate(timeOn(day, document.getElementById('<%= txtSAApptStartTime.ClientID %>').value)),
-    timeStart: wsDate(timeOn(day, document.getElementById('<%= txtSAApptStartTime.ClientID %>').value)),
-    timeEnd: wsDate(timeOn(day, document.getElementById('<%= txtSAApptEndTime.ClientID %>').value)),
+    editAppointmentId: -1, date: wsDate(localTime(timeOn(day, document.getElementById('<%= txtSAApptStartTime.ClientID %>').value))),
+    timeStart: wsDate(localTime(timeOn(day, document.getElementById('<%= txtSAApptStartTime.ClientID %>').value))),
+    timeEnd: wsDate(localTime(timeOn(day, document.getElementById('<%= txtSAApptEndTime.ClientID %>').value))),
     timeZoneOffsetMinutes: new Date().getTimezoneOffset(), IANA: Intl.DateTimeFormat().resolvedOptions().timeZone,
     title: document.getElementById('<%= txtSATittle.ClientID %>').value, description: document.getElementById('<%= txtSADescription.ClientID %>').value,
     siteId: num('<%= ddlSASites_Search.ClientID %>'), userId: num('<%= ddlSASpecialists_Search.ClientID %>'),
