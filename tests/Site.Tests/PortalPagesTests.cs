@@ -61,8 +61,11 @@ namespace Site.Tests
             Assert.Contains(user + ", Rita", home);
             string patientID = Regex.Match(home, "id=\"hfPatientID\" value=\"(\\d+)\"").Groups[1].Value;
             Assert.NotEqual("", patientID);
-            // The patient enters a reading through the web method the vitals page calls; the graph lists it.
-            string saved = Text(Send("ws/utility.asmx/AddVitals", "POST", "{\"VitalData\":{\"patientID\":" + patientID + ",\"NIBPSYS\":121,\"NIBPDIA\":81}}", "application/json; charset=utf-8"));
+            // The patient saves blood pressure and pulse at once as the vitals page's script posts them (with the time of the
+            // readings, as the browser's toISOString writes it); the graph lists them.
+            string readAt = DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'", System.Globalization.CultureInfo.InvariantCulture);
+            string saved = Text(Send("ws/utility.asmx/AddVitals", "POST", "{\"VitalData\":{\"patientID\":" + patientID + ",\"CreatedDtTm\":\"" + readAt
+                + "\",\"NIBPSYS\":121,\"NIBPDIA\":81,\"PULS\":72,\"SPO2\":0,\"WeightLBS\":0,\"TemperatureF\":0}}", "application/json; charset=utf-8"));
             // The documents page's script posts the file to UploadHandler; the forms cookie carries the sign-in.
             string userID = Regex.Match(home, "id=\"hfCurrentUserID\" value=\"(\\d+)\"").Groups[1].Value;
             string uploaded = Text(Send("forms/UploadHandler.aspx?IdType=Patient&patId=" + patientID + "&objId=" + patientID + "&userId=" + userID + "&propagate=0&name=note.txt", "POST",
@@ -74,6 +77,10 @@ namespace Site.Tests
                 var document = new MySqlCommand("SELECT Patient_PatientID FROM document WHERE DocumentID = @id", conn);
                 document.Parameters.AddWithValue("@id", documentID);
                 Assert.Equal(patientID, Convert.ToString(document.ExecuteScalar()));
+                // One save is one vital row holding both readings (its session shows both).
+                var vital = new MySqlCommand("SELECT CONCAT(COUNT(*), ' ', MAX(NIBPSYS), ' ', MAX(PULS)) FROM vital WHERE Patient_PatientID = @id", conn);
+                vital.Parameters.AddWithValue("@id", patientID);
+                Assert.Equal("1 121 72", Convert.ToString(vital.ExecuteScalar()));
             }
             Check(new[,]
             {

@@ -11,7 +11,7 @@ function soShow(id, r) { document.getElementById(id).textContent = JSON.stringif
 function loadLatest() { soWs("../bStrap/patientPortal/ws/VitalsWS.asmx/GetEachLatestVitals", { request: { PatientID: parseInt(soHf("hfPatientID"), 10) || 0 } }, function (r) { soShow("latest", r); }); }
 function addVitals() {
   var f = function (id) { return parseFloat(document.getElementById(id).value) || 0; };
-  var v = { patientID: parseInt(soHf("hfPatientID"), 10) || 0, NIBPSYS: f("txtSys"), NIBPDIA: f("txtDia"), PULS: f("txtPulse"), SPO2: f("txtSpo2"), WeightLBS: f("txtWeight"), TemperatureF: f("txtTemp") };
+  var v = { patientID: parseInt(soHf("hfPatientID"), 10) || 0, CreatedDtTm: new Date().toISOString(), NIBPSYS: f("txtSys"), NIBPDIA: f("txtDia"), PULS: f("txtPulse"), SPO2: f("txtSpo2"), WeightLBS: f("txtWeight"), TemperatureF: f("txtTemp") };
   soWs("../ws/utility.asmx/AddVitals", { VitalData: v }, function (r) { document.getElementById("result").textContent = r === true ? "Vitals saved." : "Vitals not saved."; loadLatest(); });
   return false;
 }

@@ -18,7 +18,7 @@ function loadWeek(previous) { soWs("ws/VitalsWS.asmx/GetWeeklySet", { request: {
     <p><label for="txtVitalID">Reading number</label> <input id="txtVitalID" type="text" /> <button type="button" onclick="return loadSession();">Show session</button></p>
     <pre id="session"></pre>
     <h2>Weekly sets</h2>
-    <p><label for="ddlSection">Vital</label> <select id="ddlSection"><option>Blood Pressure</option><option>Pulse</option><option>SPO2</option><option>Glucose</option><option>Weight</option><option>Temperature</option></select>
+    <p><label for="ddlSection">Vital</label> <select id="ddlSection"><option>Blood Pressure</option><option value="Heart Rate">Pulse</option><option value="SP02">SPO2</option><option>Glucose</option><option>Weight</option><option>Temperature</option></select>
     <label for="txtDate">Week of (MM/dd/yyyy)</label> <input id="txtDate" type="text" />
     <button type="button" onclick="return loadWeek(true);">Previous week</button> <button type="button" onclick="return loadWeek(false);">Next week</button></p>
     <pre id="week"></pre>
