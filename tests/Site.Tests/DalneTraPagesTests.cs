@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace Site.Tests
@@ -34,8 +35,8 @@ namespace Site.Tests
                 if (o.Success) f[attr(m.Value, "name")] = WebUtility.HtmlDecode(o.Groups[1].Value);
             }
             foreach (var kv in set) f[kv.Key] = kv.Value;
-            // The rich-text editors encode their text before the form is sent, as the browser does.
-            foreach (var k in f.Keys.Where(k => k.EndsWith("Body")).ToList()) f[k] = WebUtility.HtmlEncode(f[k]);
+            // The rich-text editors show their text decoded and encode it once before the form is sent, as the browser does.
+            foreach (var k in f.Keys.Where(k => k.EndsWith("Body")).ToList()) f[k] = WebUtility.HtmlEncode(set.ContainsKey(k) ? f[k] : WebUtility.HtmlDecode(f[k]));
             return string.Join("&", f.Select(kv => Uri.EscapeDataString(kv.Key) + "=" + Uri.EscapeDataString(kv.Value)));
         }
 
@@ -65,6 +66,16 @@ namespace Site.Tests
                 { R + "txtDateOfBirth", "02/03/2014" }, { R + "txtGender", "F" }, { R + "lstUrgency", "1" }, { "btnSubmit", "Submit" } }));
             string doc = Regex.Match(page, "id=\"hidDocumentID\"[^>]*value=\"(\\d+)\"").Groups[1].Value;
             Assert.NotEqual("", doc);
+            // Submitted at once (after the registration's startup script has failed in the browser), the
+            // exam stores its sections, the rich-text ones with their default text encoded once.
+            page = Open(newExam, "PatientSocialHistoryC$txtRespAddr", Form(page, new Dictionary<string, string> { { "btnSubmit", "Submit" } }));
+            using (var conn = new MySqlConnection("server=127.0.0.1;uid=secondopinion;pwd=secondopinion;database=so_test_site_dalnetra"))
+            {
+                conn.Open();
+                var stored = new MySqlCommand("SELECT GenExAsses FROM genitalexamassessment WHERE DocumentID = @doc", conn);
+                stored.Parameters.AddWithValue("@doc", int.Parse(doc));
+                Assert.Equal("&lt;font face=&quot;verdana&quot; size=&quot;3&quot;&gt;", stored.ExecuteScalar());
+            }
             // Saving the sections, then the saved exam opened by its document id and its discharge print.
             Open(newExam, id, Form(page, new Dictionary<string, string> {
                 { "PatientSocialHistoryC$txtRespAddr", "12 Elm St" }, { "DischargeInfoAltC$txtDiscInfoAltBody", "Rest at home" }, { "btnSubmit", "Submit" } }));
