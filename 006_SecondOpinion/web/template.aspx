@@ -50,6 +50,8 @@ window.addEventListener('load', listSpecialties);
       <asp:ListItem>Consultation</asp:ListItem>
       <asp:ListItem>General</asp:ListItem>
       <asp:ListItem>Consent</asp:ListItem>
+      <asp:ListItem>Discharge</asp:ListItem>
+      <asp:ListItem>Other</asp:ListItem>
       <asp:ListItem>Alert</asp:ListItem>
       <asp:ListItem Value="BBInformation">Bulletin: information</asp:ListItem>
       <asp:ListItem Value="BBEvent">Bulletin: event</asp:ListItem>

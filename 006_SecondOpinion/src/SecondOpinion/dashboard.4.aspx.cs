@@ -131,7 +131,7 @@ namespace SecondOpinion
                         SubSpecialty = r.SubSpecialty == null ? "" : r.SubSpecialty.Name,
                         Author = r.Author.FirstName + " " + r.Author.LastName,
                         CreatedDt = r.CreatedDt,
-                        Urgency = Bus.GetUrgencyName(r.Urgency),
+                        Urgency = Dashboard.CDM.GetUrgencyName(r.Urgency, r.Patient.Site.SiteID),
                         ReferralID = r.ReferralID,
                         patientID = r.Patient.PatientID.ToString()
                     }).OrderByDescending(r => r.CreatedDt).ToList();
@@ -157,7 +157,7 @@ namespace SecondOpinion
                         Specialty = r.Specialty.Name,
                         SubSpecialty = r.SubSpecialty == null ? "" : r.SubSpecialty.Name,
                         CreatedDt = r.CreatedDt,
-                        Urgency = Bus.GetUrgencyName(r.Urgency),
+                        Urgency = Dashboard.CDM.GetUrgencyName(r.Urgency, r.Patient.Site.SiteID),
                         ReferralID = r.ReferralID,
                         Ready = r.Ready ? "~/images/active-16.png" : "~/images/inactive-16.png",
                         ReadyString = r.Ready ? "TRUE" : "FALSE",

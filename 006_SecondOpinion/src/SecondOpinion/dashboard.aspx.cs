@@ -214,7 +214,7 @@ namespace SecondOpinion
                                              NodeID = 23,
                                              Specialty = r.Specialty.Name,
                                              SubSpecialty = r.SubSpecialty == null ? "" : r.SubSpecialty.Name,
-                                             Urgency = Bus.GetUrgencyName(r.Urgency),
+                                             Urgency = Dashboard.CDM.GetUrgencyName(r.Urgency, r.Patient.Site.SiteID),
                                              CreatedDt = r.CreatedDt,
                                              myConsultations = (from c in r.Doctors
                                                                 where c.User.UserID == CurrentUser.UserID
