@@ -7,10 +7,10 @@
       <asp:ListView ID="lstvAddresses" runat="server" OnItemCommand="lstvAddresses_ItemCommand" OnItemDataBound="lstvAddresses_ItemDataBound" OnItemDeleting="lstvAddresses_ItemDeleting">
         <LayoutTemplate>
           <asp:PlaceHolder ID="itemPlaceholder" runat="server" />
-          <p><asp:LinkButton ID="lnkNewAddress" runat="server" CommandName="New" Text="Add an address" /></p>
+          <p><asp:LinkButton ID="lnkNewAddress" runat="server" CommandName="New" Text="Add an address" OnClientClick="if (document.getElementById('hidEditClicked')) document.getElementById('hidEditClicked').value='T';" /></p>
         </LayoutTemplate>
         <EmptyDataTemplate>
-          <p>No addresses. <asp:LinkButton ID="lnkNewAddress" runat="server" CommandName="New" Text="Add an address" /></p>
+          <p>No addresses. <asp:LinkButton ID="lnkNewAddress" runat="server" CommandName="New" Text="Add an address" OnClientClick="if (document.getElementById('hidEditClicked')) document.getElementById('hidEditClicked').value='T';" /></p>
         </EmptyDataTemplate>
         <ItemTemplate>
           <fieldset>

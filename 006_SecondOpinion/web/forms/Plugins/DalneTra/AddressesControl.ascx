@@ -7,7 +7,7 @@
     <fi:FormInputField ID="fldAddresses" runat="server"></fi:FormInputField>
       <asp:ListView ID="lstvAddresses" runat="server" OnItemCommand="lstvAddresses_ItemCommand" OnItemDataBound="lstvAddresses_ItemDataBound" OnItemDeleting="lstvAddresses_ItemDeleting">
         <LayoutTemplate><div><asp:PlaceHolder ID="itemPlaceholder" runat="server" /></div>
-          <p><asp:LinkButton ID="btnNewAddress" runat="server" CommandName="New" Text="Add address" /></p></LayoutTemplate>
+          <p><asp:LinkButton ID="btnNewAddress" runat="server" CommandName="New" Text="Add address" OnClientClick="document.getElementById('hidEditClicked').value='T';" /></p></LayoutTemplate>
         <ItemTemplate>
           <fieldset>
             <fi:FormInputField ID="fldAddressType" runat="server"><p>Address type
@@ -25,7 +25,7 @@
           </fieldset>
         </ItemTemplate>
         <EmptyDataTemplate>
-          <p>No addresses. <asp:LinkButton ID="btnNewAddress" runat="server" CommandName="New" Text="Add address" /></p>
+          <p>No addresses. <asp:LinkButton ID="btnNewAddress" runat="server" CommandName="New" Text="Add address" OnClientClick="document.getElementById('hidEditClicked').value='T';" /></p>
         </EmptyDataTemplate>
       </asp:ListView>
   </ContentTemplate>

@@ -11,7 +11,7 @@
     <fi:FormInputField ID="fldPhoneNumbers" runat="server"></fi:FormInputField>
       <asp:ListView ID="lstvPhoneNumbers" runat="server" OnItemCommand="lstvPhoneNumbers_ItemCommand" OnItemDataBound="lstvPhoneNumbers_ItemDataBound" OnItemDeleting="lstvPhoneNumbers_ItemDeleting">
         <LayoutTemplate><div><asp:PlaceHolder ID="itemPlaceholder" runat="server" /></div>
-          <p><asp:LinkButton ID="btnNewPhone" runat="server" CommandName="NewPhone" Text="Add phone" /></p></LayoutTemplate>
+          <p><asp:LinkButton ID="btnNewPhone" runat="server" CommandName="NewPhone" Text="Add phone" OnClientClick="document.getElementById('hidEditClicked').value='T';" /></p></LayoutTemplate>
         <ItemTemplate>
           <p>Phone type
             <asp:DropDownList ID="lstPhoneNumberType" runat="server" CssClass="lstPhoneNumberType"><asp:ListItem Text="Home" /><asp:ListItem Text="Mobile" /><asp:ListItem Text="Work" /><asp:ListItem Text="Other" /></asp:DropDownList>
@@ -21,7 +21,7 @@
             <asp:LinkButton ID="btnDeletePhone" runat="server" CommandName="DeletePhone" CommandArgument='<%# Eval("PhoneNumberID") %>' Text="Remove phone" /></p>
         </ItemTemplate>
         <EmptyDataTemplate>
-          <p>No phone numbers. <asp:LinkButton ID="btnNewPhone" runat="server" CommandName="NewPhone" Text="Add phone" /></p>
+          <p>No phone numbers. <asp:LinkButton ID="btnNewPhone" runat="server" CommandName="NewPhone" Text="Add phone" OnClientClick="document.getElementById('hidEditClicked').value='T';" /></p>
         </EmptyDataTemplate>
       </asp:ListView>
     <asp:Button ID="btnDummyRefresh" runat="server" Text="Refresh phone numbers" OnClick="btnDummyRefresh_Click" />

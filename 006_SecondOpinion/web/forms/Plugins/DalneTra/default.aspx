@@ -39,7 +39,8 @@
     <asp:HiddenField ID="topazSigRaw" runat="server" />
     <asp:HiddenField ID="topazSigRawImgWidth" runat="server" />
     <asp:HiddenField ID="topazSigRawImgHeight" runat="server" />
-    <asp:HiddenField ID="hidEditClicked" runat="server" />
+    <%-- In a panel of its own, so the reset to F after a flagged postback also reaches the page after a partial (UpdatePanel) postback. --%>
+    <asp:UpdatePanel ID="upnlEditClicked" runat="server"><ContentTemplate><asp:HiddenField ID="hidEditClicked" runat="server" /></ContentTemplate></asp:UpdatePanel>
     <asp:HiddenField ID="hidCanCustomize" runat="server" />
     <asp:HiddenField ID="hidHasQAAttr" runat="server" />
     <asp:HiddenField ID="hidIsAuthor" runat="server" />
