@@ -99,6 +99,8 @@ namespace Site.Tests
                 new MySqlCommand("INSERT INTO doctor (isRealDoctor, isAllSpecialties, CreatedDt, UpdatedDt, User_UserID) SELECT 1, 1, NOW(), NOW(), UserID FROM user WHERE UserName = 'admin'", conn).ExecuteNonQuery();
                 uid = Convert.ToString(new MySqlCommand("SELECT UserID FROM user WHERE UserName = 'admin'", conn).ExecuteScalar());
                 rid = Convert.ToString(new MySqlCommand("SELECT ReferralID FROM referral WHERE Summary = 'Done " + unique + "'", conn).ExecuteScalar());
+                // A COVID exposure's High risk (urgency 5), past the four-level list of a site outside CovidExposurePSite.
+                new MySqlCommand("UPDATE referral SET Urgency = 5 WHERE ReferralID = " + rid, conn).ExecuteNonQuery();
             }
             Call("SaveAssignedDoctorChanges", "{\"referralId\":" + rid + ",\"csvUsers\":\"" + uid + "\"}");
             Assert.Contains("true", Call("ForceReferralComplete", "{\"ReferralID\":" + rid + ",\"conId\":\"\",\"target\":\"\"}"));
@@ -106,37 +108,6 @@ namespace Site.Tests
             page = Text(response);
             Assert.True(response.StatusCode == HttpStatusCode.OK, "default.aspx: " + response.StatusCode + " " + page);
             Assert.Matches("lstvHReferralsAssignedToMe_\\w+_lnkSummary_0\" referralID=\"" + rid + "\"", page);
-        }
-
-        [Fact]
-        public void DashboardOpensWithACovidExposureReferral()
-        {
-            SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
-            string unique = Guid.NewGuid().ToString("N").Substring(0, 8);
-            string token = Regex.Match(Text(Send("api/v7/Auth", "POST", "{\"Username\":\"admin\",\"Password\":\"" + SiteFixture.Password + "\",\"DeviceId\":\"dc\",\"AppDeveloperKey\":\"APP_DEVELOPER_KEY_1\"}", "application/json")), "\"AuthToken\":\"(\\w+)\"").Groups[1].Value;
-            string pid = Regex.Match(Text(Send("api/v6/Patients", "POST", "{\"AuthToken\":\"" + token + "\",\"FirstName\":\"Dc\",\"LastName\":\"" + unique + "\",\"Email\":\"dc@patient.test\",\"Gender\":\"F\",\"DOB\":\"1980-02-03\",\"VisibleID\":\"DC-" + unique + "\",\"SiteName\":\"DcSite\"}", "application/json")), "\"PatientID\":(\\d+)").Groups[1].Value;
-            string path = "forms/referral-form.aspx?pidt=Patient&pid=" + pid + "&tn=New";
-            string page = Text(Send(path));
-            Text(Send(path, "POST", HiddenFields(page) + "ReferralForm%24txtSummary=Exposure+" + unique + "&ReferralForm%24ddlUrgency=2&ReferralForm%24ddlSpecialty=" + Regex.Match(page, "<option[^>]*value=\"(\\d+)\">Other<").Groups[1].Value + "&ReferralForm%24btnSubmit=Submit"));
-            // The exposure forms' High risk is urgency 5, past the four-level list of a site outside CovidExposurePSite; it is set
-            // here, then the referral goes back to its level.
-            using (var conn = new MySqlConnection("server=127.0.0.1;uid=secondopinion;pwd=secondopinion;database=so_test_site"))
-            {
-                conn.Open();
-                var urgency = new MySqlCommand("UPDATE referral SET Urgency = @urgency WHERE Summary = @summary", conn);
-                urgency.Parameters.AddWithValue("@urgency", 5);
-                urgency.Parameters.AddWithValue("@summary", "Exposure " + unique);
-                Assert.Equal(1, urgency.ExecuteNonQuery());
-                foreach (string dashboard in new[] { "default.aspx", "DashboardStaff.aspx" })
-                {
-                    var response = Send(dashboard);
-                    page = Text(response);
-                    Assert.True(response.StatusCode == HttpStatusCode.OK, dashboard + ": " + response.StatusCode + " " + page);
-                    Assert.Contains("Exposure " + unique, page);
-                }
-                urgency.Parameters["@urgency"].Value = 2;
-                urgency.ExecuteNonQuery();
-            }
         }
 
         [Fact]

@@ -141,9 +141,6 @@ namespace Site.Tests
             {
                 conn.Open();
                 Assert.Equal(7, Convert.ToInt32(new MySqlCommand("SELECT CovidExposureRiskLevel FROM patient WHERE PatientID = " + patientID, conn).ExecuteScalar()));
-                // Without CovidExposurePSite the shared site's dashboards name urgencies from the four-level list: the
-                // exposure's referral leaves with one of those.
-                new MySqlCommand("UPDATE referral SET Urgency = 1 WHERE Patient_PatientID = " + patientID, conn).ExecuteNonQuery();
             }
         }
     }

@@ -26,8 +26,9 @@ namespace Site.Tests
                     f[attr(m.Value, "name")] = attr(m.Value, "value");
             foreach (Match m in Regex.Matches(page, "<textarea [^>]*>([^<]*)</textarea>"))
                 f[attr(m.Value, "name")] = WebUtility.HtmlDecode(m.Groups[1].Value).Trim();
+            // The rich-text editors show their text decoded and encode it once before the form is sent, as the browser does.
+            foreach (var k in f.Keys.Where(k => k.EndsWith("Body")).ToList()) f[k] = WebUtility.HtmlDecode(f[k]);
             for (int i = 0; i < set.Length; i += 2) f[set[i]] = set[i + 1];
-            // The rich-text editors encode their text before the form is sent, as the browser does.
             foreach (var k in f.Keys.Where(k => k.EndsWith("Body")).ToList()) f[k] = WebUtility.HtmlEncode(f[k]);
             return string.Join("&", f.Select(kv => Uri.EscapeDataString(kv.Key) + "=" + Uri.EscapeDataString(kv.Value)));
         }

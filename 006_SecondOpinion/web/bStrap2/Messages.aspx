@@ -8,7 +8,6 @@ function soHf(id) { var e = document.getElementById(id); if (!e && window.parent
 function soShow(id, r) { document.getElementById(id).textContent = JSON.stringify(r, null, 1); }
 </script>
 <script type="text/javascript">
-<script type="text/javascript">
 function topicId() { return parseInt(document.getElementById("hfId").value || soHf("hfTopicId"), 10) || 0; }
 function pid() { return parseInt(soHf("hfPatientID"), 10) || 0; }
 function loadTopics() { soWs("../ws/utility.asmx/Get_PatientTopics", { request: { PatientId: pid() } }, function (r) { soShow("topics", r); }); }
