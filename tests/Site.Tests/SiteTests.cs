@@ -12,8 +12,9 @@ namespace Site.Tests
 {
     /// <summary>
     /// Starts the site as the README does (scripts/start.sh; here with its own run folder, port
-    /// 8091 and database so_test_site, created and seeded by the site's start), gives the seeded
-    /// administrator a password with LanraZo.Util's salt and hash, and stops it with scripts/stop.sh.
+    /// 8091 and database so_test_site, dropped first with its plug-ins' databases, then created and
+    /// seeded by the site's start), gives the seeded administrator a password with LanraZo.Util's salt
+    /// and hash, and stops it with scripts/stop.sh.
     /// </summary>
     public class SiteFixture : IDisposable
     {
@@ -31,9 +32,13 @@ namespace Site.Tests
             using (var conn = new MySqlConnection(Db))
             {
                 conn.Open();
-                var exists = new MySqlCommand("SELECT COUNT(*) FROM information_schema.SCHEMATA WHERE SCHEMA_NAME = 'so_test_site'", conn);
-                if (Convert.ToInt32(exists.ExecuteScalar()) > 0)
-                    new MySqlCommand("DROP DATABASE so_test_site", conn).ExecuteNonQuery();
+                // The site's database and its plug-ins' (their rows are keyed by the site's ids).
+                foreach (string name in new[] { "so_test_site", "so_test_site_dalnetra", "so_test_site_reporting", "so_test_site_woundcare", "so_test_site_xray" })
+                {
+                    var exists = new MySqlCommand("SELECT COUNT(*) FROM information_schema.SCHEMATA WHERE SCHEMA_NAME = '" + name + "'", conn);
+                    if (Convert.ToInt32(exists.ExecuteScalar()) > 0)
+                        new MySqlCommand("DROP DATABASE " + name, conn).ExecuteNonQuery();
+                }
             }
             Script("start.sh");
             using (var conn = new MySqlConnection(Db + "so_test_site"))
