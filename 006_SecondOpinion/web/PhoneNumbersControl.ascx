@@ -5,7 +5,8 @@
 <asp:HiddenField ID="hidIsEditing" runat="server" />
 <asp:HiddenField ID="hidUseSMSGatewayTypeEmail" runat="server" />
 <asp:HiddenField ID="hidPhoneNumbersViewState" runat="server" />
-<asp:UpdatePanel ID="UpdatePanel1" runat="server">
+<%-- Conditional: Mono names an Always panel among the panels to refresh even inside a refreshed one (a contact of ContactsControl), and the browser stops at one it cannot find before the update (a new contact's, or one whose client ID Mono writes with ListView suffixes); inside a refreshed panel this one is rendered with it. --%>
+<asp:UpdatePanel ID="UpdatePanel1" runat="server" UpdateMode="Conditional">
   <ContentTemplate>
     <fi:FormInputField ID="fldPhoneNumbers" runat="server">
       <asp:ListView ID="lstvPhoneNumbers" runat="server" OnItemCommand="lstvPhoneNumbers_ItemCommand" OnItemDataBound="lstvPhoneNumbers_ItemDataBound" OnItemDeleting="lstvPhoneNumbers_ItemDeleting">
