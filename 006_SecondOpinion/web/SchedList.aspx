@@ -2,16 +2,6 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Schedule list</title>
-<script type="text/javascript">
-function wsCall(method, request, done) {
-  var body = JSON.stringify({ request: request }).replace(/"\\\\\/Date\((-?\d+)\)\\\\\/"/g, '"\\/Date($1)\\/"');
-  var x = new XMLHttpRequest();
-  x.open('POST', '<%= ResolveUrl("~/ws/utility.asmx/") %>' + method, true);
-  x.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
-  x.onload = function () { var r = null; try { r = JSON.parse(x.responseText).d; } catch (e) { } done(x.status == 200, r); };
-  x.send(body);
-}
-</script>
 <script type="text/javascript" src="scheduleList.js"></script>
 </head>
 <body>

@@ -1,5 +1,14 @@
-// Lists the appointments and availability of the chosen dates and specialists (scheduler2.aspx,
-// SchedList.aspx) through the page's wsCall and the web methods schedulerSUAvailability / schedulerCUAvailability.
+// The scheduler pages' (scheduler2.aspx, SchedList.aspx, both at the site's root) calls of the utility
+// web service, and the list of the appointments and availability of the chosen dates and specialists
+// through the web methods schedulerSUAvailability / schedulerCUAvailability.
+function wsCall(method, request, done) {
+  var body = JSON.stringify({ request: request }).replace(/"\\\\\/Date\((-?\d+)\)\\\\\/"/g, '"\\/Date($1)\\/"');
+  var x = new XMLHttpRequest();
+  x.open('POST', 'ws/utility.asmx/' + method, true);
+  x.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
+  x.onload = function () { var r = null; try { r = JSON.parse(x.responseText).d; } catch (e) { } done(x.status == 200, r); };
+  x.send(body);
+}
 function scheduleDay(mdy) { return mdy.slice(-4) == '0001' ? '' : mdy; }
 function scheduleKey(mdy) { var p = mdy.split('/'); return p[2] + p[0] + p[1]; }
 function showSchedule() {

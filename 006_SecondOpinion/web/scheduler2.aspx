@@ -5,14 +5,6 @@
 <head runat="server"><title>Scheduler</title>
 <script type="text/javascript">
 function wsDate(d) { return '\\/Date(' + d.getTime() + ')\\/'; }
-function wsCall(method, request, done) {
-  var body = JSON.stringify({ request: request }).replace(/"\\\\\/Date\((-?\d+)\)\\\\\/"/g, '"\\/Date($1)\\/"');
-  var x = new XMLHttpRequest();
-  x.open('POST', '<%= ResolveUrl("~/ws/utility.asmx/") %>' + method, true);
-  x.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
-  x.onload = function () { var r = null; try { r = JSON.parse(x.responseText).d; } catch (e) { } done(x.status == 200, r); };
-  x.send(body);
-}
 function say(msg) { document.getElementById('schedMessage').textContent = msg; }
 // Typed dates and hours are held as wall-clock times in the UTC fields of a Date (new Date('yyyy-MM-dd') is
 // UTC midnight): schedulerAddAvailability reads them so and adds timeZoneOffsetMinutes itself;

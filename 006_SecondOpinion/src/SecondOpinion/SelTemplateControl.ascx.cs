@@ -58,9 +58,8 @@ public partial class SelTemplateControl : SOBaseUserControl, IPostBackEventHandl
     protected void Page_Load(object sender, EventArgs e)
     {
         // The picker's "Use" (templateResults.aspx) calls useTemplate of the window that opened it,
-        // which posts this control back with the template's body (the submit event first lets the
-        // rich-text editors encode their text, as a submit button's postback does).
-        hrefSelectFromTemplates.Attributes["onclick"] = "window.useTemplate = function (body) { theForm.dispatchEvent(new Event('submit')); " + Page.ClientScript.GetPostBackEventReference(this, "").Replace("''", "body") + "; };";
+        // which posts this control back with the template's body.
+        hrefSelectFromTemplates.Attributes["onclick"] = "window.useTemplate = function (body) { " + Page.ClientScript.GetPostBackEventReference(this, "").Replace("''", "body") + "; };";
     }
 
     public void RaisePostBackEvent(string eventArgument)
