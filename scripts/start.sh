@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the web site (006 with the form plug-ins) on http://127.0.0.1:8080/: MariaDB if it is not
 # running, a build if the site's DLL is missing or a source changed since start.sh last built, the
-# site folder run/site (bin, markup, Web.config), fastcgi-mono-server4 on 127.0.0.1:9080 and nginx
+# site folder run/site (bin, markup, Web.config, jQuery), fastcgi-mono-server4 on 127.0.0.1:9080 and nginx
 # in front.
 # scripts/stop.sh stops what this started. SO_RUN (run folder), SO_PORT (8080) and SO_DB (database
 # name, secondopinion) let a test start its own copy.
@@ -31,9 +31,13 @@ if [ ! -f 006_SecondOpinion/bin/Debug/SecondOpinion.dll ] || [ ! -f "$stamp" ] |
   touch "$stamp"
 fi
 
+# jQuery (package.json, pinned by package-lock.json) from the npm registry into the site's scripts/.
+if [ ! -f node_modules/jquery/dist/jquery.min.js ]; then npm ci --no-audit --no-fund; fi
+
 rm -rf "$site"
-mkdir -p "$site/bin"
+mkdir -p "$site/bin" "$site/scripts"
 cp -r 006_SecondOpinion/web/. "$site/"
+cp node_modules/jquery/dist/jquery.min.js "$site/scripts/"
 (cd 006_SecondOpinion/src/SecondOpinion && find . -name '*.aspx' -exec cp --parents {} "$site/" \;)
 for part in 009_FormPluginXRay 010_DalneTra 011_WoundCAREProtocol 013_SecondOpinionReporting 006_SecondOpinion; do
   if ls $part/bin/Debug/*.dll >/dev/null 2>&1; then cp $part/bin/Debug/*.dll "$site/bin/"; fi
