@@ -154,6 +154,14 @@ namespace Site.Tests
         }
 
         [Fact]
+        public void PagesDeclareUtf8()
+        {
+            var response = Send("signin.aspx");
+            Assert.Equal("text/html; charset=utf-8", response.Headers["Content-Type"]);
+            response.Close();
+        }
+
+        [Fact]
         public void UtilityServiceListsItsOperations()
         {
             var response = Send("ws/utility.asmx");

@@ -28,6 +28,13 @@ namespace SecondOpinion
             bus.Log.Info("Site started");
         }
 
+        protected void Application_BeginRequest(object sender, EventArgs e)
+        {
+            // Mono names the character set (the globalization responseEncoding) in a text/html or
+            // text/plain Content-Type only once Response.Charset has been read.
+            string charset = Response.Charset;
+        }
+
         protected void Application_AuthenticateRequest(object sender, EventArgs e)
         {
             WebUtil.RetrieveLoggedInUserRoles();
