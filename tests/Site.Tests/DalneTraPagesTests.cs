@@ -56,14 +56,16 @@ namespace Site.Tests
             string id = "DT-" + Guid.NewGuid().ToString("N").Substring(0, 8), root = "forms/Plugins/DalneTra/";
             Open(root + "Install.aspx", "DalneTra plug-in");
             Open(root + "testPh.aspx", "ScriptManager1");
-            // A new exam on site 1 lists the user's sites; registering the child saves the patient and
-            // the exam document, and the form goes on with every section in edit mode.
+            // A new exam on site 1 lists the user's sites; registering the child (with an address row from
+            // Add address) saves the patient and the exam document, and the form goes on with every section in edit mode.
             string newExam = root + "default.aspx?pidt=Site&pid=1&tn=New";
             string page = Open(newExam, "Second Opinion");
-            string R = "RegistrationCNewPat$";
+            string R = "RegistrationCNewPat$", A = "AddressesControl$lstvAddresses$";
+            page = Open(newExam, "btnDeleteAddress", Form(page, new Dictionary<string, string> { { "hidEditClicked", "T" }, { "__EVENTTARGET", R + A + "ctl00$btnNewAddress" } }));
             page = Open(newExam, "PatientSocialHistoryC$txtRespAddr", Form(page, new Dictionary<string, string> {
                 { R + "lstSites", "1" }, { R + "txtVisibleID", id }, { R + "txtFirstName", "Dana" }, { R + "txtLastName", id },
-                { R + "txtDateOfBirth", "02/03/2014" }, { R + "txtGender", "F" }, { R + "lstUrgency", "1" }, { "btnSubmit", "Submit" } }));
+                { R + "txtDateOfBirth", "02/03/2014" }, { R + "txtGender", "F" }, { R + "lstUrgency", "1" }, { R + "txtExaminer", "Dr Kept" },
+                { R + A + "ctl01$txtStreet1", "3 Oak St" }, { R + A + "ctl01$txtCity", "Austin" }, { "btnSubmit", "Submit" } }));
             string doc = Regex.Match(page, "id=\"hidDocumentID\"[^>]*value=\"(\\d+)\"").Groups[1].Value;
             Assert.NotEqual("", doc);
             // Submitted at once (after the registration's startup script has failed in the browser), the
@@ -85,7 +87,19 @@ namespace Site.Tests
             // An edit cancelled stores nothing: Cancel flags its postback as Edit does.
             page = Open(saved, "btnCancel", Form(page, new Dictionary<string, string> { { "hidEditClicked", "T" }, { "btnEdit", "Edit" } }));
             Assert.Contains("getElementById('hidEditClicked').value='T'", WebUtility.HtmlDecode(Regex.Match(page, "<input[^>]*name=\"btnCancel\"[^>]*>").Value));
-            Open(saved, id, Form(page, new Dictionary<string, string> { { "DischargeInfoAltC$txtDiscInfoAltBody", "Cancelled" }, { "hidEditClicked", "T" }, { "btnCancel", "Cancel" } }));
+            page = Open(saved, id, Form(page, new Dictionary<string, string> { { "DischargeInfoAltC$txtDiscInfoAltBody", "Cancelled" }, { "hidEditClicked", "T" }, { "btnCancel", "Cancel" } }));
+            // Remove flags its postback as Edit does: it takes the address off the list and stores nothing.
+            page = Open(saved, "btnDeleteAddress", Form(page, new Dictionary<string, string> { { "hidEditClicked", "T" }, { "btnEdit", "Edit" } }));
+            Assert.Contains("getElementById('hidEditClicked').value='T'", WebUtility.HtmlDecode(Regex.Match(page, "<a[^>]*btnDeleteAddress[^>]*>").Value));
+            page = Open(saved, "btnCancel", Form(page, new Dictionary<string, string> { { "RegistrationC$txtExaminer", "Dr Changed" }, { "hidEditClicked", "T" }, { "__EVENTTARGET", "RegistrationC$" + A + "ctl01$btnDeleteAddress" } }));
+            Assert.DoesNotContain("btnDeleteAddress", page);
+            using (var conn = new MySqlConnection("server=127.0.0.1;uid=secondopinion;pwd=secondopinion;database=so_test_site"))
+            {
+                conn.Open();
+                var stored = new MySqlCommand("SELECT CONCAT(p.Examiner, ' ', COUNT(a.AddressID)) FROM patient p LEFT JOIN address a ON a.Patient_PatientID = p.PatientID WHERE p.VisibleID = @id GROUP BY p.PatientID", conn);
+                stored.Parameters.AddWithValue("@id", id);
+                Assert.Equal("Dr Kept 1", stored.ExecuteScalar());
+            }
             Open(root + "PrintDischargeInfo.aspx?id=" + doc + "&tn=Document_" + doc, "Rest at home");
         }
     }

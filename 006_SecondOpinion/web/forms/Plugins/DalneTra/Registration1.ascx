@@ -14,7 +14,7 @@
         <td><%# HttpUtility.HtmlEncode(Eval("VisibleID")) %></td><td><%# HttpUtility.HtmlEncode(Eval("FirstName")) %></td><td><%# HttpUtility.HtmlEncode(Eval("LastName")) %></td></tr>
     </ItemTemplate>
   </asp:ListView>
-  <asp:Button ID="btnNewPatient" runat="server" Text="Use the selected patient" OnClick="btnNewPatient_Click" />
+  <asp:Button ID="btnNewPatient" runat="server" Text="Use the selected patient" OnClick="btnNewPatient_Click" OnClientClick="document.getElementById('hidEditClicked').value='T';" />
 </div>
 <script type="text/javascript">
   function launchMatchedPatients() { document.getElementById('divMatchedPatients').style.display = ''; }

@@ -19,6 +19,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>DalneTra</title>
+  <script type="text/javascript" src="../../../scripts/jquery.min.js"></script>
   <link id="cssStyles" runat="server" rel="stylesheet" type="text/css" href="" />
 </head>
 <body>
@@ -63,6 +64,7 @@
       <asp:LinkButton ID="lnkPrintConsentForm" runat="server" Text="Consent form" />
       <asp:LinkButton ID="lnkPrintDischargeInfo" runat="server" Text="Discharge information" OnClientClick="window.open('PrintDischargeInfo.aspx' + document.getElementById('printQuery').value); return false;" />
     </p>
+    <p>Current time <span class="lblCurTime"></span></p>
     <p>Treat / don't treat: <asp:Label ID="lblTreatDontTreat" runat="server" /></p>
     <asp:Panel ID="pnlNewPat" runat="server">
       <div id="divRegistrationCNewPat"><h2>Registration</h2><dt:Registration1 ID="RegistrationCNewPat" runat="server" /></div>
