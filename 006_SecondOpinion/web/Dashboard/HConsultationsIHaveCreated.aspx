@@ -2,18 +2,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Consultations I have created</title>
-    <script type="text/javascript">
-      // Toggle(id, button, webMethod): the complete/ready toggles the list writes call this web method of ws/utility.asmx.
-      function Toggle(id, btn, method) {
-        var d = { conId: "", target: "" };
-        d[method == "ToggleConsultationComplete" ? "ConsultationID" : "ReferralID"] = parseInt(id, 10);
-        var x = new XMLHttpRequest();
-        x.open("POST", "../ws/utility.asmx/" + method);
-        x.setRequestHeader("Content-Type", "application/json; charset=utf-8");
-        x.onload = function () { if (x.status == 200) { var on = JSON.parse(x.responseText).d; btn.src = "../images/" + (on ? "active-16.png" : "inactive-16.png"); btn.alt = on ? "TRUE" : "FALSE"; } };
-        x.send(JSON.stringify(d));
-      }
-    </script>
+    <script type="text/javascript" src="../js/Global.js"></script>
 </head>
 <body>
   <form id="form1" runat="server">
