@@ -2,7 +2,9 @@
 <%@ Register TagPrefix="uc" TagName="ViewOther" Src="~/forms/OpenObject.ViewOther.ascx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title>Uploaded file</title></head>
+<head runat="server"><title>Uploaded file</title>
+<script type="text/javascript" src="../scripts/jquery.min.js"></script>
+</head>
 <body>
   <form id="form1" runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server" />

@@ -1,5 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/bStrap/Blank.Master" Inherits="SecondOpinion.bStrap.patientPortal.vm_graph_form" %>
 <%@ Register TagPrefix="uc" TagName="VMControl" Src="~/bStrap/patientPortal/UserControls/VMControl.ascx" %>
+<asp:Content ID="ContentHead" ContentPlaceHolderID="head" runat="server"><script type="text/javascript" src="../../scripts/jquery.min.js"></script></asp:Content>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
   <p><asp:Label ID="lblBreadCrumb" runat="server" /></p>
   <h1><asp:Label ID="lblTitle" runat="server" /></h1>
