@@ -168,5 +168,17 @@ namespace Site.Tests
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Matches("\"AuthToken\":\"[0-9a-f]{32}\"", Text(response));
         }
+
+        [Fact]
+        public void ServesTheScriptsThePagesLoad()
+        {
+            var scripts = new[,] { { "scripts/jquery.min.js", "jQuery v1.12.4" }, { "scripts/common.js", "function UtcToLocalTime" }, { "js/Global.js", "function ToggleIntermediate" } };
+            for (int i = 0; i < scripts.GetLength(0); i++)
+            {
+                var response = Send(scripts[i, 0]);
+                Assert.True(response.StatusCode == HttpStatusCode.OK, scripts[i, 0] + ": " + response.StatusCode);
+                Assert.Contains(scripts[i, 1], Text(response));
+            }
+        }
     }
 }
