@@ -220,7 +220,7 @@ namespace SecondOpinion
           lstState.Attributes.Add("class", "lstState_" + addressID);
           // A country of US, United States of America or empty shows the state dropdown and hides
           // the free-text state box. Any other country does the reverse.
-          if (cou == "US" || cou == "United States of America" || string.IsNullOrEmpty(cou))
+          if (cou == "US" || string.Equals(cou, "United States of America", StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(cou))
           {
             WebUtil.SelectListItemByValue(lstState, address.State);
             lstState.Style.Add("display", "");
@@ -235,7 +235,7 @@ namespace SecondOpinion
         if (txtState != null)
         {
           txtState.Attributes.Add("class", "txtState_" + addressID);
-          if (cou == "US" || cou == "United States of America" || string.IsNullOrEmpty(cou))
+          if (cou == "US" || string.Equals(cou, "United States of America", StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(cou))
           {
             txtState.Style.Add("display", "none");
           }
