@@ -7,11 +7,12 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Patient visit</title>
+<script type="text/javascript" src="scripts/jquery.min.js"></script>
 <script type="text/javascript">
 function suggestUsernamePassword() { }
 function messageEnque(msg, type, icon, ms) { var p = document.getElementById('visitMessages'); if (p) p.appendChild(document.createTextNode(msg + ' ')); }
 function UpdateClientReviews(type, id) { }
-function fnEnqueue(script) { }
+function fnEnqueue(script) { eval(script); }
 function TryNewWindow(url) { window.open(url); }
 function gotoReview(url, redirectTo) { window.location.href = url; }
 </script>
@@ -20,7 +21,7 @@ function gotoReview(url, redirectTo) { window.location.href = url; }
   <form id="form1" runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server" />
     <asp:ScriptManagerProxy ID="ScriptManagerProxy1" runat="server" />
-    <h1>Patient visit</h1>
+    <h1>Patient visit <span class="HeadLoginName"></span></h1>
     <p id="visitMessages"></p>
     <asp:HiddenField ID="hfLoggedIn" runat="server" />
     <asp:HiddenField ID="hfPatientUserID" runat="server" />

@@ -1,6 +1,7 @@
 <%@ Control Language="C#" Inherits="WoundCAREProtocol.PhoneNumbersControl" %>
 <%@ Register TagPrefix="fi" Namespace="LanraZo.Web.FormInput" Assembly="LanraZo.Web.FormInput" %>
 <asp:ScriptManagerProxy ID="ScriptManagerProxy1" runat="server" />
+<script type="text/javascript">if (typeof registerDateTimePickers != 'function') { function registerDateTimePickers() { } }</script>
 <asp:HiddenField ID="hidIsEditing" runat="server" />
 <asp:UpdatePanel ID="UpdatePanel1" runat="server">
   <ContentTemplate>

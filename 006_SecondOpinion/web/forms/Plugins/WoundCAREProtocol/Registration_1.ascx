@@ -5,6 +5,7 @@
 <%@ Register TagPrefix="uc" TagName="PhoneNumbersControl" Src="PhoneNumbersControl.ascx" %>
 <asp:HiddenField ID="hidGender" runat="server" />
 <asp:HiddenField ID="hidExistingPatientID" runat="server" Value="0" />
+<div id="divMatchedPatients" style="display:none">
 <asp:ListView ID="lstvMatchedPatients" runat="server">
   <LayoutTemplate>
     <p>Patients that match this ID, or this last name and date of birth:</p>
@@ -21,6 +22,10 @@
         OnClientClick='<%# "document.getElementById(\"hidEditClicked\").value=\"T\"; document.getElementById(\"" + hidExistingPatientID.ClientID + "\").value=\"" + Eval("PatientID") + "\";" %>' /></td></tr>
   </ItemTemplate>
 </asp:ListView>
+</div>
+<script type="text/javascript">
+  function launchMatchedPatients() { document.getElementById('divMatchedPatients').style.display = ''; }
+</script>
 <asp:Panel ID="pnlRead" runat="server">
   <table>
     <tr><td>Site</td><td><asp:Label ID="lblSiteName" runat="server" /></td></tr>

@@ -8,6 +8,7 @@
 <html>
 <head runat="server">
   <title>WoundCARE Protocol</title>
+  <script type="text/javascript" src="../../../scripts/jquery.min.js"></script>
   <link id="cssStyles" runat="server" rel="stylesheet" href="" />
 </head>
 <body>
