@@ -35,7 +35,7 @@ fi
 if [ ! -f node_modules/jquery/dist/jquery.min.js ]; then npm ci --no-audit --no-fund; fi
 
 rm -rf "$site"
-mkdir -p "$site/bin" "$site/scripts"
+mkdir -p "$site/bin"
 cp -r 006_SecondOpinion/web/. "$site/"
 cp node_modules/jquery/dist/jquery.min.js "$site/scripts/"
 (cd 006_SecondOpinion/src/SecondOpinion && find . -name '*.aspx' -exec cp --parents {} "$site/" \;)
