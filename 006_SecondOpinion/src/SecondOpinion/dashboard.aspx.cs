@@ -220,7 +220,7 @@ namespace SecondOpinion
                                                                 where c.User.UserID == CurrentUser.UserID
                                                                 select (from d in unitOfWork.DbContext.Documents.ToList()
                                                                      from p in unitOfWork.DbContext.Consultations.ToList()
-                                                                     where d.Referral.ReferralID == r.ReferralID
+                                                                     where d.Referral != null && d.Referral.ReferralID == r.ReferralID
                                                                         && d.DocumentType.DocumentTypeID == 2
                                                                         && d.Author.UserID == CurrentUser.UserID
                                                                         && d.DocumentID == p.Document.DocumentID
