@@ -67,7 +67,7 @@
                                 <span class="record-count"><%= lstvReferralsIHaveCreated.Items.Count %> Referrals</span>
                             </td>
                         </tr>
-                        <asp:PlaceHolder runat="server" ID="itemPlaceholder" />
+                        <asp:PlaceHolder runat="server"><asp:PlaceHolder runat="server" ID="itemPlaceholder" /></asp:PlaceHolder>
                     </table>
 
                 </LayoutTemplate>
