@@ -4,7 +4,7 @@
 <%@ Register TagPrefix="dt" TagName="AddressesControl" Src="AddressesControl.ascx" %>
 <%@ Register TagPrefix="dt" TagName="PhoneNumbersControl" Src="PhoneNumbersControl.ascx" %>
 <asp:HiddenField ID="hidGender" runat="server" />
-<asp:HiddenField ID="hidExistingPatientID" runat="server" />
+<asp:HiddenField ID="hidExistingPatientID" runat="server" Value="0" />
 <div id="divMatchedPatients" style="display:none">
   <p>Patients already registered at this site with this ID, or with this last name and date of birth:</p>
   <asp:ListView ID="lstvMatchedPatients" runat="server">
@@ -14,7 +14,7 @@
         <td><%# HttpUtility.HtmlEncode(Eval("VisibleID")) %></td><td><%# HttpUtility.HtmlEncode(Eval("FirstName")) %></td><td><%# HttpUtility.HtmlEncode(Eval("LastName")) %></td></tr>
     </ItemTemplate>
   </asp:ListView>
-  <asp:Button ID="btnNewPatient" runat="server" Text="Use the selected patient" OnClick="btnNewPatient_Click" OnClientClick="document.getElementById('hidEditClicked').value='T';" />
+  <asp:Button ID="btnNewPatient" runat="server" Text="Use the selected patient (none chosen: register a new patient)" OnClick="btnNewPatient_Click" OnClientClick="document.getElementById('hidEditClicked').value='T';" />
 </div>
 <script type="text/javascript">
   function launchMatchedPatients() { document.getElementById('divMatchedPatients').style.display = ''; }
