@@ -103,11 +103,36 @@ namespace Site.Tests
                 new MySqlCommand("UPDATE referral SET Urgency = 5 WHERE ReferralID = " + rid, conn).ExecuteNonQuery();
             }
             Call("SaveAssignedDoctorChanges", "{\"referralId\":" + rid + ",\"csvUsers\":\"" + uid + "\"}");
+            // Made Ready while open and holding a consultation, the referral is listed beside a patient-level link (a document with no referral).
+            path = "forms/consultation-form.aspx?pidt=Referral&pid=" + rid + "&tn=New";
+            Text(Send(path, "POST", HiddenFields(Text(Send(path))) + "ConsultationForm%24txtBody=Consult+" + unique + "&ConsultationForm%24btnSubmit=Submit"));
+            Assert.Contains("true", Call("ToggleReferralReady", "{\"ReferralID\":" + rid + ",\"conId\":\"\",\"target\":\"\"}"));
+            Assert.Contains("true", Call("UploadDocumentLink", "{\"request\":{\"IsCommunityFile\":false,\"IdType\":\"Patient\",\"ObjectId\":" + pid + ",\"PatientId\":" + pid + ",\"URL\":\"http://link.test/" + unique + "\",\"Description\":\"Link\"}}"));
+            var open = Send("default.aspx");
+            Assert.True(open.StatusCode == HttpStatusCode.OK, "default.aspx with a patient-level document: " + open.StatusCode + " " + Text(open));
             Assert.Contains("true", Call("ForceReferralComplete", "{\"ReferralID\":" + rid + ",\"conId\":\"\",\"target\":\"\"}"));
             var response = Send("default.aspx");
             page = Text(response);
             Assert.True(response.StatusCode == HttpStatusCode.OK, "default.aspx: " + response.StatusCode + " " + page);
             Assert.Matches("lstvHReferralsAssignedToMe_\\w+_lnkSummary_0\" referralID=\"" + rid + "\"", page);
+        }
+
+        [Fact]
+        public void ReferralsIHaveCreatedListsEveryRow()
+        {
+            SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
+            string unique = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string token = Regex.Match(Text(Send("api/v7/Auth", "POST", "{\"Username\":\"admin\",\"Password\":\"" + SiteFixture.Password + "\",\"DeviceId\":\"rc\",\"AppDeveloperKey\":\"APP_DEVELOPER_KEY_1\"}", "application/json")), "\"AuthToken\":\"(\\w+)\"").Groups[1].Value;
+            string pid = Regex.Match(Text(Send("api/v6/Patients", "POST", "{\"AuthToken\":\"" + token + "\",\"FirstName\":\"Rc\",\"LastName\":\"" + unique + "\",\"Email\":\"rc@patient.test\",\"Gender\":\"F\",\"DOB\":\"1980-02-03\",\"VisibleID\":\"RC-" + unique + "\",\"SiteName\":\"RcSite\"}", "application/json")), "\"PatientID\":(\\d+)").Groups[1].Value;
+            string path = "forms/referral-form.aspx?pidt=Patient&pid=" + pid + "&tn=New";
+            foreach (string summary in new[] { "First+", "Second+" })
+            {
+                string form = Text(Send(path));
+                Text(Send(path, "POST", HiddenFields(form) + "ReferralForm%24txtSummary=" + summary + unique + "&ReferralForm%24ddlUrgency=2&ReferralForm%24ddlSpecialty=" + Regex.Match(form, "<option[^>]*value=\"(\\d+)\">Other<").Groups[1].Value + "&ReferralForm%24btnSubmit=Submit"));
+            }
+            string page = Text(Send("Dashboard/WReferralsIHaveCreated1.aspx"));
+            Assert.Contains("First " + unique, page);
+            Assert.Contains("Second " + unique, page);
         }
 
         [Fact]
