@@ -30,6 +30,21 @@ namespace Site.Tests
             return Regex.Match(Call("ClaimShare", "{\"ClaimToken\":\"" + token + "\",\"userId\":\"\"}"), "\"ShareId\":\"(\\d+)\"").Groups[1].Value;
         }
 
+        /// <summary>Registers a patient through the REST API as admin; returns its id.</summary>
+        string NewPatient(string unique)
+        {
+            string token = Regex.Match(Text(Send("api/v7/Auth", "POST", "{\"Username\":\"admin\",\"Password\":\"" + SiteFixture.Password + "\",\"DeviceId\":\"dp\",\"AppDeveloperKey\":\"APP_DEVELOPER_KEY_1\"}", "application/json")), "\"AuthToken\":\"(\\w+)\"").Groups[1].Value;
+            return Regex.Match(Text(Send("api/v6/Patients", "POST", "{\"AuthToken\":\"" + token + "\",\"FirstName\":\"Dp\",\"LastName\":\"" + unique + "\",\"Email\":\"dp@patient.test\",\"Gender\":\"F\",\"DOB\":\"1980-02-03\",\"VisibleID\":\"DP-" + unique + "\",\"SiteName\":\"DpSite\"}", "application/json")), "\"PatientID\":(\\d+)").Groups[1].Value;
+        }
+
+        /// <summary>Submits the referral form for the patient with the given (URL-encoded) summary.</summary>
+        void NewReferral(string pid, string summary)
+        {
+            string path = "forms/referral-form.aspx?pidt=Patient&pid=" + pid + "&tn=New";
+            string page = Text(Send(path));
+            Text(Send(path, "POST", HiddenFields(page) + "ReferralForm%24txtSummary=" + summary + "&ReferralForm%24ddlUrgency=2&ReferralForm%24ddlSpecialty=" + Regex.Match(page, "<option[^>]*value=\"(\\d+)\">Other<").Groups[1].Value + "&ReferralForm%24btnSubmit=Submit"));
+        }
+
         [Fact]
         public void EveryPageOpensWithTheTextItsCodeWrites()
         {
@@ -86,11 +101,9 @@ namespace Site.Tests
         {
             SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
             string unique = Guid.NewGuid().ToString("N").Substring(0, 8);
-            string token = Regex.Match(Text(Send("api/v7/Auth", "POST", "{\"Username\":\"admin\",\"Password\":\"" + SiteFixture.Password + "\",\"DeviceId\":\"dp\",\"AppDeveloperKey\":\"APP_DEVELOPER_KEY_1\"}", "application/json")), "\"AuthToken\":\"(\\w+)\"").Groups[1].Value;
-            string pid = Regex.Match(Text(Send("api/v6/Patients", "POST", "{\"AuthToken\":\"" + token + "\",\"FirstName\":\"Dp\",\"LastName\":\"" + unique + "\",\"Email\":\"dp@patient.test\",\"Gender\":\"F\",\"DOB\":\"1980-02-03\",\"VisibleID\":\"DP-" + unique + "\",\"SiteName\":\"DpSite\"}", "application/json")), "\"PatientID\":(\\d+)").Groups[1].Value;
-            string path = "forms/referral-form.aspx?pidt=Patient&pid=" + pid + "&tn=New";
-            string page = Text(Send(path));
-            Text(Send(path, "POST", HiddenFields(page) + "ReferralForm%24txtSummary=Done+" + unique + "&ReferralForm%24ddlUrgency=2&ReferralForm%24ddlSpecialty=" + Regex.Match(page, "<option[^>]*value=\"(\\d+)\">Other<").Groups[1].Value + "&ReferralForm%24btnSubmit=Submit"));
+            string pid = NewPatient(unique);
+            NewReferral(pid, "Done+" + unique);
+            string page, path;
             // No page makes a doctor: admin is made one here, then assigned and the referral completed through the site's web methods.
             string rid, uid;
             using (var conn = new MySqlConnection("server=127.0.0.1;uid=secondopinion;pwd=secondopinion;database=so_test_site"))
@@ -122,14 +135,9 @@ namespace Site.Tests
         {
             SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
             string unique = Guid.NewGuid().ToString("N").Substring(0, 8);
-            string token = Regex.Match(Text(Send("api/v7/Auth", "POST", "{\"Username\":\"admin\",\"Password\":\"" + SiteFixture.Password + "\",\"DeviceId\":\"rc\",\"AppDeveloperKey\":\"APP_DEVELOPER_KEY_1\"}", "application/json")), "\"AuthToken\":\"(\\w+)\"").Groups[1].Value;
-            string pid = Regex.Match(Text(Send("api/v6/Patients", "POST", "{\"AuthToken\":\"" + token + "\",\"FirstName\":\"Rc\",\"LastName\":\"" + unique + "\",\"Email\":\"rc@patient.test\",\"Gender\":\"F\",\"DOB\":\"1980-02-03\",\"VisibleID\":\"RC-" + unique + "\",\"SiteName\":\"RcSite\"}", "application/json")), "\"PatientID\":(\\d+)").Groups[1].Value;
-            string path = "forms/referral-form.aspx?pidt=Patient&pid=" + pid + "&tn=New";
-            foreach (string summary in new[] { "First+", "Second+" })
-            {
-                string form = Text(Send(path));
-                Text(Send(path, "POST", HiddenFields(form) + "ReferralForm%24txtSummary=" + summary + unique + "&ReferralForm%24ddlUrgency=2&ReferralForm%24ddlSpecialty=" + Regex.Match(form, "<option[^>]*value=\"(\\d+)\">Other<").Groups[1].Value + "&ReferralForm%24btnSubmit=Submit"));
-            }
+            string pid = NewPatient(unique);
+            NewReferral(pid, "First+" + unique);
+            NewReferral(pid, "Second+" + unique);
             string page = Text(Send("Dashboard/WReferralsIHaveCreated1.aspx"));
             Assert.Contains("First " + unique, page);
             Assert.Contains("Second " + unique, page);
