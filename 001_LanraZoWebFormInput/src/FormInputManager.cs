@@ -233,9 +233,9 @@ namespace LanraZo.Web.FormInput
             scriptBlock.Append("showFormInputError($get(\"");
             scriptBlock.Append(formInputID);
             scriptBlock.Append("\"), \"");
-            // The message is inserted between double quotes with no escaping, so a quote or
-            // backslash in it ends the string early.
-            scriptBlock.Append(message);
+            // The message is encoded for a script string before it is inserted between double
+            // quotes.
+            scriptBlock.Append(HttpUtility.JavaScriptStringEncode(message));
             scriptBlock.Append("\");\r\n");
             FormInputErrors.Add(scriptBlock.ToString());
         }

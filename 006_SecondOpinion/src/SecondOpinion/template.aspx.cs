@@ -286,7 +286,7 @@ namespace SecondOpinion
 
         private bool FieldsAreValid(UnitOfWorkScope unitOfWork)
         {
-            _FormInputManager.EnsureFilledIn(txtName, fldName.ClientID, "The template name is required.", "^[ ',.()\\-\\w#&/]+$", "The Template Name can only contain letters, numbers, spaces, and the following: ,.()-_'#&\\/.");
+            _FormInputManager.EnsureFilledIn(txtName, fldName.ClientID, "The template name is required.", "^[ ',.()\\-\\w#&/]+$", "The Template Name can only contain letters, numbers, spaces, and the following: ,.()-_'#&/.");
             
             if (_FormInputManager.HasFormInputErrors)
             {
