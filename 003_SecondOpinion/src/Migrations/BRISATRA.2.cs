@@ -6,10 +6,9 @@ namespace SecondOpinion.Migrations
     {
         /// <summary>
         /// Adds a plainly named text column for every intake-form answer, then drops the old
-        /// columns named after form controls. Nothing here copies values from an old column to its
-        /// new one. Any answers stored in the dropped columns are lost when this runs, and rows
-        /// that already exist get NULL in every new column. If those answers must survive, copy
-        /// them with Sql(...) after the AddColumn calls and before the DropColumn calls.
+        /// columns named after form controls. Values are copied from each old column to its new
+        /// one after the AddColumn calls and before the DropColumn calls, so stored answers are
+        /// kept.
         /// </summary>
         public override void Up()
         {
@@ -57,8 +56,7 @@ namespace SecondOpinion.Migrations
             AddColumn("dbo.brisatraintakeform", "CurrentlyInvolvedInWorersCompensation", c => c.String());
             AddColumn("dbo.brisatraintakeform", "CurrentlyInvolvedInNoClaim", c => c.String());
             // The pain ratings came from select lists, yet they are stored as text. Any numeric
-            // comparison or average has to parse the value first, and must handle null for rows
-            // that existed before this change.
+            // comparison or average has to parse the value first, and must handle null.
             AddColumn("dbo.brisatraintakeform", "BackPainAtBest", c => c.String());
             AddColumn("dbo.brisatraintakeform", "BackPainAtWorst", c => c.String());
             AddColumn("dbo.brisatraintakeform", "LegPainAtBest", c => c.String());
@@ -385,6 +383,109 @@ namespace SecondOpinion.Migrations
             // NULL on every existing row.
             AddColumn("dbo.brisatraintakeform", "PhoneNumber", c => c.String());
             AddColumn("dbo.brisatraintakeform", "Address", c => c.String());
+            CopyIntoPlainlyNamedColumns(
+                "rbWorstPainBack", "rbWorstPainLeg", "rbWorstPainEqual", "rbWorstPainStopEverYes", "rbWorstPainStopEverNo",
+                "rbBackProbStartInury", "rbBackProbStartAccident", "rbBackProbStartNoSpecificCause",
+                "rbPrevHistOfBackProbYes", "txtPrevHistOfBackProbDescribe", "rbPrevHistOfBackProbNo",
+                "rbHadSurgeryForBackProbYes", "txtHadSurgeryForBackProbDescribe", "rbHadSurgeryForBackProbNo",
+                "rbHowLongCurrentEpLessThan6weeks", "rbHowLongCurrentEp6to12weeks", "rbHowLongCurrentEp3to6months",
+                "rbHowLongCurrentEp6to12months", "rbHowLongCurrentEpGreaterThan12months", "rbHowLongCurrentEpNA",
+                "cbCurrentlyInvolvedInLegalAction", "cbCurrentlyInvolvedInInsuranceClaim",
+                "cbCurrentlyInvolvedInWorersCompensation", "cbCurrentlyInvolvedInNoClaim",
+                "selBackPainAtBest", "selBackPainAtWorst", "selLegPainAtBest", "selLegPainAtWorst",
+                "selLowBackPain", "selLegPain", "selNumbLegOrFoot", "selWeaknessInLegOrFoot",
+                "rbPainIsImproving", "rbPainIsStayingTheSame", "rbPainIsGettingWorse",
+                "txtMakesSymptomsWorse", "txtMakesSymptomsBetter",
+                "rbBladderChangesYes", "txtBladderChanges", "rbBladderChangesNo",
+                "txtMedicationDoseTylenolOrOtherOTC", "txtMedicationQuantityTylenolOrOtherOTC", "txtMedicationWhenStartTylenolOrOtherOTC",
+                "txtMedicationDosePrescriptionAntiInflammatory", "txtMedicationQuantityPrescriptionAntiInflammatory",
+                "txtMedicationWhenStartPrescriptionAntiInflammatory",
+                "txtMedicationDoseTylenol3Or4", "txtMedicationQuantityTylenol3Or4", "txtMedicationWhenStartTylenol3Or4",
+                "txtMedicationDosePercocet", "txtMedicationQuantityPercocet", "txtMedicationWhenStartPercocet",
+                "txtMedicationDoseOxycontinOrMorphine", "txtMedicationQuantityOxycontinOrMorphine", "txtMedicationWhenStartOxycontinOrMorphine",
+                "txtMedicationDoseHydromorphone", "txtMedicationQuantityHydromorphone", "txtMedicationWhenStartHydromorphone",
+                "txtMedicationOther", "txtWorkDesc", "rbCurrentlyWorking", "rbNotEmployed", "rbModifiedDuties",
+                "rbOnDisabilityBenefits", "rbStudent", "rbRetired", "txtWorkingOther",
+                "rbJobPhysicallyDemandingYes", "txtJobPhysicallyDemandingDesc", "rbJobPhysicallyDemandingNo",
+                "rbJobMentallyDemandingYes", "rbJobMentallyDemandingNo",
+                "rbExerciseNeverBecauseLowBackPain", "rbExerciseNever", "rbExerciseOnceOrLessPerWeek", "rbExerciseTwiceOrMorePerWeek",
+                "txtGivenUpRecActivitiesBecauseOfPain", "txtHowLongSitComfortably", "txtHowLongStandComfortably",
+                "txtHowLongWalkComfortably", "txtHowLongSleepComfortably",
+                "rbChiropracticHelpful", "rbChiropracticNoBenefit", "rbPhysiotherapyHelpful", "rbPhysiotherapyNoBenefit",
+                "rbMassageHelpful", "rbMassageNoBenefit", "rbAcupunctureHelpful", "rbAcupunctureNoBenefit", "txtTriedOther",
+                "rbHadBackProbInvestigatedYes", "cbInvestigatedXRay", "txtInvestigatedDateXRay",
+                "cbInvestigatedCTScan", "txtInvestigatedDateCTScan", "cbInvestigatedMRI", "txtInvestigatedDateMRI",
+                "cbInvestigatedBoneScan", "txtInvestigatedDateBoneScan",
+                "cbInvestigatedEMGNerveConduction", "txtInvestigatedDateEMGNerveConduction", "rbHadBackProbInvestigatedNo",
+                "rbHighCholesterolYes", "rbHighColesterolLimitFunctionYes", "rbHighColesterolLimitFunctionNo", "rbHighCholesterolNo",
+                "rbHighBloodPressureYes", "rbHighBloodPressureLimitFunctionYes", "rbHighBloodPressureLimitFunctionNo", "rbHighBloodPressureNo",
+                "rbStrokeYes", "rbStrokeLimitFunctionYes", "rbStrokeLimitFunctionNo", "rbStrokeNo",
+                "rbCoranaryArteryDiseaseYes", "rbCoranaryArteryDiseaseLimitFunctionYes",
+                "rbCoranaryArteryDiseaseLimitFunctionNo", "rbCoranaryArteryDiseaseNo",
+                "rbChronicObstructivePulmonaryDiseaseYes", "rbChronicObstructivePulmonaryDiseaseLimitFunctionYes",
+                "rbChronicObstructivePulmonaryDiseaseLimitFunctionNo", "rbChronicObstructivePulmonaryDiseaseNo",
+                "rbPeripheralVascularDiseaseYes", "rbPeripheralVascularDiseaseLimitFunctionYes",
+                "rbPeripheralVascularDiseaseLimitFunctionNo", "rbPeripheralVascularDiseaseNo",
+                "rbDiabetesYes", "rbDiabetesLimitFunctionYes", "rbDiabetesLimitFunctionNo", "rbDiabetesNo",
+                "rbKidneyDiseaseYes", "rbKidneyDiseaseLimitFunctionYes", "rbKidneyDiseaseLimitFunctionNo", "rbKidneyDiseaseNo",
+                "rbLiverDiseaseYes", "rbLiverDiseaseLimitFunctionYes", "rbLiverDiseaseLimitFunctionNo", "rbLiverDiseaseNo",
+                "rbUlverOrStocmachDiseaseYes", "rbUlverOrStocmachDiseaseLimitFunctionYes",
+                "rbUlverOrStocmachDiseaseLimitFunctionNo", "rbUlverOrStocmachDiseaseNo",
+                "rbAnaemiaOrOtherBloodDiseaseYes", "rbAnaemiaOrOtherBloodDiseaseLimitFunctionYes",
+                "rbAnaemiaOrOtherBloodDiseaseLimitFunctionNo", "rbAnaemiaOrOtherBloodDiseaseNo",
+                "rbCancerYes", "rbCancerLimitFunctionYes", "rbCancerLimitFunctionNo", "rbCancerNo",
+                "rbDepressionYes", "rbDepressionLimitFunctionYes", "rbDepressionLimitFunctionNo", "rbDepressionNo",
+                "rbAnxietyBipoOCDOrPanicDisorderYes", "rbAnxietyBipoOCDOrPanicDisorderLimitFunctionYes",
+                "rbAnxietyBipoOCDOrPanicDisorderLimitFunctionNo", "rbAnxietyBipoOCDOrPanicDisorderNo",
+                "rbOsteoarthritisYes", "rbOsteoarthritisLimitFunctionYes", "rbOsteoarthritisLimitFunctionNo", "rbOsteoarthritisNo",
+                "rbRheumatoidArthritisYes", "rbRheumatoidArthritisLimitFunctionYes",
+                "rbRheumatoidArthritisLimitFunctionNo", "rbRheumatoidArthritisNo",
+                "rbInflammatoryBowelDiseaseYes", "rbInflammatoryBowelDiseaseLimitFunctionYes",
+                "rbInflammatoryBowelDiseaseLimitFunctionNo", "rbInflammatoryBowelDiseaseNo",
+                "rbPsoriasisYes", "rbPsoriasisLimitFunctionYes", "rbPsoriasisLimitFunctionNo", "rbPsoriasisNo",
+                "txtTreatedOther", "txtMedications", "txtSurgicalProcedures",
+                "rbAllergiesYes", "txtAllergiesDescribe", "rbAllergiesNo", "rbSmokeYes", "txtSmokeHowMuch", "rbSmokeNo",
+                "rbResultsExpectedReliefNotLikely", "rbResultsExpectedReliefSlightlyLikely", "rbResultsExpectedReliefSomewhatLikely",
+                "rbResultsExpectedReliefVeryLikely", "rbResultsExpectedReliefExtremelyLikely", "rbResultsExpectedReliefNA",
+                "rbResultsExpectedHouseOrYardActivitiesNotLikely", "rbResultsExpectedHouseOrYardActivitiesSlightlyLikely",
+                "rbResultsExpectedHouseOrYardActivitiesSomewhatLikely", "rbResultsExpectedHouseOrYardActivitiesVeryLikely",
+                "rbResultsExpectedHouseOrYardActivitiesExtremelyLikely", "rbResultsExpectedHouseOrYardActivitiesNA",
+                "rbResultsExpectedSleepComfyNotLikely", "rbResultsExpectedSleepComfySlightlyLikely", "rbResultsExpectedSleepComfySomewhatLikely",
+                "rbResultsExpectedSleepComfyVeryLikely", "rbResultsExpectedSleepComfyExtremelyLikely", "rbResultsExpectedSleepComfyNA",
+                "rbResultsExpectedUsualJobNotLikely", "rbResultsExpectedUsualJobSlightlyLikely", "rbResultsExpectedUsualJobSomewhatLikely",
+                "rbResultsExpectedUsualJobVeryLikely", "rbResultsExpectedUsualJobExtremelyLikely", "rbResultsExpectedUsualJobNA",
+                "rbResultsExpectedExerciseNotLikely", "rbResultsExpectedExerciseSlightlyLikely", "rbResultsExpectedExerciseSomewhatLikely",
+                "rbResultsExpectedExerciseVeryLikely", "rbResultsExpectedExerciseExtremelyLikely", "rbResultsExpectedExerciseNA",
+                "rbResultsExpectedPreventDisabilityNotLikely", "rbResultsExpectedPreventDisabilitySlightlyLikely",
+                "rbResultsExpectedPreventDisabilitySomewhatLikely", "rbResultsExpectedPreventDisabilityVeryLikely",
+                "rbResultsExpectedPreventDisabilityExtremelyLikely", "rbResultsExpectedPreventDisabilityNA",
+                "rbODIPainIntesityNone", "rbODIPainIntesityVeryMild", "rbODIPainIntesityModerate",
+                "rbODIPainIntesityFairlySevere", "rbODIPainIntesityVerySevere", "rbODIPainIntesityWorst",
+                "rbODIPersonalCareNormal", "rbODIPersonalCareVeryPainful", "rbODIPersonalCarePainfulSlowAndCareful",
+                "rbODIPersonalCareNeedLittleHelp", "rbODIPersonalCareNeedHelpMostly", "rbODIPersonalCareAbsent",
+                "rbODILifingYes", "rbODILifingYesWithExtraPain", "rbODILifingOnlyConvenientlyPositioned",
+                "rbODILifingOnlyLightConvenientlyPositioned", "rbODILifingOnlyVeryLight", "rbODILifingNo",
+                "rbODIWalkingNoPain", "rbODIWalkingOneOrLessMiles", "rbODIWalkingHalfOrLessMiles",
+                "rbODIWalkingQuarterOrLessMiles", "rbODIWalkingOnlyWithStickOrCrutches", "rbODIWalkingNoneOnlyCrawl",
+                "rbODISittingYes", "rbODISittingOnlyFaveChair", "rbODISittingOneHourOrLess",
+                "rbODISittingYesThirtyMinutesOrLess", "rbODISittingTenMinutesOrLess", "rbODISittingNone",
+                "rbODIStandingYes", "rbODIStandingWithExtraPain", "rbODIStandingOneHourOrLess",
+                "rbODIStandingThirtyMinutesOrLess", "rbODIStandingTenMinutesOrLess", "rbODIStandingNone",
+                "rbODISleepNeverDisturbed", "rbODISleepOccasionallyDistrubed", "rbODISleepLessThanSixHours",
+                "rbODISleepLessThanFourHours", "rbODISleepLessThanTwoHours", "rbODISleepNone",
+                "rbSexLifeNormal", "rbSexLifeNormalWithExtraPain", "rbSexLifeNormalButVeryPainful",
+                "rbSexLifeSeverelyRestrictedByPain", "rbSexLifeNearlyAbsent", "rbSexLifeNone",
+                "rbODISocialNormal", "rbODISocialButIncreasesPain", "rbODISocialNoSignificantEffect",
+                "rbODISocialRestricted", "rbODISocialRestrictedToHome", "rbODISocialNone",
+                "rbODITravelAnywhere", "rbODITravelAnywhereWithExtraPain", "rbODITravelOverTwoHoursManagable",
+                "rbODITravelLessThanOneHour", "rbODITravelLessThanThirtyMinutes", "rbODITravelNone",
+                "rbBackPainSpreadToLegsAgree", "rbBackPainSpreadToLegsDisagree", "rbPainInShoulderOrNeckAgree", "rbPainInShoulderOrNeckDisagree",
+                "rbOnlyWalkedShortDistAgree", "rbOnlyWalkedShortDistDisagree", "rbDressedSlowlyAgree", "rbDressedSlowlyDisagree",
+                "rbNotSafeToBePhysicallyActiveAgree", "rbNotSafeToBePhysicallyActiveDisagree",
+                "rbWorriedThoughtsAgree", "rbWorriedThoughtsDisagree", "rbNeverGetBetterAgree", "rbNeverGetBetterDisagree",
+                "rbStoppedEnjoyingAgree", "rbStoppedEnjoyingDisagree",
+                "rbBothersomeNotAtAll", "rbBothersomeSlightly", "rbBothersomeModerately", "rbBothersomeVeryMuch", "rbBothersomeExtremely",
+                "txtFaxRecipientName", "txtFaxNumber", "txtNewCategory");
             // The drops run after all the adds, so at no point in this method are the answers
             // without columns to hold them. Dropping first and then copying would have nothing
             // left to read from. Each name below has to match the existing column exactly, or that
@@ -399,7 +500,7 @@ namespace SecondOpinion.Migrations
             DropColumn("dbo.brisatraintakeform", "rbBackProbStartNoSpecificCause");
             DropColumn("dbo.brisatraintakeform", "rbPrevHistOfBackProbYes");
             // Old columns prefixed txt held free text and those prefixed rb held radio choices.
-            // Their contents are discarded here along with the columns.
+            // Their contents were copied into the new columns above.
             DropColumn("dbo.brisatraintakeform", "txtPrevHistOfBackProbDescribe");
             DropColumn("dbo.brisatraintakeform", "rbPrevHistOfBackProbNo");
             DropColumn("dbo.brisatraintakeform", "rbHadSurgeryForBackProbYes");
@@ -411,13 +512,13 @@ namespace SecondOpinion.Migrations
             DropColumn("dbo.brisatraintakeform", "rbHowLongCurrentEp6to12months");
             DropColumn("dbo.brisatraintakeform", "rbHowLongCurrentEpGreaterThan12months");
             DropColumn("dbo.brisatraintakeform", "rbHowLongCurrentEpNA");
-            // Old columns prefixed cb held checkbox values, and their data goes away with them.
+            // Old columns prefixed cb held checkbox values, and their data was copied above.
             DropColumn("dbo.brisatraintakeform", "cbCurrentlyInvolvedInLegalAction");
             DropColumn("dbo.brisatraintakeform", "cbCurrentlyInvolvedInInsuranceClaim");
             DropColumn("dbo.brisatraintakeform", "cbCurrentlyInvolvedInWorersCompensation");
             DropColumn("dbo.brisatraintakeform", "cbCurrentlyInvolvedInNoClaim");
-            // Old columns prefixed sel held select-list ratings. Those values are not carried into
-            // the new rating columns.
+            // Old columns prefixed sel held select-list ratings. Those values were carried into
+            // the new rating columns above.
             DropColumn("dbo.brisatraintakeform", "selBackPainAtBest");
             DropColumn("dbo.brisatraintakeform", "selBackPainAtWorst");
             DropColumn("dbo.brisatraintakeform", "selLegPainAtBest");
@@ -699,6 +800,19 @@ namespace SecondOpinion.Migrations
             DropColumn("dbo.brisatraintakeform", "txtFaxRecipientName");
             DropColumn("dbo.brisatraintakeform", "txtFaxNumber");
             DropColumn("dbo.brisatraintakeform", "txtNewCategory");
+        }
+
+        // Copies each old column into the new column named by its text from the first capital letter on.
+        private void CopyIntoPlainlyNamedColumns(params string[] oldColumns)
+        {
+            var sets = new string[oldColumns.Length];
+            for (int i = 0; i < oldColumns.Length; i++)
+            {
+                var oldColumn = oldColumns[i];
+                var newColumn = oldColumn.Substring(oldColumn.IndexOfAny("ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray()));
+                sets[i] = newColumn + " = " + oldColumn;
+            }
+            Sql("UPDATE `brisatraintakeform` SET " + string.Join(", ", sets));
         }
     }
 }
