@@ -35,7 +35,7 @@ namespace SecondOpinion.Migrations
                         DisplayStatus = c.String(nullable: false, maxLength: 100),
                         CreatedDt = c.DateTime(nullable: false),
                         UpdatedDt = c.DateTime(),
-                        Document_DocumentID = c.String(),
+                        Document_DocumentID = c.Int(),
                     })
                 .PrimaryKey(t => t.BralatraReleaseID)
                 .ForeignKey("dbo.document", t => t.Document_DocumentID)
