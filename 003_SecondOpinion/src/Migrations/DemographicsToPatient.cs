@@ -31,7 +31,7 @@ namespace SecondOpinion.Migrations
             Sql("UPDATE `patient` set `primarylanguage` = (SELECT `primarylanguage` FROM `patientdemographic` where `document_documentid` = (select `documentid` from `document` where `patient_patientid` = `patient`.`patientid` and `documentid`=`patientdemographic`.`document_documentid`))," +
                 "`religion` = (SELECT `religion` FROM `patientdemographic` where `document_documentid` = (select `documentid` from `document` where `patient_patientid` = `patient`.`patientid` and `documentid`=`patientdemographic`.`document_documentid`)), " +
                 "`race` = (SELECT `race` FROM `patientdemographic` where `document_documentid` = (select `documentid` from `document` where `patient_patientid` = `patient`.`patientid` and `documentid`=`patientdemographic`.`document_documentid`)), " +
-                "`weight` = (SELECT `weight` FROM `patientdemographic` where `document_documentid` = (select `documentid` from `document` where `patient_patientid` = `patient`.`patientid` and `documentid`=`patientdemographic`.`document_documentid`)), " +
+                "`weight` = COALESCE((SELECT `weight` FROM `patientdemographic` where `document_documentid` = (select `documentid` from `document` where `patient_patientid` = `patient`.`patientid` and `documentid`=`patientdemographic`.`document_documentid`)), `weight`), " +
                 "`maritalstatus` = (SELECT `maritalstatus` FROM `patientdemographic` where `document_documentid` = (select `documentid` from `document` where `patient_patientid` = `patient`.`patientid` and `documentid`=`patientdemographic`.`document_documentid`)) " +
                 "where `patient`.`patientid` > 0");
 
