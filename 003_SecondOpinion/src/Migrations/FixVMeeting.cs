@@ -8,8 +8,8 @@ namespace SecondOpinion.Migrations
         {
             // The rename keeps each row's existing values, now under Referral_ReferralID.
             RenameColumn("vmeeting", "VMeetingID", "Referral_ReferralID");
-            AlterColumn("vmeeting", "VMeetingID", c => c.Int(nullable: false, identity: true));
-            DropPrimaryKey("vmeeting", new[] { "VMeetingID" });
+            AddColumn("vmeeting", "VMeetingID", c => c.Int(nullable: false, identity: true));
+            DropPrimaryKey("vmeeting", new[] { "Referral_ReferralID" });
             AddPrimaryKey("vmeeting", "VMeetingID");
         }
         
