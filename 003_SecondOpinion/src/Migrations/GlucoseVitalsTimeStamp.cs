@@ -8,8 +8,9 @@ namespace SecondOpinion.Migrations
         public override void Up()
         {
             AddColumn("glucosevitals", "TimeStamp", c => c.DateTime(nullable: false));
-			// TimeStamp is added before DateTime is dropped. No values move from one column to the
-			// other.
+			// TimeStamp is added before DateTime is dropped. Values are copied from DateTime into
+			// TimeStamp.
+			Sql("UPDATE glucosevitals SET TimeStamp = DateTime");
 			DropColumn("glucosevitals", "DateTime");
         }
         
