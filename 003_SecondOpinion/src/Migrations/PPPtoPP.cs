@@ -17,6 +17,8 @@ namespace SecondOpinion.Migrations
             // Must run after the add and before the PPPlusSiteID drop below, which removes the
             // source column.
             Sql("UPDATE `site` SET `site`.`PPlusSiteID` = `site`.`PPPlusSiteID` WHERE `site`.`SiteID` > 0 && `site`.`SiteID` = `site`.`SiteID`");
+            Sql("UPDATE `user` SET `user`.`PPlusUserID` = `user`.`PPPlusUserID`");
+            Sql("UPDATE `patient` SET `patient`.`PPlusPatientID` = `patient`.`PPPlusPatientID`");
             DropColumn("user", "PPPlusUserID");
             DropColumn("site", "PPPlusSiteID");
             DropColumn("patient", "PPPlusPatientID");
