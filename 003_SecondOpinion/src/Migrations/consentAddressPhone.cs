@@ -31,13 +31,23 @@ namespace SecondOpinion.Migrations
             AddColumn("dbo.consent", "P2Number", c => c.String(nullable: false));
             AddColumn("dbo.consent", "P2PhoneNumberType", c => c.String(nullable: false));
             AddColumn("dbo.consent", "P2Domain", c => c.String(nullable: false));
+            Sql(@"UPDATE `consent` c INNER JOIN `address` a ON a.`Consent_ConsentID` = c.`ConsentID`
+                  SET c.`Street1` = IFNULL(a.`Street1`, ''), c.`Street2` = IFNULL(a.`Street2`, ''), c.`City` = IFNULL(a.`City`, ''),
+                    c.`State` = IFNULL(a.`State`, ''), c.`PostalCode` = IFNULL(a.`PostalCode`, ''), c.`Country` = IFNULL(a.`Country`, ''),
+                    c.`AddressType` = IFNULL(a.`AddressType`, '')");
+            Sql(@"UPDATE `consent` c INNER JOIN `phonenumber` p ON p.`PhoneNumberID` =
+                    (SELECT `PhoneNumberID` FROM `phonenumber` WHERE `Consent_ConsentID` = c.`ConsentID` ORDER BY `PhoneNumberID` LIMIT 0, 1)
+                  SET c.`P1Number` = IFNULL(p.`Number`, ''), c.`P1PhoneNumberType` = IFNULL(p.`PhoneNumberType`, ''), c.`P1Domain` = IFNULL(p.`Domain`, '')");
+            Sql(@"UPDATE `consent` c INNER JOIN `phonenumber` p ON p.`PhoneNumberID` =
+                    (SELECT `PhoneNumberID` FROM `phonenumber` WHERE `Consent_ConsentID` = c.`ConsentID` ORDER BY `PhoneNumberID` LIMIT 1, 1)
+                  SET c.`P2Number` = IFNULL(p.`Number`, ''), c.`P2PhoneNumberType` = IFNULL(p.`PhoneNumberType`, ''), c.`P2Domain` = IFNULL(p.`Domain`, '')");
             DropColumn("dbo.address", "Consent_ConsentID");
             DropColumn("dbo.phonenumber", "Consent_ConsentID");
         }
         
         /// <summary>
         /// Reverses Up in opposite order, so the link columns exist before their index and key are
-        /// rebuilt. No data is copied either way.
+        /// rebuilt. No data is copied back.
         /// </summary>
         public override void Down()
         {
