@@ -33,9 +33,9 @@ namespace SecondOpinion.Migrations
                         CoronaryArteryDisease = c.String(nullable: false),
                         FamilyHistory = c.String(nullable: false),
                         SecondOpinionReasons = c.String(nullable: false),
-                        HealthInsurance_HealthInsuranceID = c.Boolean(nullable: false),
+                        HealthInsurance_HealthInsuranceID = c.Int(nullable: false),
                         CurrentIllnessOrInfection = c.Boolean(nullable: false),
-                        CurrentIllnessInfectionDetail = c.Int(nullable: false),
+                        CurrentIllnessInfectionDetail = c.String(nullable: false),
                         Document_DocumentID = c.Int(),
                     })
                 .PrimaryKey(t => t.PreOpQuestionnaireSummaryAndRecommendationsID);
