@@ -47,9 +47,9 @@ public sealed class MAIDCheckListUpdateForDT : DbMigration, IMigrationMetadata
             SET `DateCompleted_temp` = STR_TO_DATE(`DateCompleted_standard`, '%Y-%m-%d')
             WHERE `DateCompleted_standard` IS NOT NULL;
         ");
-            // From here until the copy-back, DateCompleted_temp holds the only copy of the
-            // completion dates.
-            Sql("ALTER TABLE `maidchecklistforprescribedmedication` DROP COLUMN `DateCompleted`;");
+            // The original text is kept in DateCompleted_original so that values in shapes
+            // not converted above remain available.
+            Sql("ALTER TABLE `maidchecklistforprescribedmedication` CHANGE COLUMN `DateCompleted` `DateCompleted_original` LONGTEXT NULL;");
             Sql("ALTER TABLE `maidchecklistforprescribedmedication` ADD `DateCompleted` DATETIME NOT NULL;");
             // Rows with no staged date are left untouched by this update.
             Sql(@"
