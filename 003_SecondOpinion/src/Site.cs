@@ -12,9 +12,9 @@ namespace SecondOpinion
 		public int CompareTo(object obj) {
 			Site os = obj as Site;
 			if(os.SiteID > this.SiteID )
-				return 0;
+				return -1;
 			else
-				return 1;
+				return os.SiteID == this.SiteID ? 0 : 1;
 		}
         /// <summary>
         /// Every collection starts empty rather than null, so a new site can take users, patients,
