@@ -363,13 +363,17 @@ namespace DravoFen
                     // digits "429" and the comparison works on that text. If there is no response,
                     // the cast result is null and reading StatusCode throws, which lands in the
                     // catch below.
-                    if (((HttpWebResponse)ex.Response).StatusCode.ToString() == "429")
+                    if (((HttpWebResponse)ex.Response).StatusCode.ToString() == "429" && tryCount < 5)
                     {
-                        // A 429 response waits one second and retries with a newly fetched token.
-                        // This path does not touch tryCount, so it is not bounded by the five-try
-                        // limit.
+                        // A 429 response waits one second and retries with a newly fetched token,
+                        // or with the same Basic auth for a token request. This path counts
+                        // against the five-try limit.
+                        tryCount++;
+                        int currentTry = tryCount;
                         System.Threading.Thread.Sleep(1000);
-                        newAuthInfo = GetBearerAuthToken_s2s(true);
+                        if (!newAuthInfo.StartsWith("Authorization: Basic"))
+                            newAuthInfo = GetBearerAuthToken_s2s(true);
+                        tryCount = currentTry;
                         return getZoomResponse_s2s(requestURI, verb, body, newAuthInfo);
                     }
                 }
@@ -416,9 +420,9 @@ namespace DravoFen
 
         public ZoomAPI(string securityContext)
         {
-            // The lazy ".+?&" takes the value up to the first '&' after the key. A key with no
-            // following '&' is not matched, and its field stays null.
-            Regex reDomain = new Regex(@"api_site=.+?&");
+            // The "[^&]*&" takes the value, possibly empty, up to the first '&' after the key. A key
+            // with no following '&' is not matched, and its field stays null.
+            Regex reDomain = new Regex(@"api_site=[^&]*&");
             Match m = reDomain.Match(securityContext);
             if (m.Length > 0)
             {
@@ -428,7 +432,7 @@ namespace DravoFen
                 securityContext = securityContext.Replace(m.Value, "");
             }
 
-            reDomain = new Regex(@"api_key=.+?&");
+            reDomain = new Regex(@"api_key=[^&]*&");
             m = reDomain.Match(securityContext);
             if (m.Length > 0)
             {
@@ -436,7 +440,7 @@ namespace DravoFen
             }
 
 
-            reDomain = new Regex(@"api_secret=.+?&");
+            reDomain = new Regex(@"api_secret=[^&]*&");
             m = reDomain.Match(securityContext);
             if (m.Length > 0)
             {
@@ -444,14 +448,14 @@ namespace DravoFen
             }
 
 
-            reDomain = new Regex(@"account_id=.+?&");
+            reDomain = new Regex(@"account_id=[^&]*&");
             m = reDomain.Match(securityContext);
             if (m.Length > 0)
             {
                 _apiInfo.AccountId = m.Value.Replace(@"account_id=", "").Replace("&", "");
             }
 
-            reDomain = new Regex(@"sdk_key=.+?&");
+            reDomain = new Regex(@"sdk_key=[^&]*&");
             m = reDomain.Match(securityContext);
             if (m.Length > 0)
             {
@@ -459,7 +463,7 @@ namespace DravoFen
             }
 
 
-            reDomain = new Regex(@"sdk_secret=.+?&");
+            reDomain = new Regex(@"sdk_secret=[^&]*&");
             m = reDomain.Match(securityContext);
             if (m.Length > 0)
             {
@@ -642,7 +646,7 @@ namespace DravoFen
         {
             RequestMethodVerb verb = RequestMethodVerb.GET;
 
-            QueryStringParameters params_ = new QueryStringParameters(_apiInfo.apiSite + $"/past_meetings/{meetingID}");
+            QueryStringParameters params_ = new QueryStringParameters(_apiInfo.apiSite + $"/v2/past_meetings/{meetingID}");
 
             string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
 

@@ -354,12 +354,13 @@ namespace WindowsFormsApplication47
             {
                 try
                 {
-                    // Only a 429 reply is retried here, after a one-second pause and without
-                    // counting toward tryCount. HttpStatusCode has no named member for 429 in .NET
+                    // Only a 429 reply is retried here, after a one-second pause, counting
+                    // toward the five-try limit. HttpStatusCode has no named member for 429 in .NET
                     // Framework 4.5, so ToString gives the digits. Any other HTTP status falls
                     // through this block and is rethrown below with no retry.
-                    if (((HttpWebResponse)ex.Response).StatusCode.ToString() == "429")
+                    if (((HttpWebResponse)ex.Response).StatusCode.ToString() == "429" && tryCount < 5)
                     {
+                        tryCount++;
                         System.Threading.Thread.Sleep(1000);
                         reply = getZoomResponse_s2s(requestURI, verb, body, newauthInfo);
                         return reply; //reply
@@ -406,14 +407,14 @@ namespace WindowsFormsApplication47
         /// <summary>
         /// Parses the string that getSecurityContext builds, e.g.
         /// "api_site=S&amp;api_key=K&amp;api_secret=P&amp;host_id=H&amp;account_id=A". Every value
-        /// before account_id ends at the first '&amp;', so those values must be non-empty and hold
+        /// before account_id ends at the first '&amp;', so those values may be empty but must hold
         /// no '&amp;'. account_id must come last, and it takes the rest of the string. A key that
         /// is not found leaves its field null. Unlike the other constructor, this one keeps a
         /// trailing slash on api_site.
         /// </summary>
         public ZoomAPIs2s(string securityContext)
         {
-            var regex = new Regex("api_site=.+?&");
+            var regex = new Regex("api_site=[^&]*&");
             var match = regex.Match(securityContext);
             if (match.Length > 0)
             {
@@ -421,21 +422,21 @@ namespace WindowsFormsApplication47
                 securityContext = securityContext.Replace(match.Value, "");
             }
 
-            regex = new Regex("api_key=.+?&");
+            regex = new Regex("api_key=[^&]*&");
             match = regex.Match(securityContext);
             if (match.Length > 0)
             {
                 _apiInfo.apiKey = match.Value.Replace("api_key=", "").Replace("&", "");
             }
 
-            regex = new Regex("api_secret=.+?&");
+            regex = new Regex("api_secret=[^&]*&");
             match = regex.Match(securityContext);
             if (match.Length > 0)
             {
                 _apiInfo.apiSecret = match.Value.Replace("api_secret=", "").Replace("&", "");
             }
 
-            regex = new Regex("host_id=.+?&");
+            regex = new Regex("host_id=[^&]*&");
             match = regex.Match(securityContext);
             if (match.Length > 0)
             {
