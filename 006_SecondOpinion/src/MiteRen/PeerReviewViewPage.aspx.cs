@@ -836,6 +836,12 @@ namespace MiteRen
                 // per comment.
                 List<int> authorIDs = comments.Select(x => x.CreatedByUserID).Distinct().ToList();
 
+                Dictionary<int, int> authorAliases = new Dictionary<int, int>();
+                for (int i = 0; i < authorIDs.Count; i++)
+                {
+                    authorAliases[authorIDs[i]] = i + 1;
+                }
+
                 var users = db.Users
                     .Where(x => authorIDs.Contains(x.UserID))
                     .Select(x => new
@@ -903,9 +909,10 @@ namespace MiteRen
                         }
                         else
                         {
-                            // Non-QA viewers see a placeholder built from the author ID; for
-                            // example, author 17 shows as "User17".
-                            authorName = "User" + x.CreatedByUserID;
+                            // Non-QA viewers see a placeholder numbered by the order of each
+                            // author's first comment in this review; for example, the second
+                            // distinct author shows as "User2".
+                            authorName = "User" + authorAliases[x.CreatedByUserID];
                         }
 
                         return new PeerReviewCommentInfo
