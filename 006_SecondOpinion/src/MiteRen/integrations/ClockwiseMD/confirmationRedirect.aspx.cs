@@ -89,9 +89,10 @@ namespace MiteRen.integrations.ClockwiseMD
                                 // match this page path exactly.
                                 string virtMedUrl = Request.Url.GetLeftPart(UriPartial.Path).Replace("/integrations/ClockwiseMD/confirmationRedirect.aspx","/vmh.aspx?pmid=" + encStorage.pMeetingID);
 
-                                meetingUrlExtraField.value = virtMedUrl;
+                                if (meetingUrlExtraField != null)
+                                    meetingUrlExtraField.value = virtMedUrl;
 
-                                if (cwAPI.UpdateAppointment(appointmentId, meetingUrlExtraField))
+                                if (meetingUrlExtraField != null && cwAPI.UpdateAppointment(appointmentId, meetingUrlExtraField))
                                 {
                                     //ClockwiseMD confirmation page
                                     var sCWConfirmationUrl = "https://www.clockwisemd.com/hospitals/" + hospitalId + "/appointments/" + appointmentId + "/confirmation";
