@@ -109,15 +109,16 @@ namespace MiteRen.test
             if (siteIds != null && siteIds.Count() > 0)
             {
                 hasWhere = true;
-                SQL += " join site as s on p.site_siteid = s.siteid where ";
+                SQL += " join site as s on p.site_siteid = s.siteid where (";
                 for (int i = 0; i < siteIds.Count(); i++)
                 {
                     SQL += "siteid ='" + siteIds[i] + "'";
                     if ((i + 1) != siteIds.Count())
                     {
-                        SQL += " and ";
+                        SQL += " or ";
                     }
                 }
+                SQL += ")";
             }
             // A patientId of zero or less adds no patient filter. hasWhere decides whether the
             // filter opens with " where " or " and ".
@@ -137,10 +138,10 @@ namespace MiteRen.test
             // bound from DateFrom. If DateFrom was never set, that bound is 0001-01-01.
             if (dateRange.isValidEnd)
             {
-                // Both bounds are cut to midnight. For example, DateTo 2021-04-22 gives an upper
-                // bound of '2021-04-22 00:00:00'.
+                // Both bounds are cut to midnight, and the whole end day is included. For example,
+                // DateTo 2021-04-22 gives an upper bound below '2021-04-23 00:00:00'.
                 SQL += " and v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd")
-                    + " 00:00:00' and v.updateddt<='" + dateRange.DateTo.ToString("yyyy-MM-dd")
+                    + " 00:00:00' and v.updateddt<'" + dateRange.DateTo.AddDays(1).ToString("yyyy-MM-dd")
                     + " 00:00:00'";
             }
             else if (dateRange.isValidStart)
