@@ -293,14 +293,15 @@ namespace SecondOpinion.ws
                     }
 
                     List<ScheduleAppointment> appts = null;
+                    var year = request.year == 0 ? DateTime.Now.Year : request.year;
                     if (request.day > 0)
                     {
                         appts = specialists.Select(sss => sss.ScheduleAppointments).SelectMany(sss => sss, (sss, sapp) => new { sss, sapp })
-                            .Where(a => a.sapp.Date.Month == request.month && a.sapp.Date.Year == request.year && a.sapp.Date.Day == request.day).Select(a => a.sapp).ToList();   
+                            .Where(a => a.sapp.Date.Month == request.month && a.sapp.Date.Year == year && a.sapp.Date.Day == request.day).Select(a => a.sapp).ToList();   
                     }
                     else
                     {
-                        var NothingBeforeMeDate = new DateTime(request.year, request.month, 1, 0, 0, 0);
+                        var NothingBeforeMeDate = new DateTime(year, request.month, 1, 0, 0, 0);
 
                         appts = specialists.Select(sss => sss.ScheduleAppointments).SelectMany(sss => sss, (sss, sapp) => new { sss, sapp }).Where(a => a.sapp.Date > NothingBeforeMeDate).Select(a => a.sapp).ToList();
                     }
@@ -404,7 +405,7 @@ namespace SecondOpinion.ws
                     var availability = uow.DbContext.ScheduleAvailabilities.Where(s => s.ScheduleAvailabilityID == request.editAppointmentId).FirstOrDefault();
                     response.msg = "Unable to locate availability to delete.";
                     
-                    if (availability != null)
+                    if (availability != null && availability.User != null && availability.User.UserID == CurrentUser.UserID)
                     {
                         response.msg = "Unable to delete availability: There is currently an appointment scheduled for this availability.";
                         if (canDeleteAvailability(availability, CurrentUser.ScheduleAppointments.ToList(), CurrentUser.ScheduleAvailabilities.ToList()))
