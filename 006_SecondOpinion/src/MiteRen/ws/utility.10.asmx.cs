@@ -242,6 +242,7 @@ namespace SecondOpinion.ws
 
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {
+                string originalDescription = request.Description;
                 request.Description = AdjustTextWithAnchoredURLS(request.Description);
 
                 BroadcastMessage message = new BroadcastMessage();
@@ -261,7 +262,7 @@ namespace SecondOpinion.ws
                     {
                         var topicRequest = new Save_TopicRequestClass()
                         {
-                            Description = request.Description,
+                            Description = originalDescription,
                             PatientId = patient.PatientID,
                             Title = request.Title,
                             IsBroadcast = true
