@@ -626,6 +626,7 @@ namespace SecondOpinion.ws
                 log.Info("Generated PDF result: " + result);
                 if (result) {
                     log.Info("Queing fax");
+                    result = false;
                     var rcCreds = this.Bus.GetRingCentralCredentials();
                     rcCreds.RecipientFaxNumber = request.RecipientFaxNumber;
                     rcCreds.RecipientName = request.RecipientName;
