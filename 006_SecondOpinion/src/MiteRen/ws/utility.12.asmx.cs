@@ -30,13 +30,17 @@ namespace SecondOpinion.ws
             result.Answers = new List<BRISATRAFollowUpFormDataRequestClass.BRISATRAFollowUpFormAnswers>();
 
             using (var db = new UnitOfWorkScope()) {
+                var currentDbUser = db.DbContext.Users.FirstOrDefault(x => x.UserID == CurrentUser.UserID);
                 if (request.DocumentId != -1) {
                     var document = db.DbContext.Documents.FirstOrDefault(x => x.DocumentID == request.DocumentId);
+                    if (!Bus.UserHasAccessToPatient(currentDbUser, document.Patient)) {
+                        return result;
+                    }
                     result.PatientId = request.PatientId = document.Patient.PatientID;
                     result.ReferralId = request.ReferralId = document.Referral == null ? -1 : document.Referral.ReferralID;
 
                     var data = db.DbContext.BRISATRAFollowUpForms.FirstOrDefault(x => x.Document.DocumentID == document.DocumentID);
-                    Type t = data.GetType();
+                    Type t = data == null ? typeof(BRISATRAFollowUpForm) : data.GetType();
                     var propertyInfos = t.GetProperties();
 
                     foreach (var p in propertyInfos) {
@@ -57,7 +61,7 @@ namespace SecondOpinion.ws
                 }
                 if (request.PatientId != -1) {
                     var dbPatient = db.DbContext.Patients.FirstOrDefault(x => x.PatientID == request.PatientId);
-                    if (dbPatient != null) {
+                    if (dbPatient != null && Bus.UserHasAccessToPatient(currentDbUser, dbPatient)) {
                         result.Answers.Add(new BRISATRAFollowUpFormDataRequestClass.BRISATRAFollowUpFormAnswers { DbFieldId = "VisibleID", Value = dbPatient.VisibleID, SectionId = "pInfo" });
                         result.Answers.Add(new BRISATRAFollowUpFormDataRequestClass.BRISATRAFollowUpFormAnswers { DbFieldId = "FirstName", Value = dbPatient.FirstName, SectionId = "pInfo" });
                         result.Answers.Add(new BRISATRAFollowUpFormDataRequestClass.BRISATRAFollowUpFormAnswers { DbFieldId = "MiddleName", Value = dbPatient.MiddleName, SectionId = "pInfo" });
@@ -70,7 +74,7 @@ namespace SecondOpinion.ws
                 }
                 if (request.ReferralId != -1) {
                     var dbReferral = db.DbContext.Referrals.FirstOrDefault(x => x.ReferralID == request.ReferralId);
-                    if (dbReferral != null) {
+                    if (dbReferral != null && Bus.UserHasAccessToPatient(currentDbUser, dbReferral.Patient)) {
                         result.Answers.Add(new BRISATRAFollowUpFormDataRequestClass.BRISATRAFollowUpFormAnswers { DbFieldId = "Summary", Value = dbReferral.Summary, SectionId = "rInfo" });
                         result.Answers.Add(new BRISATRAFollowUpFormDataRequestClass.BRISATRAFollowUpFormAnswers { DbFieldId = "HERegBody_ExtenderContentEditable", Value = dbReferral.Body, SectionId = "rInfo" });
 
@@ -98,9 +102,13 @@ namespace SecondOpinion.ws
                 Referral dbReferral = null;
                 Document document = null;
                 BRISATRAFollowUpForm data = null;
+                var currentDbUser = db.DbContext.Users.FirstOrDefault(x => x.UserID == CurrentUser.UserID);
                 if (request.DocumentId != -1) {
                     document = db.DbContext.Documents.FirstOrDefault(x => x.DocumentID == request.DocumentId);
                     if (document != null) {
+                        if (document.Patient != null && !Bus.UserHasAccessToPatient(currentDbUser, document.Patient)) {
+                            return result;
+                        }
                         dbPatient = document.Patient;
                         dbReferral = document.Referral;
                         data = db.DbContext.BRISATRAFollowUpForms.FirstOrDefault(x => x.Document.DocumentID == document.DocumentID);
@@ -109,9 +117,15 @@ namespace SecondOpinion.ws
 
                 if (request.PatientId != -1 && dbPatient == null) {
                     dbPatient = db.DbContext.Patients.FirstOrDefault(x => x.PatientID == request.PatientId);
+                    if (dbPatient != null && !Bus.UserHasAccessToPatient(currentDbUser, dbPatient)) {
+                        return result;
+                    }
                 }
                 if (request.ReferralId != -1 && dbReferral == null) {
                     dbReferral = db.DbContext.Referrals.FirstOrDefault(x => x.ReferralID == request.ReferralId);
+                    if (dbReferral != null && dbReferral.Patient != null && !Bus.UserHasAccessToPatient(currentDbUser, dbReferral.Patient)) {
+                        return result;
+                    }
                 }
 
                 var patientInfo = request.Answers.Where(x => x.SectionId == "pInfo").ToList();
