@@ -66,7 +66,7 @@ namespace SecondOpinion.ws
                         documents = documents.Replace("[", "");
                         documents = documents.Replace("]", "");
                         documents = documents.Replace("\"", "");
-                        List<string> getDocumentList = new List<string>(documents.Split(','));
+                        List<string> getDocumentList = new List<string>(documents.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
                         DocumentType documentType = (from dt in scope.DbContext.DocumentTypes.ToList()
                                                      where dt.GUID == "f307ca42-f411-4bdc-97f1-5af9f5403d1c"
                                                      select dt).FirstOrDefault();
@@ -152,7 +152,7 @@ namespace SecondOpinion.ws
                 switch (request.Type)
                 {
                     case "PasswordReset":
-                        user = (from u in scope.DbContext.Users
+                        user = String.IsNullOrEmpty(request.Token) ? null : (from u in scope.DbContext.Users
                                 where u.resetToken == request.Token
                                 select u).FirstOrDefault<User>();
 
