@@ -49,9 +49,14 @@ namespace SecondOpinion.ws
             return result;
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public bool AssociatePatientWithTeam(AssociatePatientWithTeamClassRequest request)
         {
+            if (!UserIsAuthenticated())
+            {
+                return false;
+            }
+
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {
                 Patient patient = scope.DbContext.Patients.Where(x => x.PatientID == request.PatientId).SingleOrDefault();
@@ -92,7 +97,7 @@ namespace SecondOpinion.ws
                 {
                     string hashedPassword = "";
 
-                    if (user.Password != request.password)
+                    if (user.Password != request.password || !String.IsNullOrEmpty(user.PasswordSalt))
                     {
                         //try to hash given password
                         hashedPassword = Util.CreateHashedPassword(user.PasswordSalt, request.password);
