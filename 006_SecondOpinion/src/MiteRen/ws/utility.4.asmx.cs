@@ -89,7 +89,7 @@ namespace SecondOpinion.ws
                         List<Doctor> docs = scope.DbContext.Doctors.ToList();
                         if (docs != null && docs.Count > 0)
                         {
-                            var allSpecsWithLinkedDocs = specs.SelectMany(u => docs, (u, d) => new { u, d }).Where(a => referral.Doctors.Contains(a.d)).Select(a => a.u).ToList();
+                            var allSpecsWithLinkedDocs = specs.SelectMany(u => docs, (u, d) => new { u, d }).Where(a => a.d.User == a.u && referral.Doctors.Contains(a.d)).Select(a => a.u).Distinct().ToList();
                             specs = allSpecsWithLinkedDocs;
                         }
                         emailList = regPhys.Union(specs).ToList();
