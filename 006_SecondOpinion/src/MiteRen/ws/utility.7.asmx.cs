@@ -246,7 +246,7 @@ namespace SecondOpinion.ws
 
                     ai._startdatetime = new DateTime(sa.Date.Year, sa.Date.Month, sa.Date.Day, sa.TimeStart.Hour, sa.TimeStart.Minute, 0);
                     ai._start = serverTimeToLocal(ai._startdatetime, request.timeZoneOffsetMinutes).ToString("MM/dd/yyyy HH:mm");
-                    ai._end = serverTimeToLocal(sa.TimeEnd, request.timeZoneOffsetMinutes).ToString("MM/dd/yyyy HH:mm");
+                    ai._end = serverTimeToLocal(new DateTime(sa.Date.Year, sa.Date.Month, sa.Date.Day, sa.TimeEnd.Hour, sa.TimeEnd.Minute, 0), request.timeZoneOffsetMinutes).ToString("MM/dd/yyyy HH:mm");
 
 
                     // VIRTUAL MEETING INFORMATION
