@@ -44,6 +44,8 @@ namespace SecondOpinion.ws
 
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
+                DateTime localHourStart = request.hourStart;
+                DateTime localHourEnd = request.hourEnd;
                 request.hourStart = localTimeToServer(request.hourStart, request.timeZoneOffsetMinutes);
                 request.hourEnd = localTimeToServer(request.hourEnd, request.timeZoneOffsetMinutes);
 
@@ -56,14 +58,14 @@ namespace SecondOpinion.ws
                 if (request.dateStart.Year > 1900)
                 {
                     request.dateStart = serverTimeToLocal(request.dateStart, request.timeZoneOffsetMinutes);
-                    request.dateStart = request.dateStart.AddTicks(request.hourStart.Ticks);
+                    request.dateStart = request.dateStart.AddTicks(localHourStart.Ticks);
                     request.dateStart = localTimeToServer(request.dateStart, request.timeZoneOffsetMinutes);
                 }
 
                 if (request.dateEnd.Year > 1900)
                 {
                     request.dateEnd = serverTimeToLocal(request.dateEnd, request.timeZoneOffsetMinutes);
-                    request.dateEnd = request.dateEnd.AddTicks(request.hourEnd.Ticks);
+                    request.dateEnd = request.dateEnd.AddTicks(localHourEnd.Ticks);
                     request.dateEnd = localTimeToServer(request.dateEnd, request.timeZoneOffsetMinutes);
                 }
 
@@ -159,7 +161,7 @@ namespace SecondOpinion.ws
                 {
                     Patient patient = unitOfWork.DbContext.Patients.Where(p => p.PatientID == request.patientId).FirstOrDefault();
 
-                    if (patient != null)
+                    if (patient != null && Bus.UserHasAccessToPatient(CurrentUser, patient))
                     {
                         referrals = patient.Referrals.Select(r => new PatientReferrals { id = r.ReferralID, name = string.Concat(r.Summary, string.IsNullOrEmpty(r.SecondaryID) ? "" : string.Concat(" (", r.SecondaryID, ")"), " | ", r.UpdatedDt.ToString(getDateFormat(r.ReferralID, "Referral"))), updatedDt = r.UpdatedDt }).ToList().OrderByDescending(x => x.updatedDt).ToList();
                     }
@@ -265,10 +267,15 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public bool ToggleTopicStatus(ToggleTopicStatusRequestClass request)
         {
+            if (!UserIsAuthenticated())
+            {
+                return false;
+            }
+
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
                 Topic topic = unitOfWork.DbContext.Topics.FirstOrDefault(x => x.TopicID == request.TopicId);
-                if (topic != null)
+                if (topic != null && Bus.UserHasAccessToPatient(CurrentUser, topic.Patient))
                 {
                     topic.IsComplete = !topic.IsComplete;
                     unitOfWork.DbContext.SaveChanges();
@@ -286,10 +293,15 @@ namespace SecondOpinion.ws
         {
             bool iRet = false;
 
+            if (!UserIsAuthenticated())
+            {
+                return iRet;
+            }
+
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
                 Topic topic = unitOfWork.DbContext.Topics.FirstOrDefault(x => x.TopicID == request.TopicId);
-                if (topic != null)
+                if (topic != null && Bus.UserHasAccessToPatient(CurrentUser, topic.Patient))
                 {
                     string Message = AdjustTextWithAnchoredURLS(request.Message);
                     Message = AdjustTextWithFilesAndAssociateFilesWithPatient(Message, request.TopicId);
