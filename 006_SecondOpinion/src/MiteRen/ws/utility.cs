@@ -249,6 +249,13 @@ namespace SecondOpinion.ws
                 if (referral == null)
                     return false;
 
+                var user = DC.DbContext.Users.FirstOrDefault(x => x.UserID == CurrentUser.UserID);
+                if (user == null || referral.Patient == null || referral.Patient.Site == null)
+                    return false;
+
+                if (!_Bus.UserHasAccessToSite(user, referral.Patient.Site, false))
+                    return false;
+
                 var fromDateTime = referral.CreatedDt;
 
                 referral.CreatedDt = referral.UpdatedDt = parsedDate;
