@@ -34,7 +34,7 @@ namespace SecondOpinion.CommCenter
         protected string BodyHtml { get; private set; }
 
         /// <summary>
-        /// Steps run in order: parse the id, record the read, then load the template. Each failure
+        /// Steps run in order: parse the id, load the template, then record the read. Each failure
         /// path fills the display fields through LoadError, so the page always has values to show.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
@@ -49,14 +49,15 @@ namespace SecondOpinion.CommCenter
 
             BulletinId = parsedId;
 
-            MarkBulletinRead(parsedId);
-
             BulletinDetails.BulletinBoardItemDisplay item = GetBBItem();
             if (item == null)
             {
                 LoadError();
                 return;
             }
+
+            if (CurrentUserID != -1)
+                MarkBulletinRead(parsedId);
 
             // Type, title and summary are HTML-encoded before display, while BodyHtml is assigned
             // as stored.
