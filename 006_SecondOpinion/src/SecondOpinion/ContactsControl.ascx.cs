@@ -109,6 +109,7 @@ namespace SecondOpinion
 
         private void NewContact()
         {
+            SaveContacts();
             Contacts.Add(CreateEmptyContact());
             LoadContactsList();
         }
@@ -137,6 +138,7 @@ namespace SecondOpinion
         private void DeleteContact(int contactID)
         {
             // An unknown ID leaves the list unchanged, but the list is still rebound.
+            SaveContacts();
             var contact = Contacts.SingleOrDefault(p => p.ContactID == contactID);
 
             if (contact != null)
