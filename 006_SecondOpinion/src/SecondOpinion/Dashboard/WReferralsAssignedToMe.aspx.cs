@@ -207,7 +207,7 @@ namespace SecondOpinion.Dashboard
 
 
                                 ImageButton imgBtn2 = new ImageButton();
-                                imgBtn2.ID = "completeConsult";
+                                imgBtn2.ID = "completeConsult" + cc.ConsultationID.ToString();
                                 imgBtn2.ImageUrl = (cc.Complete) ? "~/images/active-16.png" : "~/images/inactive-16.png";
                                 imgBtn2.ToolTip = "Toggle complete";
                                 imgBtn2.CommandName = "completeConsult";
