@@ -110,7 +110,7 @@ namespace SecondOpinion.Dashboard
                 Patient = parentClass.GetPatientName(m);
                 Specialty = m.Referral == null ? "" : m.Referral.Specialty.Name;
                 ReferralID = m.Referral == null ? -1 : m.Referral.ReferralID;
-                PatientID = m.SchedAppt.Patient == null ? -1 : m.SchedAppt.Patient.PatientID;
+                PatientID = (m.SchedAppt == null || m.SchedAppt.Patient == null) ? -1 : m.SchedAppt.Patient.PatientID;
                 MeetingDateTime = GetClientDateTimeDisplay(m.DateTime);
                 MeetingDuration = m.Duration;
                 Status = m.Status ? "~/images/active-16.png" : "~/images/inactive-16.png";
@@ -124,7 +124,7 @@ namespace SecondOpinion.Dashboard
                     "TRUE" : "FALSE";
                 MeetingHostKey = m.HostKey;
                 MeetingPassword = m.MeetingPassword;
-                Specialist = m.SchedAppt.User.LastName + ", " + m.SchedAppt.User.FirstName;
+                Specialist = m.SchedAppt == null ? "" : m.SchedAppt.User.LastName + ", " + m.SchedAppt.User.FirstName;
                 Ready = "~/images/inactive-16.png";
                 ReadyString = "FALSE";
             }
@@ -192,7 +192,7 @@ namespace SecondOpinion.Dashboard
                 var queryCriteria = unitOfWork.DbContext.VMeetings.Where(
                     m => (m.DateTime >= serverDayStart) && (m.DateTime < serverDayEnd) ).ToList().
                     Where<VMeeting>(m => ShouldIncludeMeeting(m, unitOfWork, SecondOpinionBus.Instance, this.CurrentUser)).
-                    Where<VMeeting>(m => (sitesToUse.Count > 1) || sitesToUse.Contains(m.SchedAppt.Site.SiteID)).
+                    Where<VMeeting>(m => (sitesToUse.Count > 1) || (m.SchedAppt != null && sitesToUse.Contains(m.SchedAppt.Site.SiteID))).
                     Select(m => new VideoMeetingsInfo(m, unitOfWork, this, this.CurrentUser));
                 // The projection reads navigation properties, so it must run here, before the unit
                 // of work is disposed.
@@ -254,7 +254,7 @@ namespace SecondOpinion.Dashboard
         /// </summary>
         public static bool IsMyMeeting(VMeeting m, UnitOfWorkScope unitOfWork, ISecondOpinionBus Bus, User user)
         {
-            if (m.SchedAppt.User.UserID == user.UserID)
+            if (m.SchedAppt != null && m.SchedAppt.User.UserID == user.UserID)
             {
                 return true;
             }
@@ -266,7 +266,7 @@ namespace SecondOpinion.Dashboard
                 {
                     return true;
                 }
-                string emails = ws.utility.GetCSVGroupEmails(m.SchedAppt.Groups, unitOfWork);
+                string emails = m.SchedAppt == null ? "" : ws.utility.GetCSVGroupEmails(m.SchedAppt.Groups, unitOfWork);
                 if (emails.Contains(user.Email))
                 {
                     return true;
