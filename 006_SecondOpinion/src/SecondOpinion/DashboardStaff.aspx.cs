@@ -255,7 +255,7 @@ namespace SecondOpinion
             {
                 using (var scope = new UnitOfWorkScope())
                 {
-                    ImageButton imgBtn = (ImageButton)sender;
+                    ImageButton imgBtn = e.CommandSource as ImageButton;
 
                     if (imgBtn != null)
                     {
