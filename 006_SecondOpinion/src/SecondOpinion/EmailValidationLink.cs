@@ -22,7 +22,7 @@ namespace SecondOpinion
             {
                 TopMessageAccess = "You've recently changed your email address on the ";
             }
-            string Message = "Hi " + user.FirstName + " " + user.LastName + ", <br /><br />" + TopMessageAccess + bus.GetSOETitle() + " website.<br />Click the link below to validate your email address.<br />" + UrlLink + "<br /><br />Please ignore this email if you did not make this request.";
+            string Message = "Hi " + HttpUtility.HtmlEncode(user.FirstName) + " " + HttpUtility.HtmlEncode(user.LastName) + ", <br /><br />" + TopMessageAccess + bus.GetSOETitle() + " website.<br />Click the link below to validate your email address.<br />" + UrlLink + "<br /><br />Please ignore this email if you did not make this request.";
             string[] Emails = user.Email.Split(';');
             List<string> targetEmails = new List<string>();
             if (Emails.Length > 0)
