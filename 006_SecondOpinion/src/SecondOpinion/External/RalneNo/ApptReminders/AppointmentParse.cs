@@ -57,11 +57,11 @@ namespace SecondOpinion.External.RalneNo.ApptReminders
             {
                 mailRequests = new MailRequests();
                 mailRequests = CreateMailRequests(appt);
-                if(mailRequests.EmailRequest.Recipients.Count > 0)
+                if(mailRequests.EmailRequest.Recipients.Count > 0 && !string.IsNullOrEmpty(mailRequests.EmailRequest.HTMLMessageString))
                 {
                     MailSender.SendMail(mailRequests.EmailRequest);
                 }
-                if(mailRequests.SMSRequest.Recipients.Count > 0)
+                if(mailRequests.SMSRequest.Recipients.Count > 0 && !string.IsNullOrEmpty(mailRequests.SMSRequest.HTMLMessageString))
                 {
                     MailSender.SendMail(mailRequests.SMSRequest);
                 }
