@@ -12,6 +12,10 @@ namespace SecondOpinion.External.RalneNo.ApptReminders
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (IsPostBack || !Request.IsAuthenticated)
+            {
+                return;
+            }
             AppointmentParse parse = new AppointmentParse(@"C:\Users\devuser\Desktop\Projects\telemedicine.example\ApptParse\APPTCREATED_Test.CSV.txt");
             parse.StartSending();
         }
