@@ -452,7 +452,10 @@ namespace DalneTra
                 userPhoneNumber.UpdatedDt = DateTime.Now;
             }
             foreach (var ph in changes.Added)
+            {
+                if (ph.Domain != null) ph.Domain = ph.Domain.Replace("@", "");
                 user.PhoneNumbers.Add(ph);
+            }
         }
 
         public void SavePhoneNumbers(SecondOpinion.UnitOfWorkScope unitOfWork, Patient patient)
@@ -472,7 +475,10 @@ namespace DalneTra
             }
 
             foreach (var ph in changes.Added)
+            {
+                if (ph.Domain != null) ph.Domain = ph.Domain.Replace("@", "");
                 patient.PhoneNumbers.Add(ph);
+            }
         }
 
         /// <summary>

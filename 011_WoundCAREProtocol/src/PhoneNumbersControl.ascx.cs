@@ -308,8 +308,8 @@ namespace WoundCAREProtocol
                 PhoneNumber upn = user.PhoneNumbers.SingleOrDefault(p => p.PhoneNumberID == pn.PhoneNumberID);
                 upn.Number = pn.Number;
                 upn.PhoneNumberType = pn.PhoneNumberType;
-                // Any "@" is stripped from the domain when saving for a user. Added rows keep
-                // their domain exactly as typed.
+                // Any "@" is stripped from the domain when saving for a user, for added rows
+                // too.
                 upn.Domain = pn.Domain.Replace("@", ""); ;
                 upn.UpdatedDt = DateTime.Now;
             }
@@ -317,6 +317,7 @@ namespace WoundCAREProtocol
             foreach (PhoneNumber pn in phoneNumberChanges.Added)
             {
                 PhoneNumber npn = pn;
+                if (npn.Domain != null) npn.Domain = npn.Domain.Replace("@", "");
                 user.PhoneNumbers.Add(npn);
             }
         }
@@ -343,6 +344,7 @@ namespace WoundCAREProtocol
             foreach (PhoneNumber pn in phoneNumberChanges.Added)
             {
                 PhoneNumber npn = pn;
+                if (npn.Domain != null) npn.Domain = npn.Domain.Replace("@", "");
                 patient.PhoneNumbers.Add(npn);
             }
         }

@@ -535,13 +535,15 @@ namespace SecondOpinion
                 var dbPn = patient.NotificationPhoneNumbers.SingleOrDefault(p => p.PhoneNumberID == pn.PhoneNumberID);
                 dbPn.Number = pn.Number;
                 dbPn.PhoneNumberType = pn.PhoneNumberType;
-                // Any "@" is stripped from the domain before it is stored. Only updated entries
-                // are stripped here; added entries keep the domain as typed.
+                // Any "@" is stripped from the domain before it is stored, for updated and added
+                // entries alike.
                 dbPn.Domain = pn.Domain.Replace("@", "");
                 dbPn.UpdatedDt = DateTime.Now;
             }
             foreach (var pn in changes.Added)
             {
+                if (pn.Domain != null)
+                    pn.Domain = pn.Domain.Replace("@", "");
                 patient.NotificationPhoneNumbers.Add(pn);
             }
 

@@ -428,7 +428,7 @@ namespace SecondOpinion
 		public void SavePhoneNumbers(UnitOfWorkScope unitOfWork, User user)
 		{
 			// Deleted entries are removed by ID through the context, and updates are copied onto
-			// the user's tracked entities. Added entries are attached unchanged.
+			// the user's tracked entities. Added entries are attached with any "@" stripped from the domain.
 			PhoneNumberChanges changes = this.GetPhoneNumberChanges();
 
 			foreach (PhoneNumber pn in changes.Deleted)
@@ -447,6 +447,7 @@ namespace SecondOpinion
 
 			foreach (PhoneNumber pn in changes.Added)
 			{
+				if (pn.Domain != null) pn.Domain = pn.Domain.Replace("@", "");
 				user.PhoneNumbers.Add(pn);
 			}
 		}
@@ -471,6 +472,7 @@ namespace SecondOpinion
 
 			foreach (PhoneNumber pn in changes.Added)
 			{
+				if (pn.Domain != null) pn.Domain = pn.Domain.Replace("@", "");
 				patient.PhoneNumbers.Add(pn);
 			}
 		}
