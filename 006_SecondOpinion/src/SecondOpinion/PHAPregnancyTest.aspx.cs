@@ -35,7 +35,8 @@ namespace SecondOpinion
 
             PatientID = patientID;
 
-            loadPatient();
+            if (!IsPostBack)
+                loadPatient();
         }
 
         private void loadPatient()
