@@ -174,6 +174,8 @@ namespace DalneTra
         {
             if (!String.IsNullOrEmpty(hidPhoneNumbersViewState.Value))
             {
+                SavePhoneNumbers();
+
                 // The hidden field holds a JSON list of numbers; each is treated as new, so IDs
                 // are reset and timestamps set to now.
                 var originalPhoneNumberList = JsonConvert.DeserializeObject<List<PhoneNumber>>(hidPhoneNumbersViewState.Value);

@@ -174,13 +174,16 @@ namespace SecondOpinion
 			//a usercontrol's "Refresh" button
 			if (!string.IsNullOrEmpty(this.hidPhoneNumbersViewState.Value))
 			{
-				// Every entry is forced to ID -1 with fresh timestamps so it counts as new.
+				//preserve off-screen data
+				SavePhoneNumbers();
+
+				// Every entry is given a unique negative ID with fresh timestamps so it counts as new.
 				// Numbers already present in the list are skipped.
 				List<PhoneNumber> addedNumbers = JsonConvert.DeserializeObject<List<PhoneNumber>>(this.hidPhoneNumbersViewState.Value);
 				foreach (PhoneNumber x in addedNumbers)
 				{
 					x.CreatedDt = x.UpdatedDt = DateTime.Now;
-					x.PhoneNumberID = -1;
+					x.PhoneNumberID = this.CreateEmptyPhoneNumber().PhoneNumberID;
 					if (this.PhoneNumbers.Where(y => y.Number == x.Number).FirstOrDefault() == null)
 					{
 						this.PhoneNumbers.Add(x);
