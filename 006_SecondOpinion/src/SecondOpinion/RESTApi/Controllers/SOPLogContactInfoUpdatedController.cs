@@ -58,6 +58,7 @@ namespace SecondOpinion.RESTApi.Controllers
                         scope.DbContext.SaveChanges();
                     }
                 }
+                result = true;
             }
             catch (Exception)
             {
