@@ -183,7 +183,7 @@ namespace SecondOpinion.RESTApi.Controllers.v3
 
                     var RequestedSite = uow.DbContext.Sites.Where(s => s.SiteID == UserRequest.SiteID).FirstOrDefault();
 
-                    if (RequestedSite != null && !Bus.UserHasAccessToSite(AuthorizedUser, RequestedSite, true))
+                    if (RequestedSite == null || !Bus.UserHasAccessToSite(AuthorizedUser, RequestedSite, true))
                         return HttpStatusCode.BadRequest;
 
                     
