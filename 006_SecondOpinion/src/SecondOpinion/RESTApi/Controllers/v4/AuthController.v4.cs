@@ -143,6 +143,10 @@ namespace SecondOpinion.RESTApi.Controllers.v4
                     else
                     {
                         user = unitOfWork.DbContext.Users.Where(u => u.UserName.Equals(AuthRequest.Username, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
+                        if (user != null && user.Status == "Disabled")
+                        {
+                            user = null;
+                        }
                     }
 
                     if (user != null)
