@@ -59,7 +59,7 @@ namespace SecondOpinion.RESTApi.Controllers.v4
                     else if (By.ToLower() == "siterecursive")
                     {
                         var sites = SecondOpinion.RESTApi.v1.CRAM.sitesRecursive(unitOfWork.DbContext.Sites.ToList().Where(u => u.SiteID == id).FirstOrDefault(), true);
-                        patients = unitOfWork.DbContext.Patients.ToList<Patient>().Where(p => sites.Any(s => p.Site.SiteID == s.SiteID)).ToList<Patient>();
+                        patients = unitOfWork.DbContext.Patients.ToList<Patient>().Where(p => p.Site != null && sites.Any(s => p.Site.SiteID == s.SiteID)).ToList<Patient>();
 
                     }
                     else if (By.ToLower() == "site")
