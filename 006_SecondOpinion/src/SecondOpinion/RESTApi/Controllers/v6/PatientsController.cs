@@ -47,7 +47,7 @@ namespace SecondOpinion.RESTApi.Controllers.v6
                         if (id>0)
                         {
                             var patient = unitOfWork.DbContext.Patients.Where(s => s.PatientID == id).FirstOrDefault();
-                            patient.Addresses.Add(new Address());
+
                             // Null or empty fields keep the stored value. An update can therefore
                             // change a field but never clear it.
                             patient.FirstName = string.IsNullOrEmpty(PatientRequest.FirstName) ? patient.FirstName : PatientRequest.FirstName;
@@ -233,7 +233,7 @@ namespace SecondOpinion.RESTApi.Controllers.v6
                 site.Name = siteName;
                 site.Description = "created from /api/v6/Specialists";
                 site.ParentSite = ParentSite;
-                site.Password = "CHANGE_ME_SITE_PASSWORD";
+                site.Password = Guid.NewGuid().ToString("N");
                 site.UseGlobalZoomCredentials = true;
                 site.ZimbraPassword = "";
                 site.ZimbraURL = "";

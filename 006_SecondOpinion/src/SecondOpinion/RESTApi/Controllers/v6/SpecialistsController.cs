@@ -198,7 +198,7 @@ namespace SecondOpinion.RESTApi.Controllers.v6
                 aSite.Name = siteName;
                 aSite.Description = "created from /api/v6/Specialists";
                 aSite.ParentSite = authorizedSite;
-                aSite.Password = "SITE_PASSWORD_PLACEHOLDER";
+                aSite.Password = Guid.NewGuid().ToString("N");
                 aSite.UseGlobalZoomCredentials = true;
                 aSite.ZimbraPassword = "";
                 aSite.ZimbraURL = "";
