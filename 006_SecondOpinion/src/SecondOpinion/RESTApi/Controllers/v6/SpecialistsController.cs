@@ -177,8 +177,9 @@ namespace SecondOpinion.RESTApi.Controllers.v6
             }
             catch(Exception exc)
             {
-                // Any exception becomes a 500 whose body is the full exception text.
-                return Request.CreateResponse(HttpStatusCode.InternalServerError, exc.ToString());
+                // Any exception is logged and becomes a 500 with a generic body.
+                _Log.Error("Error processing specialist request.", exc);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, "An internal error occurred.");
             }
         }
         /// <summary>
