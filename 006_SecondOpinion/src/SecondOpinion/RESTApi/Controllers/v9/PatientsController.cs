@@ -48,7 +48,7 @@ namespace SecondOpinion.RESTApi.Controllers.v9
                     {
                         patients = SOScope.DbContext.Patients.Where(p => p.Site != null && p.Site.SiteID == SiteId).ToList();
 
-                        if (patients != null && patients.Count > 0)
+                        if (patients != null)
                         {
                             // trim the patients based on access
                             if (jwtTokenInfo.AuhorizedUser.Roles.ToLower() == "serviceadmin")
