@@ -39,6 +39,10 @@ namespace SecondOpinion.Redirectors
                             {
                                 q = q.Substring(idxOfQuestionMark);
                             }
+                            else if (idxOfQuestionMark < 0)
+                            {
+                                q = "";
+                            }
                         }
                         if (q == "/")
                         {
