@@ -26,9 +26,13 @@ namespace SecondOpinion.Redirectors
                         {
                             urlQuery = urlQuery.Substring(indexOfReturnUrl + 10);
                             indexOfReturnUrl = urlQuery.IndexOf("?");
-                            if (indexOfReturnUrl > 0)
+                            if (indexOfReturnUrl >= 0)
                             {
                                 urlQuery = urlQuery.Substring(indexOfReturnUrl);
+                            }
+                            else
+                            {
+                                urlQuery = "";
                             }
                         }
 
