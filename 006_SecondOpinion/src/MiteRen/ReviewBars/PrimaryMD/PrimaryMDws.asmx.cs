@@ -224,7 +224,7 @@ namespace MiteRen.ReviewBars.PrimaryMD
         [WebMethod(EnableSession = true)]
         public bool setRestrictions()
         {
-            return !CurrentUser.ViewRefContentAttr;
+            return CurrentUser != null && !CurrentUser.ViewRefContentAttr;
         }
         #endregion
 

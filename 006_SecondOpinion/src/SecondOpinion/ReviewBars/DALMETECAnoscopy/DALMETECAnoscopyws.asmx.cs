@@ -105,7 +105,7 @@ namespace SecondOpinion.ReviewBars.DALMETECAnoscopy
             {
                 using (var savescope = new UnitOfWorkScope())
                 {
-                    var rb = savescope.DbContext.ReviewBarDALMETECAnoscopies.Where(r => objectIDType == "Patient" && r.Patient.PatientID == objectID || objectIDType == "Referral" && r.Referral.ReferralID == objectID && r.VoidedInd == false).FirstOrDefault();
+                    var rb = savescope.DbContext.ReviewBarDALMETECAnoscopies.Where(r => (objectIDType == "Patient" && r.Patient.PatientID == objectID || objectIDType == "Referral" && r.Referral.ReferralID == objectID) && r.VoidedInd == false).FirstOrDefault();
                     if (rb != null)
                     {
                         sr.PatConsent = rb.PatConsent;
@@ -223,7 +223,7 @@ namespace SecondOpinion.ReviewBars.DALMETECAnoscopy
         {
             bool canEditSD = false;
 
-            if (!CurrentUser.ViewRefContentAttr)
+            if (CurrentUser != null && !CurrentUser.ViewRefContentAttr)
             {
                 canEditSD = true;
             }

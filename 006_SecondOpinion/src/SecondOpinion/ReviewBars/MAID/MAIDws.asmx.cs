@@ -342,7 +342,7 @@ namespace SecondOpinion.ReviewBars.MAID
         [WebMethod(EnableSession = true)]
         public bool setRestrictions()
         {
-            return !CurrentUser.ViewRefContentAttr;
+            return CurrentUser != null && !CurrentUser.ViewRefContentAttr;
         }
 
         [WebMethod(EnableSession = true)]
