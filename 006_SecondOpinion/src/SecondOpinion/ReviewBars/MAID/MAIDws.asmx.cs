@@ -126,6 +126,8 @@ namespace SecondOpinion.ReviewBars.MAID
         {
             string comment = "";
 
+            if (!UserIsAuthenticated()) return comment;
+
             using (var unitOfWork = new UnitOfWorkScope())
             {
                 var reviewBar = unitOfWork.DbContext.ReviewBarMAIDs.Where(rb =>
@@ -144,6 +146,8 @@ namespace SecondOpinion.ReviewBars.MAID
         public StatusResponse SubmitComment(string comment, string objectIDType, int objectID)
         {
             var response = new StatusResponse();
+
+            if (!UserIsAuthenticated() || CurrentUser == null) return response;
 
             using (var unitOfWork = new UnitOfWorkScope())
             {
