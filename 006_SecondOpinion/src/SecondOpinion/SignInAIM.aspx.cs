@@ -61,6 +61,10 @@ namespace SecondOpinion
                 if (pos > 0)
                 {
                     roles = rawurl.Substring(pos + 10);
+                    Uri relativeUrl;
+                    if (!Uri.TryCreate(roles, UriKind.Relative, out relativeUrl)
+                        || roles.StartsWith("//") || roles.StartsWith("\\") || roles.StartsWith("/\\"))
+                        roles = null;
                 }
             }
 
