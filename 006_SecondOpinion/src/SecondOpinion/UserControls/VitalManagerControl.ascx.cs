@@ -121,7 +121,7 @@ namespace SecondOpinion.UserControls
                 // When only DateTo parsed, DateFrom keeps default(DateTime), so the lower bound
                 // renders as 0001-01-01 and only the upper bound narrows the rows. Both bounds are
                 // at midnight, formatted with the invariant "yyyy-MM-dd" pattern.
-                SQL = SQL + (hasWhereClause ? " and" : " where") + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00' and v.updateddt<='" + dateRange.DateTo.ToString("yyyy-MM-dd") + " 00:00:00'";
+                SQL = SQL + (hasWhereClause ? " and" : " where") + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00' and v.updateddt<'" + dateRange.DateTo.AddDays(1).ToString("yyyy-MM-dd") + " 00:00:00'";
             }
             else if (dateRange.isValidStart)
             {
@@ -175,7 +175,7 @@ namespace SecondOpinion.UserControls
             }
 
             // Case 3: Site-context with descendents: Get the vitals for the selected site, including all descendents
-            if (site != null)
+            if (site != null && FormBasePage.PatientID < 0)
             {
                 if (includeDescendents)
                 {

@@ -258,10 +258,9 @@ namespace SecondOpinion.bStrap2.UserControls
                     vitals = ctx.Vitals.SqlQuery(GetSQLQuery(dateRange, siteIds, 0)).ToList().Select(v => new LoadedVitals(v)).ToList();
                 }
             }
-            // These branches run one after another and each assigns vitals outright. When a
-            // patient is selected and a site is also passed, the site result replaces the
-            // single-patient result.
-            if (site != null)
+            // These branches run one after another and each assigns vitals outright. The site
+            // branch runs only when no patient is selected.
+            if (site != null && FormBasePage.PatientID < 0)
             {
                 if (includeDescendents) //most of the time
                 {

@@ -119,7 +119,7 @@ namespace SecondOpinion.bStrap.patientPortal.UserControls
 
         // 1) load all vitals for a given patientID into listview
         // 2) if site is null and patient is -1, load all vitals for all accesssible sites into listview
-        // 3) if site is not null, load all vitals for that site (and its descendents if requested) into listview
+        // 3) if site is not null and no patient is given, load all vitals for that site (and its descendents if requested) into listview
         // 4) if editing is not enabled, hide the edit button
         public void loadVitals(UnitOfWorkScope unitOfWork, Site site, bool includeDescendents)
         {
@@ -158,7 +158,7 @@ namespace SecondOpinion.bStrap.patientPortal.UserControls
             }
 
             // we have a specific site to get vitals for
-            if (site != null)
+            if (site != null && FormBasePage.PatientID < 0)
             {
                 if (includeDescendents)
                 {
