@@ -138,10 +138,10 @@ namespace SecondOpinion.UserControls
                 if (Request.Cookies["WRIHCCommandName"] != null)
                 {
                     WRIHCCommandName = Request.Cookies["WRIHCCommandName"].Value;
-                    // The cookie value must be at least 10 characters long. Its first 10 are
+                    // A cookie value shorter than 10 characters applies no sort. Its first 10 are
                     // dropped, and the rest must match a case name in WRIHCSort or no sort is
                     // applied.
-                    WRIHCCommandName = WRIHCCommandName.Substring(10, WRIHCCommandName.Length - 10);
+                    WRIHCCommandName = WRIHCCommandName.Length >= 10 ? WRIHCCommandName.Substring(10, WRIHCCommandName.Length - 10) : string.Empty;
                 }
                 if (Request.Cookies["WRIHCCommandArgument"] != null)
                 {
