@@ -13,8 +13,8 @@ namespace SecondOpinion.ZoomCallout.Generators
     public class HorizonLanguageLine : ICalloutListGenerator
     {
         /// <summary>
-        /// Despite the name, after the first GenerateCalloutList call this field holds the
-        /// filled-in endpoints, because that method rewrites its entries in place. The field is
+        /// The entries keep their "[AuthCode]" placeholders, because GenerateCalloutList fills the
+        /// code into copies and never into these objects. The field is
         /// assigned only in the constructor and never replaced, so every call on an instance works
         /// on the same list object.
         /// </summary>
@@ -343,34 +343,32 @@ namespace SecondOpinion.ZoomCallout.Generators
 
         /// <summary>
         /// Returns the interpreter lines with the organisation's code substituted into every
-        /// non-null Endpoint. The blank first entry stays blank. The returned list is the stored
-        /// one, changed in place, so repeated calls on one instance return the same object with the
-        /// same contents.
+        /// non-null Endpoint. The blank first entry stays blank. The returned list is built anew on
+        /// each call from copies of the stored entries, so every call uses the current code.
         /// </summary>
         public List<CalloutInfo> GenerateCalloutList()
         {
             string authCode = SecondOpinionBus.Instance.GetLanguageLineAuthCode();
-            // The replacement writes back into the stored CalloutInfo objects rather than into
-            // copies, so the "[AuthCode]" placeholder is consumed by the first call on an
-            // instance. From then on each Endpoint already carries that first code, Replace finds
-            // nothing to match, and later calls return the same addresses whatever
-            // GetLanguageLineAuthCode yields at that time. Only a new instance, whose constructor
-            // rebuilds the list, starts again from the placeholders. Nothing here takes a lock, so
-            // calls on one instance from several threads read and write the same entries.
+            // The replacement writes into copies of the stored CalloutInfo objects, so the
+            // "[AuthCode]" placeholders stay in place and each call uses whatever
+            // GetLanguageLineAuthCode yields at that time. Nothing here takes a lock, so calls on
+            // one instance from several threads read the same stored entries.
+            var result = new List<CalloutInfo>();
             foreach (var item in listWithoutAuthCode)
             {
+                var copy = new CalloutInfo() { Name = item.Name, Endpoint = item.Endpoint };
                 // The first entry sets neither Name nor Endpoint. When its Endpoint is null, this
                 // check keeps the Replace call from throwing a NullReferenceException on it. Any
                 // other entry added without an Endpoint is passed through untouched in the same
                 // way.
-                if (item.Endpoint != null)
-                    item.Endpoint = item.Endpoint.Replace("[AuthCode]", authCode);
+                if (copy.Endpoint != null)
+                    copy.Endpoint = copy.Endpoint.Replace("[AuthCode]", authCode);
+                result.Add(copy);
             }
-            // The caller receives the field itself, not a new list. Adding, removing or editing
-            // entries in the returned list changes what this instance hands out on every later
-            // call. Count and order are exactly as built in the constructor: the blank entry at
-            // index 0, then the language lines.
-            return listWithoutAuthCode;
+            // The caller receives a new list of new entries, so changing it does not affect what
+            // this instance hands out on later calls. Count and order are exactly as built in the
+            // constructor: the blank entry at index 0, then the language lines.
+            return result;
         }
 
     }
