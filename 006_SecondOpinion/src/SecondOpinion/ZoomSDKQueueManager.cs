@@ -91,6 +91,7 @@ namespace SecondOpinion
 
 									Thread th = new Thread(Run);
 									th.Start(startInfo);
+									th.Join();
 								}
 							}
 						}
@@ -99,6 +100,10 @@ namespace SecondOpinion
 				finally
 				{
 					semaphore.Release(); //increments 
+				}
+				if (!SharedQueue.IsEmpty)
+				{
+					StartIfStopped();
 				}
 
 			}
