@@ -31,7 +31,7 @@ namespace SecondOpinion
             var tmpToken = _resetToken;
             // The token may come from the query string or the form. It is kept in ViewState so it
             // survives postbacks.
-            if (Request["resetToken"] != null)
+            if (allowForgotPassPage && Request["resetToken"] != null)
             {
                 _resetToken = Request["resetToken"].ToString();
                 using (UnitOfWorkScope uow = new UnitOfWorkScope())
