@@ -448,7 +448,7 @@ namespace SecondOpinion
                     patientUser.PasswordResetLastDt = DateTime.Now;
                     patientUser.Password = hashedPassword;
                     patientUser.Email = txtEAdd.Text;
-                    patientUser.UserName = txtCreateUsername.Text;
+                    patientUser.UserName = txtCreateUsername.Text.Trim();
                     patientUser.FirstName = txtFirstName.Text;
                     patientUser.LastName = txtLastName.Text;
                     patientUser.Status = "Active";

@@ -272,7 +272,7 @@ namespace SecondOpinion.bStrap
                             string password = Util.CreateHashedPassword(u.PasswordSalt, txtNewPassword.Text);
                             u.PasswordResetLastDt = DateTime.Now;
                             u.Password = password;
-                            u.UserName = txtUsername.Text;
+                            u.UserName = txtUsername.Text.Trim();
                             // Credentials are saved before notifications and sign-in, so a failure
                             // there leaves the password set.
                             UoW.SaveChanges();
