@@ -102,8 +102,9 @@ namespace SecondOpinion.bStrap.patientPortal.UserControls
             // which case it prints as the minimum date.
             if (dateRange.isValidEnd)
             {
-                // Both bounds are written as midnight timestamps in yyyy-MM-dd 00:00:00 form.
-                sqlQuery = sqlQuery + dateJoiner + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00' and v.updateddt<='" + dateRange.DateTo.ToString("yyyy-MM-dd") + " 00:00:00'";
+                // Both bounds are written as midnight timestamps in yyyy-MM-dd 00:00:00 form. The
+                // upper bound is the exclusive midnight after the end day.
+                sqlQuery = sqlQuery + dateJoiner + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00' and v.updateddt<'" + dateRange.DateTo.AddDays(1).ToString("yyyy-MM-dd") + " 00:00:00'";
             }
             else
             {
