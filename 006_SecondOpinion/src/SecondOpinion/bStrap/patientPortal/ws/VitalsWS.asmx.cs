@@ -259,7 +259,7 @@ namespace SecondOpinion.bStrap.patientPortal.ws
                             }
                             else
                             {
-                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.NIBPSYS > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).LastOrDefault();
+                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.NIBPSYS > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).FirstOrDefault();
                             }
                             if (selectedRecord != null)
                             {
@@ -275,7 +275,7 @@ namespace SecondOpinion.bStrap.patientPortal.ws
                             }
                             else
                             {
-                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.PULS > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).LastOrDefault();
+                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.PULS > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).FirstOrDefault();
                             }
                             if (selectedRecord != null)
                             {
@@ -291,7 +291,7 @@ namespace SecondOpinion.bStrap.patientPortal.ws
                             }
                             else
                             {
-                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.SPO2 > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).LastOrDefault();
+                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.SPO2 > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).FirstOrDefault();
                             }
                             if (selectedRecord != null)
                             {
@@ -307,7 +307,7 @@ namespace SecondOpinion.bStrap.patientPortal.ws
                             }
                             else
                             {
-                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.EstimatedAverageGlucose > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).LastOrDefault();
+                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.EstimatedAverageGlucose > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).FirstOrDefault();
                             }
                             if (selectedRecord != null)
                             {
@@ -323,7 +323,7 @@ namespace SecondOpinion.bStrap.patientPortal.ws
                             }
                             else
                             {
-                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.WeightLBS > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).LastOrDefault();
+                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.WeightLBS > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).FirstOrDefault();
                             }
                             if (selectedRecord != null)
                             {
@@ -339,7 +339,7 @@ namespace SecondOpinion.bStrap.patientPortal.ws
                             }
                             else
                             {
-                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.TemperatureF > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).LastOrDefault();
+                                selectedRecord = unitOfWork.DbContext.Vitals.Where(x => (x.Patient != null && x.Patient.PatientID == request.PatientID) && (x.TemperatureF > 0 && x.CreatedDt > lastUsedEndDate)).ToList().OrderBy(x => x.CreatedDt).FirstOrDefault();
                             }
                             if (selectedRecord != null)
                             {
