@@ -52,6 +52,8 @@ namespace SecondOpinion.bStrap
                 Log.Info("Redirect to: " + redirect);
 
                 Page.Response.Redirect(redirect, false);
+                Context.ApplicationInstance.CompleteRequest();
+                return;
             }
 
             if (!Page.IsPostBack)
