@@ -168,6 +168,7 @@ namespace SecondOpinion.UserControls
                 IList<Site> userSites = Bus.GetUserAccessibleSites(FormBasePage.CurrentUser).ToList();
                 List<int> siteIds = userSites.Select(x => x.SiteID).ToList();
 
+                if (siteIds.Count > 0)
                 using (SecondOpinionDbContext soDBContext = new SecondOpinionDbContext())
                 {
                     vitals = soDBContext.Vitals.SqlQuery(this.GetSQLQuery(dateRange, siteIds, 0)).ToList().Select(v => new LoadedVitals(v)).ToList();

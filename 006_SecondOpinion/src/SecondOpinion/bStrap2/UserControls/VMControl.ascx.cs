@@ -213,10 +213,10 @@ namespace SecondOpinion.bStrap2.UserControls
             // end, no date condition is added.
             if (dateRange.isValidEnd)
             {
-                //The magic formula for this date ends up being from
-                //00:00:00 to 00:00:00 some reason
+                //The range runs from 00:00:00 on the start date
+                //up to, but not including, 00:00:00 on the day after the end date
                 sql = sql + dateJoin + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00'"
-                            + " and v.updateddt<='" + dateRange.DateTo.ToString("yyyy-MM-dd") + " 00:00:00'";
+                            + " and v.updateddt<'" + dateRange.DateTo.AddDays(1).ToString("yyyy-MM-dd") + " 00:00:00'";
             }else
             {
                 if (dateRange.isValidStart)
@@ -253,6 +253,7 @@ namespace SecondOpinion.bStrap2.UserControls
                 //As it takes several minutes to return all of the values
                 var sites = Bus.GetUserAccessibleSites(FormBasePage.CurrentUser).ToList();
                 List<int> siteIds = sites.Select(x => x.SiteID).ToList();
+                if (siteIds.Count > 0)
                 using (SecondOpinionDbContext ctx = new SecondOpinionDbContext())
                 {
                     vitals = ctx.Vitals.SqlQuery(GetSQLQuery(dateRange, siteIds, 0)).ToList().Select(v => new LoadedVitals(v)).ToList();

@@ -152,6 +152,7 @@ namespace SecondOpinion.bStrap.patientPortal.UserControls
                 var userSites = Bus.GetUserAccessibleSites(FormBasePage.CurrentUser).ToList();
                 var ids = userSites.Select(x => x.SiteID).ToList();
 
+                if (ids.Count > 0)
                 using (var dbContext = new SecondOpinionDbContext())
                 {
                     vitals = dbContext.Vitals.SqlQuery(GetSQLQuery(dateRange, ids, 0)).ToList().Select(v => new LoadedVitals(v)).ToList();
