@@ -17,7 +17,8 @@ namespace SecondOpinion.bStrap2
             using (UnitOfWorkScope uow = new UnitOfWorkScope())
             {
                 Patient myPatient = uow.DbContext.Patients.Where(x => x.PatientUser.UserID == CurrentUserID).FirstOrDefault();
-                ClientScript.RegisterHiddenField("hfPatientID", myPatient.PatientID.ToString());
+                if (myPatient != null)
+                    ClientScript.RegisterHiddenField("hfPatientID", myPatient.PatientID.ToString());
             }
         }
     }

@@ -16,7 +16,8 @@ namespace SecondOpinion.bStrap2
               .Where(x => x.PatientUser.UserID == this.CurrentUserID)
               .FirstOrDefault();
 
-                ClientScript.RegisterHiddenField("hfPatientID", patient.PatientID.ToString());
+                if (patient != null)
+                    ClientScript.RegisterHiddenField("hfPatientID", patient.PatientID.ToString());
             }
         }
     }
