@@ -19,7 +19,7 @@ namespace SecondOpinion.bStrap2
 			using (UnitOfWorkScope scope = new UnitOfWorkScope())
 			{
 				Patient patient = scope.DbContext.Patients.Where(x => x.PatientUser.UserID == CurrentUserID).FirstOrDefault();
-				ClientScript.RegisterHiddenField("hfUserFirstName", patient.PatientUser.FirstName); // using this instead of the default one because the current one is overridden.
+				ClientScript.RegisterHiddenField("hfUserFirstName", patient != null ? patient.PatientUser.FirstName : string.Empty); // using this instead of the default one because the current one is overridden.
 			}
 
 			// Hide Documents to Garvarex
