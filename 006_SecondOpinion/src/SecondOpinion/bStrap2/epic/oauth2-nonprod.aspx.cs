@@ -65,6 +65,11 @@ namespace SecondOpinion.bStrap2.epic
 
                                 //2. Get patient ID from access token
                                 string fhirPatientId = ExtractPatientIdFromAccessToken(accessTokenJson);
+                                if (fhirPatientId.StartsWith("Error: ") || fhirPatientId == "Patient ID not found.")
+                                {
+                                    Response.Write("Could not obtain FHIR patient ID.");
+                                    return;
+                                }
 
                                 //3. Save FHIR Patient ID to User table
                                 SetFHIRPatientIDToUserDB(varEpic.userid, fhirPatientId);
@@ -195,9 +200,12 @@ namespace SecondOpinion.bStrap2.epic
                 if (u != null)
                 {
                     var patient = uow.DbContext.Patients.Where(x => x.PatientUser != null && x.PatientUser.UserID == UserId).FirstOrDefault();
-                    patient.VisibleID = PatientMRN;
-                    patient.UpdatedDt = DateTime.Now;
-                    uow.DbContext.SaveChanges();
+                    if (patient != null)
+                    {
+                        patient.VisibleID = PatientMRN;
+                        patient.UpdatedDt = DateTime.Now;
+                        uow.DbContext.SaveChanges();
+                    }
                 }
             }
         }
