@@ -50,7 +50,7 @@ namespace SecondOpinion.bStrap2.ws
         [WebMethod(EnableSession = true)]
         public bool UpdateProfile(UpdateProfileRequestClass request)
         {
-            if (UserIsAuthenticated())
+            if (UserIsAuthenticated() && CurrentUser != null)
             {
                 using (var uow = new UnitOfWorkScope())
                 {
@@ -72,7 +72,7 @@ namespace SecondOpinion.bStrap2.ws
         public UpdatePasswordResponseClass UpdatePassword(UpdatePasswordRequestClass request)
         {
             var result = new UpdatePasswordResponseClass() { IsSuccess = false, Message = "You are not an authenticated user!" };
-            if (UserIsAuthenticated())
+            if (UserIsAuthenticated() && CurrentUser != null)
             {
                 using (var uow = new UnitOfWorkScope())
                 {
@@ -109,7 +109,7 @@ namespace SecondOpinion.bStrap2.ws
         public string GetEpicLoginURL(GetEpicLoginURLRequestClass request)
         {
             var result = "";
-            if (UserIsAuthenticated())
+            if (UserIsAuthenticated() && CurrentUser != null)
             {
                 var baseURL = SecondOpinionBus.Instance.GetEPICFHIRBaseURL();
                 var clientId = SecondOpinionBus.Instance.GetEPICFHIRClientId();
