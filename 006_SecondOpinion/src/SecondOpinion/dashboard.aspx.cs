@@ -458,10 +458,12 @@ namespace SecondOpinion
         private void saveWRATMConsultationButtons()
         {
             // The stored list is reset on every call, so it holds only the buttons found in the
-            // panel on this call.
+            // panels on this call.
             Session["WRATMConsultationButtons"] = null;
 
-            Control placeToAdd=FindControlRecursive(this.Form, "pnlWRATMReferralConsultations");
+            IList<Control> placesToAdd = new List<Control>();
+            findWRATMPanels(this.Form, "pnlWRATMReferralConsultations", placesToAdd);
+            foreach (Control placeToAdd in placesToAdd)
             foreach (Control control in placeToAdd.Controls)
             {
                 try
@@ -481,6 +483,17 @@ namespace SecondOpinion
                 catch (Exception)
                 {
                 }
+            }
+        }
+        private void findWRATMPanels(Control root, string id, IList<Control> found)
+        {
+            foreach (Control child in root.Controls)
+            {
+                if (child.ID == id)
+                {
+                    found.Add(child);
+                }
+                findWRATMPanels(child, id, found);
             }
         }
         /// <summary>
@@ -513,7 +526,7 @@ namespace SecondOpinion
             {
                 using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
                 {
-                    ImageButton imgBtn = (ImageButton)sender;
+                    ImageButton imgBtn = e.CommandSource as ImageButton;
                     if (imgBtn != null)
                     {
                         Consultation consultation = Bus.Dal.GetConsultationByConsultationID(int.Parse(imgBtn.CommandArgument));
