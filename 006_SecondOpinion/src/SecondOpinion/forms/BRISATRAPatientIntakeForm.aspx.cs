@@ -575,8 +575,11 @@ namespace SecondOpinion.forms
                 }
                 InEditMode = false;
 
-                LoadControls(sr, unitOfWork);
-                UpdateControls();
+                if (sr != null)
+                {
+                    LoadControls(sr, unitOfWork);
+                    UpdateControls();
+                }
                 RaiseFormChangedForDocument();
 
             }
