@@ -420,9 +420,12 @@ namespace SecondOpinion.forms
                     Referral = this.Document.Referral;
                 }
 
-                InEditMode = false;
-                LoadControls(swq, unitOfWork);
-                UpdateControls();
+                if (swq != null)
+                {
+                    InEditMode = false;
+                    LoadControls(swq, unitOfWork);
+                    UpdateControls();
+                }
                 RaiseFormChangedForDocument();
             }
             if (isPatientUserOpening)
