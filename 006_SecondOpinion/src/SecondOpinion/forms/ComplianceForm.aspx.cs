@@ -66,7 +66,7 @@ namespace SecondOpinion.forms {
 
                     var complianceForm = scope.DbContext.ComplianceForms.Where(x =>
                             x.User.UserID == loadingInfo.UserId &&
-                            x.DocumentType.DocumentTypeID == docType.DocumentTypeID
+                            x.DocumentType.DocumentTypeID == loadingInfo.ComplianceDocTypeId
                         ).FirstOrDefault();
 
                     if (complianceForm != null) {
