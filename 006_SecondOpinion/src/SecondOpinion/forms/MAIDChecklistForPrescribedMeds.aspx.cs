@@ -309,7 +309,7 @@ namespace SecondOpinion.forms
                         author = Document.Author.UserID;
                     }
                 }
-                if (CurrentUser.ModifyAttr)
+                if (CurrentUser.ModifyAttr && lockedByLock == false && lockedByShare == false)
                 {
                     divTopBarEdit.Visible = true;
                 }

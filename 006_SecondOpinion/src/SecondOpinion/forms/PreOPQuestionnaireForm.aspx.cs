@@ -677,7 +677,7 @@ namespace SecondOpinion.forms
                     }
                 }
 
-                if (CurrentUser.ModifyAttr == true)
+                if (CurrentUser.ModifyAttr == true && lockedByLock == false && lockedByShare == false)
                 {
                     divTopBarEdit.Visible = true;
                 }
