@@ -104,7 +104,7 @@ namespace SecondOpinion.forms
                 if (currentUser != null)
                 {
                     Security.SignIn(currentUser.UserName, currentUser.Password, null, true, false, false, null, true);
-                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, ""));
+                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, "").Replace("?token=" + token, "?"));
                 }
             }
         }

@@ -44,7 +44,7 @@ namespace SecondOpinion.forms
                 if (user != null)
                 {
                     Security.SignIn(user.UserName, user.Password, null, true, false, false, null, true);
-                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, ""));
+                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, "").Replace("?token=" + token, "?"));
                 }
             }
         }

@@ -49,7 +49,7 @@ namespace SecondOpinion.forms
                 {
                     Security.SignIn(user.UserName, user.Password, null, true, false, false, null, true);
                     //reload the page to get rid of the token parameter in the URL
-                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, ""));
+                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, "").Replace("?token=" + token, "?"));
                 }
 
             }
@@ -383,7 +383,7 @@ namespace SecondOpinion.forms
                     }
                 }
 
-                if (CurrentUser.ModifyAttr)
+                if (CurrentUser.ModifyAttr && lockedByLock == false && lockedByShare == false)
                 {
                     divTopBarEdit.Visible = true;
                 }

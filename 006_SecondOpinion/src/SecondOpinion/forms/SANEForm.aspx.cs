@@ -122,7 +122,7 @@ namespace SecondOpinion.forms
                 if (user != null)
                 {
                     Security.SignIn(user.UserName, user.Password, null, true, false, false, null, true);
-                    Response.Redirect(System.Web.HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, ""));
+                    Response.Redirect(System.Web.HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, "").Replace("?token=" + token, "?"));
                 }
             }
         }
