@@ -186,6 +186,7 @@ public partial class PatientACL : System.Web.UI.Page
                     else
                     {
                         // show the authcode stuff instead
+                        LoadLanguageStrings(loadingInfo.UseFrench);
                         divAuthCode.Style.Remove("display");
 
                         // Any failed postback, including an empty code, shows the invalid-code
