@@ -466,10 +466,14 @@ namespace SecondOpinion.forms
                 if (int.TryParse(hfId.Value, out id))
                 {
                     sr = (from x in unitOfWork.DbContext.NBSANEForms where x.NBSANEFormID == id select x).FirstOrDefault<NBSANEForm>();
-                    this.Document = sr.Document;
-                    this.Patient = this.Document.Patient;
-                    this.Referral = this.Document.Referral;
                 }
+
+                if (sr == null)
+                    return;
+
+                this.Document = sr.Document;
+                this.Patient = this.Document.Patient;
+                this.Referral = this.Document.Referral;
 
                 InEditMode = false;
 
