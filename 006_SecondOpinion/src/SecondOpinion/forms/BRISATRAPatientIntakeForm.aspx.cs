@@ -569,6 +569,7 @@ namespace SecondOpinion.forms
                 if (int.TryParse(hfId.Value, out id))
                 {
                     sr = unitOfWork.DbContext.BRISATRAIntakeForms.Where(x => x.BRISATRAIntakeFormID == id).FirstOrDefault();
+                    LoadExistingDocument(sr.Document.DocumentID);
                     this.Document = sr.Document;
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;

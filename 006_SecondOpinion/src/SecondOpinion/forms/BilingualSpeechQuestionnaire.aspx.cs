@@ -83,6 +83,7 @@ namespace SecondOpinion.forms
                 if (int.TryParse(hfId.Value, out id))
                 {
                     sr = unitOfWork.DbContext.BilingualSpeechQuestionnaires.Where(x => x.BiSpeechQID == id).FirstOrDefault();
+                    LoadExistingDocument(sr.Document.DocumentID);
                     Document = sr.Document;
                     Patient = Document.Patient;
                     Referral = Document.Referral;

@@ -415,6 +415,7 @@ namespace SecondOpinion.forms
                 {
                     swq = (from x in unitOfWork.DbContext.CRTIntakeQuestionnaires where x.CRTIntakeQID == id select x).FirstOrDefault();
 
+                    LoadExistingDocument(swq.Document.DocumentID);
                     Document = swq.Document;
                     Patient = Document.Patient;
                     Referral = this.Document.Referral;

@@ -379,6 +379,7 @@ namespace SecondOpinion.forms
                 if (int.TryParse(hfId.Value, out id))
                 {
                     singleRecord = unitOfWork.DbContext.MAIDChecklistForPrescribedMedications.Where(x => x.MAIDChecklistForPrescribedMedicationID == id).FirstOrDefault();
+                    LoadExistingDocument(singleRecord.Document.DocumentID);
                     Document = singleRecord.Document;
                     Patient = Document.Patient;
                     Referral = Document.Referral;

@@ -474,6 +474,7 @@ namespace SecondOpinion.forms
                 {
                     //get the existing form
                     sr = unitOfWork.DbContext.MAIDIntakeForms.Where(x => x.MAIDIntakeFormID == id).FirstOrDefault();
+                    LoadExistingDocument(sr.Document.DocumentID);
                     this.Document = sr.Document;
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;

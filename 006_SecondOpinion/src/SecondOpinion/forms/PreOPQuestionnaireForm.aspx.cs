@@ -773,6 +773,7 @@ namespace SecondOpinion.forms
                 if (Int32.TryParse(hfId.Value, out id))
                 {
                     preOPQuestionnaire = unitOfWork.DbContext.PreOPQuestionnaires.Where(x => x.PreOPQuestionnaireID == id).FirstOrDefault();
+                    LoadExistingDocument(preOPQuestionnaire.Document.DocumentID);
                     this.Document = preOPQuestionnaire.Document;
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;

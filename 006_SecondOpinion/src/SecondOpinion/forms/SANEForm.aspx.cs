@@ -471,6 +471,7 @@ namespace SecondOpinion.forms
                 if (sr == null)
                     return;
 
+                LoadExistingDocument(sr.Document.DocumentID);
                 this.Document = sr.Document;
                 this.Patient = this.Document.Patient;
                 this.Referral = this.Document.Referral;

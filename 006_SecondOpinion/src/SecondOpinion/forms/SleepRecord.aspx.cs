@@ -384,6 +384,7 @@ namespace SecondOpinion.forms
                 {
                     sr = unitOfWork.DbContext.SleepRecords.Where(x => x.SleepRecordID == id).FirstOrDefault();
 
+                    this.LoadExistingDocument(sr.Document.DocumentID);
                     this.Document = sr.Document;
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;

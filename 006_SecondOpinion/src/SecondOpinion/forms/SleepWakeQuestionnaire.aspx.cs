@@ -415,6 +415,7 @@ namespace SecondOpinion.forms
                 if (Int32.TryParse(hfId.Value, out id))
                 {
                     sr = unitOfWork.DbContext.SleepWakeQuestionnaires.Where(x => x.SleepWakeQID == id).FirstOrDefault();
+                    LoadExistingDocument(sr.Document.DocumentID);
                     this.Document = sr.Document;
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;

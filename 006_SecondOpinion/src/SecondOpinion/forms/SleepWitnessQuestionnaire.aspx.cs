@@ -403,6 +403,7 @@ namespace SecondOpinion.forms
                 if (int.TryParse(hfId.Value, out id))
                 {
                     swq = unitOfWork.DbContext.SleepWitnessQs.Where(x => x.SleepWitnessQID == id).FirstOrDefault();
+                    LoadExistingDocument(swq.Document.DocumentID);
                     this.Document = swq.Document;
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;

@@ -601,6 +601,7 @@ namespace SecondOpinion.forms
                 if (Int32.TryParse(hfId.Value, out id))
                 {
                     hza = unitOfWork.DbContext.BRISATRAFollowUpForms.Where(x => x.BRISATRAFollowUpFormID == id).FirstOrDefault();
+                    LoadExistingDocument(hza.Document.DocumentID);
                     this.Document = hza.Document;
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;
