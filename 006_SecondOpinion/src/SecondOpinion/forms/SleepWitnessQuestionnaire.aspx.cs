@@ -410,8 +410,11 @@ namespace SecondOpinion.forms
                 }
 
                 this.InEditMode = false;
-                LoadControls(swq, unitOfWork);
-                UpdateControls();
+                if (swq != null)
+                {
+                    LoadControls(swq, unitOfWork);
+                    UpdateControls();
+                }
 
                 // Reload form list as if a new entry had been added
                 RaiseFormChangedForDocument();
