@@ -133,7 +133,7 @@ namespace SecondOpinion.forms
 
 
                     //Remove token from url
-                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + strToken, ""));
+                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + strToken, "").Replace("?token=" + strToken + "&", "?").Replace("?token=" + strToken, ""));
                 }
             }
         }
