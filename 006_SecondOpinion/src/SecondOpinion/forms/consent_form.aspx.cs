@@ -84,17 +84,17 @@ namespace SecondOpinion.forms
         {
             if (alreadySubmitted != true)
             {
-                alreadySubmitted = true;
-                btnSubmit.Visible = false;
-                fldConsentDDL.Visible = false;
-                isNew.Value = false.ToString();
-                shouldPrint.Value = true.ToString();
-
                 using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
                 {
 
                     if (FieldsAreValid(unitOfWork) == true)
                     {
+                        alreadySubmitted = true;
+                        btnSubmit.Visible = false;
+                        fldConsentDDL.Visible = false;
+                        isNew.Value = false.ToString();
+                        shouldPrint.Value = true.ToString();
+
                         Document doc = CreateDocument(unitOfWork, "b7c8ce1c-3f5f-4966-b603-55da4845e49c", string.Empty, null);
 
                         Consent consent = unitOfWork.DbContext.Create<Consent>();
@@ -152,7 +152,8 @@ namespace SecondOpinion.forms
 
                         // Hard Copy Language overwrites the translated language from the form.
                         LanguageInput.Style.Add("display", "none");
-                        consent.HardCopyLanguage = lblLanguage.Text = txtLanguage.Text;
+                        consent.HardCopyLanguage = txtLanguage.Text;
+                        lblLanguage.Text = HttpUtility.HtmlEncode(txtLanguage.Text);
                         if (!string.IsNullOrEmpty(txtLanguage.Text) && txtLanguage.Text.ToLower() != "english")
                         {
                             LanguageDisplay.Style.Remove("display");
@@ -205,7 +206,8 @@ namespace SecondOpinion.forms
                 lblUpdatedDate.Text = consent.UpdatedDt.ToString("MM/dd/yyyy");
 
                 // Hard Copy Language overwrites the translated language from the form.
-                txtLanguage.Text = lblLanguage.Text = consent.HardCopyLanguage;
+                txtLanguage.Text = consent.HardCopyLanguage;
+                lblLanguage.Text = HttpUtility.HtmlEncode(consent.HardCopyLanguage);
 
                 if (string.IsNullOrEmpty(txtLanguage.Text) || txtLanguage.Text.ToLower() == "english")
                 {
@@ -314,7 +316,7 @@ namespace SecondOpinion.forms
                 }
 
 
-                ddlConsentForms.DataSource = db;
+                ddlConsentForms.DataSource = list;
                 ddlConsentForms.DataTextField = "Name";
                 ddlConsentForms.DataValueField = "Body";
                 ddlConsentForms.DataBind();
@@ -323,7 +325,7 @@ namespace SecondOpinion.forms
                 {
                     var search = Request["consentType"].ToString();
                     var searchVal = "";
-                    foreach (Template comp in db)
+                    foreach (Template comp in list)
                     {
                         if (comp.Name.Contains(search))
                         {
