@@ -151,7 +151,7 @@ namespace SecondOpinion.integrations.ClockwiseMD
                     List<Hospital> jsonSerializedResponse = JsonConvert.DeserializeObject<List<Hospital>>(response);
                     // The comparison is exact and case-sensitive, and the first hospital with that
                     // name wins.
-                    var clockwiseMDHospital = jsonSerializedResponse.Where( x => x.name == hospitalName).FirstOrDefault();
+                    var clockwiseMDHospital = (jsonSerializedResponse ?? new List<Hospital>()).Where( x => x.name == hospitalName).FirstOrDefault();
                     
 
                     if (clockwiseMDHospital != null)
@@ -191,7 +191,7 @@ namespace SecondOpinion.integrations.ClockwiseMD
                     List<HospitalAppointment> jsonSerializedResponse = JsonConvert.DeserializeObject<List<HospitalAppointment>>(response);
                     // Matches only when the service's time string is identical to Converted,
                     // including offset and millisecond format.
-                    var appointment = jsonSerializedResponse.Where(x => x.first_expected_callback_time == reservedAtInfo.Converted).FirstOrDefault();
+                    var appointment = (jsonSerializedResponse ?? new List<HospitalAppointment>()).Where(x => x.first_expected_callback_time == reservedAtInfo.Converted).FirstOrDefault();
 
 
                     if (appointment != null)
