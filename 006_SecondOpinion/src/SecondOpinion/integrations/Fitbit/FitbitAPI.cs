@@ -37,6 +37,8 @@ namespace SecondOpinion.integrations.Fitbit
 
         private static HttpClient _httpClient { get; set; }
 
+        private static readonly object _requestLock = new object();
+
         private static HttpClient httpClient
         {
             get
@@ -95,7 +97,13 @@ namespace SecondOpinion.integrations.Fitbit
                 // if that's greater or equal than when it expires, then obtain new access token
                 if (DateTime.Now.AddMinutes(30) >= fbPatient.Expires)
                 {
-                    GetAuthorizationFromRefreshToken(fbPatient.RefreshToken, fbPatient.Patient.PatientID);
+                    FitbitResponses.AuthResponse auth = GetAuthorizationFromRefreshToken(fbPatient.RefreshToken, fbPatient.Patient.PatientID);
+                    if (auth != null && !string.IsNullOrEmpty(auth.access_token))
+                    {
+                        fbPatient.AccessToken = auth.access_token;
+                        fbPatient.RefreshToken = auth.refresh_token;
+                        fbPatient.Expires = DateTime.Now.AddSeconds(Double.Parse(auth.expires_in));
+                    }
                 }
                 httpClient.DefaultRequestHeaders.Clear();
                 httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + fbPatient.AccessToken);
@@ -106,6 +114,8 @@ namespace SecondOpinion.integrations.Fitbit
 
         private static string PostAsync(FitbitRequests.iFitbitRequests request, string endPoint, FitbitPatient fbPatient)
         {
+            lock (_requestLock)
+            {
             SetHeadersAndCheckForExpiredAuth(fbPatient);
 
             // resolve underlying SSL/TLS exception
@@ -129,11 +139,13 @@ namespace SecondOpinion.integrations.Fitbit
             var response = httpClient.PostAsync(requestUri, stringContent);
             var readResult = response.Result.Content.ReadAsStringAsync();
             return readResult.Result;
-
+            }
         }
 
         public static string GetAsync(string endPoint, FitbitPatient fbPatient)
         {
+            lock (_requestLock)
+            {
             SetHeadersAndCheckForExpiredAuth(fbPatient);
 
             // resolve underlying SSL/TLS exception
@@ -145,6 +157,7 @@ namespace SecondOpinion.integrations.Fitbit
             //Read Response from endpoint
             var readResult = response.Result.Content.ReadAsStringAsync();
             return readResult.Result; ;
+            }
         }
         #endregion
 

@@ -42,6 +42,7 @@ namespace SecondOpinion.integrations.Ouraring
         }
 
         private static HttpClient _httpClient;
+        private static readonly object _requestLock = new object();
         private static HttpClient httpClient
         {
             get
@@ -83,18 +84,24 @@ namespace SecondOpinion.integrations.Ouraring
 
         private static string PostAsync(OuraringRequests.iOuraringRequests request, string endPoint)
         {
+            lock (_requestLock)
+            {
             SetHeadersAndCheckForExpiredAuth(null);
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
             var dict = JsonConvert.DeserializeObject<IDictionary<string, string>>(JsonConvert.SerializeObject(request));
             var content = new FormUrlEncodedContent(dict.Where(x => x.Value != null));
             return httpClient.PostAsync(endPoint, content).Result.Content.ReadAsStringAsync().Result;
+            }
         }
 
         private static string GetAsync(string endPoint, OuraringPatient orPatient)
         {
+            lock (_requestLock)
+            {
             SetHeadersAndCheckForExpiredAuth(orPatient);
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
             return httpClient.GetAsync(endPoint).Result.Content.ReadAsStringAsync().Result;
+            }
         }
 
         public static OuraringResponses.AuthResponse GetAuthorizationFromCode(string code, int patientId, string scope)
