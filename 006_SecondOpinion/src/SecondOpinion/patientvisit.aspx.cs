@@ -485,7 +485,7 @@ namespace SecondOpinion
         private void sendUsernamePasswordEmail()
         {
             string msg = "A user account has been created for you @ " + Request.Url.AbsoluteUri.Replace(Request.Url.PathAndQuery, "") + "." + Environment.NewLine +
-                         "Username: " + txtCreateUsername.Text + Environment.NewLine + "Password: " + txtCreatePassword.Text;
+                         "Username: " + txtCreateUsername.Text + Environment.NewLine + "Password: the password you entered when registering";
 
 
             MailSender.MailRequest mrReq = new MailSender.MailRequest() { HTMLMessageString = msg, Recipients = new List<string>() { txtEAdd.Text },
@@ -655,7 +655,7 @@ namespace SecondOpinion
                         }
 
 
-                        if (CurrentUser.UserName.ToLower() == "autouser")
+                        if (CurrentUser != null && CurrentUser.UserName.ToLower() == "autouser")
                         {
                             string signoutUrl = "/signout.aspx";
                             script = "gotoReview('" + signoutUrl + "');";
