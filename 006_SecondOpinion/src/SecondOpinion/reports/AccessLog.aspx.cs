@@ -101,15 +101,15 @@ namespace SecondOpinion.reports
                         {
                             if (SecondOpinionBus.Instance.UserHasAccessToPatient(CurrentUser, document.Patient))
                             {
-                                patient = "Patient: " + document.Patient.FirstName + " " + document.Patient.LastName
-                                        + " (" + document.Patient.VisibleID + ")";
-                                description = "Document: " + document.Description + " (" +
+                                patient = HttpUtility.HtmlEncode("Patient: " + document.Patient.FirstName + " " + document.Patient.LastName
+                                        + " (" + document.Patient.VisibleID + ")");
+                                description = "Document: " + HttpUtility.HtmlEncode(document.Description) + " (" +
                                                 document.CreatedDt.ToString("MM/dd/yyyy hh:mm tt") + " " +
                                                 TimeZoneAbbreviation.TimeZoneAbbr(TimeZoneInfo.Local) + ")";
                                 referral = "";
                                 if (document.Referral != null)
                                 {
-                                    referral = "Referral: " + document.Referral.Summary + " (" +
+                                    referral = "Referral: " + HttpUtility.HtmlEncode(document.Referral.Summary) + " (" +
                                                 document.Referral.CreatedDt.ToString("MM/dd/yyyy hh:mm tt") + " " +
                                                 TimeZoneAbbreviation.TimeZoneAbbr(TimeZoneInfo.Local) + ")";
                                 }
@@ -123,7 +123,7 @@ namespace SecondOpinion.reports
                             x.CommunityFileID == objectInfo.ObjectId).FirstOrDefault();
                         if (communityFile != null)
                         {
-                            description = "Community File: " + communityFile.Description + " (" +
+                            description = "Community File: " + HttpUtility.HtmlEncode(communityFile.Description) + " (" +
                                                     communityFile.CreatedDt.ToString("MM/dd/yyyy hh:mm tt") + " " +
                                                     TimeZoneAbbreviation.TimeZoneAbbr(TimeZoneInfo.Local) + ")";
                             referral = "";
