@@ -331,7 +331,7 @@ namespace SecondOpinion.reports
             }
 
             sb.AppendLine("<tr style='border-bottom:1px solid black;'>");
-            sb.AppendLine("<td colspan='5' style='color:red;'><b>" + site.Name + " Grand Totals</b>&nbsp&nbsp&nbspPatients: " + counts.cPatients + "&nbsp&nbsp&nbspPrior PCR Positive: " + counts.cPriorPCRPositive + "&nbsp&nbsp&nbspPositive: " + counts.cPositive + "&nbsp&nbsp&nbspHigh: " + counts.cHigh + "&nbsp&nbsp&nbspMedium: " + counts.cMedium + "&nbsp&nbsp&nbspLow: " + counts.cLow + "&nbsp&nbsp&nbspNotSignificant: " + counts.cNotSignificant + "&nbsp&nbsp&nbspUndetermined: " + counts.cUndetermined + "</td>");
+            sb.AppendLine("<td colspan='5' style='color:red;'><b>" + HttpUtility.HtmlEncode(site.Name) + " Grand Totals</b>&nbsp&nbsp&nbspPatients: " + counts.cPatients + "&nbsp&nbsp&nbspPrior PCR Positive: " + counts.cPriorPCRPositive + "&nbsp&nbsp&nbspPositive: " + counts.cPositive + "&nbsp&nbsp&nbspHigh: " + counts.cHigh + "&nbsp&nbsp&nbspMedium: " + counts.cMedium + "&nbsp&nbsp&nbspLow: " + counts.cLow + "&nbsp&nbsp&nbspNotSignificant: " + counts.cNotSignificant + "&nbsp&nbsp&nbspUndetermined: " + counts.cUndetermined + "</td>");
             sb.AppendLine("</tr>");
 
             //Write spacing
@@ -371,7 +371,7 @@ namespace SecondOpinion.reports
             }
 
             sb.AppendLine("<tr style='border-top:1px solid black;'>");
-            sb.AppendLine("<td>" + site.Name + "</td>");
+            sb.AppendLine("<td>" + HttpUtility.HtmlEncode(site.Name) + "</td>");
             sb.AppendLine("<td></td>");
             sb.AppendLine("<td></td>");
             sb.AppendLine("<td></td>");
@@ -410,7 +410,7 @@ namespace SecondOpinion.reports
 
                 sb.AppendLine("<tr>");
                 sb.AppendLine("<td></td>");
-                sb.AppendLine("<td>" + patient.PatientName + "</td>");
+                sb.AppendLine("<td>" + HttpUtility.HtmlEncode(patient.PatientName) + "</td>");
                 sb.AppendLine("<td>" + patient.RiskLevel + "</td>");
                 sb.AppendLine("<td>" + patient.ExposureSource + "</td>");
                 sb.AppendLine("<td>" + patient.DateRange + "</td>");
@@ -418,7 +418,7 @@ namespace SecondOpinion.reports
             }                        
             
             sb.AppendLine("<tr style='border-bottom:1px solid black;'>");
-            sb.AppendLine("<td></td><td colspan='4' style='color:green;'><b>" + site.Name + " Totals</b>&nbsp&nbsp&nbspPatients: " + counts.cPatients + "&nbsp&nbsp&nbspPrior PCR Positive: " + counts.cPriorPCRPositive + "&nbsp&nbsp&nbspPositive: " + counts.cPositive + "&nbsp&nbsp&nbspHigh: " + counts.cHigh + "&nbsp&nbsp&nbspMedium: " + counts.cMedium + "&nbsp&nbsp&nbspLow: " + counts.cLow + "&nbsp&nbsp&nbspNotSignificant: " + counts.cNotSignificant + "&nbsp&nbsp&nbspUndetermined: " + counts.cUndetermined + "</td>");
+            sb.AppendLine("<td></td><td colspan='4' style='color:green;'><b>" + HttpUtility.HtmlEncode(site.Name) + " Totals</b>&nbsp&nbsp&nbspPatients: " + counts.cPatients + "&nbsp&nbsp&nbspPrior PCR Positive: " + counts.cPriorPCRPositive + "&nbsp&nbsp&nbspPositive: " + counts.cPositive + "&nbsp&nbsp&nbspHigh: " + counts.cHigh + "&nbsp&nbsp&nbspMedium: " + counts.cMedium + "&nbsp&nbsp&nbspLow: " + counts.cLow + "&nbsp&nbsp&nbspNotSignificant: " + counts.cNotSignificant + "&nbsp&nbsp&nbspUndetermined: " + counts.cUndetermined + "</td>");
             sb.AppendLine("</tr>");
 
             //Write spacing
