@@ -750,14 +750,16 @@ namespace SecondOpinion.reports
                                     {
                                         int columnValue = 0;
                                         bool didConvert = int.TryParse(columnValueAsStr, out columnValue);
-                                        // Only positive whole-day values are used. Blank,
-                                        // unparsable, zero and negative differences are left out
-                                        // of both sum and count. Example: 3, 4 and 6 give 13 / 3 =
-                                        // 4.33 after rounding.
-                                        if (didConvert && columnValue > 0)
+                                        // Each column is the referral date minus the later date, so
+                                        // it is negated to give elapsed days. Only positive whole-day
+                                        // elapsed values are used. Blank, unparsable, zero and
+                                        // negative elapsed values are left out of both sum and count.
+                                        // Example: 3, 4 and 6 give 13 / 3 = 4.33 after rounding.
+                                        int elapsedDays = -columnValue;
+                                        if (didConvert && elapsedDays > 0)
                                         {
                                             count++;
-                                            sum += columnValue;
+                                            sum += elapsedDays;
                                         }
                                     }
                                 }
