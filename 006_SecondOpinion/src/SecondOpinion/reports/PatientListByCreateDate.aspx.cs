@@ -125,8 +125,8 @@ namespace SecondOpinion.reports
                 }
 
                 var patients = new List<PatientList>();
-                // If only the end date parses, the last branch runs and no date filter applies. If
-                // only the start parses, there is no upper bound.
+                // If only the end date parses, there is no lower bound. If only the start parses,
+                // there is no upper bound.
                 if (dateRangeEndParse && dateRangeStartParse)
                 {
                     patients = uow.DbContext.Patients.Where(d => d.CreatedDt >= dateRangeStart && d.CreatedDt <= dateRangeEnd && siteList.Contains(d.Site.SiteID)).Select(d => new PatientList
@@ -142,6 +142,18 @@ namespace SecondOpinion.reports
                 else if (dateRangeStartParse)
                 {
                     patients = uow.DbContext.Patients.Where(d => d.CreatedDt >= dateRangeStart && siteList.Contains(d.Site.SiteID)).Select(d => new PatientList
+                    {
+                        SiteId = d.Site.SiteID,
+                        FirstName = d.FirstName,
+                        LastName = d.LastName,
+                        VisibleId = d.VisibleID,
+                        CreateDate = d.CreatedDt,
+                        MedicareNumber = d.InsuranceMemberID,
+                    }).ToList();
+                }
+                else if (dateRangeEndParse)
+                {
+                    patients = uow.DbContext.Patients.Where(d => d.CreatedDt <= dateRangeEnd && siteList.Contains(d.Site.SiteID)).Select(d => new PatientList
                     {
                         SiteId = d.Site.SiteID,
                         FirstName = d.FirstName,
