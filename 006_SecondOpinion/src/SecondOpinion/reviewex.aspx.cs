@@ -160,7 +160,7 @@ namespace SecondOpinion
                     HtmlGenericControl attr= (HtmlGenericControl)e.Item.FindControl("VSeeiFrame");
                     // Each schedule row gets its own video frame, addressed by the username in
                     // that row.
-                    attr.Attributes.Add("src", Request.ApplicationPath + "VSeeFrame.aspx?username=" + lbl2.Text );
+                    attr.Attributes.Add("src", Request.ApplicationPath.TrimEnd('/') + "/VSeeFrame.aspx?username=" + lbl2.Text );
                 }
             }
 
