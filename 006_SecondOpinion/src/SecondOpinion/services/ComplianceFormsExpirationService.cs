@@ -65,6 +65,7 @@ namespace SecondOpinion.services
                     catch (Exception e)
                     {
                         Log.Error(e);
+                        Thread.Sleep(new TimeSpan(0, 30, 0));
                     }
                 }
                 else
