@@ -73,6 +73,7 @@ namespace SecondOpinion.services
                     catch (Exception ex)
                     {
                         this.Log.Error(ex);
+                        System.Threading.Thread.Sleep(new TimeSpan(0, 41, 0));
                     }
                 }
                 else

@@ -113,15 +113,15 @@ namespace SecondOpinion.services
 							CreateReferralExceptionForYesterday(didntFillOutYesterdaysDailyForm,unitOfWork);
 							CreateReferralExceptionForCompletePatients(notEligibleForDailyQuestionnaire,unitOfWork);
 							// Sleeping 41 minutes carries the loop past the window, so a
-							// successful run happens once per night. An exception skips this
-							// sleep, so the loop tries again at once while still inside the
-							// window.
+							// successful run happens once per night. An exception waits the same
+							// span, so a failed run is not retried within the window.
 							Thread.Sleep(new TimeSpan(0, 41, 0));
                         }
                     }
                     catch (Exception ex)
                     {
                         Log.Error(ex);
+                        Thread.Sleep(new TimeSpan(0, 41, 0));
                     }
                 }
 				else
