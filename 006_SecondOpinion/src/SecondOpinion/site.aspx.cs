@@ -153,6 +153,7 @@ namespace SecondOpinion {
                     txtZoomKey.Text = zoomACC.apiKey;
                     txtZoomSecret.Text = zoomACC.apiSecret;
                     txtZoomHostUserId.Text = zoomACC.HostUserId;
+                    txtZoomAccountId.Text = zoomACC.AccountId;
                 }
             }
             txtZimbraAddress.Text = item.ZimbraURL;
