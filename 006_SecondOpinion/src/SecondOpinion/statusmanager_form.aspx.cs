@@ -137,7 +137,7 @@ namespace SecondOpinion
                                 this.site = unitOfWork.DbContext.Sites.Where(s => s.SiteID == objectID).FirstOrDefault();
                                 buildBreadCrumb(this.site, null);
                                 lblPrintDateRange.Text = buildDateRangeDisplay();
-                                lblTitle.Text = "Site: " + this.site.Name + (btnIncludeDescendants.Style["display"] == null && imgIncludeDescendants.Src.Contains("btn-view-all-sel.png") ? AllDescendants : "");
+                                lblTitle.Text = "Site: " + HttpUtility.HtmlEncode(this.site.Name) + (btnIncludeDescendants.Style["display"] == null && imgIncludeDescendants.Src.Contains("btn-view-all-sel.png") ? AllDescendants : "");
                                 loadStatuses(unitOfWork, this.site,
                                     imgIncludeDescendants.Src.Contains("btn-view-all-sel.png"),
                                     imgIncludeAllReferrals.Src.Contains("btn-cancel-manage-groups.png"),
@@ -303,7 +303,7 @@ namespace SecondOpinion
                 else
                 {
                     // child
-                    bcItem = site.Name;
+                    bcItem = HttpUtility.HtmlEncode(site.Name);
 
                     // the breadcrumb only lists sites the user has access to
                     if (Bus.UserHasAccessToSite(CurrentUser, site))
@@ -364,13 +364,13 @@ namespace SecondOpinion
                     if (bcItems.Count == 0)
                     {
                         // last child in the breadcrumb
-                        bcItem = site.Name;
+                        bcItem = HttpUtility.HtmlEncode(site.Name);
                         buildSitesLookAhead(site);
                     }
                     else
                     {
                         // breadcrumb exists add as a link
-                        bcItem = "<a href=\"#\" onclick=\"ChangeSite('" + site.SiteID + "');\">" + site.Name + "</a>";
+                        bcItem = "<a href=\"#\" onclick=\"ChangeSite('" + site.SiteID + "');\">" + HttpUtility.HtmlEncode(site.Name) + "</a>";
                     }
 
                     // the breadcrumb only links to sites the user has access to
