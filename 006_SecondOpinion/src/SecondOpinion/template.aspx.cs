@@ -102,8 +102,11 @@ namespace SecondOpinion
                     if (_TemplateID > 0)
                     {
                         Template template = Bus.Dal.GetTemplateByTemplateID(_TemplateID);
-                        siteName = template.Site.Name;
-                        siteID = template.Site.SiteID;
+                        if (template.Site != null)
+                        {
+                            siteName = template.Site.Name;
+                            siteID = template.Site.SiteID;
+                        }
                         if (template.propagate == true)
                         {
                             rbDescendants.Checked = true;
@@ -394,6 +397,7 @@ namespace SecondOpinion
 
                     // specialties
                     template.isAllSpecialties = false;
+                    template.Specialties.Clear();
                     String[] csvSpecialties = hfcsvTemplateSpecialties.Value.Split(',');
                     foreach (String specialtyId in csvSpecialties)
                     {
