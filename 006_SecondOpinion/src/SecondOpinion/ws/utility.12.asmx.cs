@@ -129,6 +129,7 @@ namespace SecondOpinion.ws
                                 comFile.propagate = propagate == 1;
                                 comFile.Notes = upload.Notes;
                                 comFile.Description = "Processing " + upload.Description;
+                                if (quarentineDocType != null) { return false; }
 
                                 idtype = "Site";
                                 id = upload.Site == null ? "-1" : upload.Site.SiteID.ToString();
@@ -288,6 +289,7 @@ namespace SecondOpinion.ws
                                 comFile.propagate = propagate == 1;
                                 comFile.Notes = upload.Notes;
                                 comFile.Description = upload.Description;
+                                if (quarentineDocType != null) { return false; }
 
                                 idtype = "Site";
                                 id = upload.Site.SiteID.ToString();

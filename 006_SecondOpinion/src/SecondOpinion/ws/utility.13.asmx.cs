@@ -120,6 +120,7 @@ namespace SecondOpinion.ws
                                 communityFile.propagate = propagate==1;
                                 communityFile.Notes = uploadInfo.Upload.Notes;
                                 communityFile.Description = uploadInfo.Upload.Description;
+                                if (quarentDocType != null) { return false; }
                                 scope.DbContext.Add(communityFile);
                                 scope.DbContext.Remove(uploadInfo.Upload);
                                 scope.SaveChanges();
