@@ -223,6 +223,7 @@ namespace SecondOpinion.ws
                         newUpload.DocumentType = scope.DbContext.DocumentTypes.ToList().Where(d => d.GUID == "2e8fb4d0-1735-42c6-b05c-6c3d90c331b9").FirstOrDefault();
 
                     }
+                    Filename = Path.GetFileName(Filename);
                     FileInfo fileInfo = new FileInfo(Filename);
                     string ext = fileInfo.Extension;
                     string Filenamewoext = fileInfo.Name.Substring(0, fileInfo.Name.Length - ext.Length);
@@ -313,15 +314,16 @@ namespace SecondOpinion.ws
             return false;
         }
 
-        private static bool IsReservedUploadPath(string uploadPath)
+        private bool IsReservedUploadPath(string uploadPath)
         {
             if (string.IsNullOrEmpty(uploadPath))
             {
                 return false;
             }
+            int userId = CurrentUser.UserID;
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {
-                return scope.DbContext.Uploads.Where(u => u.UploadPath == uploadPath).FirstOrDefault() != null;
+                return scope.DbContext.Uploads.Where(u => u.UploadPath == uploadPath && u.Author.UserID == userId).FirstOrDefault() != null;
             }
         }
 
@@ -410,11 +412,15 @@ namespace SecondOpinion.ws
         {
             try
             {
+                if (!UserIsAuthenticated())
+                {
+                    return "";
+                }
 
                 string strOutput = System.Environment.GetEnvironmentVariable("temp") + "\\" + Guid.NewGuid().ToString();
 
                 //Use the XSLTransform Object.
-                System.Xml.Xsl.XslTransform myXSLTransform = new System.Xml.Xsl.XslTransform();
+                System.Xml.Xsl.XslCompiledTransform myXSLTransform = new System.Xml.Xsl.XslCompiledTransform();
 
                 System.Xml.XmlReaderSettings xmlSettings = new System.Xml.XmlReaderSettings { DtdProcessing = System.Xml.DtdProcessing.Ignore };
 
