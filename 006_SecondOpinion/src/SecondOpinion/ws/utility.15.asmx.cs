@@ -39,6 +39,8 @@ namespace SecondOpinion.ws
                                 vital = uow.DbContext.Vitals.Where(x => x.VitalID == vID).FirstOrDefault();
                                 if (vital != null)
                                     newVital = false;
+                                else
+                                    vital = new Vital();
                             }
                         }
                         else
