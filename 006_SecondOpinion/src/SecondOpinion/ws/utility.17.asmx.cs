@@ -109,7 +109,7 @@ namespace SecondOpinion.ws
                                     PhoneNumbers.Add(new String(phoneNumber.Number.Where(n => Char.IsDigit(n)).ToArray()) + "@" + phoneNumber.Domain);
                                 }
                             }
-                            var emailList = user.Email;
+                            var emailList = user.Email ?? "";
                             var mailArr = emailList.Split(';').ToList();
                             PhoneNumbers.AddRange(mailArr);
                         }
@@ -225,7 +225,7 @@ namespace SecondOpinion.ws
                                     PhoneNumbers.Add(new String(phoneNumber.Number.Where(n => Char.IsDigit(n)).ToArray()) + "@" + phoneNumber.Domain);
                                 }
                             }
-                            var emailList = user.Email;
+                            var emailList = user.Email ?? "";
                             var mailArr = emailList.Split(';').ToList();
                             PhoneNumbers.AddRange(mailArr);
                         }
@@ -380,7 +380,7 @@ namespace SecondOpinion.ws
                                         PhoneNumbers.Add(new String(phoneNumber.Number.Where(n => Char.IsDigit(n)).ToArray()) + "@" + phoneNumber.Domain);
                                     }
                                 }
-                                var emailList = user.Email;
+                                var emailList = user.Email ?? "";
                                 var mailArr = emailList.Split(';').ToList();
                                 PhoneNumbers.AddRange(mailArr);
                             }
