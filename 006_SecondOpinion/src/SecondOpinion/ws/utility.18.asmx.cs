@@ -37,9 +37,10 @@ namespace SecondOpinion.ws
                     {
                         string fromS = request.csvSpecialistIds.Split(',')[0];
                         fromId = Int32.Parse(fromS);
-                        from = sctx.DbContext.Users
+                        User found = sctx.DbContext.Users
                                     .Where(x => x.UserID == fromId)
                                     .FirstOrDefault();
+                        if (found != null) { from = found; } else { fromId = -1; }
                     }
                     catch (Exception ex)
                     { }
