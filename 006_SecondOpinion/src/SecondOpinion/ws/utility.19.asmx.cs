@@ -595,7 +595,7 @@ namespace SecondOpinion.ws
             if (UserIsAuthenticated()) {
                 using (UnitOfWorkScope unitOfWorkScope = new UnitOfWorkScope()) {
                     Share share = Bus.Dal.GetShareByShareID(ShareID);
-                    if (share != null) {
+                    if (share != null && (share.AuthorId == CurrentUser.UserID || CurrentUser.Roles == "serviceadmin" || CurrentUser.Roles == "supersiteadmin")) {
                         unitOfWorkScope.DbContext.Remove(share);
                         unitOfWorkScope.SaveChanges();
                         deleted = true;
