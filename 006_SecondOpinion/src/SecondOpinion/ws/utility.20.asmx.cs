@@ -109,7 +109,7 @@ namespace SecondOpinion.ws
                                 Patient aUserPatient = (from x in scope.DbContext.Patients
                                                         where (x.PatientUser != null) && (x.PatientUser.UserID == aUser.UserID)
                                                         select x).FirstOrDefault<Patient>();
-                                if (!aUser.UserName.Contains("-replica"))
+                                if (aUserPatient != null && !aUser.UserName.Contains("-replica"))
                                 {
                                     List<Patient> patients = (from x in scope.DbContext.Patients
                                                               where (x.PatientUser != null) && (x.VisibleID.ToLower() == aUserPatient.VisibleID.ToLower())
@@ -128,9 +128,13 @@ namespace SecondOpinion.ws
                                         }
                                     }
                                 }
-                                aUserPatient.PatientUser = null;
+                                if (aUserPatient != null)
+                                {
+                                    aUserPatient.PatientUser = null;
+                                }
                                 scope.DbContext.Remove(aUser);
                                 scope.DbContext.SaveChanges();
+                                return true;
                             }
                         }
                         return false;
