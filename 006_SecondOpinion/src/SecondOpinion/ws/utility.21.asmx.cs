@@ -468,6 +468,7 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public void TryZoomCallout(TryZoomCalloutRequestClass request)
         {
+            if (!UserIsAuthenticated()) { return; }
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {   
                 CalloutDispatcher.TryCallout(request.MeetingID, request.Endpoint);
@@ -477,6 +478,7 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public string GetScheduledZoomCallout(ScheduledZoomCalloutRequestClass request)
         {
+            if (!UserIsAuthenticated()) { return ""; }
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {
                 var meeting = scope.DbContext.VMeetings.Where(x => x.id == request.MeetingID).FirstOrDefault();
