@@ -79,7 +79,7 @@ namespace SecondOpinion.ws
                             isItAPubRef = true;
                         }
                     }
-                    referral.isPublic = isItAPubRef;
+                    referral.isPublic = doctors.Any(x => x.DoctorID == 0);
                     dbScope.SaveChanges();
 
                     VMeeting vmeeting = dbScope.DbContext.VMeetings.Where(v => v.Referral != null && v.Referral.ReferralID == referral.ReferralID).FirstOrDefault();
@@ -231,13 +231,9 @@ namespace SecondOpinion.ws
                 var schedInfo = z.createZoomMeeting(meetingDateTime, duration, referral.Summary, attendee);
                 
                 schedInfo.duration = duration;
-                schedInfo.JoinURL = createMeetingResponse.JoinURL;
                 schedInfo.meetingDateTime = meetingDateTime;
-                schedInfo.MeetingId = createMeetingResponse.Id;
-                schedInfo.StartURL = createMeetingResponse.StartURL;
                 schedInfo.Attendee = attendee;
                 schedInfo.Subject = referral.Summary;
-                schedInfo.Error = createMeetingResponse.Error;
 
                 return schedInfo;
             }
