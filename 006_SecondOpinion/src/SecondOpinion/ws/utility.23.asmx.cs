@@ -149,7 +149,7 @@ namespace SecondOpinion.ws
                 mDuration = schedInfo.duration.ToString() + " Minutes";
             }
 
-            string message = request.description;
+            string message = HttpUtility.HtmlEncode(request.description);
             string smsmessagebody = "";
             if (isReminder)
             {
@@ -344,8 +344,8 @@ namespace SecondOpinion.ws
                 userAvailability.Days = ua.Days;
                 userAvailability.DateStart = serverTimeToLocal(ua.DateStart, timeZoneOffsetMinutes);
                 userAvailability.DateEnd = serverTimeToLocal(ua.DateEnd, timeZoneOffsetMinutes);
-                userAvailability.HourStart = ua.HourStart;
-                userAvailability.HourEnd = ua.HourEnd;
+                userAvailability.HourStart = adjustedHourStart;
+                userAvailability.HourEnd = adjustedHourEnd;
                 if (userAvailability.HourEnd < userAvailability.HourStart)
                 {
                     possibleMidnightAvailability = new ScheduleAvailability();
@@ -400,7 +400,7 @@ namespace SecondOpinion.ws
                         if (vmeeting != null)
                         {
                             ScheduleAppointment appointment = unitOfWork.DbContext.ScheduleAppointments.Where(x => x.ScheduleAppointmentID == vmeeting.SchedAppt.ScheduleAppointmentID).FirstOrDefault();
-                            if (appointment != null)
+                            if (appointment != null && appointment.AutherID == CurrentUser.UserID)
                             {
                                 ZoomMeetingHelper.SchedInfo schedInfo = new ZoomMeetingHelper.SchedInfo();
                                 schedInfo.MeetingId = meetingId;
