@@ -227,7 +227,7 @@ namespace SecondOpinion.ws
             aNotReq.csvAttendees = request.Attendees;
             aNotReq.csvPatientIds = request.patientId + ",";
             aNotReq.aReferralId = request.referralId;
-            aNotReq.csvSpecialistIds = aSpecialist.UserID + ",";
+            aNotReq.csvSpecialistIds = aSpecialist == null ? "" : aSpecialist.UserID + ",";
             var specialistGroupsIds = "";
             foreach (var g in request.GroupIds)
             {
