@@ -65,7 +65,7 @@ namespace SecondOpinion.ws {
 								.Groups.Where(x => (request.GroupIds).Any(y => y == x.GroupID)).ToList();
 
 							response.msg = "Appointment is not within the specialists availability.";
-							if (request.skipSpecialistAvailabilityCheck || request.isSpecialistView || user.UserID == request.userId || isWithinAvailability(user.ScheduleAvailabilities.ToList(), editingAppointment, request.timeZoneOffsetMinutes)) {
+							if (request.skipSpecialistAvailabilityCheck || request.isSpecialistView || CurrentUser.UserID == request.userId || (user != null && isWithinAvailability(user.ScheduleAvailabilities.ToList(), editingAppointment, request.timeZoneOffsetMinutes))) {
 								response.msg = "Appointment conflicts with an existing appointment.";
 								if (request.skipAppointmentConflictCheck || !isConflictingAppointment(user.ScheduleAppointments.ToList(), editingAppointment)) {
 									response.error = false;
@@ -145,7 +145,7 @@ namespace SecondOpinion.ws {
 					};
 
 					response.msg = "Appointment is not within the specialists availability.";
-					if (request.skipSpecialistAvailabilityCheck || request.isSpecialistView || user.UserID == request.userId || isWithinAvailability(user.ScheduleAvailabilities.ToList(), newAppointment, request.timeZoneOffsetMinutes)) {
+					if (request.skipSpecialistAvailabilityCheck || request.isSpecialistView || CurrentUser.UserID == request.userId || (user != null && isWithinAvailability(user.ScheduleAvailabilities.ToList(), newAppointment, request.timeZoneOffsetMinutes))) {
 						response.msg = "Appointment conflicts with an existing appointment.";
 						if (request.skipAppointmentConflictCheck || !isConflictingAppointment(user.ScheduleAppointments.ToList(), newAppointment)) {
 							response.error = false;
