@@ -87,6 +87,9 @@ namespace SecondOpinion.ws {
         }
         [WebMethod(EnableSession = true)]
         public bool SendSignalRForDashboardWVMReadyToggle(DashboardWVMReadyToggleRequestClass request) {
+            if (!UserIsAuthenticated()) {
+                return false;
+            }
             using (var unitOfWork = new UnitOfWorkScope()) {
                 var context = Microsoft.AspNet.SignalR.GlobalHost.ConnectionManager.GetHubContext<ReviewHub>();
                 IList<SigRConnection> connections = unitOfWork.DbContext.SigRConnections.ToList();
