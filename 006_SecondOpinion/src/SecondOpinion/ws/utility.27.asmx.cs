@@ -215,7 +215,7 @@ namespace SecondOpinion.ws
                     int.TryParse(request.specialistId.Substring(1), out specialistId); // should probably use regex
 
                     //get the specialist
-                    var users = scope.DbContext.Users.Where(u => u.UserID == specialistId).ToList();
+                    var users = scope.DbContext.Users.Where(u => u.UserID == specialistId).ToList().Where(u => CanAccessSpecialist(u, scope)).ToList();
 
                     foreach (var user in users)
                     {
@@ -332,7 +332,7 @@ namespace SecondOpinion.ws
                 {
                     var ent = scope.DbContext.ScheduleAppointments.Where(x => x.ScheduleAppointmentID == request.AppointmentId).FirstOrDefault();
 
-                    if (ent != null)
+                    if (ent != null && ent.User != null && CanAccessSpecialist(ent.User, scope))
                     {
                         ent.StatusColor = request.StatusColor;
                         scope.DbContext.SaveChanges();
@@ -342,6 +342,16 @@ namespace SecondOpinion.ws
             }
 
             return false;
+        }
+
+        private bool CanAccessSpecialist(User specialist, UnitOfWorkScope scope)
+        {
+            if (specialist.UserID == CurrentUser.UserID)
+                return true;
+
+            var sites = Bus.GetUserAccessibleSites(CurrentUser).ToList();
+            sites = sites.Union(sites.SelectMany(x => GetAllSubSitesRecursive(x, scope))).ToList();
+            return specialist.Sites.Any(s => sites.Any(a => a.SiteID == s.SiteID));
         }
         #endregion
     }
