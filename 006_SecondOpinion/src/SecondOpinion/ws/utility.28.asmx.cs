@@ -143,6 +143,8 @@ namespace SecondOpinion.ws
 		[WebMethod(EnableSession = true)]
 		public PreOpQuestionnaireRequestBaseClass Submit_PreOpQuestionnaireSummaryAndRecommendations(PreOpQuestionnaireSummaryAndRecommendationsSubmitRequestClass request)
 		{
+			if(!UserIsAuthenticated())
+				return null;
 			if(request.DocumentId == -1)
 				return null;
 
@@ -209,6 +211,8 @@ namespace SecondOpinion.ws
 		[WebMethod(EnableSession = true)]
 		public PreOpQuestionnaireSummaryAndRecommendationsResponseClass Get_PreOpQuestionnaireSummaryAndRecommendations(PreOpQuestionnaireSummaryAndRecommendationsRequestClass request)
 		{
+			if(!UserIsAuthenticated())
+				return null;
 			if(request.DocumentId == -1)
 				return null;
 
@@ -299,7 +303,7 @@ namespace SecondOpinion.ws
 			string details = "";
 			if(data.anOption)
 			{
-				ret = data.anOptionText + "<br/>";
+				ret = HttpUtility.HtmlEncode(data.anOptionText) + "<br/>";
 				if(data.Details != null)
 				{
 					if(!String.IsNullOrEmpty(data.extraIndentText))
@@ -310,7 +314,7 @@ namespace SecondOpinion.ws
 					{
 						if(item.anOption)
 						{
-							details += (String.IsNullOrEmpty(data.extraIndentText) ? "&emsp;" : "&emsp;&emsp;") + item.anOptionText + "<br/>";
+							details += (String.IsNullOrEmpty(data.extraIndentText) ? "&emsp;" : "&emsp;&emsp;") + HttpUtility.HtmlEncode(item.anOptionText) + "<br/>";
 						}
 					}
 				}
