@@ -148,9 +148,15 @@ namespace SecondOpinion.ws
                 }
 
                 string dateFormat = "MM/dd/yyyy";
+                User CU = this.CurrentUser == null ? null : uow.DbContext.Users.Where(x => x.UserID == this.CurrentUser.UserID).FirstOrDefault();
                 if (request.DocumentId != -1)
                 {
                     Document document = uow.DbContext.Documents.Where(x => x.DocumentID == request.DocumentId).FirstOrDefault();
+
+                    if (CU == null || !Bus.UserHasAccessToPatient(CU, document.Patient))
+                    {
+                        return response;
+                    }
 
                     response.PatientId = request.PatientId = document.Patient.PatientID;
 
@@ -158,13 +164,13 @@ namespace SecondOpinion.ws
 
                     MAIDClinicalNote note = uow.DbContext.MAIDClinicalNotes.Where(x => x.Document.DocumentID == document.DocumentID).FirstOrDefault();
 
-                    if (!string.IsNullOrEmpty(note.Document.Patient.Site.DateFormat))
+                    if (note != null && !string.IsNullOrEmpty(note.Document.Patient.Site.DateFormat))
                     {
                         dateFormat = note.Document.Patient.Site.DateFormat;
                     }
 
-                    Type t = note.GetType();
-                    System.Reflection.PropertyInfo[] properties = t.GetProperties();
+                    Type t = note == null ? null : note.GetType();
+                    System.Reflection.PropertyInfo[] properties = t == null ? new System.Reflection.PropertyInfo[0] : t.GetProperties();
                     foreach (var prop in properties)
                     {
                         string Value = "";
@@ -204,7 +210,7 @@ namespace SecondOpinion.ws
                 if(request.PatientId != -1)
                 {
                     Patient patient = uow.DbContext.Patients.Where(x => x.PatientID == request.PatientId).FirstOrDefault();
-                    if (patient != null)
+                    if (patient != null && CU != null && Bus.UserHasAccessToPatient(CU, patient))
                     {
                         if (!string.IsNullOrEmpty(patient.Site.DateFormat))
                         {
