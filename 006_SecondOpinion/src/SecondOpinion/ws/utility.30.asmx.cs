@@ -86,15 +86,18 @@ namespace SecondOpinion.ws
                     }
 
                     //Fills the list of all images attached to conversation
-                    var docs = dbSF.Document.Referral.Documents.Where(x => x.DocumentType.GUID == "e79ebfe1-080e-4c94-b9e1-de242919cc82" || x.DocumentType.GUID == "8796565b-dc2f-47ea-a1b9-3db50ea4af6a" || x.DocumentType.GUID == "bccb038e-8dd2-431a-aaad-99e125e352dc").ToList();
-                    docs = docs.OrderBy(x => x.CreatedDt).ToList();
-
-                    foreach (var doc in docs)
+                    if (dbSF.Document.Referral != null)
                     {
-                        if (docIsImage(doc))
+                        var docs = dbSF.Document.Referral.Documents.Where(x => x.DocumentType.GUID == "e79ebfe1-080e-4c94-b9e1-de242919cc82" || x.DocumentType.GUID == "8796565b-dc2f-47ea-a1b9-3db50ea4af6a" || x.DocumentType.GUID == "bccb038e-8dd2-431a-aaad-99e125e352dc").ToList();
+                        docs = docs.OrderBy(x => x.CreatedDt).ToList();
+
+                        foreach (var doc in docs)
                         {
-                            var imgUrl = ResolveUrl(GetImageUrl(doc)).Replace("size=t", "size=l");
-                            ret.Answers.Add(new SafeCareResponseClass.Answeres { DbFieldId = "Images", Value = imgUrl, SectionId = "iInfo" });
+                            if (docIsImage(doc))
+                            {
+                                var imgUrl = ResolveUrl(GetImageUrl(doc)).Replace("size=t", "size=l");
+                                ret.Answers.Add(new SafeCareResponseClass.Answeres { DbFieldId = "Images", Value = imgUrl, SectionId = "iInfo" });
+                            }
                         }
                     }
 
