@@ -97,7 +97,7 @@ namespace SecondOpinion.ws
 					referral.UpdatedDt = DateTime.Now;
 				}
 
-				referral = UpdateMAIDDatabaseInfoDynamically<Referral>(referral, referralAnswers, dbScope, patient.Site.DateFormat);
+				referral = UpdateMAIDDatabaseInfoDynamically<Referral>(referral, referralAnswers, dbScope, patient?.Site?.DateFormat);
                 returnMessage.ReferralId = referral.ReferralID;
 				referral.Patient = patient;
 				referral.Specialty = dbScope.DbContext.Specialties.FirstOrDefault(x => x.Name == "Forensic");
@@ -187,7 +187,7 @@ namespace SecondOpinion.ws
                         dbScope.DbContext.SaveChanges();
                     }
 
-                    saFECareForm = UpdateMAIDDatabaseInfoDynamically<SAFECareForm>(saFECareForm, informationAnswers, dbScope, saFECareForm.Document.Patient.Site.DateFormat);
+                    saFECareForm = UpdateMAIDDatabaseInfoDynamically<SAFECareForm>(saFECareForm, informationAnswers, dbScope, saFECareForm.Document.Patient?.Site?.DateFormat);
                     dbScope.DbContext.SaveChanges();
                     returnMessage.DocumentId = saFECareForm.Document.DocumentID;
 
@@ -235,11 +235,11 @@ namespace SecondOpinion.ws
                             consultation.Locked = false;
                             consultation.Complete = false;
                             consultation.Body = "<br/>" +
-                                "<div><b>Physical Abuse Agreement: </b>" + safeCare.MRPhysicalAbuseAgreement + "</div>" +
-                                "<div><b>Physical Abuse Conclusion: </b>" + safeCare.MRPhysicalAbuseConclusion + "</div>" +
-                                "<div><b>Sexual Abuse Agreement: </b>" + safeCare.MRSexualAbuseAgreement + "</div>" +
-                                "<div><b>Sexual Abuse Conclusion: </b>" + safeCare.MRSexualAbuseConclusion + "</div>" +
-                                "<div><b>Comments: </b>" + safeCare.MRComments + "</div>";
+                                "<div><b>Physical Abuse Agreement: </b>" + HttpUtility.HtmlEncode(safeCare.MRPhysicalAbuseAgreement) + "</div>" +
+                                "<div><b>Physical Abuse Conclusion: </b>" + HttpUtility.HtmlEncode(safeCare.MRPhysicalAbuseConclusion) + "</div>" +
+                                "<div><b>Sexual Abuse Agreement: </b>" + HttpUtility.HtmlEncode(safeCare.MRSexualAbuseAgreement) + "</div>" +
+                                "<div><b>Sexual Abuse Conclusion: </b>" + HttpUtility.HtmlEncode(safeCare.MRSexualAbuseConclusion) + "</div>" +
+                                "<div><b>Comments: </b>" + HttpUtility.HtmlEncode(safeCare.MRComments) + "</div>";
                             consultation.UpdatedDt = consultation.CreatedDt = DateTime.Now;
                             dbScope.DbContext.Add(consultation);
                             dbScope.DbContext.SaveChanges();
