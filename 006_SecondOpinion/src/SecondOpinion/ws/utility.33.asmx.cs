@@ -399,11 +399,21 @@ namespace SecondOpinion.ws
             {
                 Type objType = dbTable.GetType();
 
+                HashSet<string> allowedFields = null;
+                if (typeof(T) == typeof(Patient))
+                {
+                    allowedFields = new HashSet<string> { "VisibleID", "FirstName", "MiddleName", "LastName", "Gender", "DateOfBirth", "Examiner", "InsuranceMemberID", "Email", "UseFrench" };
+                }
+                else if (typeof(T) == typeof(Referral))
+                {
+                    allowedFields = new HashSet<string> { "Summary", "Body" };
+                }
+
                 foreach (var answer in answeres)
                 {
                     PropertyInfo prop = objType.GetProperty(answer.DbFieldId);
 
-                    if (prop != null)
+                    if (prop != null && (allowedFields != null ? allowedFields.Contains(answer.DbFieldId) : answer.DbFieldId != typeof(T).Name + "ID"))
                     {
                         if (prop.PropertyType == typeof(DateTime))
                         {
@@ -573,7 +583,7 @@ namespace SecondOpinion.ws
                 {
                     PropertyInfo prop = t.GetProperty(aa.DbFieldId);
 
-                    if (prop != null)
+                    if (prop != null && aa.DbFieldId != typeof(PreOPQuestionnaire).Name + "ID")
                     {
                         if (aa.DbFieldId == "SectionIndex")
                         {
