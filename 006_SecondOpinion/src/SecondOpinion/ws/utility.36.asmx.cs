@@ -141,6 +141,8 @@ namespace SecondOpinion.ws
 					Patient p = null;
 					if (request.PatientID > 0)
 						p = unitOfWork.DbContext.Patients.Where(x => x.PatientID == request.PatientID).FirstOrDefault();
+					if (p == null && r != null)
+						p = r.Patient;
 
 					Document doc = CreateDocument(unitOfWork, "cfb1d908-de5b-4c5e-b451-f555dd5cb987",	string.Empty, r, p, r == null ? "Patient" : "Referral");
 
