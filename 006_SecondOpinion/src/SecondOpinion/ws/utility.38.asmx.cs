@@ -37,6 +37,10 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public bool SetCategoryAllowOther(string Name, string Value)
         {
+            if (!UserIsAuthenticated())
+            {
+                return false;
+            }
             using (var scope = new UnitOfWorkScope())
             {
                 Category category;
@@ -272,6 +276,10 @@ namespace SecondOpinion.ws
         public string getDOMReferralImages(int referralID)
         {
             string output = "";
+            if (!UserIsAuthenticated())
+            {
+                return output;
+            }
             using (var scope = new UnitOfWorkScope())
             {
                 var referral = scope.DbContext.Referrals.Where(r => r.ReferralID == referralID).FirstOrDefault();
