@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Web;
 using System.Web.Services;
 using System.Web.Script.Serialization;
 using SecondOpinion.DataModel;
@@ -52,6 +53,7 @@ namespace SecondOpinion.ws
         public string getDOMReferralAndPatientImages(int referralID)
         {
             string opts = "";
+            if (!UserIsAuthenticated()) return opts;
 
             using (UnitOfWorkScope _unitOfWork = new UnitOfWorkScope())
             {
@@ -85,11 +87,11 @@ namespace SecondOpinion.ws
                         string sLabel = d.Description;
                         string sCreatedDate = d.CreatedDt.ToString("g");
                         string sDataImgLabel = sCreatedDate + "<br />"+
-                                               (string.IsNullOrEmpty(sLabel) ? sLabel:
+                                               HttpUtility.HtmlEncode(string.IsNullOrEmpty(sLabel) ? sLabel:
                                                      sLabel.Length>25 ? sLabel.Substring(0, 25) + "..." : sLabel
                                                );
 
-                        opts += "<option data-img-label='"+sDataImgLabel+"' data-img-src='" + sURL + "'>" + d.DocumentID + "</option>";
+                        opts += "<option data-img-label='"+HttpUtility.HtmlEncode(sDataImgLabel)+"' data-img-src='" + sURL + "'>" + d.DocumentID + "</option>";
                     }
                 }
             }
@@ -164,6 +166,7 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public bool SetCorvid19Tested(SetCorvid19TestedRequest  request)
         {
+            if (!UserIsAuthenticated()) return false;
             using (UnitOfWorkScope _unitOfWork = new UnitOfWorkScope())
             {
                 COVID19 cov19 = _unitOfWork.DbContext.COVID19s.Where(x => x.COVID19ID == request.Covid19Id).SingleOrDefault();
@@ -183,6 +186,7 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public bool SaveCapturedFileChunk(SaveCapturedFileChunkRequest request)
         {
+            if (!UserIsAuthenticated()) return false;
             if (request == null) return false;
             if (string.IsNullOrWhiteSpace(request.UploadId)) return false;
             if (request.ChunkIndex < 0) return false;
@@ -231,6 +235,7 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public bool FinalizeCapturedFileChunk(FinalizeCapturedFileChunkRequest request)
         {
+            if (!UserIsAuthenticated()) return false;
             if (request == null) return false;
             if (string.IsNullOrWhiteSpace(request.UploadId)) return false;
 
@@ -255,7 +260,7 @@ namespace SecondOpinion.ws
                 var patient = _unitOfWork.DbContext.Patients.FirstOrDefault(x => x.PatientID == request.PatientId);
                 if (patient == null) return false;
 
-                var user = _unitOfWork.DbContext.Users.FirstOrDefault(x => x.UserID == request.CurrentUserId);
+                var user = _unitOfWork.DbContext.Users.FirstOrDefault(x => x.UserID == CurrentUser.UserID);
                 if (user == null) return false;
 
                 Document doc = new Document
