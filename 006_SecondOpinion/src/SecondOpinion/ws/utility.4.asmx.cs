@@ -22,6 +22,29 @@ namespace SecondOpinion.ws
 {
   public partial class utility : WebService
   {
+    private List<int> GetAllowedSiteIds()
+    {
+      IEnumerable<Site> sites;
+      if (HttpContextFactory.Current.User.IsInRole("serviceadmin"))
+      {
+        sites = Bus.Dal.GetSites();
+      }
+      else if (HttpContextFactory.Current.User.IsInRole("supersiteadmin"))
+      {
+        sites = CurrentUser.Sites;
+        var csites = CurrentUser.Sites.ToList();
+        foreach (var z1 in csites)
+        {
+          sites = sites.Union(getSitesRecursive(z1).ToList());
+        }
+      }
+      else
+      {
+        sites = CurrentUser.Sites;
+      }
+      return sites.Select(x => x.SiteID).ToList();
+    }
+
     [WebMethod(EnableSession = true)]
     public GetAllClassResponse GetGroupsTreeBySites(GroupsBySitesRequest request)
     {
@@ -38,6 +61,7 @@ namespace SecondOpinion.ws
         {
           List<Site> sites = new List<Site>();
           #region get sites from request
+          List<int> allowedSiteIds = GetAllowedSiteIds();
           List<string> csvSites = request.csvSites.Split(',').ToList();
           List<int> intSiteIds = new List<int>();
           foreach (string csvSite in csvSites)
@@ -46,7 +70,7 @@ namespace SecondOpinion.ws
             {
               string intsite = csvSite.Trim();
               int sInt = -1;
-              if (int.TryParse(intsite, out sInt))
+              if (int.TryParse(intsite, out sInt) && allowedSiteIds.Contains(sInt))
               {
                 intSiteIds.Add(sInt);
                 Site site1 = (from x in scope.DbContext.Sites where x.SiteID == sInt select x).FirstOrDefault();
@@ -138,6 +162,7 @@ namespace SecondOpinion.ws
       {
         List<Site> sites = new List<Site>();
         #region get sites from request
+        List<int> allowedSiteIds = GetAllowedSiteIds();
         List<string> csvSites = request.csvSites.Split(',').ToList();
         List<int> intSiteIds = new List<int>();
         foreach (string csvSite in csvSites)
@@ -146,7 +171,7 @@ namespace SecondOpinion.ws
           {
             string intsite = csvSite.Trim();
             int sInt = -1;
-            if (int.TryParse(intsite, out sInt))
+            if (int.TryParse(intsite, out sInt) && allowedSiteIds.Contains(sInt))
             {
               intSiteIds.Add(sInt);
               Site site1 = (from x in scope.DbContext.Sites where x.SiteID == sInt select x).FirstOrDefault();
@@ -226,6 +251,10 @@ namespace SecondOpinion.ws
     public GetGroupResponse GetGroup(GetGroupRequest request)
     {
       GetGroupResponse response = new GetGroupResponse();
+      if (!UserIsAuthenticated())
+      {
+        throw new ApplicationException("User is not authenticated.");
+      }
 
       using (var scope = new UnitOfWorkScope())
       {
@@ -247,6 +276,10 @@ namespace SecondOpinion.ws
     public GetGroupResponse GetSecurityGroup(GetGroupRequest request)
     {
       GetGroupResponse response = new GetGroupResponse();
+      if (!UserIsAuthenticated())
+      {
+        throw new ApplicationException("User is not authenticated.");
+      }
 
       using (var scope = new UnitOfWorkScope())
       {
@@ -268,11 +301,15 @@ namespace SecondOpinion.ws
     [WebMethod(EnableSession = true)]
     public bool DeleteGroup(DeleteGroupRequest request)
     {
+      if (!UserIsAuthenticated())
+      {
+        throw new ApplicationException("User is not authenticated.");
+      }
       using (var scope = new UnitOfWorkScope())
       {
 
         Group group = (from x in scope.DbContext.Groups where x.GroupID == request.GroupId select x).FirstOrDefault();
-        if (group != null)
+        if (group != null && (group.DefaultSite == null || GetAllowedSiteIds().Contains(group.DefaultSite.SiteID)))
         {
           scope.DbContext.Remove(group);
           scope.DbContext.SaveChanges();
@@ -285,6 +322,10 @@ namespace SecondOpinion.ws
     [WebMethod(EnableSession = true)]
     public bool SaveGroup(SaveGroupRequest request)
     {
+      if (!UserIsAuthenticated())
+      {
+        throw new ApplicationException("User is not authenticated.");
+      }
       List<int> patient_Ids = (from x in request.SelectedGroups where x.Contains("Patient_") select int.Parse(x.Substring(8))).ToList();
       List<int> user_Ids = (from x in request.SelectedGroups where x.Contains("User_") select int.Parse(x.Substring(5))).ToList();
       List<int> patientsOfSite_Ids = (from x in request.SelectedGroups where x.Contains("PatientsOfSiteId_") select int.Parse(x.Substring("PatientsOfSiteId_".Length))).ToList();
