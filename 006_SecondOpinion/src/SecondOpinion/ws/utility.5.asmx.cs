@@ -45,6 +45,7 @@ namespace SecondOpinion.ws
 		[WebMethod(EnableSession = true)]
 		public bool SaveSecurityGroup(SaveGroupRequest request)
 		{
+			if (!UserIsAuthenticated()) return false;
 
 			List<int> patient_Ids = request.SelectedGroups.Where(x => x.Contains("Patient_")).Select(x => int.Parse(x.Substring(8))).ToList();
 			List<int> user_Ids = request.SelectedGroups.Where(x => x.Contains("User_")).Select(x => int.Parse(x.Substring(5))).ToList();
