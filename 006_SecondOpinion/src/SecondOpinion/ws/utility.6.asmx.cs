@@ -61,7 +61,7 @@ namespace SecondOpinion.ws
                         else
                         {
                             response.Message = "You do not have access to this restricted share";
-                            if (share.RestrictedToUsers.Contains(user.Email))
+                            if (share.RestrictedToUsers.Split(',').Contains(user.Email))
                             {
                                 share.Users.Add(user);
                                 try
@@ -449,7 +449,7 @@ namespace SecondOpinion.ws
                     IList<Site> toAdd = new List<Site>();
                     toAdd.Add(site);
                     toAdd = toAdd.Union(getSitesRecursive(site)).ToList();//All Child sites of include site
-                    toAdd = toAdd.ToList().Where(s => s.ParentSite == null).ToList();
+                    toAdd = toAdd.ToList().Where(s => s.ParentSite == null || !toAdd.Contains(s.ParentSite)).ToList();
                     Site site1 = null;
                     if (sites != null)
                     {
@@ -501,7 +501,7 @@ namespace SecondOpinion.ws
                     IList<Site> toAdd = new List<Site>();
                     toAdd.Add(site);
                     toAdd = toAdd.Union(getSitesRecursive(site)).ToList();//All Child sites of include site
-                    toAdd = toAdd.ToList().Where(s => s.ParentSite == null).ToList();
+                    toAdd = toAdd.ToList().Where(s => s.ParentSite == null || !toAdd.Contains(s.ParentSite)).ToList();
                     Site site1 = null;
                     if (sites != null)
                     {
