@@ -23,7 +23,8 @@ namespace SecondOpinion.ws
     {
         public JstreeSiteData[] GetAllRecursive(IEnumerable<Site> sites, Site parentSite, bool noParent = false, bool onlyImages = false)
         {
-            var unitOfWork = new UnitOfWorkScope();
+            using (var unitOfWork = new UnitOfWorkScope())
+            {
             IEnumerable<utility.JstreeSiteData> data = null;
             if (noParent)
                 data = sites.Select(s =>
@@ -39,6 +40,7 @@ namespace SecondOpinion.ws
                     });
 
             return data.ToArray();
+            }
         }
 
 
