@@ -22,7 +22,7 @@ namespace SecondOpinion.ws
 
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
-                if (CurrentUser.ViewOnlyPublicAttr == true)
+                if (CurrentUser.ViewOnlyPublicAttr == true || CurrentUser.ModifyAttr != true)
                     return false;
 
                 switch (request.ObjectIDType)
