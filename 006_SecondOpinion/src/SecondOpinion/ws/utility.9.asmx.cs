@@ -493,7 +493,7 @@ namespace SecondOpinion.ws
 
         private ObjectInfo[] GetPatientContent(Patient patient, UnitOfWorkScope unitOfWork, ObjectFilter filter)
         {
-            var referrals = filter != null && filter.SpecialtyFilterID > 0 ? patient.Referrals.Where(r => ReferralMatchesSpecialtyFilter(r, filter)) : patient.Referrals.Where(r => CurrentUser.RestrictedSpecialist ? r.Specialty.Doctors.Any(d => d.User.UserID == CurrentUser.UserID || d.isAllSpecialties) : true);
+            var referrals = filter != null && filter.SpecialtyFilterID > 0 ? patient.Referrals.Where(r => ReferralMatchesSpecialtyFilter(r, filter) && (CurrentUser.RestrictedSpecialist ? r.Specialty.Doctors.Any(d => d.User.UserID == CurrentUser.UserID || d.isAllSpecialties) : true)) : patient.Referrals.Where(r => CurrentUser.RestrictedSpecialist ? r.Specialty.Doctors.Any(d => d.User.UserID == CurrentUser.UserID || d.isAllSpecialties) : true);
             var documents = patient.Documents
                 .Where(d => d.Referral == null)
                 .OrderBy(d => d.CreatedDt)
