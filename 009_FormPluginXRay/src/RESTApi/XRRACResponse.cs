@@ -38,9 +38,9 @@ namespace FormPlugin_XRay.RESTApi
                     {
                         DocumentID = document.DocumentID;
                         // Referral, Patient and Author are read while the unit of work is still
-                        // open; a document with no patient throws here.
+                        // open; a document with no patient leaves PatientID at 0.
                         ReferralID = document.Referral.ReferralID;
-                        PatientID = document.Patient.PatientID;
+                        PatientID = document.Patient != null ? document.Patient.PatientID : 0;
                         Author_UserID = document.Author.UserID;
                     }
                 }
