@@ -63,7 +63,13 @@ namespace FormPlugin_XRay
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (CurrentUserID > 0 || Request["webview"] != null)
+            // The REST API's HTML view (CRAM.buildHTMLView) opens the form with WebView and the
+            // device's AuthToken, without a session.
+            bool tokenView = false;
+            if (Request["webview"] != null)
+                using (SecondOpinion.UnitOfWorkScope scope = new SecondOpinion.UnitOfWorkScope())
+                    tokenView = SecondOpinion.RESTApi.v1.CRAM.Auth(Request["AuthToken"], scope) != null;
+            if (CurrentUserID > 0 || tokenView)
             {
                 ScriptManager1.Scripts.Add(new ScriptReference(ResolveUrl("~/scripts/common.js?v=" + Version)));
                 ScriptManager1.Scripts.Add(new ScriptReference(ResolveUrl("~/scripts/soform.js?v=" + Version)));
@@ -506,17 +512,17 @@ namespace FormPlugin_XRay
             {
                 rbFormTypeFollowUp.Checked = true;
             }
-            lblLMNP.Text = txtLNMP.Text = xRay.LNMP;
-            lblHealthFacility.Text = txtHealthFacility.Text = xRay.HealthFacility;
-            lblWardOp.Text = txtWardOp.Text = xRay.WardOp;
-            lblMOInCharge.Text = txtMOInCharge.Text = xRay.MOInCharge;
-            lblPrevXRays.Text = txtPrevXRays.Text = xRay.PrevXRays;
-            lblRequestedXRay.Text = txtXRayRequested.Text = xRay.XRayRequested;
-            lblHistory.Text = txtHistory.Text = xRay.History;
-            lblHistOfWorkingInMine.Text = xRay.HistOfMineWork;
+            lblLMNP.Text = Server.HtmlEncode(txtLNMP.Text = xRay.LNMP);
+            lblHealthFacility.Text = Server.HtmlEncode(txtHealthFacility.Text = xRay.HealthFacility);
+            lblWardOp.Text = Server.HtmlEncode(txtWardOp.Text = xRay.WardOp);
+            lblMOInCharge.Text = Server.HtmlEncode(txtMOInCharge.Text = xRay.MOInCharge);
+            lblPrevXRays.Text = Server.HtmlEncode(txtPrevXRays.Text = xRay.PrevXRays);
+            lblRequestedXRay.Text = Server.HtmlEncode(txtXRayRequested.Text = xRay.XRayRequested);
+            lblHistory.Text = Server.HtmlEncode(txtHistory.Text = xRay.History);
+            lblHistOfWorkingInMine.Text = Server.HtmlEncode(xRay.HistOfMineWork);
             if (lblHistOfWorkingInMine.Text.ToLower() == "yes")
             {
-                lblHistOfWorkingInMine.Text = lblHistOfWorkingInMine.Text + ": " + xRay.HistOfMineWorkOther;
+                lblHistOfWorkingInMine.Text = lblHistOfWorkingInMine.Text + ": " + Server.HtmlEncode(xRay.HistOfMineWorkOther);
                 txtHistOfMineWorkIfYes.Text = xRay.HistOfMineWorkOther;
                 rbHistOfMineWorkYes.Checked = true;
             }
