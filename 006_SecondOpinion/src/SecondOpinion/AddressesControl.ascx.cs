@@ -107,6 +107,7 @@ namespace SecondOpinion
 
       this.Addresses = new List<Address>();
       this.Addresses.AddRange(this.OriginalAddresses);
+      this.OriginalAddresses = this.OriginalAddresses.Select(a => this.CopyAddress(a)).ToList();
       // Each blank row gets a fresh negative AddressID, which marks it as not yet stored.
       for (int i = 0; i < numEmptyEntries; i++)
         this.Addresses.Add(this.CreateEmptyAddress());
@@ -134,6 +135,22 @@ namespace SecondOpinion
     #endregion
 
     #region [PrivateMethods] ------------------------------
+
+    private Address CopyAddress(Address source)
+    {
+      Address copy = new Address();
+      copy.AddressID = source.AddressID;
+      copy.AddressType = source.AddressType;
+      copy.Country = source.Country;
+      copy.Street1 = source.Street1;
+      copy.Street2 = source.Street2;
+      copy.City = source.City;
+      copy.State = source.State;
+      copy.PostalCode = source.PostalCode;
+      copy.CreatedDt = source.CreatedDt;
+      copy.UpdatedDt = source.UpdatedDt;
+      return copy;
+    }
 
     private void LoadAddressesList()
     {
