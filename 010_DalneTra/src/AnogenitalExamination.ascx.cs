@@ -120,6 +120,9 @@ namespace DalneTra
                     txtEpositDesc.Text = "";
                     txtEMethDesc.Text = "";
                     txtEEquipDesc.Text = "";
+                    lblPresDExam.Text = lblEPositDesc.Text = lblEMethDesc.Text = lblEEquipDesc.Text = "";
+                    lblEPosition.Text = lblEMethod.Text = lblEEquip.Text = "";
+                    lblQA.Text = txtQA.Text = "";
                 }
             }
 
