@@ -48,7 +48,7 @@ namespace DalneTra
             }
             if (exist)
             {
-                txtQA.Text = lblQA.Text = qaComment;
+                lblQA.Text = HttpUtility.HtmlEncode(txtQA.Text = qaComment);
             }
         }
 

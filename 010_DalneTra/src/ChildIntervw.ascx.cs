@@ -120,7 +120,7 @@ namespace DalneTra
             // new record.
             if (isRecordedAlready)
             {
-                txtQA.Text = lblQA.Text = recordedComment;
+                lblQA.Text = HttpUtility.HtmlEncode(txtQA.Text = recordedComment);
             }
 
 

@@ -94,34 +94,34 @@ namespace DalneTra
                         exist = true;
 
                         qaComment = femaleExam.QAComment;
-                        lblLabMagDesc.Text = txtLabMajDesc.Text = femaleExam.LabMajDesc;
-                        lblLabMinDesc.Text = txtLabMinDesc.Text = femaleExam.LabMinDesc;
-                        lblCHoodDesc.Text = txtCHoodDesc.Text = femaleExam.CHoodDesc;
-                        lblFemCirDesc.Text = txtFemCirDesc.Text = femaleExam.FemCirDesc;
-                        lblVestDesc.Text = txtVestibuleDesc.Text = femaleExam.VestDesc;
-                        lblUrethDesc.Text = txtUrethraDesc.Text = femaleExam.UrethDesc;
-                        lblFossaDesc.Text = txtFossaNavDesc.Text = femaleExam.FossaDesc;
-                        lblPCFourDesc.Text = txtPCFourDesc.Text = femaleExam.PCFourDesc;
-                        lblVagDesc.Text = txtVaginaDesc.Text = femaleExam.VagDesc;
-                        lblHymenDesc.Text = txtHymenDesc.Text = femaleExam.HymenDesc;
-                        lblHymenShapeDesc.Text = txtHymenShapeDesc.Text = femaleExam.HymenShapeDesc;
-                        lblVagDDesc.Text = txtVagDDesc.Text = femaleExam.VagDDesc;
-                        lblCervixDesc.Text = txtCervixDesc.Text = femaleExam.CervixDesc;
-                        lblFemGenOth.Text = txtFemGenOth.Text = femaleExam.FemGenOth;
+                        lblLabMagDesc.Text = HttpUtility.HtmlEncode(txtLabMajDesc.Text = femaleExam.LabMajDesc);
+                        lblLabMinDesc.Text = HttpUtility.HtmlEncode(txtLabMinDesc.Text = femaleExam.LabMinDesc);
+                        lblCHoodDesc.Text = HttpUtility.HtmlEncode(txtCHoodDesc.Text = femaleExam.CHoodDesc);
+                        lblFemCirDesc.Text = HttpUtility.HtmlEncode(txtFemCirDesc.Text = femaleExam.FemCirDesc);
+                        lblVestDesc.Text = HttpUtility.HtmlEncode(txtVestibuleDesc.Text = femaleExam.VestDesc);
+                        lblUrethDesc.Text = HttpUtility.HtmlEncode(txtUrethraDesc.Text = femaleExam.UrethDesc);
+                        lblFossaDesc.Text = HttpUtility.HtmlEncode(txtFossaNavDesc.Text = femaleExam.FossaDesc);
+                        lblPCFourDesc.Text = HttpUtility.HtmlEncode(txtPCFourDesc.Text = femaleExam.PCFourDesc);
+                        lblVagDesc.Text = HttpUtility.HtmlEncode(txtVaginaDesc.Text = femaleExam.VagDesc);
+                        lblHymenDesc.Text = HttpUtility.HtmlEncode(txtHymenDesc.Text = femaleExam.HymenDesc);
+                        lblHymenShapeDesc.Text = HttpUtility.HtmlEncode(txtHymenShapeDesc.Text = femaleExam.HymenShapeDesc);
+                        lblVagDDesc.Text = HttpUtility.HtmlEncode(txtVagDDesc.Text = femaleExam.VagDDesc);
+                        lblCervixDesc.Text = HttpUtility.HtmlEncode(txtCervixDesc.Text = femaleExam.CervixDesc);
+                        lblFemGenOth.Text = HttpUtility.HtmlEncode(txtFemGenOth.Text = femaleExam.FemGenOth);
 
-                        lblLabMaj.Text = txtLabMaj.Text = femaleExam.LabMaj;
-                        lblLabMin.Text = txtLabMin.Text = femaleExam.LabMin;
-                        lblCHood.Text = txtCHood.Text = femaleExam.CHood;
-                        lblFemCir.Text = txtFemCir.Text = femaleExam.FemCir;
-                        lblVestibule.Text = txtVestibule.Text = femaleExam.Vestibule;
-                        lblUrethra.Text = txtUrethra.Text = femaleExam.Urethra;
-                        lblFossaNav.Text = txtFossaNav.Text = femaleExam.FossaNav;
-                        lblPCFour.Text = txtPCFour.Text = femaleExam.PCFour;
-                        lblVagina.Text = txtVagina.Text = femaleExam.Vagina;
-                        lblHymen.Text = txtHymen.Text = femaleExam.Hymen;
-                        lblHymenShape.Text =  txtHymenShape.Text = femaleExam.HymenShape;
-                        lblVagDisch.Text = txtVagDisch.Text = femaleExam.VagDisch;
-                        lblCervix.Text = txtCervix.Text = femaleExam.Cervix;
+                        lblLabMaj.Text = HttpUtility.HtmlEncode(txtLabMaj.Text = femaleExam.LabMaj);
+                        lblLabMin.Text = HttpUtility.HtmlEncode(txtLabMin.Text = femaleExam.LabMin);
+                        lblCHood.Text = HttpUtility.HtmlEncode(txtCHood.Text = femaleExam.CHood);
+                        lblFemCir.Text = HttpUtility.HtmlEncode(txtFemCir.Text = femaleExam.FemCir);
+                        lblVestibule.Text = HttpUtility.HtmlEncode(txtVestibule.Text = femaleExam.Vestibule);
+                        lblUrethra.Text = HttpUtility.HtmlEncode(txtUrethra.Text = femaleExam.Urethra);
+                        lblFossaNav.Text = HttpUtility.HtmlEncode(txtFossaNav.Text = femaleExam.FossaNav);
+                        lblPCFour.Text = HttpUtility.HtmlEncode(txtPCFour.Text = femaleExam.PCFour);
+                        lblVagina.Text = HttpUtility.HtmlEncode(txtVagina.Text = femaleExam.Vagina);
+                        lblHymen.Text = HttpUtility.HtmlEncode(txtHymen.Text = femaleExam.Hymen);
+                        lblHymenShape.Text =  HttpUtility.HtmlEncode(txtHymenShape.Text = femaleExam.HymenShape);
+                        lblVagDisch.Text = HttpUtility.HtmlEncode(txtVagDisch.Text = femaleExam.VagDisch);
+                        lblCervix.Text = HttpUtility.HtmlEncode(txtCervix.Text = femaleExam.Cervix);
                     }
                 }
             }
@@ -129,7 +129,7 @@ namespace DalneTra
             // still clears the controls, while a missing row leaves them untouched.
             if (exist)
             {
-                lblQA.Text = txtQA.Text = qaComment;
+                lblQA.Text = HttpUtility.HtmlEncode(txtQA.Text = qaComment);
             }
 
             // Called directly so the panel visibility matches the current mode after loading, even

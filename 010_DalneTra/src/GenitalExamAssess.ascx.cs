@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Web;
 using System.Web.UI;
 using System.Linq;
 using System.Web.UI.WebControls;
@@ -76,7 +77,7 @@ namespace DalneTra {
             if (HasComment)
             {
                 // Document Comment
-                lblQA.Text = txtQA.Text = CustomComment;
+                lblQA.Text = HttpUtility.HtmlEncode(txtQA.Text = CustomComment);
             }
 
             // Hide/display panels depending on mode

@@ -122,7 +122,7 @@ namespace DalneTra
 
             if (loadedFromDoc)
             {
-                lblQA.Text = txtQA.Text = QA;
+                lblQA.Text = HttpUtility.HtmlEncode(txtQA.Text = QA);
             }
 
             EditModeChanged(new object(), new EventArgs());

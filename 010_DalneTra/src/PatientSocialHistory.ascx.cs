@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using LanraZo.Web.FormInput;
@@ -115,7 +116,7 @@ namespace DalneTra
             //Only set if Database info exists.
             if (isQAset)
             {
-                lblQA.Text = txtQA.Text = QAComment;
+                lblQA.Text = HttpUtility.HtmlEncode(txtQA.Text = QAComment);
             }
 
             // This must run after loading, whether or not a row was found, so the right panel

@@ -543,7 +543,7 @@ namespace DalneTra
                 }
             }
             if (isExistingRegistration)
-                txtQA.Text = lblQA.Text = qa;
+                lblQA.Text = HttpUtility.HtmlEncode(txtQA.Text = qa);
 
             EditModeChanged(new Object(), new EventArgs());
         }
