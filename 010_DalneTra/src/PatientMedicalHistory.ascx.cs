@@ -89,29 +89,29 @@ namespace DalneTra
                         QAComment = _MedicalHistory.QAComment;
                         // Each field fills both the read-only label and the edit box from the same
                         // stored value, so both panels match.
-                        lblPCP.Text = txtPCP.Text = _MedicalHistory.PCP;
-                        lblPCPPhone.Text = txtPCPPhone.Text = _MedicalHistory.PCPPhone;
-                        lblPCPAddrL1.Text = txtPCPAddrL1.Text = _MedicalHistory.PCPAddrL1;
-                        lblPCPAddrL2.Text = txtPCPAddrL2.Text = _MedicalHistory.PCPAddrL2;
-                        lblPCPCity.Text = txtPCPCity.Text = _MedicalHistory.PCPCity;
-                        lblPCPState.Text = txtPCPState.Text = _MedicalHistory.PCPState;
-                        lblPCPZip.Text = txtPCPZip.Text = _MedicalHistory.PCPZip;
-                        lblPCPLVst.Text = txtPCPLVst.Text = _MedicalHistory.PCPLVst;
+                        lblPCP.Text = Server.HtmlEncode(txtPCP.Text = _MedicalHistory.PCP);
+                        lblPCPPhone.Text = Server.HtmlEncode(txtPCPPhone.Text = _MedicalHistory.PCPPhone);
+                        lblPCPAddrL1.Text = Server.HtmlEncode(txtPCPAddrL1.Text = _MedicalHistory.PCPAddrL1);
+                        lblPCPAddrL2.Text = Server.HtmlEncode(txtPCPAddrL2.Text = _MedicalHistory.PCPAddrL2);
+                        lblPCPCity.Text = Server.HtmlEncode(txtPCPCity.Text = _MedicalHistory.PCPCity);
+                        lblPCPState.Text = Server.HtmlEncode(txtPCPState.Text = _MedicalHistory.PCPState);
+                        lblPCPZip.Text = Server.HtmlEncode(txtPCPZip.Text = _MedicalHistory.PCPZip);
+                        lblPCPLVst.Text = Server.HtmlEncode(txtPCPLVst.Text = _MedicalHistory.PCPLVst);
 
-                        lblMedOther.Text = txtMedOther.Text = _MedicalHistory.MedOther;
-                        lblImmDesc.Text = txtImmDesc.Text = _MedicalHistory.ImmDesc;
-                        lblHPVVac.Text = txtHPVVac.Text = _MedicalHistory.HPVVac;
+                        lblMedOther.Text = Server.HtmlEncode(txtMedOther.Text = _MedicalHistory.MedOther);
+                        lblImmDesc.Text = Server.HtmlEncode(txtImmDesc.Text = _MedicalHistory.ImmDesc);
+                        lblHPVVac.Text = Server.HtmlEncode(txtHPVVac.Text = _MedicalHistory.HPVVac);
 
-                        lblPMedProb.Text = txtPMedProb.Text = _MedicalHistory.PMedProb;
-                        lblPHospED.Text = txtPHospED.Text = _MedicalHistory.PHospED;
-                        lblPSurg.Text = txtPSurg.Text = _MedicalHistory.PSurg;
+                        lblPMedProb.Text = Server.HtmlEncode(txtPMedProb.Text = _MedicalHistory.PMedProb);
+                        lblPHospED.Text = Server.HtmlEncode(txtPHospED.Text = _MedicalHistory.PHospED);
+                        lblPSurg.Text = Server.HtmlEncode(txtPSurg.Text = _MedicalHistory.PSurg);
 
-                        lblPInjury.Text = txtPInjury.Text = _MedicalHistory.PInjury;
-                        lblRInjDesc.Text = txtRInjDesc.Text = _MedicalHistory.RInjDesc;
+                        lblPInjury.Text = Server.HtmlEncode(txtPInjury.Text = _MedicalHistory.PInjury);
+                        lblRInjDesc.Text = Server.HtmlEncode(txtRInjDesc.Text = _MedicalHistory.RInjDesc);
 
-                        lblHSADesc.Text = txtHSADesc.Text = _MedicalHistory.HSADesc;
+                        lblHSADesc.Text = Server.HtmlEncode(txtHSADesc.Text = _MedicalHistory.HSADesc);
 
-                        lblMenOnset.Text = txtMenOnset.Text = _MedicalHistory.MenOnset;
+                        lblMenOnset.Text = Server.HtmlEncode(txtMenOnset.Text = _MedicalHistory.MenOnset);
                         // This only ever sets the box. A false or null value leaves it at its
                         // markup default.
                         if (_MedicalHistory.MOnsetNA == true) { chkMOnsetNA.Checked = true; }
@@ -139,11 +139,11 @@ namespace DalneTra
                             }
                         }
 
-                        lblLMP.Text = txtLMP.Text = _MedicalHistory.LMP;
-                        lblMenLMPDesc.Text = txtMenLMPDesc.Text = _MedicalHistory.MenLMPDesc;
+                        lblLMP.Text = Server.HtmlEncode(txtLMP.Text = _MedicalHistory.LMP);
+                        lblMenLMPDesc.Text = Server.HtmlEncode(txtMenLMPDesc.Text = _MedicalHistory.MenLMPDesc);
 
-                        lblAllergies.Text = txtAllergies.Text = _MedicalHistory.Allergies;
-                        lblCurrentMeds.Text = txtCurrentMeds.Text = _MedicalHistory.CurrMeds;
+                        lblAllergies.Text = Server.HtmlEncode(txtAllergies.Text = _MedicalHistory.Allergies);
+                        lblCurrentMeds.Text = Server.HtmlEncode(txtCurrentMeds.Text = _MedicalHistory.CurrMeds);
                     }
                 }
 
@@ -154,7 +154,7 @@ namespace DalneTra
             if (isQAset)
             {
 
-                lblQA.Text = txtQA.Text = QAComment;
+                lblQA.Text = Server.HtmlEncode(txtQA.Text = QAComment);
             }
 
             // This must run after loading, whether or not a row was found, so the right panel
