@@ -89,16 +89,16 @@ namespace DalneTra
                         loadedFromDoc = true;
                         QA = model.QAComment;
 
-                        lblSTInfTDesc.Text = txtSTInfTDesc.Text = model.STInfTDesc;
-                        lblUrineTDesc.Text = txtUrineTDesc.Text = model.UrineTDesc;
-                        lblChlCultDesc.Text = txtChlCultDesc.Text = model.ChlCultDesc;
-                        lblNAASwabDesc.Text = txtNAASwabDesc.Text = model.NAASwabDesc;
-                        lblASerRecDesc.Text = txtASerRecDesc.Text = model.ASerRecDesc;
-                        lblMedFollDes.Text = txtMedFollDes.Text = model.MedFollDes;
-                        lblSndCaseDesc.Text = txtSndCaseDesc.Text = model.SndCaseDesc;
-                        lblAddSrvDesc.Text = txtAddSrvDesc.Text = model.AddServDesc;
-                        lblPlanOfCareAlt.Text = txtPlanOfCareAltBody.Text = model.PlanOfCare;
-                        lblATimeDates.Text = txtATimeDates.Text = model.SerologyClerifyDates;
+                        lblSTInfTDesc.Text = HttpUtility.HtmlEncode(txtSTInfTDesc.Text = model.STInfTDesc);
+                        lblUrineTDesc.Text = HttpUtility.HtmlEncode(txtUrineTDesc.Text = model.UrineTDesc);
+                        lblChlCultDesc.Text = HttpUtility.HtmlEncode(txtChlCultDesc.Text = model.ChlCultDesc);
+                        lblNAASwabDesc.Text = HttpUtility.HtmlEncode(txtNAASwabDesc.Text = model.NAASwabDesc);
+                        lblASerRecDesc.Text = HttpUtility.HtmlEncode(txtASerRecDesc.Text = model.ASerRecDesc);
+                        lblMedFollDes.Text = HttpUtility.HtmlEncode(txtMedFollDes.Text = model.MedFollDes);
+                        lblSndCaseDesc.Text = HttpUtility.HtmlEncode(txtSndCaseDesc.Text = model.SndCaseDesc);
+                        lblAddSrvDesc.Text = HttpUtility.HtmlEncode(txtAddSrvDesc.Text = model.AddServDesc);
+                        lblPlanOfCareAlt.Text = HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(txtPlanOfCareAltBody.Text = model.PlanOfCare));
+                        lblATimeDates.Text = HttpUtility.HtmlEncode(txtATimeDates.Text = model.SerologyClerifyDates);
                     }
                     else
                     {
