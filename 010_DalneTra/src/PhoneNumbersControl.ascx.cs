@@ -183,9 +183,8 @@ namespace DalneTra
                 foreach (var phNum in originalPhoneNumberList)
                 {
                     phNum.CreatedDt = phNum.UpdatedDt = DateTime.Now;
-                    // Every imported entry gets -1, so several imports share that ID; delete
-                    // lookups by ID use SingleOrDefault and throw when IDs repeat.
-                    phNum.PhoneNumberID = -1;
+                    // Each imported entry gets the next unused negative ID, as new entries do.
+                    phNum.PhoneNumberID = CreateEmptyPhoneNumber().PhoneNumberID;
 
                     // Skips numbers already present by exact text, so duplicates in the JSON are
                     // added only once.
