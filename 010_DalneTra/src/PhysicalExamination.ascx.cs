@@ -131,28 +131,29 @@ namespace DalneTra
                     CategoryHandler.UncheckItemsInList(this.lstAbdomen);
                     CategoryHandler.UncheckItemsInList(this.lstMuscul);
                     CategoryHandler.UncheckItemsInList(this.lstSkin);
-                    txtHeight.Text = "";
-                    txtWeight.Text = "";
-                    txtTemp.Text = "";
-                    txtHR.Text = "";
-                    txtRespRate.Text = "";
-                    txtBP.Text = "";
-                    txtGenAppear.Text = "";
+                    lblHeight.Text = txtHeight.Text = "";
+                    lblWeight.Text = txtWeight.Text = "";
+                    lblTemp.Text = txtTemp.Text = "";
+                    lblHR.Text = txtHR.Text = "";
+                    lblRespRate.Text = txtRespRate.Text = "";
+                    lblBP.Text = txtBP.Text = "";
+                    lblGenAppear.Text = txtGenAppear.Text = "";
                     // The hidden list text boxes are cleared too, because submit writes their text
                     // to the row.
-                    txtHEENT.Text = "";
-                    txtHEENTDesc.Text = "";
-                    txtRespCV.Text = "";
-                    txtRespCVDesc.Text = "";
-                    txtAbdomen.Text = "";
-                    txtAbdomnDesc.Text = "";
-                    txtMuscul.Text = "";
-                    txtMusculDesc.Text = "";
-                    txtSkin.Text = "";
-                    txtSkinDesc.Text = "";
-                    txtExamOth.Text = "";
-                    txtTannerB.Text = "";
-                    txtTannerPH.Text = "";
+                    lblHEENT.Text = txtHEENT.Text = "";
+                    lblHEENTDesc.Text = txtHEENTDesc.Text = "";
+                    lblRespCV.Text = txtRespCV.Text = "";
+                    lblRespCVDesc.Text = txtRespCVDesc.Text = "";
+                    lblAbdoment.Text = txtAbdomen.Text = "";
+                    lblAbdomnDesc.Text = txtAbdomnDesc.Text = "";
+                    lblMuscul.Text = txtMuscul.Text = "";
+                    lblMusculDesc.Text = txtMusculDesc.Text = "";
+                    lblSkin.Text = txtSkin.Text = "";
+                    lblSkinDesc.Text = txtSkinDesc.Text = "";
+                    lblExamOth.Text = txtExamOth.Text = "";
+                    lblTannerB.Text = txtTannerB.Text = "";
+                    lblTannerPH.Text = txtTannerPH.Text = "";
+                    lblQA.Text = txtQA.Text = "";
                 }
             }
 
