@@ -479,7 +479,8 @@ namespace DalneTra
                 if (Referral != null)
                 {
                     txtReferralSummary.Text = lblReferralSummary.Text = Referral.Summary;
-                    txtRegBody.Text = lblReferralBody.Text = Referral.Body;
+                    txtRegBody.Text = Referral.Body;
+                    lblReferralBody.Text = HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(Referral.Body));
                     ((_default)Page).change_hidReferralID(Referral.ReferralID.ToString());
 
                     if (Referral.Urgency.ToString() != "0")

@@ -492,7 +492,7 @@ namespace WoundCAREProtocol
                 if (Referral != null)
                 {
                     lblReferralSummary.Text = txtReferralSummary.Text = Referral.Summary;
-                    lblReferralBody.Text = txtRegBody.Text = Referral.Body;
+                    lblReferralBody.Text = HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(txtRegBody.Text = Referral.Body));
                     ((_default)Page).change_hidReferralID(Referral.ReferralID.ToString());
                 }
                 else
