@@ -69,12 +69,12 @@ namespace DalneTra
 
             // Every postback except the ones flagged by the Edit and Cancel buttons is treated as a
             // save: the client sets hidEditClicked to "T" before posting, and the flag is reset here
-            // so the next postback saves again.
+            // so the next postback saves again. The draft button saves in its own handler.
             if (IsPostBack)
             {
                 if (hidEditClicked.Value == "T")
                     hidEditClicked.Value = "F";
-                else
+                else if (!postedBy(btnSubmitDraft))
                     btnSubmit_Click(sender, e);
             }
             else
@@ -92,6 +92,10 @@ namespace DalneTra
             {
                 hidCanCustomize.Value = "True";
             }
+        }
+        private bool postedBy(Control button)
+        {
+            return Request.Form[button.UniqueID] != null || Request.Form["__EVENTTARGET"] == button.UniqueID;
         }
         public string getDateFormat()
         {
@@ -616,8 +620,8 @@ namespace DalneTra
         }
         /// <summary>
         /// Attaches an existing patient when the ID is positive; otherwise the current Patient is
-        /// kept. The registration control then saves and the form moves to the full record in edit
-        /// mode.
+        /// kept. The registration control then saves and, when it succeeds, the form moves to the
+        /// full record in edit mode.
         /// </summary>
         public void submitFromExistingPatient(int existingPatID)
         {
@@ -628,7 +632,8 @@ namespace DalneTra
                     Patient = unitOfWork.DbContext.Patients.Where(p => p.PatientID == existingPatID).FirstOrDefault();
                 }
             }
-            RegistrationCNewPat.submit(false);
+            if (RegistrationCNewPat.submit(false) == false)
+                return;
             pnlHasPat.Visible = true;
             pnlNewPat.Visible = false;
             InEditMode = true;
