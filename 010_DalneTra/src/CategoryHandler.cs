@@ -34,9 +34,10 @@ namespace DalneTra
                     // Every other property of dbR must exist under the same name on r, or GetValue
                     // is called on a null PropertyInfo.
                     var rProperty = r.GetType().GetProperty(p.Name);
-                    // Null source values are written as an empty string rather than null.
-                    object val = rProperty.GetValue(r, null) == null ? "" : rProperty.GetValue(r, null);
-                    p.SetValue(dbR, val, null);
+                    // Null source values are written as an empty string for string properties and as
+                    // null otherwise.
+                    object val = rProperty.GetValue(r, null);
+                    p.SetValue(dbR, val == null && p.PropertyType == typeof(string) ? "" : val, null);
                 }
             }
 

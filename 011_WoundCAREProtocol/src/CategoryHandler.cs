@@ -18,7 +18,7 @@ namespace WoundCAREProtocol
         /// Copies every property of dbR from the same-named property of r, matching names
         /// case-insensitively. The id field and documentid are skipped so the row keeps its
         /// identity. r must expose every property dbR has, and a null source value is written as
-        /// "".
+        /// "" for string properties and as null otherwise.
         /// </summary>
         public static object SaveToDb(object dbR, object r, string dbIdFieldName)
         {
@@ -29,8 +29,8 @@ namespace WoundCAREProtocol
             {
                 if (item.Name.ToLower() != dbIdFieldName && item.Name.ToLower() != fId)
                 {
-                    var value = r.GetType().GetProperty(item.Name).GetValue(r, null) == null ? "" : r.GetType().GetProperty(item.Name).GetValue(r, null);
-                    item.SetValue(dbR, value, null);
+                    var value = r.GetType().GetProperty(item.Name).GetValue(r, null);
+                    item.SetValue(dbR, value == null && item.PropertyType == typeof(string) ? "" : value, null);
                 }
             }
             return dbR;
