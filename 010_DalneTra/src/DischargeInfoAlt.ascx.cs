@@ -76,7 +76,7 @@ namespace DalneTra
 						qaCommentFound = true;
 						qaComment = disAlt.QAComment;
 						
-						lblDiscInfoAlt.Text = txtDiscInfoAltBody.Text = disAlt.DiscInfo;
+						lblDiscInfoAlt.Text = HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(txtDiscInfoAltBody.Text = disAlt.DiscInfo));
 
 					}
 					else

@@ -86,7 +86,8 @@ namespace WoundCAREProtocol
                         comment = dischInfoAlt.QAComment;
 
                         
-                        lblDiscInfoAlt.Text = txtDiscInfoAltBody.Text = dischInfoAlt.DiscInfo;
+                        txtDiscInfoAltBody.Text = dischInfoAlt.DiscInfo;
+                        lblDiscInfoAlt.Text = HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(dischInfoAlt.DiscInfo));
 
                     }
                 }
