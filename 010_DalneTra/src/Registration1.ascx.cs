@@ -204,7 +204,7 @@ namespace DalneTra
                 {
                     if (string.IsNullOrEmpty(txtDateOfBirth.Text))
                     {
-                        txtDateOfBirth.Text = "01/01/1751";
+                        txtDateOfBirth.Text = new DateTime(1751, 1, 1).ToString(((_default)Page).getDateFormat(), new CultureInfo("en-US"));
                     }
                     else
                     {
@@ -429,18 +429,18 @@ namespace DalneTra
 
                 if (patientConcrete != null)
                 {
-                    txtExaminer.Text = lblExaminer.Text = patientConcrete.Examiner;
-                    txtRace.Text = lblRace.Text = patientConcrete.Race;
+                    lblExaminer.Text = HttpUtility.HtmlEncode(txtExaminer.Text = patientConcrete.Examiner);
+                    lblRace.Text = HttpUtility.HtmlEncode(txtRace.Text = patientConcrete.Race);
 
                     txtFirstName.Text = lblFirstName.Text = patientConcrete.FirstName;
                     txtLastName.Text = lblLastName.Text = patientConcrete.LastName;
                     txtVisibleID.Text = lblVisibleID.Text = patientConcrete.VisibleID;
-                    txtGuardian.Text = lblGuardian.Text = patientConcrete.GuardianName;
-                    txtGuardianRelationship.Text = lblGuardianRelationship.Text = patientConcrete.GuardianRelationship;
+                    lblGuardian.Text = HttpUtility.HtmlEncode(txtGuardian.Text = patientConcrete.GuardianName);
+                    lblGuardianRelationship.Text = HttpUtility.HtmlEncode(txtGuardianRelationship.Text = patientConcrete.GuardianRelationship);
 
                     txtDateOfBirth.Text = lblDateOfBirth.Text = (patientConcrete.DateOfBirth.Year == 1751) ? "" : patientConcrete.DateOfBirth.ToString(serverDateFormat);
 
-                    txtGender.Text = lblGender.Text = patientConcrete.Gender;
+                    lblGender.Text = HttpUtility.HtmlEncode(txtGender.Text = patientConcrete.Gender);
                     hidGender.Value = txtGender.Text;
                     ((_default)Page).change_hidPatientID(patientConcrete.PatientID.ToString());
 

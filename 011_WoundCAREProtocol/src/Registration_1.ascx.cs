@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Linq;
@@ -233,7 +234,7 @@ namespace WoundCAREProtocol
                 {
                     if (string.IsNullOrEmpty(txtDateOfBirth.Text))
                     {
-                        txtDateOfBirth.Text = "01/01/1751";
+                        txtDateOfBirth.Text = new DateTime(1751, 1, 1).ToString(((_default)this.Page).getDateFormat(), new CultureInfo("en-US"));
                     }
                     else
                     {
@@ -450,15 +451,15 @@ namespace WoundCAREProtocol
 
                 if (patient != null)
                 {
-                    lblExaminer.Text = txtExaminer.Text = patient.Examiner;
-                    lblRace.Text = txtRace.Text = patient.Race;
+                    lblExaminer.Text = HttpUtility.HtmlEncode(txtExaminer.Text = patient.Examiner);
+                    lblRace.Text = HttpUtility.HtmlEncode(txtRace.Text = patient.Race);
                     lblFirstName.Text = txtFirstName.Text = patient.FirstName;
                     lblLastName.Text = txtLastName.Text = patient.LastName;
                     lblVisibleID.Text = txtVisibleID.Text = patient.VisibleID;
-                    lblGuardian.Text = txtGuardian.Text = patient.GuardianName;
-                    lblGuardianRelationship.Text = txtGuardianRelationship.Text = patient.GuardianRelationship;
+                    lblGuardian.Text = HttpUtility.HtmlEncode(txtGuardian.Text = patient.GuardianName);
+                    lblGuardianRelationship.Text = HttpUtility.HtmlEncode(txtGuardianRelationship.Text = patient.GuardianRelationship);
                     lblDateOfBirth.Text = txtDateOfBirth.Text = (patient.DateOfBirth.Year == 1751) ? "" : patient.DateOfBirth.ToString(dateFormat);
-                    lblGender.Text = txtGender.Text = patient.Gender;
+                    lblGender.Text = HttpUtility.HtmlEncode(txtGender.Text = patient.Gender);
                     hidGender.Value = txtGender.Text;
                     ((_default)Page).change_hidPatientID(patient.PatientID.ToString());
 
