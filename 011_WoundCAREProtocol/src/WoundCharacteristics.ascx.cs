@@ -139,6 +139,9 @@ namespace WoundCAREProtocol
 
             }
 
+            if (wchars == null)
+                return true;
+
             using(var unit = new  SecondOpinion.UnitOfWorkScope())
             {
 
