@@ -108,8 +108,7 @@ namespace WoundCAREProtocol
             WHistory wHist = null;
             using (UnitOfWorkScope uofw = new UnitOfWorkScope())
             {
-                // When documentID is zero or below, wHist stays null and the later steps
-                // dereference it.
+                // When documentID is zero or below, wHist stays null and nothing is saved.
                 if (documentID > 0)
                 {
                     wHist = uofw.DbContext.WHistories.Where(e => e.DocumentID == documentID).FirstOrDefault();
@@ -128,6 +127,11 @@ namespace WoundCAREProtocol
                     // are attached to it.
                     uofw.SaveChanges();
                 }
+            }
+
+            if (wHist == null)
+            {
+                return true;
             }
 
             // Second save CharacteristicCategory rows.
