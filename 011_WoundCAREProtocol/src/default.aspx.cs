@@ -544,7 +544,7 @@ namespace WoundCAREProtocol
 
         /// <summary>
         /// Saves the registration for a patient picked from the existing list. An ID of 0 or less
-        /// keeps the current Patient. The submit result is not checked.
+        /// keeps the current Patient. Nothing else changes when the submit fails.
         /// </summary>
         public void submitFromExistingPatient(int existingPatID)
         {
@@ -556,7 +556,8 @@ namespace WoundCAREProtocol
                 }
             }
 
-            RegistrationCNewPat.submit(false);
+            if (RegistrationCNewPat.submit(false) == false)
+                return;
             pnlHasPat.Visible = true;
             pnlNewPat.Visible = false;
             InEditMode = true;
