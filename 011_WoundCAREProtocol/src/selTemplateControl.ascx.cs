@@ -22,7 +22,7 @@ namespace WoundCAREProtocol
             {
                 if (Session["site"] == null)
                 {
-                    Session["site"] = new List<Doctor>();
+                    Session["site"] = new Site();
                 }
                 return (Site)Session["site"];
             }
