@@ -613,10 +613,10 @@ namespace WindowsFormsApplication47
 
                             foreach (var x in siteScheduleAppt)
                             {
-                                // Only the first meeting of each site appointment is removed
-                                // before the appointment.
-                                var a = presUOW.DbContext.VMeetings.Where(y => y.SchedAppt.ScheduleAppointmentID == x.ScheduleAppointmentID).FirstOrDefault();
-                                if (a != null)
+                                // Every meeting of each site appointment is removed before the
+                                // appointment.
+                                var meets = presUOW.DbContext.VMeetings.Where(y => y.SchedAppt.ScheduleAppointmentID == x.ScheduleAppointmentID).ToList();
+                                foreach (var a in meets)
                                 {
                                     txtOutput.AppendText("Removing VMeetingID: " + a.VMeetingID.ToString() + Environment.NewLine);
                                     presUOW.DbContext.Remove(a);
