@@ -178,7 +178,7 @@ namespace WindowsFormsApplication47
                 SecondOpinionDbContext db = new SecondOpinionDbContext();
                 // The first ToList runs the query and materializes the rows. Only then are the
                 // display objects built in memory.
-                List<LoadedVitals> LoadedVitalsList = db.Vitals.SqlQuery("select * from vital as v join patient as p on v.patient_patientid = p.patientid join site as s on p.site_siteid = s.siteid where siteid ='162' and siteid ='163' and siteid ='76' and v.updateddt>='2021-04-21 00:00:00'").ToList().Select(v => new LoadedVitals(v)).ToList();
+                List<LoadedVitals> LoadedVitalsList = db.Vitals.SqlQuery("select * from vital as v join patient as p on v.patient_patientid = p.patientid join site as s on p.site_siteid = s.siteid where siteid in ('162','163','76') and v.updateddt>='2021-04-21 00:00:00'").ToList().Select(v => new LoadedVitals(v)).ToList();
 
             }
             catch (Exception)
