@@ -63,13 +63,10 @@ namespace WindowsFormsApplication47
                         // end date.
                         bool todayIsInTheFollowUpTimeFrame = todayNow > p.CovidDailyFollowupStart && todayNow < p.CovidDailyFollowupEnd.AddDays(-1);
                         bool isTomorrowBeforeEndFollowupDate = tomorrow < p.CovidDailyFollowupEnd;
-                        // TimeSpan.Hours is only the 0–23 hour part, so the Days test covers gaps
-                        // of a day or more; for example, 26 hours gives Hours 2 and Days 1, while
-                        // 1h30 gives Hours 1 and Days 0.
-                        bool isLastEmailsentMoreThanOneHour = (todayNow - p.LastCDNotificationSent).Hours > 1 || (todayNow - p.LastCDNotificationSent).Days >= 1;
+                        bool isLastEmailsentMoreThanOneHour = (todayNow - p.LastCDNotificationSent).TotalHours > 1 || (todayNow - p.LastCDNotificationSent).Days >= 1;
                     }
                     var test123 = sites.SelectMany(x => x.Patients, (x, y) => new { x, y }).Where(a => a.y.PatientUser != null && isCovidFollowupDatesValid(a.y) && todayNow > a.y.CovidDailyFollowupStart && todayNow < a.y.CovidDailyFollowupEnd.AddDays(-1)
-                        && tomorrow < a.y.CovidDailyFollowupEnd  && ((todayNow - a.y.LastCDNotificationSent).Hours > 1 || (todayNow - a.y.LastCDNotificationSent).Days >= 1)
+                        && tomorrow < a.y.CovidDailyFollowupEnd  && ((todayNow - a.y.LastCDNotificationSent).TotalHours > 1 || (todayNow - a.y.LastCDNotificationSent).Days >= 1)
                     ).Select(a => a.y);
 
                 }
