@@ -102,7 +102,13 @@ namespace WindowsFormsApplication47
 
         private void Form9_Load(object sender, EventArgs e)
         {
-            this.DoOutput(@"C:\Users\exampleuser\Desktop\temp\office8bit192Index.bmp");
+            try
+            {
+                this.DoOutput(@"C:\Users\exampleuser\Desktop\temp\office8bit192Index.bmp");
+            }
+            catch (System.IO.IOException)
+            {
+            }
         }
 
         private void InitializeComponent()
