@@ -85,7 +85,7 @@ namespace SecondOpinion.integrations.WHOGoData
                     {
                         DateTime.TryParse(dob, out dob1);
                     }
-                    return new DateObj(dob1.ToUniversalTime());
+                    return new DateObj(dob1.Kind == DateTimeKind.Local ? dob1.ToUniversalTime() : dob1);
                 }
             }
 

@@ -229,7 +229,7 @@ namespace MiteRen.integrations.WHOGoData
                         // another.
                         DateTime.TryParse(dob, out dobt);
                     }
-                    return new DateObj(dobt.ToUniversalTime());
+                    return new DateObj(dobt.Kind == DateTimeKind.Local ? dobt.ToUniversalTime() : dobt);
                 }
             }
 
