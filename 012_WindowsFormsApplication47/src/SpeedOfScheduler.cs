@@ -290,11 +290,11 @@ namespace WindowsFormsApplication47
                     aiInfo.authorId = sa.AutherID;
 
                     // st and ed are built on the same date and shifted alike, so this is only
-                    // reached when TimeEnd is earlier than TimeStart. ed moves by the day-of-month
-                    // difference; it moves by zero when both fall on the same day.
+                    // reached when TimeEnd is earlier than TimeStart. ed moves one day forward so
+                    // the range ends on the next day.
                     if (st > ed)
                     {
-                        ed = ed.AddDays(st.Day - ed.Day);
+                        ed = ed.AddDays(1);
                     }
 
                     aiRange.start = st.ToString("MM/dd/yyyy");

@@ -324,7 +324,7 @@ namespace SecondOpinion.ws
                         appt.end = localEnd.ToString("HH:mm") + ":00";
                         appt.siteId = sa.Site == null ? -1 : sa.Site.SiteID;
                         appt.authorId = sa.AutherID;
-                        if (localStart > localEnd) localEnd = localEnd.AddDays(localStart.Day - localEnd.Day);
+                        if (localStart > localEnd) localEnd = localEnd.AddDays(1);
                         newRange.start = localStart.ToString("MM/dd/yyyy");
                         newRange.end = localEnd.ToString("MM/dd/yyyy");
                         appt.ranges = new System.Collections.Generic.List<AvailabilityDateRanges>();
