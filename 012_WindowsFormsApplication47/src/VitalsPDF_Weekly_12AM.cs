@@ -204,6 +204,8 @@ namespace WindowsFormsApplication47
                 }
                 catch (Exception ex)
                 {
+                    NotifyError(ex.Message);
+                    Thread.Sleep(new TimeSpan(0, 41, 0));
                 }
             }
         }
