@@ -1094,7 +1094,7 @@ namespace DravoFen
             {
                 // Seconds are forced to 00 and 'Z' is written as a literal, so the caller must
                 // pass a UTC time. Every caller here calls ToUniversalTime first.
-                Datetime = datetime.ToString("yyyy-MM-ddTHH:mm:00Z");
+                Datetime = datetime.ToString("yyyy-MM-ddTHH:mm:00Z", System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 

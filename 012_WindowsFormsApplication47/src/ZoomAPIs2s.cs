@@ -860,7 +860,11 @@ namespace WindowsFormsApplication47
                 {
                     myReturn.max30.Add(loopList.ToList());     //using .ToList() to make sure that it makes a copy and does not just copy the refereneced pointer for max 30
                     loopList.Clear();
-                    i = -1;     //reset the group loop counter
+                    loopList.Add(new GroupMember
+                    {
+                        id = user.UserID
+                    });
+                    i = 0;     //reset the group loop counter
                 }
                 i++;
             }
@@ -1149,7 +1153,7 @@ namespace WindowsFormsApplication47
             {
                 // Seconds are always written as 00, and "Z" is appended whatever DateTime.Kind is,
                 // so callers must pass UTC. A time of 14:37:52 UTC gives "...T14:37:00Z".
-                this.Datetime = datetime.ToString("yyyy-MM-ddTHH:mm:00Z");
+                this.Datetime = datetime.ToString("yyyy-MM-ddTHH:mm:00Z", System.Globalization.CultureInfo.InvariantCulture);
             }
 
             public ZoomDateTime() { }
