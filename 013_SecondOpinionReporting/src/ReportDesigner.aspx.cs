@@ -265,7 +265,7 @@ namespace SecondOpinion.Reporting
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
 
             }
