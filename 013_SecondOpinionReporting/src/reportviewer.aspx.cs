@@ -293,7 +293,7 @@ namespace SecondOpinion.Reporting
                     }
                 }
                 catch (Exception err)
-                { }
+                { throw; }
             }
 
             return dataTable;
