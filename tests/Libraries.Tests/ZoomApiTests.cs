@@ -25,6 +25,14 @@ namespace Libraries.Tests
         }
 
         [Fact]
+        public void SecurityContextWithoutAnSdkKeyReadsBackAsWritten()
+        {
+            var written = new ZoomAPI(new ZoomAPI.APIInfo { apiSite = ZoomStandIn, apiKey = "key1", apiSecret = "secret1", AccountId = "acc1", sdkKey = "", sdkSecret = "", HostUserId = "host1" });
+            ZoomAPI.APIInfo read = new ZoomAPI(written.getSecurityContext()).getAPIInfo();
+            Assert.Equal(new[] { "key1", "secret1", "acc1", "", "", "host1" }, new[] { read.apiKey, read.apiSecret, read.AccountId, read.sdkKey, read.sdkSecret, read.HostUserId });
+        }
+
+        [Fact]
         public void CreatesAnInstantMeetingWithAnAccountToken()
         {
             var listener = new HttpListener();
