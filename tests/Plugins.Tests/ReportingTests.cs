@@ -140,6 +140,42 @@ namespace Plugins.Tests
             Invoke(viewer, "Page_Load", viewer, EventArgs.Empty);
             return saved.Name + ";" + Web.Field<Literal>(viewer, "txtResult").Text + ";" + Rows(Web.Field<GridView>(viewer, "ResultGrid").DataSource);
         }
+
+        /// <summary>
+        /// A saved report whose query the database cannot run is opened in the viewer; returns
+        /// whether the grid shows and the start of the viewer's message. The report is removed
+        /// afterwards, so the saved-report case finds its own alone.
+        /// </summary>
+        public static string FailingSavedReportShowsItsError()
+        {
+            User user = Web.AddUser("misreporter", "siteuser");
+            Works(user, Web.AddReferral("West Clinic", "RF-1"));
+            RegisteredPluginsOnly();
+            var report = new Reporting { Name = "Gone", Query = "SELECT `gone`.`Name` FROM `gone`" };
+            using (var uow = new SecondOpinion.Reporting.UnitOfWorkScope())
+            {
+                uow.DbContext.Add(report);
+                uow.DbContext.SaveChanges();
+            }
+            try
+            {
+                Web.Context("forms/Plugins/Reporting/reportviewer.aspx", "rid=" + report.ReportingID, user);
+                var viewer = Page<ReportViewer>();
+                Templates(Web.Field<ListView>(viewer, "lstvReports"));
+                Invoke(viewer, "Page_Init", viewer, EventArgs.Empty);
+                Invoke(viewer, "Page_Load", viewer, EventArgs.Empty);
+                string message = Web.Field<Label>(viewer, "ResultLabel").Text;
+                return Web.Field<GridView>(viewer, "ResultGrid").Visible + ";" + message.Substring(0, Math.Min(message.Length, 22));
+            }
+            finally
+            {
+                using (var uow = new SecondOpinion.Reporting.UnitOfWorkScope())
+                {
+                    uow.DbContext.Remove(uow.DbContext.Reportings.Single(r => r.ReportingID == report.ReportingID));
+                    uow.DbContext.SaveChanges();
+                }
+            }
+        }
     }
 
     public class ReportingHost : ReportingSiteHost { public ReportingHost() : base("so_test_plugins_rep") { } }
@@ -161,6 +197,12 @@ namespace Plugins.Tests
         public void SavedReportOverThePluginTableRunsFromTheViewer()
         {
             Assert.Equal("Chest X-rays;Chest X-rays;RV-1;Chest PA", Run("SavedReportRuns"));
+        }
+
+        [Fact]
+        public void SavedReportThatFailsShowsTheErrorInsteadOfAnEmptyGrid()
+        {
+            Assert.Equal("False;Error in SQL statement", Run("FailingSavedReportShowsItsError"));
         }
     }
 }
