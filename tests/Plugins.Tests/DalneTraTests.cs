@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using DalneTra;
 using SecondOpinion;
@@ -86,6 +87,31 @@ namespace Plugins.Tests
                 author = db.SocialHistories.Single(s => s.DocumentID == documentID).QAAuther;
             return added + ";" + unknownTable + ";" + Web.Field<Label>(read, "lblQA").Text + ";" + (author == reviewer.UserID);
         }
+
+        /// <summary>
+        /// A stored address in the registration's address list (its rows as the markup makes them),
+        /// its city changed in the row, then the changes the registration saves.
+        /// </summary>
+        public static string AddressEditedInTheList()
+        {
+            Web.Context("forms/Plugins/DalneTra/default.aspx", "tn=New", Web.AddUser("registrar", "siteuser"));
+            var control = Web.Create<DalneTra.AddressesControl>(Web.Create<_default>());
+            var list = Web.Field<ListView>(control, "lstvAddresses");
+            list.LayoutTemplate = new CompiledTemplateBuilder(c => c.Controls.Add(new PlaceHolder { ID = "itemPlaceholder" }));
+            list.ItemTemplate = new CompiledTemplateBuilder(c =>
+            {
+                foreach (string id in new[] { "lstAddressType", "lstCountry" })
+                    c.Controls.Add(new DropDownList { ID = id, DataSource = new[] { id == "lstCountry" ? "Canada" : "Home" } });
+                foreach (string id in new[] { "txtStreet1", "txtStreet2", "txtCity", "txtState", "txtPostalCode" })
+                    c.Controls.Add(new TextBox { ID = id });
+            });
+            control.LoadAddresses(new[] { new Address { AddressID = 7, AddressType = "Home", Country = "Canada", Street1 = "3 Oak St", Street2 = "", City = "Austin", State = "", PostalCode = "" } }, 0);
+            ListViewItem row = list.Items[0];
+            ((TextBox)row.FindControl("txtStreet1")).Text = "3 Oak St";
+            ((TextBox)row.FindControl("txtCity")).Text = "Dallas";
+            var changes = control.GetAddressChanges();
+            return string.Join(",", changes.Updated.Select(a => a.AddressID + " " + a.City)) + ";" + changes.Deleted.Count() + ";" + changes.Added.Count();
+        }
     }
 
     public class DalneTraHost : PluginHost { public DalneTraHost() : base("so_test_plugins_dt") { } }
@@ -105,6 +131,12 @@ namespace Plugins.Tests
         public void QACommentLandsOnTheSectionAndShowsWhenLoaded()
         {
             Assert.Equal("True;False;Ask about the address;True", _Site.Run(typeof(DalneTraScenarios), "QACommentOnSection"));
+        }
+
+        [Fact]
+        public void AddressEditedInTheListIsSavedAsAnUpdate()
+        {
+            Assert.Equal("7 Dallas;0;0", _Site.Run(typeof(DalneTraScenarios), "AddressEditedInTheList"));
         }
     }
 }
