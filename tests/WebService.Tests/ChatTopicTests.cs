@@ -53,6 +53,18 @@ namespace WebService.Tests
             var topic = Service(author).Save_Topic(new Ws.Save_TopicRequestClass { PatientId = patient.PatientID, Title = "", Description = "No title" });
             return topic.TopicId + "|" + Load(db => db.Topics.Count(t => t.Patient.PatientID == patient.PatientID));
         }
+
+        /// <summary>
+        /// Save_BroadcastTopicMessage of a text with a link to one patient; returns the message
+        /// stored in the patient's new topic.
+        /// </summary>
+        public static string BroadcastLink()
+        {
+            User author = AddUser("b" + Guid.NewGuid().ToString("N").Substring(0, 6), "serviceadmin");
+            Patient patient = AddPatient(AddSite("Clinic"), "B-" + Guid.NewGuid().ToString("N").Substring(0, 4), author);
+            Service(author).Save_BroadcastTopicMessage(new Ws.Save_BroadcastTopicMessageRequestClass { PatientId = patient.PatientID, PatientIds = new System.Collections.Generic.List<string> { patient.PatientID.ToString() }, Title = "News", Description = "See http://example.test/info today" });
+            return Load(db => db.TopicMessages.Single(m => m.Topic.Patient.PatientID == patient.PatientID).Message);
+        }
     }
 
     public class ChatTopicHost : WsHost { public ChatTopicHost() : base("so_test_ws_chat") { } }
@@ -78,6 +90,12 @@ namespace WebService.Tests
         public void TopicWithoutTitleIsRefused()
         {
             Assert.Equal("-1|0", _Site.Run("TopicWithoutTitle"));
+        }
+
+        [Fact]
+        public void BroadcastLinkIsAnchoredOnce()
+        {
+            Assert.Equal("See <a href=\"http://example.test/info\" target=\"_blank\">http://example.test/info</a> today", _Site.Run("BroadcastLink"));
         }
     }
 }
