@@ -113,6 +113,35 @@ namespace WinForms.Tests
                 Assert.Equal(new[] { "Demo Site" }, scope.DbContext.Users.Single(u => u.UserName == "moncton.shared").Sites.Select(s => s.Name));
             }
         }
+
+        [Fact]
+        public void DeleteSiteRemovesEveryMeetingOfItsAppointments()
+        {
+            Forms.NeedDisplay();
+            using (var scope = new UnitOfWorkScope())
+            {
+                var site = Data.Site(scope, "Moncton City");
+                var doc = Data.User(scope, "moncton.sched", "Active", scope.DbContext.Sites.Single(s => s.Name == "Demo Site"));
+                var day = new DateTime(2022, 2, 10);
+                var appt = new ScheduleAppointment { Title = "Visit", Date = day, TimeStart = day.AddHours(9), TimeEnd = day.AddHours(10), Site = site };
+                doc.ScheduleAppointments.Add(appt);
+                scope.DbContext.Add(new VMeeting { SchedAppt = appt, DateTime = day });
+                scope.DbContext.Add(new VMeeting { SchedAppt = appt, DateTime = day });
+                scope.SaveChanges();
+            }
+            string output;
+            using (var form = new Form1())
+            {
+                Forms.Raise(form, "btnDeleteSite_Click");
+                output = Forms.Field<TextBox>(form, "txtOutput").Text;
+            }
+            Assert.DoesNotContain("Error", output);
+            using (var scope = new UnitOfWorkScope())
+            {
+                Assert.False(scope.DbContext.Sites.Any(s => s.Name == "Moncton City"));
+                Assert.False(scope.DbContext.ScheduleAppointments.Any(a => a.Title == "Visit"));
+            }
+        }
     }
 
     [Collection("Database")]
