@@ -270,6 +270,32 @@ namespace RestApi.Tests
             Assert.True(Db(db => db.SOPSiteCodeAssets.Single(a => a.SiteCode == "SC-NONE").IsUnknown));
         }
 
+        [Fact]
+        public void SOPLogContactInfoUpdateAnswersTrue()
+        {
+            using (var uow = new UnitOfWorkScope())
+            {
+                uow.DbContext.Add(new SOPSiteCodeAsset { SiteCode = "SC-CONTACT", ExpirationDt = DateTime.Now.AddYears(1), AccountName = "Contact Clinic" });
+                uow.SaveChanges();
+            }
+            string contacts = "[{\"firstname\":\"Ann\",\"lastname\":\"Lee\",\"email\":\"ann@clinic.test\",\"phone\":\"555-0100\"}]";
+
+            var answer = Send(HttpMethod.Post, "api/SOPLogContactInfoUpdated", new { DatagroupID = "SC-CONTACT", Sites = "SC-CONTACT:1", ContactsJSON = contacts });
+            Assert.True((bool)Json(answer));
+            Assert.True(Db(db => db.SOPSiteCodeAssets.Single(a => a.SiteCode == "SC-CONTACT").IsContactsPending));
+        }
+
+        [Fact]
+        public void PatientUpdateAddsNoAddress()
+        {
+            int patientId = AddPatient("MRN-UPD", "Update");
+
+            var response = Send(HttpMethod.Post, "api/v6/Patients", new { AuthToken = AuthToken(), PatientID = patientId, FirstName = "Jan" });
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Equal("Jan", Db(db => db.Patients.Single(p => p.PatientID == patientId).FirstName));
+            Assert.Equal(0, Db(db => db.Patients.Single(p => p.PatientID == patientId).Addresses.Count));
+        }
+
         static int AddPatient(string visibleId, string lastName)
         {
             using (var uow = new UnitOfWorkScope())
