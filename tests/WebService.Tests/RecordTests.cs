@@ -52,6 +52,18 @@ namespace WebService.Tests
             return answer + "|" + Load(db => db.Referrals.Any(x => x.ReferralID == referral.ReferralID))
                 + "|" + Load(db => db.Audits.Count(a => a.Action == "Delete" && a.ObjectType == "Referral" && a.ObjectID == referral.ReferralID && a.CUID == user.UserID));
         }
+
+        /// <summary>
+        /// deleteObj of a staff user (one with no patient record) by a service admin; returns the
+        /// answer and whether the user is still stored.
+        /// </summary>
+        public static string DeleteStaffUser()
+        {
+            User admin = AddUser("a" + Tag(), "serviceadmin");
+            User staff = AddUser("s" + Tag(), "siteuser");
+            bool answer = Service(admin).deleteObj(new SecondOpinion.ws.utility.deleteObjSubmitRequest { idType = "User", id = staff.UserID });
+            return answer + "|" + Load(db => db.Users.Any(x => x.UserID == staff.UserID));
+        }
     }
 
     public class RecordHost : WsHost { public RecordHost() : base("so_test_ws_records") { } }
@@ -95,6 +107,12 @@ namespace WebService.Tests
         public void OtherUserCannotDeleteTheReferral()
         {
             Assert.Equal("False|True|0", _Site.Run("DeleteReferral", "other"));
+        }
+
+        [Fact]
+        public void StaffUserIsDeleted()
+        {
+            Assert.Equal("True|False", _Site.Run("DeleteStaffUser"));
         }
     }
 }
