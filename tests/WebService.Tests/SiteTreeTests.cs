@@ -98,6 +98,25 @@ namespace WebService.Tests
             try { Service(null).GetJstreeSites(null); return seen + "|served"; }
             catch (Exception e) { return seen + "|" + e.Message; }
         }
+
+        /// <summary>
+        /// GetSites for a site user of two child sites under two different root sites.
+        /// </summary>
+        public static string ChildSitesOfUser()
+        {
+            string t = Tag();
+            Site first = AddChildSite(AddSite("RootA" + t), "SubA" + t), second = AddChildSite(AddSite("RootB" + t), "SubB" + t);
+            User user = AddUser("k" + t, "siteuser");
+            using (var uow = new UnitOfWorkScope())
+            {
+                var u = uow.DbContext.Users.Single(x => x.UserID == user.UserID);
+                u.Sites.Add(uow.DbContext.Sites.Single(s => s.SiteID == first.SiteID));
+                u.Sites.Add(uow.DbContext.Sites.Single(s => s.SiteID == second.SiteID));
+                uow.SaveChanges();
+            }
+            var r = Service(user).GetSites(false);
+            return r.HasError + "|" + string.Join(",", (r.Sites ?? new Ws.JstreeSiteData[0]).Select(n => n.title.Replace(t, "")).OrderBy(x => x));
+        }
     }
 
     public class SiteTreeHost : WsHost { public SiteTreeHost() : base("so_test_ws_sitetree") { } }
@@ -132,6 +151,12 @@ namespace WebService.Tests
         public void SiteTreeShowsOnlyTheUsersSitesAndNeedsASignIn()
         {
             Assert.Equal("Mine|User is not logged in.", _Site.Run("SitesOfUser"));
+        }
+
+        [Fact]
+        public void SiteTreeListsChildSitesOfDifferentRoots()
+        {
+            Assert.Equal("False|SubA,SubB", _Site.Run("ChildSitesOfUser"));
         }
     }
 }
