@@ -88,6 +88,22 @@ namespace WebService.Tests
             bool unknown = ws.schedulerSetAppointmentStatus(new SecondOpinion.ws.utility.schedulerSetAppointmentStatusRequestClass { AppointmentId = appointment.ScheduleAppointmentID + 1000, StatusColor = "red" });
             return set + "|" + unknown + "|" + Load(db => db.ScheduleAppointments.Single(x => x.ScheduleAppointmentID == appointment.ScheduleAppointmentID).StatusColor);
         }
+
+        /// <summary>
+        /// schedulerCreateAppointment by a site user for a specialist who has no availability.
+        /// </summary>
+        public static string AppointmentOutsideAvailability()
+        {
+            User specialist = AddUser("p" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
+            User user = AddUser("b" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
+            DateTime start = DateTime.Today.AddDays(1).AddHours(9);
+            var r = Service(user).schedulerCreateAppointment(new SecondOpinion.ws.utility.CreateAppointmentRequest
+            {
+                editAppointmentId = -1, date = start, timeStart = start, timeEnd = start.AddHours(1), IANA = "America/Toronto",
+                title = "Visit", userId = specialist.UserID, patientId = -1, referralId = -1, siteId = -1, GroupIds = new List<int>()
+            });
+            return r.error + "|" + r.msg + "|" + Load(db => db.ScheduleAppointments.Count(a => a.User.UserID == specialist.UserID));
+        }
     }
 
     public class SharingHost : WsHost { public SharingHost() : base("so_test_ws_sharing") { } }
@@ -119,6 +135,12 @@ namespace WebService.Tests
         public void AppointmentStatusIsStoredForAKnownAppointment()
         {
             Assert.Equal("True|False|green", _Site.Run("AppointmentStatus"));
+        }
+
+        [Fact]
+        public void AppointmentOutsideTheSpecialistsAvailabilityIsRefused()
+        {
+            Assert.Equal("True|Appointment is not within the specialists availability.|0", _Site.Run("AppointmentOutsideAvailability"));
         }
     }
 }
