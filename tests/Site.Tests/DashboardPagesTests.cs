@@ -131,6 +131,23 @@ namespace Site.Tests
         }
 
         [Fact]
+        public void VideoMeetingsTabListsATodaysMeetingWithNoAppointment()
+        {
+            SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
+            string unique = Guid.NewGuid().ToString("N").Substring(0, 8);
+            NewReferral(NewPatient(unique), "Meet+" + unique);
+            using (var conn = new MySqlConnection("server=127.0.0.1;uid=secondopinion;pwd=secondopinion;database=so_test_site"))
+            {
+                conn.Open();
+                new MySqlCommand("INSERT INTO vmeeting (id, Attendee, JoinURL, Duration, DateTime, Status, Type, Referral_ReferralID) SELECT 'm" + unique + "', '', 'http://join.test/', 30, NOW(), 0, 0, ReferralID FROM referral WHERE Summary = 'Meet " + unique + "'", conn).ExecuteNonQuery();
+            }
+            var response = Send("Dashboard/WVideoMeetings.aspx");
+            string page = Text(response);
+            Assert.True(response.StatusCode == HttpStatusCode.OK, "WVideoMeetings.aspx: " + response.StatusCode + " " + page);
+            Assert.Contains("Meet " + unique, page);
+        }
+
+        [Fact]
         public void ReferralsIHaveCreatedListsEveryRow()
         {
             SignIn("admin", SiteFixture.Password, "bStrap/signin.aspx").Close();
