@@ -30,6 +30,31 @@ namespace Pages.Tests
                 return string.Join("|", uow.DbContext.Templates.Where(t => t.Name == name).ToList()
                     .Select(t => t.Type + ";" + t.Site.Name + ";" + t.propagate + ";" + t.Author.UserName.StartsWith("tadmin") + ";" + t.Body));
         }
+
+        /// <summary>
+        /// An admin opens his own template, kept for him and not for a site; returns the name shown.
+        /// </summary>
+        public static string OpenUserTemplate()
+        {
+            User admin = AddUser("tuser" + Guid.NewGuid().ToString("N").Substring(0, 6), "serviceadmin");
+            int id;
+            using (var uow = new UnitOfWorkScope())
+            {
+                Template t = uow.DbContext.Create<Template>();
+                t.Name = "My note";
+                t.Body = "<p>Note</p>";
+                t.Type = "Referral";
+                t.User = t.Author = uow.DbContext.Users.Single(u => u.UserID == admin.UserID);
+                t.CreatedDt = t.UpdatedDt = t.AlertStartDate = t.AlertEndDate = DateTime.Now;
+                uow.DbContext.Add(t);
+                uow.SaveChanges();
+                id = t.TemplateID;
+            }
+            var ctx = Web.Context("template.aspx", "id=" + id, null, admin);
+            var page = Web.Page<template>();
+            Web.Process(page, ctx);
+            return Web.Field<TextBox>(page, "txtName").Text;
+        }
     }
 
     public class TemplateHost : SiteHost { public TemplateHost() : base("so_test_pages_template", "<add key=\"SpecialtyVariation\" value=\"Default\" />") { } }
@@ -50,6 +75,12 @@ namespace Pages.Tests
         public void RefusesANameWithMarkup()
         {
             Assert.Equal("", _Site.Run("SaveTemplate", "Knee <b>"));
+        }
+
+        [Fact]
+        public void OpensAUserTemplateThatHasNoSite()
+        {
+            Assert.Equal("My note", _Site.Run("OpenUserTemplate"));
         }
     }
 }
