@@ -54,6 +54,48 @@ namespace Pages.Tests
                     + string.Join(",", cells.Where(c => c == "Maid" || c == "M-7" || c == "Approved" || c.StartsWith("Dr Able") || c == "02/03/2024"));
             }
         }
+
+        /// <summary>
+        /// A patient first contacted 4 days after the referral; returns the MAID team's average
+        /// turnaround on the summary sheet.
+        /// </summary>
+        public static string MAIDKPITurnaround()
+        {
+            User coordinator = AddUser("maidturn", "siteuser");
+            using (var uow = new UnitOfWorkScope())
+            {
+                uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID).CoordinatorAttr = true;
+                uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID).Sites.Add(uow.DbContext.Sites.Single(s => s.SiteID == 1));
+                uow.SaveChanges();
+            }
+            Patient patient = AddPatient(new Site { SiteID = 1 }, "Tom", "Turn", "M-8");
+            using (var uow = new UnitOfWorkScope())
+            {
+                Document doc = uow.DbContext.Create<Document>();
+                doc.Patient = uow.DbContext.Patients.Single(p => p.PatientID == patient.PatientID);
+                doc.DocumentType = uow.DbContext.DocumentTypes.First();
+                doc.CreatedDt = doc.UpdatedDt = DateTime.Now;
+                uow.DbContext.Add(doc);
+                MAIDIntakeForm form = uow.DbContext.Create<MAIDIntakeForm>();
+                form.Document = doc;
+                form.DateOfReferral = new DateTime(2024, 2, 1);
+                form.DateOfFirstContact = new DateTime(2024, 2, 5);
+                uow.DbContext.Add(form);
+                uow.SaveChanges();
+            }
+            using (var uow = new UnitOfWorkScope())
+                coordinator = uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID);
+            var ctx = Web.Context("reports/MAIDKPI.aspx", "", null, coordinator);
+            var page = Web.Page<SecondOpinion.reports.MAIDKPI>();
+            Web.Process(page, ctx);
+            Web.Invoke(page, "btnGenerate_Click", page, EventArgs.Empty);
+            using (var xlsx = new ExcelPackage(new MemoryStream(Web.Sent)))
+            {
+                var summary = xlsx.Workbook.Worksheets["MAID Summary"];
+                int row = summary.Cells.First(c => Convert.ToString(c.Value) == "Turn around time(Days) MAID Team").Start.Row;
+                return Convert.ToString(summary.Cells[row + 1, 3].Value);
+            }
+        }
     }
 
     public class MAIDKPIHost : SiteHost { public MAIDKPIHost() : base("so_test_pages_maidkpi", "<add key=\"ReviewBar_MAID_PSite\" value=\"1\" />") { } }
@@ -67,6 +109,12 @@ namespace Pages.Tests
         public void WorkbookHoldsThePatientsMAIDData()
         {
             Assert.Equal("MAID Patient Data,MAID Summary|Maid,M-7,Approved,Dr Able (Provider),02/03/2024", _Site.Run("MAIDKPI"));
+        }
+
+        [Fact]
+        public void SummaryAveragesTheDaysFromReferralToFirstContact()
+        {
+            Assert.Equal("4", _Site.Run("MAIDKPITurnaround"));
         }
     }
 }
