@@ -34,6 +34,19 @@ namespace Pages.Tests
                 + ";" + Web.Field<HtmlAnchor>(page, "SONavbarTitle").InnerText;
         }
 
+        /// <summary>
+        /// A staff account, linked to no patient, opens the bStrap2 dashboard; returns the first
+        /// name the page hands its script.
+        /// </summary>
+        public static string Bstrap2DashboardOfStaff()
+        {
+            User user = AddUser("b2staff", "siteuser");
+            var ctx = Web.Context("bStrap2/dashboard.aspx", "", null, user);
+            var page = Web.Page<SecondOpinion.bStrap2.dashboard>();
+            Web.Process(page, ctx);
+            return ctx.Response.StatusCode + ";" + System.Text.RegularExpressions.Regex.Match(System.Text.Encoding.UTF8.GetString(Web.Sent), "id=\"hfUserFirstName\" value=\"[^\"]*\"").Value;
+        }
+
         static void AddVital(Patient patient, DateTime at, Action<Vital> set)
         {
             using (var uow = new UnitOfWorkScope())
@@ -155,6 +168,12 @@ namespace Pages.Tests
         public void HomeRefusesAnAccountThatIsNoPatientUser()
         {
             Assert.Equal("403", _Site.Run("PortalHome", "siteuser"));
+        }
+
+        [Fact]
+        public void Bstrap2DashboardOpensForAnAccountWithNoPatient()
+        {
+            Assert.Equal("200;id=\"hfUserFirstName\" value=\"\"", _Site.Run("Bstrap2DashboardOfStaff"));
         }
 
         [Fact]
