@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.Web;
 using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
 using SecondOpinion;
 using SecondOpinion.forms;
 using Xunit;
@@ -68,6 +70,20 @@ namespace Pages.Tests
             return prefill + "|" + stored + "|" + reopened;
         }
 
+        /// <summary>
+        /// ComplianceForm.aspx opened by its user with a loadinginfo whose document type matches no
+        /// row; returns the status, the owner flag and the compliance form found.
+        /// </summary>
+        public static string ComplianceFormOfUnknownType()
+        {
+            User user = AddUser("complier", "siteuser");
+            string info = new S3DSEncDec.S3DS().EncryptData("userid=" + user.UserID + "&doctypeid=987654");
+            var ctx = Web.Context("forms/ComplianceForm.aspx", "loadinginfo=" + HttpUtility.UrlEncode(info), null, user);
+            var page = Web.Page<SecondOpinion.forms.ComplianceForm>();
+            Web.Process(page, ctx);
+            return ctx.Response.StatusCode + ";" + Web.Field<HiddenField>(page, "hfIsCurrentUserOwner").Value + ";" + Web.Field<HiddenField>(page, "hfComplianceFormId").Value;
+        }
+
         static string Text(object page, string field)
         {
             return Web.Field<HtmlInputText>(page, field).Value;
@@ -87,6 +103,12 @@ namespace Pages.Tests
             Assert.Equal("Rita Ray;BR-1;02.04.1980;True"
                 + "|Bralatra Release Form;nurse;Rita Ray;Dr Lee;True;False;True;False;Rita Ray;False;True"
                 + "|Dr Lee;True;True;True;True", _Site.Run("BralatraRelease"));
+        }
+
+        [Fact]
+        public void ComplianceFormOpensForADocumentTypeThatIsGone()
+        {
+            Assert.Equal("200;True;", _Site.Run("ComplianceFormOfUnknownType"));
         }
     }
 }
