@@ -174,6 +174,8 @@ namespace DalneTra
         {
             if (!String.IsNullOrEmpty(hidPhoneNumbersViewState.Value))
             {
+                SavePhoneNumbers();
+
                 // The hidden field holds a JSON list of numbers; each is treated as new, so IDs
                 // are reset and timestamps set to now.
                 var originalPhoneNumberList = JsonConvert.DeserializeObject<List<PhoneNumber>>(hidPhoneNumbersViewState.Value);
@@ -181,9 +183,8 @@ namespace DalneTra
                 foreach (var phNum in originalPhoneNumberList)
                 {
                     phNum.CreatedDt = phNum.UpdatedDt = DateTime.Now;
-                    // Every imported entry gets -1, so several imports share that ID; delete
-                    // lookups by ID use SingleOrDefault and throw when IDs repeat.
-                    phNum.PhoneNumberID = -1;
+                    // Each imported entry gets the next unused negative ID, as new entries do.
+                    phNum.PhoneNumberID = CreateEmptyPhoneNumber().PhoneNumberID;
 
                     // Skips numbers already present by exact text, so duplicates in the JSON are
                     // added only once.
@@ -452,7 +453,10 @@ namespace DalneTra
                 userPhoneNumber.UpdatedDt = DateTime.Now;
             }
             foreach (var ph in changes.Added)
+            {
+                if (ph.Domain != null) ph.Domain = ph.Domain.Replace("@", "");
                 user.PhoneNumbers.Add(ph);
+            }
         }
 
         public void SavePhoneNumbers(SecondOpinion.UnitOfWorkScope unitOfWork, Patient patient)
@@ -472,7 +476,10 @@ namespace DalneTra
             }
 
             foreach (var ph in changes.Added)
+            {
+                if (ph.Domain != null) ph.Domain = ph.Domain.Replace("@", "");
                 patient.PhoneNumbers.Add(ph);
+            }
         }
 
         /// <summary>

@@ -104,7 +104,7 @@ namespace SecondOpinion.forms
                 if (currentUser != null)
                 {
                     Security.SignIn(currentUser.UserName, currentUser.Password, null, true, false, false, null, true);
-                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, ""));
+                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, "").Replace("?token=" + token, "?"));
                 }
             }
         }
@@ -569,14 +569,18 @@ namespace SecondOpinion.forms
                 if (int.TryParse(hfId.Value, out id))
                 {
                     sr = unitOfWork.DbContext.BRISATRAIntakeForms.Where(x => x.BRISATRAIntakeFormID == id).FirstOrDefault();
+                    LoadExistingDocument(sr.Document.DocumentID);
                     this.Document = sr.Document;
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;
                 }
                 InEditMode = false;
 
-                LoadControls(sr, unitOfWork);
-                UpdateControls();
+                if (sr != null)
+                {
+                    LoadControls(sr, unitOfWork);
+                    UpdateControls();
+                }
                 RaiseFormChangedForDocument();
 
             }

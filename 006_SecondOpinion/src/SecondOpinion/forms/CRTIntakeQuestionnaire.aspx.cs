@@ -415,14 +415,18 @@ namespace SecondOpinion.forms
                 {
                     swq = (from x in unitOfWork.DbContext.CRTIntakeQuestionnaires where x.CRTIntakeQID == id select x).FirstOrDefault();
 
+                    LoadExistingDocument(swq.Document.DocumentID);
                     Document = swq.Document;
                     Patient = Document.Patient;
                     Referral = this.Document.Referral;
                 }
 
-                InEditMode = false;
-                LoadControls(swq, unitOfWork);
-                UpdateControls();
+                if (swq != null)
+                {
+                    InEditMode = false;
+                    LoadControls(swq, unitOfWork);
+                    UpdateControls();
+                }
                 RaiseFormChangedForDocument();
             }
             if (isPatientUserOpening)

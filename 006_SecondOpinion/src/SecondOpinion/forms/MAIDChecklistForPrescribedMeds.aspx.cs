@@ -44,7 +44,7 @@ namespace SecondOpinion.forms
                 if (user != null)
                 {
                     Security.SignIn(user.UserName, user.Password, null, true, false, false, null, true);
-                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, ""));
+                    Response.Redirect(HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, "").Replace("?token=" + token, "?"));
                 }
             }
         }
@@ -309,7 +309,7 @@ namespace SecondOpinion.forms
                         author = Document.Author.UserID;
                     }
                 }
-                if (CurrentUser.ModifyAttr)
+                if (CurrentUser.ModifyAttr && lockedByLock == false && lockedByShare == false)
                 {
                     divTopBarEdit.Visible = true;
                 }
@@ -379,6 +379,7 @@ namespace SecondOpinion.forms
                 if (int.TryParse(hfId.Value, out id))
                 {
                     singleRecord = unitOfWork.DbContext.MAIDChecklistForPrescribedMedications.Where(x => x.MAIDChecklistForPrescribedMedicationID == id).FirstOrDefault();
+                    LoadExistingDocument(singleRecord.Document.DocumentID);
                     Document = singleRecord.Document;
                     Patient = Document.Patient;
                     Referral = Document.Referral;

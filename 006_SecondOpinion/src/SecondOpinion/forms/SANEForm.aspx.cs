@@ -122,7 +122,7 @@ namespace SecondOpinion.forms
                 if (user != null)
                 {
                     Security.SignIn(user.UserName, user.Password, null, true, false, false, null, true);
-                    Response.Redirect(System.Web.HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, ""));
+                    Response.Redirect(System.Web.HttpContext.Current.Request.Url.AbsoluteUri.Replace("&token=" + token, "").Replace("?token=" + token, "?"));
                 }
             }
         }
@@ -466,10 +466,15 @@ namespace SecondOpinion.forms
                 if (int.TryParse(hfId.Value, out id))
                 {
                     sr = (from x in unitOfWork.DbContext.NBSANEForms where x.NBSANEFormID == id select x).FirstOrDefault<NBSANEForm>();
-                    this.Document = sr.Document;
-                    this.Patient = this.Document.Patient;
-                    this.Referral = this.Document.Referral;
                 }
+
+                if (sr == null)
+                    return;
+
+                LoadExistingDocument(sr.Document.DocumentID);
+                this.Document = sr.Document;
+                this.Patient = this.Document.Patient;
+                this.Referral = this.Document.Referral;
 
                 InEditMode = false;
 

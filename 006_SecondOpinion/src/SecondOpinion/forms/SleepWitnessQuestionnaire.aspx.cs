@@ -403,14 +403,18 @@ namespace SecondOpinion.forms
                 if (int.TryParse(hfId.Value, out id))
                 {
                     swq = unitOfWork.DbContext.SleepWitnessQs.Where(x => x.SleepWitnessQID == id).FirstOrDefault();
+                    LoadExistingDocument(swq.Document.DocumentID);
                     this.Document = swq.Document;
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;
                 }
 
                 this.InEditMode = false;
-                LoadControls(swq, unitOfWork);
-                UpdateControls();
+                if (swq != null)
+                {
+                    LoadControls(swq, unitOfWork);
+                    UpdateControls();
+                }
 
                 // Reload form list as if a new entry had been added
                 RaiseFormChangedForDocument();

@@ -177,8 +177,9 @@ namespace SecondOpinion.RESTApi.Controllers.v6
             }
             catch(Exception exc)
             {
-                // Any exception becomes a 500 whose body is the full exception text.
-                return Request.CreateResponse(HttpStatusCode.InternalServerError, exc.ToString());
+                // Any exception is logged and becomes a 500 with a generic body.
+                _Log.Error("Error processing specialist request.", exc);
+                return Request.CreateResponse(HttpStatusCode.InternalServerError, "An internal error occurred.");
             }
         }
         /// <summary>
@@ -198,7 +199,7 @@ namespace SecondOpinion.RESTApi.Controllers.v6
                 aSite.Name = siteName;
                 aSite.Description = "created from /api/v6/Specialists";
                 aSite.ParentSite = authorizedSite;
-                aSite.Password = "SITE_PASSWORD_PLACEHOLDER";
+                aSite.Password = Guid.NewGuid().ToString("N");
                 aSite.UseGlobalZoomCredentials = true;
                 aSite.ZimbraPassword = "";
                 aSite.ZimbraURL = "";

@@ -102,8 +102,9 @@ namespace SecondOpinion.bStrap.patientPortal.UserControls
             // which case it prints as the minimum date.
             if (dateRange.isValidEnd)
             {
-                // Both bounds are written as midnight timestamps in yyyy-MM-dd 00:00:00 form.
-                sqlQuery = sqlQuery + dateJoiner + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00' and v.updateddt<='" + dateRange.DateTo.ToString("yyyy-MM-dd") + " 00:00:00'";
+                // Both bounds are written as midnight timestamps in yyyy-MM-dd 00:00:00 form. The
+                // upper bound is the exclusive midnight after the end day.
+                sqlQuery = sqlQuery + dateJoiner + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00' and v.updateddt<'" + dateRange.DateTo.AddDays(1).ToString("yyyy-MM-dd") + " 00:00:00'";
             }
             else
             {
@@ -119,7 +120,7 @@ namespace SecondOpinion.bStrap.patientPortal.UserControls
 
         // 1) load all vitals for a given patientID into listview
         // 2) if site is null and patient is -1, load all vitals for all accesssible sites into listview
-        // 3) if site is not null, load all vitals for that site (and its descendents if requested) into listview
+        // 3) if site is not null and no patient is given, load all vitals for that site (and its descendents if requested) into listview
         // 4) if editing is not enabled, hide the edit button
         public void loadVitals(UnitOfWorkScope unitOfWork, Site site, bool includeDescendents)
         {
@@ -151,6 +152,7 @@ namespace SecondOpinion.bStrap.patientPortal.UserControls
                 var userSites = Bus.GetUserAccessibleSites(FormBasePage.CurrentUser).ToList();
                 var ids = userSites.Select(x => x.SiteID).ToList();
 
+                if (ids.Count > 0)
                 using (var dbContext = new SecondOpinionDbContext())
                 {
                     vitals = dbContext.Vitals.SqlQuery(GetSQLQuery(dateRange, ids, 0)).ToList().Select(v => new LoadedVitals(v)).ToList();
@@ -158,7 +160,7 @@ namespace SecondOpinion.bStrap.patientPortal.UserControls
             }
 
             // we have a specific site to get vitals for
-            if (site != null)
+            if (site != null && FormBasePage.PatientID < 0)
             {
                 if (includeDescendents)
                 {
