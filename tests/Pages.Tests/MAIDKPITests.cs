@@ -15,38 +15,13 @@ namespace Pages.Tests
         /// </summary>
         public static string MAIDKPI()
         {
-            User coordinator = AddUser("maidcoord", "siteuser");
-            using (var uow = new UnitOfWorkScope())
+            using (var xlsx = MAIDKPIWorkbook("maidcoord", "Mary", "Maid", "M-7", form =>
             {
-                uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID).CoordinatorAttr = true;
-                Site site = uow.DbContext.Sites.Single(s => s.SiteID == 1);
-                uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID).Sites.Add(site);
-                uow.SaveChanges();
-            }
-            Patient patient = AddPatient(new Site { SiteID = 1 }, "Mary", "Maid", "M-7");
-            using (var uow = new UnitOfWorkScope())
-            {
-                Document doc = uow.DbContext.Create<Document>();
-                doc.Patient = uow.DbContext.Patients.Single(p => p.PatientID == patient.PatientID);
-                doc.DocumentType = uow.DbContext.DocumentTypes.First();
-                doc.CreatedDt = doc.UpdatedDt = DateTime.Now;
-                uow.DbContext.Add(doc);
-                MAIDIntakeForm form = uow.DbContext.Create<MAIDIntakeForm>();
-                form.Document = doc;
                 form.MAIDRequestOutcome = "Approved";
                 form.FirstAssessor = "Dr Able";
                 form.FirstAssessorIsProvider = true;
                 form.FirstAssessmentDate = new DateTime(2024, 2, 3);
-                uow.DbContext.Add(form);
-                uow.SaveChanges();
-            }
-            using (var uow = new UnitOfWorkScope())
-                coordinator = uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID);
-            var ctx = Web.Context("reports/MAIDKPI.aspx", "", null, coordinator);
-            var page = Web.Page<SecondOpinion.reports.MAIDKPI>();
-            Web.Process(page, ctx);
-            Web.Invoke(page, "btnGenerate_Click", page, EventArgs.Empty);
-            using (var xlsx = new ExcelPackage(new MemoryStream(Web.Sent)))
+            }))
             {
                 var data = xlsx.Workbook.Worksheets["MAID Patient Data"];
                 var cells = data.Cells.Where(c => c.Value != null).Select(c => c.Value.ToString()).ToList();
@@ -61,14 +36,33 @@ namespace Pages.Tests
         /// </summary>
         public static string MAIDKPITurnaround()
         {
-            User coordinator = AddUser("maidturn", "siteuser");
+            using (var xlsx = MAIDKPIWorkbook("maidturn", "Tom", "Turn", "M-8", form =>
+            {
+                form.DateOfReferral = new DateTime(2024, 2, 1);
+                form.DateOfFirstContact = new DateTime(2024, 2, 5);
+            }))
+            {
+                var summary = xlsx.Workbook.Worksheets["MAID Summary"];
+                int row = summary.Cells.First(c => Convert.ToString(c.Value) == "Turn around time(Days) MAID Team").Start.Row;
+                return Convert.ToString(summary.Cells[row + 1, 3].Value);
+            }
+        }
+
+        /// <summary>
+        /// Makes a coordinator of site 1 and a patient there with a MAID intake form that fill
+        /// sets, then returns the workbook the coordinator exports.
+        /// </summary>
+        static ExcelPackage MAIDKPIWorkbook(string userName, string firstName, string lastName, string visibleID, Action<MAIDIntakeForm> fill)
+        {
+            User coordinator = AddUser(userName, "siteuser");
             using (var uow = new UnitOfWorkScope())
             {
                 uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID).CoordinatorAttr = true;
-                uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID).Sites.Add(uow.DbContext.Sites.Single(s => s.SiteID == 1));
+                Site site = uow.DbContext.Sites.Single(s => s.SiteID == 1);
+                uow.DbContext.Users.Single(u => u.UserID == coordinator.UserID).Sites.Add(site);
                 uow.SaveChanges();
             }
-            Patient patient = AddPatient(new Site { SiteID = 1 }, "Tom", "Turn", "M-8");
+            Patient patient = AddPatient(new Site { SiteID = 1 }, firstName, lastName, visibleID);
             using (var uow = new UnitOfWorkScope())
             {
                 Document doc = uow.DbContext.Create<Document>();
@@ -78,8 +72,7 @@ namespace Pages.Tests
                 uow.DbContext.Add(doc);
                 MAIDIntakeForm form = uow.DbContext.Create<MAIDIntakeForm>();
                 form.Document = doc;
-                form.DateOfReferral = new DateTime(2024, 2, 1);
-                form.DateOfFirstContact = new DateTime(2024, 2, 5);
+                fill(form);
                 uow.DbContext.Add(form);
                 uow.SaveChanges();
             }
@@ -89,12 +82,7 @@ namespace Pages.Tests
             var page = Web.Page<SecondOpinion.reports.MAIDKPI>();
             Web.Process(page, ctx);
             Web.Invoke(page, "btnGenerate_Click", page, EventArgs.Empty);
-            using (var xlsx = new ExcelPackage(new MemoryStream(Web.Sent)))
-            {
-                var summary = xlsx.Workbook.Worksheets["MAID Summary"];
-                int row = summary.Cells.First(c => Convert.ToString(c.Value) == "Turn around time(Days) MAID Team").Start.Row;
-                return Convert.ToString(summary.Cells[row + 1, 3].Value);
-            }
+            return new ExcelPackage(new MemoryStream(Web.Sent));
         }
     }
 

@@ -22,7 +22,7 @@ namespace SecondOpinion.ws
 {
   public partial class utility : WebService
   {
-    private List<int> GetAllowedSiteIds()
+    private IEnumerable<Site> GetAllowedSites()
     {
       IEnumerable<Site> sites;
       if (HttpContextFactory.Current.User.IsInRole("serviceadmin"))
@@ -42,7 +42,7 @@ namespace SecondOpinion.ws
       {
         sites = CurrentUser.Sites;
       }
-      return sites.Select(x => x.SiteID).ToList();
+      return sites;
     }
 
     [WebMethod(EnableSession = true)]
@@ -61,7 +61,7 @@ namespace SecondOpinion.ws
         {
           List<Site> sites = new List<Site>();
           #region get sites from request
-          List<int> allowedSiteIds = GetAllowedSiteIds();
+          List<int> allowedSiteIds = GetAllowedSites().Select(x => x.SiteID).ToList();
           List<string> csvSites = request.csvSites.Split(',').ToList();
           List<int> intSiteIds = new List<int>();
           foreach (string csvSite in csvSites)
@@ -114,24 +114,7 @@ namespace SecondOpinion.ws
 
         using (var scope = new UnitOfWorkScope())
         {
-          IEnumerable<Site> sites;
-          if (HttpContextFactory.Current.User.IsInRole("serviceadmin"))
-          {
-            sites = Bus.Dal.GetSites();
-          }
-          else if (HttpContextFactory.Current.User.IsInRole("supersiteadmin"))
-          {
-            sites = CurrentUser.Sites;
-            var csites = CurrentUser.Sites.ToList();
-            foreach (var z1 in csites)
-            {
-              sites = sites.Union(getSitesRecursive(z1).ToList());
-            }
-          }
-          else
-          {
-            sites = CurrentUser.Sites;
-          }
+          IEnumerable<Site> sites = GetAllowedSites();
           var siteIds = sites.Select(x => x.SiteID).ToList();
           IEnumerable<Group> groups = scope.DbContext.Groups.Where(x => siteIds.Contains(x.DefaultSite.SiteID) && x.IsSecurityGroup == false);
 
@@ -162,7 +145,7 @@ namespace SecondOpinion.ws
       {
         List<Site> sites = new List<Site>();
         #region get sites from request
-        List<int> allowedSiteIds = GetAllowedSiteIds();
+        List<int> allowedSiteIds = GetAllowedSites().Select(x => x.SiteID).ToList();
         List<string> csvSites = request.csvSites.Split(',').ToList();
         List<int> intSiteIds = new List<int>();
         foreach (string csvSite in csvSites)
@@ -213,25 +196,7 @@ namespace SecondOpinion.ws
 
       using (var scope = new UnitOfWorkScope())
       {
-        IEnumerable<Site> sites;
-        if (HttpContextFactory.Current.User.IsInRole("serviceadmin"))
-        {
-          sites = Bus.Dal.GetSites();
-        }
-        else if (HttpContextFactory.Current.User.IsInRole("supersiteadmin"))
-        {
-          sites = CurrentUser.Sites;
-          var csites = CurrentUser.Sites.ToList();
-          foreach (var z1 in csites)
-          {
-            sites = sites.Union(getSitesRecursive(z1).ToList());
-          }
-
-        }
-        else
-        {
-          sites = CurrentUser.Sites;
-        }
+        IEnumerable<Site> sites = GetAllowedSites();
         var sIdList = sites.Select(x => x.SiteID).ToList();
         
          response.GroupInfo = scope.DbContext.Groups.Where(x=>sIdList.Contains(x.DefaultSite.SiteID) && x.IsSecurityGroup == false).Select(x => new GroupInfo()
@@ -309,7 +274,7 @@ namespace SecondOpinion.ws
       {
 
         Group group = (from x in scope.DbContext.Groups where x.GroupID == request.GroupId select x).FirstOrDefault();
-        if (group != null && (group.DefaultSite == null || GetAllowedSiteIds().Contains(group.DefaultSite.SiteID)))
+        if (group != null && (group.DefaultSite == null || GetAllowedSites().Any(s => s.SiteID == group.DefaultSite.SiteID)))
         {
           scope.DbContext.Remove(group);
           scope.DbContext.SaveChanges();
