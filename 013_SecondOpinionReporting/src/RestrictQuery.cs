@@ -90,19 +90,22 @@ namespace SecondOpinion.Reporting
                 return originalQuery;
             }
 
-            //searches for a where clause
-            Regex pattern = new Regex(@"where(\S|\s)+\)");
+            //splits off a trailing order by clause so the conditions go ahead of it
+            string orderBy = Regex.Match(originalQuery, @"\sorder\s+by\s[^()]*$").Value;
+            string body = originalQuery.Substring(0, originalQuery.Length - orderBy.Length);
 
-            string mtch = pattern.Match(originalQuery).Value;
+            //searches for a where clause
+            Regex pattern = new Regex(@"where(\S|\s)+");
+
+            string mtch = pattern.Match(body).Value;
 
             if (string.IsNullOrEmpty(mtch))
             {
-                restricted = originalQuery + " where (" + restricted + ")";
+                restricted = body + " where (" + restricted + ")" + orderBy;
             }
             else
             {
-                mtch = mtch.Remove(mtch.Length - 1);       
-                restricted = originalQuery.Replace(mtch, mtch + AND + restricted + r_paren);
+                restricted = body.Substring(0, body.Length - mtch.Length) + "where (" + mtch.Substring(5) + ")" + AND + restricted + r_paren + orderBy;
             }
 
             return restricted;

@@ -135,24 +135,27 @@ namespace SecondOpinion.Reporting
                 return originalQuery;
             }
 
+            // splits off a trailing order by clause so the conditions are inserted ahead of it
+            string queryEnd = Regex.Match(originalQuery, @"\sorder\s+by\s[^()]*$").Value;
+            string queryBody = originalQuery.Substring(0, originalQuery.Length - queryEnd.Length);
+
             // narrows the location of a where clause (if one exists) at the end of the query
-            string queryRemainder = Regex.Match(originalQuery, @"where(\S|\s)+\)").Value;
+            string queryRemainder = Regex.Match(queryBody, @"where(\S|\s)+").Value;
 
             // if the query has no where clause then the clause is just inserted plainly at the end of the query in question
             if (string.IsNullOrEmpty(queryRemainder))
             {
-                clause = originalQuery + " where (" + clause + ")";
+                clause = queryBody + " where (" + clause + ")" + queryEnd;
             }
             // if there is an existing where clause it is assumed to be at the end of the statement (if this is false the 
             // where conditions inserted will not be located within the original where conditions the use most likely built;
             // may be a difference of semantitcs though)
-            // and the conditions parenthesized in with a parenthesis added at the end to maintain syntax
+            // and the existing conditions are parenthesized with the inserted conditions ANDed after them
             else
             {
-                // splices off the last parenthesis of the where clause so a parenthesized insert of conditions will exist
-                queryRemainder = queryRemainder.Remove(queryRemainder.Length - 1);
+                // wraps the existing where conditions so the inserted conditions apply to all of them
                 // inserts the clause into the original statement
-                clause = originalQuery.Replace(queryRemainder, queryRemainder + firstHalfChars + clause + lastChar);
+                clause = queryBody.Substring(0, queryBody.Length - queryRemainder.Length) + "where (" + queryRemainder.Substring(5) + ")" + firstHalfChars + clause + lastChar + queryEnd;
             }
             return clause;
         }
@@ -177,6 +180,13 @@ namespace SecondOpinion.Reporting
                     }
                     combinedConditions.Add("referral.specialty_specialtyid = " + specialty.SpecialtyID);
                 }
+
+            // groups the specialty conditions so the site conditions apply to all of them
+            if (combinedConditions.Count > 0)
+            {
+                combinedConditions.Insert(0, "(");
+                combinedConditions.Add(")");
+            }
 
             // in case of total lack of permissions for user -- producing statement that effectively does not give user sql string
             int numOfConditions = combinedConditions.Count();
@@ -232,6 +242,13 @@ namespace SecondOpinion.Reporting
 
                 }
                 combinedConditions.Add("patient.site_siteid = " + site.SiteID);
+            }
+
+            // groups the site conditions so the specialty conditions apply to all of them
+            if (combinedConditions.Count > 0)
+            {
+                combinedConditions.Insert(0, "(");
+                combinedConditions.Add(")");
             }
 
             // in case of total lack of permissions for user -- producing statement that effectively does not give user sql string
