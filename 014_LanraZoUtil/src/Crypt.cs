@@ -76,13 +76,12 @@ namespace LanraZo.Util
             throw new ArgumentException("Cleartext is zero length", "clearText");
          }
 
-         ASCIIEncoding enc = new ASCIIEncoding();
          TripleDESCryptoServiceProvider tdc = new TripleDESCryptoServiceProvider();
 
          MemoryStream ms = new MemoryStream();
          byte[] SecretData = GetSecret(passSecret);
          CryptoStream cs = new CryptoStream(ms, tdc.CreateEncryptor(passSecret, BIV), CryptoStreamMode.Write);
-         byte[] cipherDataBase = enc.GetBytes(clearText);
+         byte[] cipherDataBase = Encoding.UTF8.GetBytes(clearText);
 
          int padLength = (int)Math.Floor((decimal)(cipherDataBase.Length + (tdc.BlockSize - 1)) / tdc.BlockSize) * tdc.BlockSize - cipherDataBase.Length;
 
@@ -114,7 +113,6 @@ namespace LanraZo.Util
             throw new ArgumentException("Empty cipher text", "cipherText");
          }
 
-         ASCIIEncoding enc = new ASCIIEncoding();
          TripleDESCryptoServiceProvider tdc = new TripleDESCryptoServiceProvider();
          MemoryStream ms = new MemoryStream();
          int saltLength = (int)cipherText[0];
@@ -129,7 +127,7 @@ namespace LanraZo.Util
             ms.Position = ms.Length - index++;
          } while (ms.ReadByte() == (byte)0);
 
-         string plainText = enc.GetString(ms.GetBuffer(), 0, (int)ms.Position);
+         string plainText = Encoding.UTF8.GetString(ms.GetBuffer(), 0, (int)ms.Position);
          cs.Close();
          return plainText;
       }
