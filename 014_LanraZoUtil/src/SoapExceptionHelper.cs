@@ -10,7 +10,7 @@ namespace LanraZo.Util
       {
          get
          {
-            if (_SoapException.Detail != null)
+            if (_SoapException.Detail != null && _SoapException.Detail.SelectSingleNode("message") != null)
             {
                return _SoapException.Detail.SelectSingleNode("message").InnerText;
             }
@@ -23,7 +23,7 @@ namespace LanraZo.Util
       {
          get
          {
-            if (_SoapException.Detail != null)
+            if (_SoapException.Detail != null && _SoapException.Detail.SelectSingleNode("description") != null)
             {
                return _SoapException.Detail.SelectSingleNode("description").InnerText;
             }
