@@ -407,7 +407,7 @@ namespace LanraZo.Util
                         // It's OK to have a comma here.
                         if (keepQuotes)
                         {
-                            words.Add(str.Substring(wordStart, i - wordStart - 1).Replace("\"\"", "\""));
+                            words.Add(str.Substring(wordStart, i - wordStart).Replace("\"\"", "\""));
                         }
                         else
                         {
@@ -1119,7 +1119,7 @@ namespace LanraZo.Util
         {
             DataTable dt = new DataTable();
             PropertyInfo[] props = typeof(T).GetProperties();
-            Array.ForEach<PropertyInfo>(props, p => dt.Columns.Add(p.Name, p.PropertyType));
+            Array.ForEach<PropertyInfo>(props, p => dt.Columns.Add(p.Name, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType));
             foreach (T iItem in rows)
             {
                 object[] values = new object[props.Length];
