@@ -84,7 +84,7 @@ namespace LanraZo.Web {
 			// true, height false, paddings 10 and 20 give AutoResize('x',true,false,10,20).
 			// Booleans are written as lowercase literals.
 			string FunctionVariable = "function Resize" + ClientID + "() {\r\nAutoResize('" + ClientID + "'," + (AutoResizeWidth ? "true" : "false") + "," + (AutoResizeHeight ? "true" : "false") + "," + WidthPadding + "," + HeightPadding + "); }\r\n";
-			Page.ClientScript.RegisterClientScriptBlock(GetType(), "Resize" + ID, FunctionVariable, true);
+			Page.ClientScript.RegisterClientScriptBlock(GetType(), "Resize" + ClientID, FunctionVariable, true);
 			StringBuilder sb = new StringBuilder();
 			sb.Append("<script type=\"text/javascript\">\r\n");
 			sb.Append("Resize");
@@ -96,7 +96,7 @@ namespace LanraZo.Web {
 			sb.Append(";\r\n");
 			sb.Append("</script>");
 			// The startup script sizes the div once at load, then again on every window resize.
-			Page.ClientScript.RegisterStartupScript(GetType(), "Load" + ID, sb.ToString());
+			Page.ClientScript.RegisterStartupScript(GetType(), "Load" + ClientID, sb.ToString());
 			base.OnPreRender(e);
 		}
 	}
