@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Web;
 using System.Web.UI.WebControls;
 
 namespace LanraZo.Web
@@ -52,7 +53,7 @@ namespace LanraZo.Web
 		protected override void OnPreRender(EventArgs e)
 		{
 			Page.ClientScript.RegisterClientScriptInclude("LanraZo.Web.Common", Page.ClientScript.GetWebResourceUrl(GetType(), "LanraZo.Web.Common.js"));
-			Attributes["onmouseover"] = "EmailHyperlinkMailOver(this,'" + EmailAddressDomainPart + "','" + EmailAddressLocalPart + "');";
+			Attributes["onmouseover"] = "EmailHyperlinkMailOver(this,'" + HttpUtility.JavaScriptStringEncode(EmailAddressDomainPart) + "','" + HttpUtility.JavaScriptStringEncode(EmailAddressLocalPart) + "');";
 			Attributes["rel"] = "nofollow";
 			base.OnPreRender(e);
 		}
