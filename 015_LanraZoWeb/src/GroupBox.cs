@@ -296,11 +296,12 @@ namespace LanraZo.Web
                 {
                     AddAttribute(writer, "class", this.CssClass);
                 }
-                // Style.Value serialises all inline style entries, so width, height and other
-                // styled properties appear only through this attribute in the div branch.
-                if (this.Style.Count > 0)
+                // The control style (width, height, colours) and the inline Style entries are
+                // combined into this attribute in the div branch.
+                string styleValue = this.ControlStyle.GetStyleAttributes(this).Value + this.Style.Value;
+                if (!string.IsNullOrEmpty(styleValue))
                 {
-                    AddAttribute(writer, "style", this.Style.Value);
+                    AddAttribute(writer, "style", styleValue);
                 }
                 // Mirrors the Panel default button behaviour: pressing Enter inside the div fires
                 // the named control, and the attribute is omitted when the control is not found.
