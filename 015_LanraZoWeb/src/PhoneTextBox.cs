@@ -88,7 +88,7 @@ namespace LanraZo.Web
             {
                 System.Web.UI.AttributeCollection attrColl = Attributes;
                 System.Web.UI.AttributeCollection attrCollT = attrColl;
-                attrColl["onfocus"] = attrCollT["onfocus"] + ourOnFocusScript;
+                attrColl["onfocus"] = ourOnFocusScript + attrCollT["onfocus"];
             }
         
             base.OnPreRender(e);
