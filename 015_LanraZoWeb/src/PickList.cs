@@ -324,6 +324,7 @@ namespace LanraZo.Web
             _DataMember = "";
             _DataValueField = "";
             _DataTextField = "";
+            _DataTextFormatString = "";
         }
 
         #endregion
