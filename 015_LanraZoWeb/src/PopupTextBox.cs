@@ -124,7 +124,7 @@ namespace LanraZo.Web
 			writer.Write("&nbsp;<INPUT onclick='return __doTextBoxPopup(\"");
 			writer.Write(PopupUrl);
 			writer.Write("\",\"");
-			writer.Write(ID);
+			writer.Write(ClientID);
 			writer.Write("\", ");
 			writer.Write(PopupWidth);
 			writer.Write(", ");
