@@ -44,7 +44,9 @@ namespace LanraZo.Web {
 		#endregion
 
 		protected override void AddAttributesToRender(HtmlTextWriter writer) {
-			writer.AddAttribute("onmouseover", "this.src='" + ResolveClientUrl(RolloverImageUrl) + "'");
+			if (!string.IsNullOrEmpty(RolloverImageUrl)) {
+				writer.AddAttribute("onmouseover", "this.src='" + ResolveClientUrl(RolloverImageUrl) + "'");
+			}
 			// Mouse-out goes back to the normal ImageUrl, read before any disabled swap.
 			writer.AddAttribute("onmouseout", "this.src='" + ResolveClientUrl(ImageUrl) + "'");
 			//Set up disabled image and save normal image to local variable
