@@ -112,7 +112,7 @@ namespace LanraZo.Web
                 if( NavigateUrl != null && NavigateUrl.Length > 0 )
                 {
                     writer.Write("onclick=\"navigate('");
-                    writer.Write(NavigateUrl);
+                    writer.Write(ResolveUrl(NavigateUrl));
                     writer.Write("')\"");
                 }
                 writer.Write(">");
@@ -120,7 +120,7 @@ namespace LanraZo.Web
                 if( NavigateUrl != null && NavigateUrl.Length > 0 )
                 {
                     writer.Write("<A href=\"");
-                    writer.Write(NavigateUrl);
+                    writer.Write(ResolveUrl(NavigateUrl));
                     writer.Write("\">");
                 }
                    
