@@ -223,7 +223,7 @@ namespace LanraZo.Web
             {
                 if( key != "__VIEWSTATE" )
                 {
-                    queryParams.AppendFormat("   {0} = \"{1}\"\r\n", key, request.Form[key]);
+                    queryParams.AppendFormat("   {0} = (not logged)\r\n", key);
                 }
             }
             if( queryParams.Length > 0 )
@@ -296,7 +296,7 @@ namespace LanraZo.Web
                 {
                     if( !key.StartsWith("__") ) 
                     {
-                        postBody.AppendFormat("\r\n   {0} = \"{1}\"", key, request.Form[key]);
+                        postBody.AppendFormat("\r\n   {0} = (not logged)", key);
                     }
                 }
                 if( postBody.Length > 0 )
