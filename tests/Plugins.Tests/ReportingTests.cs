@@ -142,16 +142,13 @@ namespace Plugins.Tests
         }
 
         /// <summary>
-        /// A saved report whose query the database cannot run is opened in the viewer; returns
-        /// whether the grid shows and the start of the viewer's message. The report is removed
-        /// afterwards, so the saved-report case finds its own alone.
+        /// A saved report of the query is opened in the viewer by the user; returns what the
+        /// viewer shows. The report is removed afterwards, so the saved-report case finds its own
+        /// alone.
         /// </summary>
-        public static string FailingSavedReportShowsItsError()
+        static string Viewed(string query, User user, Func<ReportViewer, string> shown)
         {
-            User user = Web.AddUser("misreporter", "siteuser");
-            Works(user, Web.AddReferral("West Clinic", "RF-1"));
-            RegisteredPluginsOnly();
-            var report = new Reporting { Name = "Gone", Query = "SELECT `gone`.`Name` FROM `gone`" };
+            var report = new Reporting { Name = "Temporary", Query = query };
             using (var uow = new SecondOpinion.Reporting.UnitOfWorkScope())
             {
                 uow.DbContext.Add(report);
@@ -164,8 +161,7 @@ namespace Plugins.Tests
                 Templates(Web.Field<ListView>(viewer, "lstvReports"));
                 Invoke(viewer, "Page_Init", viewer, EventArgs.Empty);
                 Invoke(viewer, "Page_Load", viewer, EventArgs.Empty);
-                string message = Web.Field<Label>(viewer, "ResultLabel").Text;
-                return Web.Field<GridView>(viewer, "ResultGrid").Visible + ";" + message.Substring(0, Math.Min(message.Length, 22));
+                return shown(viewer);
             }
             finally
             {
@@ -175,6 +171,41 @@ namespace Plugins.Tests
                     uow.DbContext.SaveChanges();
                 }
             }
+        }
+
+        /// <summary>
+        /// A saved report whose query the database cannot run is opened in the viewer; returns
+        /// whether the grid shows and the start of the viewer's message.
+        /// </summary>
+        public static string FailingSavedReportShowsItsError()
+        {
+            User user = Web.AddUser("misreporter", "siteuser");
+            Works(user, Web.AddReferral("West Clinic", "RF-1"));
+            RegisteredPluginsOnly();
+            return Viewed("SELECT `gone`.`Name` FROM `gone`", user, viewer =>
+            {
+                string message = Web.Field<Label>(viewer, "ResultLabel").Text;
+                return Web.Field<GridView>(viewer, "ResultGrid").Visible + ";" + message.Substring(0, Math.Min(message.Length, 22));
+            });
+        }
+
+        /// <summary>
+        /// A saved report of the patients sorted by ID, with no conditions of its own, is opened in
+        /// the viewer by a user of one site; returns whether the grid shows, its rows and the
+        /// viewer's message.
+        /// </summary>
+        public static string SortedSavedReportRuns()
+        {
+            User user = Web.AddUser("sorter", "siteuser");
+            int referralID = Web.AddReferral("Harbour Clinic", "RS-1");
+            Works(user, referralID);
+            InSpecialty("Radiology", referralID);
+            RegisteredPluginsOnly();
+            return Viewed("SELECT `patient`.`VisibleID` FROM `patient`\r\nORDER BY `patient`.`VisibleID` ASC", user, viewer =>
+            {
+                var grid = Web.Field<GridView>(viewer, "ResultGrid");
+                return grid.Visible + ";" + (grid.DataSource == null ? "" : Rows(grid.DataSource)) + ";" + Web.Field<Label>(viewer, "ResultLabel").Text;
+            });
         }
     }
 
@@ -203,6 +234,12 @@ namespace Plugins.Tests
         public void SavedReportThatFailsShowsTheErrorInsteadOfAnEmptyGrid()
         {
             Assert.Equal("False;Error in SQL statement", Run("FailingSavedReportShowsItsError"));
+        }
+
+        [Fact]
+        public void SortedSavedReportWithNoConditionsRuns()
+        {
+            Assert.Equal("True;RS-1;", Run("SortedSavedReportRuns"));
         }
     }
 }
