@@ -9,7 +9,7 @@ using Xunit;
 namespace Site.Tests
 {
     /// <summary>
-    /// Issue 23's DalneTra plug-in pages, opened as the site opens a plug-in form (its installer, a new
+    /// The DalneTra plug-in pages, opened as the site opens a plug-in form (its installer, a new
     /// exam on a site, the saved exam by document id, its discharge print) as the seeded service admin.
     /// </summary>
     [Collection("Site")]

@@ -7,8 +7,8 @@ using Xunit;
 namespace Site.Tests
 {
     /// <summary>
-    /// Issue 22's pages (dashboard lists, bulletin board, reports, fixes, error and test pages)
-    /// and issue 24's dashboard tabs, opened on the started site as the seeded service admin.
+    /// The dashboard lists, bulletin board, reports, fixes, error and test pages
+    /// and the dashboard tabs, opened on the started site as the seeded service admin.
     /// </summary>
     [Collection("Site")]
     public class DashboardPagesTests : SiteSession

@@ -6,7 +6,7 @@ using Xunit;
 namespace Site.Tests
 {
     /// <summary>
-    /// Issue 20's clinical forms under forms/ (and their master page), opened on the started site
+    /// The clinical forms under forms/ (and their master page), opened on the started site
     /// as the seeded service admin with the query strings their callers pass: a patient is created
     /// through the intake page, then each form opens a new document for it.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Site.Tests
 {
     /// <summary>
-    /// The pages of issue 24 that had no code: each opens once with the query strings its callers
+    /// The pages that had no code: each opens once with the query strings its callers
     /// pass, and referral-form, generalnotes-form and deleteObj do their jobs.
     /// </summary>
     [Collection("Site")]

@@ -8,8 +8,8 @@ using Xunit;
 namespace Site.Tests
 {
     /// <summary>
-    /// Issue 21's pages (the patient portals bStrap and bStrap2, the integration pages, the
-    /// appointment reminders), opened on the started site: the patient pages as a patient who
+    /// The pages of the patient portals bStrap and bStrap2, the integration pages and the
+    /// appointment reminders, opened on the started site: the patient pages as a patient who
     /// registered through the kiosk page patientvisit.aspx (the code's way of making a patient user)
     /// and signed in at bStrap/signin.aspx, the staff pages as the seeded service admin.
     /// </summary>

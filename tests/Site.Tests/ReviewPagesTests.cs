@@ -5,7 +5,7 @@ using Xunit;
 namespace Site.Tests
 {
     /// <summary>
-    /// Issue 19: the review workspace, status manager, multi-image annotation and peer review
+    /// The review workspace, status manager, multi-image annotation and peer review
     /// pages open for a signed-in staff user (admin, through bStrap/signin.aspx) and show what their
     /// code writes; the workspace opens a site in a tab of its own.
     /// </summary>

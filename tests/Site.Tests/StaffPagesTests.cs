@@ -6,7 +6,7 @@ using Xunit;
 namespace Site.Tests
 {
     /// <summary>
-    /// Issue 18's staff pages (account, sites, templates, visits, scheduling and the small pages),
+    /// The staff pages (account, sites, templates, visits, scheduling and the small pages),
     /// opened on the started site as the seeded service admin, with their callers' query strings.
     /// </summary>
     [Collection("Site")]

@@ -9,7 +9,7 @@ using Xunit;
 namespace Site.Tests
 {
     /// <summary>
-    /// Issue 23's WoundCARE protocol and Reporting plug-in pages, opened as the site opens them
+    /// The WoundCARE protocol and Reporting plug-in pages, opened as the site opens them
     /// (the installer, a new wound care form and the saved one by document id, its discharge print;
     /// the reporting home, designer, save-report page, viewer and filters) as the seeded service admin.
     /// </summary>
