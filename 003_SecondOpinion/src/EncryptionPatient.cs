@@ -5,7 +5,7 @@ namespace SecondOpinion
     using System.ComponentModel.DataAnnotations.Schema;
 
     /// <summary>
-    /// The token a patient's form link carries (read by ws/utility.48).
+    /// The token a patient's form link carries (read by ws/utility.ChatTopics).
     /// </summary>
     [Serializable]
     [Table("encryptionpatient")]

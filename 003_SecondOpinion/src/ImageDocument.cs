@@ -5,7 +5,7 @@ namespace SecondOpinion
     using System.ComponentModel.DataAnnotations.Schema;
 
     /// <summary>
-    /// A file or form copy of a patient, as the sessionless web service (ws/utility.48) reads it:
+    /// A file or form copy of a patient, as the sessionless web service (ws/utility.ChatTopics) reads it:
     /// RelatedDocumentID is the document it belongs to (Father), RequestedReferralID the referral.
     /// </summary>
     [Serializable]

@@ -78,7 +78,7 @@ namespace SecondOpinion
         public DateTime CovidExposureRiskLevelSetDate { get; set; }
         public bool HasSentCovidExposureSymptomNotification { get; set; }
         public DateTime LastCDNotificationSent { get; set; }
-        // The patient's picture that the document tree shows for the site (utility.47 GetJstreeDocuments).
+        // The patient's picture that the document tree shows for the site (utility.JstreeLoaders GetJstreeDocuments).
         public string ImageURL { get; set; }
         public DateTime CreatedDt { get; set; }
         public DateTime UpdatedDt { get; set; }
@@ -106,7 +106,7 @@ namespace SecondOpinion
         public virtual ICollection<ImageDocument> ImageDocuments { get; set; }
 
         /// <summary>
-        /// The doctors of the patient's referrals (ws/utility.48).
+        /// The doctors of the patient's referrals (ws/utility.ChatTopics).
         /// </summary>
         [NotMapped]
         public IEnumerable<ReferralDoctors> Doctors { get { return Referrals.SelectMany(x => x.ReferralDoctors); } }

@@ -65,7 +65,7 @@ namespace SecondOpinion
         public string NPI { get; set; }
         public string Fax { get; set; }
         public bool? OnlyShowImages { get; set; }
-        // The site's picture and view count that the document tree shows (utility.47 GetJstreeDocuments).
+        // The site's picture and view count that the document tree shows (utility.JstreeLoaders GetJstreeDocuments).
         public string ImageURL { get; set; }
         public int NumberOfTimesViewed { get; set; }
         public string PatientFolderGUID { get; set; }

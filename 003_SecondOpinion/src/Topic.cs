@@ -38,7 +38,7 @@ namespace SecondOpinion
         public bool? IgnoreNotificationsForPatient { get; set; }
 
         /// <summary>
-        /// The email columns above as lists (ws/utility.48); made on first use, kept in memory.
+        /// The email columns above as lists (ws/utility.ChatTopics); made on first use, kept in memory.
         /// </summary>
         [NonSerialized] TopicEmailList _CCReferrersArray, _CCPatientsArray, _RecipientSpecialistsArray;
         [NotMapped]

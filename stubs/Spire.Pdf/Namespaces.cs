@@ -1,5 +1,5 @@
 // Stand-in for Spire.PDF: namespaces that 006 imports (stray `using`s, no member used), so
-// those imports resolve: utility.24/42/45 asmx, Provider_Summary, scheduler2, utility.20.
+// those imports resolve: utility.SchedulerReminder, utility.PreOpSummaryResponse, utility.CRTIntakeQAnswers, Provider_Summary, scheduler2, utility.ObjectDelete.
 // A namespace reaches other assemblies only with a type in it.
 namespace Spire.License { internal static class NamespaceAnchor { } }
 namespace Spire.Pdf.Actions { internal static class NamespaceAnchor { } }

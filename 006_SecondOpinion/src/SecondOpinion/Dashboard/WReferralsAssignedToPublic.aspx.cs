@@ -12,7 +12,7 @@ namespace SecondOpinion.Dashboard
     /// <summary>
     /// Dashboard tab "tabPR": ready, open, public referrals of the dashboard's sites (for a
     /// restricted specialist only those of their specialties) that the user has not completed a
-    /// consultation on; the filter of ws utility.16 / SignalRHelper. WReferralsUnassigned lists
+    /// consultation on; the filter of ws utility.ReferralCompleteSignalR / SignalRHelper. WReferralsUnassigned lists
     /// the private ones with no doctor assigned instead.
     /// </summary>
     public class WReferralsAssignedToPublic : SOBasePage

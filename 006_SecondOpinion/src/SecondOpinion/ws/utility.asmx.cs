@@ -140,7 +140,7 @@ namespace SecondOpinion.ws {
 			public string SearchFor;
 		}
 
-#if false // left out: MAIDRequestClass is built from utility.43 (the shape its callers use)
+#if false // left out: MAIDRequestClass is built from utility.MAIDFormRequests (the shape its callers use)
 		public class MAIDRequestClass
 		{
 			public MAIDRequestClass()
@@ -504,7 +504,7 @@ namespace SecondOpinion.ws {
 			}
 		}
 
-#if false // left out: FitbitActivitySummarySubSet is built from utility.46
+#if false // left out: FitbitActivitySummarySubSet is built from utility.FitbitOuraSummaries
 		public class FitbitActivitySummarySubSet
 		{
 			public string patient_firstname { get; set; }
@@ -525,7 +525,7 @@ namespace SecondOpinion.ws {
 		}
 #endif
 
-#if false // left out: OuraringSleepSummarySubSet is built from utility.46
+#if false // left out: OuraringSleepSummarySubSet is built from utility.FitbitOuraSummaries
 		public class OuraringSleepSummarySubSet
 		{
 			public string patient_firstname { get; set; }
@@ -548,7 +548,7 @@ namespace SecondOpinion.ws {
 		}
 #endif
 
-#if false // left out: OuraringActivitySummarySubSet is built from utility.46
+#if false // left out: OuraringActivitySummarySubSet is built from utility.FitbitOuraSummaries
 		public class OuraringActivitySummarySubSet
 		{
 			public string patient_firstname { get; set; }

@@ -27,7 +27,7 @@ namespace SecondOpinion.ws
 {
     public partial class utility : System.Web.Services.WebService
     {
-#if false // left out: SaveGroup is built from utility.4
+#if false // left out: SaveGroup is built from utility.GroupManagement
         [WebMethod(EnableSession = true)]
         public GroupAssignmentResponse SaveGroup(SaveGroupRequest request)
         {
@@ -566,7 +566,7 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
 
         #region Helpers
 
-#if false // left out: GetSitesRecursive is built from utility.6
+#if false // left out: GetSitesRecursive is built from utility.ShareCreation
         private IEnumerable<JstreeSiteData> GetSitesRecursive(IEnumerable<Site> sites, Site parentSite, bool onlyImages)
         {
             return sites.Where(x => x.ParentSite == parentSite).Select(s => new JstreeSiteData
@@ -624,7 +624,7 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
                 });
         }
 
-#if false // left out: GetAllRecursive is built from utility.7
+#if false // left out: GetAllRecursive is built from utility.ObjectContents
         public IEnumerable<JstreeSiteData> GetAllRecursive(IEnumerable<Site> sites, Site parentSite, bool onlyReferrals, bool onlyImages)
         {
             var sites2 = sites.Where(x => x.ParentSite == parentSite).Select(s => new JstreeSiteData

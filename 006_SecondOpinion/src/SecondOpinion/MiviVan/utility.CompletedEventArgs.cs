@@ -4,7 +4,7 @@ using System.Web.Services.Description;
 using System.Web.Services.Protocols;
 
 // The rest of the site's SOAP client proxy of its own ws/utility.asmx (Reference.cs holds its
-// constructor and URL, MiteRen/MiviVan/utility.asmx.cs its operations): the completion events those
+// constructor and URL, utility.SessionDeviceCalls.cs its operations): the completion events those
 // operations raise, the operations the site calls that the pieces lack (AddVitals,
 // schedulerReminder), and the data types their signatures name.
 namespace SecondOpinion.MiviVan

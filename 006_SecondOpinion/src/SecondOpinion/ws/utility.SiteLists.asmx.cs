@@ -111,7 +111,7 @@ namespace SecondOpinion.ws
 		}
 		public class GetImagesForAdvImageViewerClassResponse
 		{
-			// GetImagesForAdvImageViewerClass (utility.47): the images in files, one item each.
+			// GetImagesForAdvImageViewerClass (utility.JstreeLoaders): the images in files, one item each.
 			public List<GetImagesForAdvImageViewerClassResponse> files { get; set; }
 			public List<string> errors { get; set; } = new List<string>();
 			public int docId { get; set; }

@@ -17,7 +17,7 @@ namespace SecondOpinion.ws
   /// </summary>
   public partial class utility : System.Web.Services.WebService
   {
-#if false // left out: Bus and CurrentUser are built from utility.11
+#if false // left out: Bus and CurrentUser are built from utility.CommunityContent
     private ISecondOpinionBus Bus { get { return SecondOpinionApplication.Current.Bus; } }
     /// <summary>
     /// Each read calls GetUser again. A lambda that reads CurrentUser repeats the lookup for every

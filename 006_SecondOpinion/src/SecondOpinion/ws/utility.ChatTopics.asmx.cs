@@ -93,7 +93,7 @@ namespace SecondOpinion.ws
             } // using
         }
 
-#if false // left out: Save_TopicMessages is built from MiteRen/ws/utility.9
+#if false // left out: Save_TopicMessages is built from utility.SchedulerPatientAccess
         [WebMethod]
         public TopicMessagesResponseClass Save_TopicMessages(SessionlessSave_TopicMessagesRequestClass request)
         {
@@ -303,7 +303,7 @@ namespace SecondOpinion.ws
             return isAssociated;
         }
 
-#if false // left out: AssociateFilesWithPatient(Match, int) is built from MiteRen/ws utility.10
+#if false // left out: AssociateFilesWithPatient(Match, int) is built from utility.TopicMessaging
         public string AssociateFilesWithPatient(Match match, int topicId)
         {
             return match.Value;
@@ -445,7 +445,7 @@ namespace SecondOpinion.ws
                 this.IgnoreNotificationsForPatient = topic.IgnoreNotificationsForPatient == null ? false : topic.IgnoreNotificationsForPatient.Value;
             }
         }
-#if false // left out: Get_TopicMessages is built from MiteRen/ws/utility.10
+#if false // left out: Get_TopicMessages is built from utility.TopicMessaging
         [WebMethod]
         public TopicMessagesResponseClass[] Get_TopicMessages(SessionlessGet_TopicMessagesRequestClass request)
         {
@@ -516,7 +516,7 @@ namespace SecondOpinion.ws
             public string[] Roles { get; set; }
             public string ERNotes { get; set; }
         }
-#if false // left out: Get_PatientTopics is built from MiteRen/ws/utility.10
+#if false // left out: Get_PatientTopics is built from utility.TopicMessaging
         [WebMethod]
         public TopicResponseClassForList[] Get_PatientTopics(SessionlessGet_PatientTopicsRequestClass request)
         {
@@ -749,7 +749,7 @@ namespace SecondOpinion.ws
         #endregion
 
         #region Dashboard Alerts
-#if false // left out: SendSignalRForMessagingTopicDashboard is built from MiteRen/ws/utility.9
+#if false // left out: SendSignalRForMessagingTopicDashboard is built from utility.SchedulerPatientAccess
         public void SendSignalRForMessagingTopicDashboard(Topic topic, UnitOfWorkScope scope, string currentUserRoles)
         {
             /* Select coordinators in the same site as the patient */
@@ -822,7 +822,7 @@ namespace SecondOpinion.ws
         #endregion
 
         #region Email Task Scheduling
-#if false // left out: SendMessagingNotifications is built from MiteRen/ws/utility.10
+#if false // left out: SendMessagingNotifications is built from utility.TopicMessaging
         public void SendMessagingNotifications(Topic topic, TopicMessage topicMessage, string sitePrefixLink, string currentUserRoles)
         {
             string emailSpecialistList = string.Join(" ; ", 

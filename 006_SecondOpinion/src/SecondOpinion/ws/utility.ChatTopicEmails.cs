@@ -7,9 +7,9 @@ using System.Web;
 
 namespace SecondOpinion.ws
 {
-    // Request/response classes and the names the sessionless API (utility.48) uses but no piece
+    // Request/response classes and the names the sessionless API (utility.ChatTopics) uses but no piece
     // declared, written from their callers (members only as used); its mails go out through
-    // MailSender, its links point at this site's topic page (reviewex2.aspx, as in MiteRen/ws utility.10).
+    // MailSender, its links point at this site's topic page (reviewex2.aspx, as in utility.TopicMessaging).
     public partial class utility
     {
         public class BaseResponse
@@ -128,8 +128,8 @@ namespace SecondOpinion.ws
                 action(item);
         }
 
-        // The file names a message links as [name_id] (the chat's attachment form, MiteRen/ws
-        // utility.9); Value is null when there is none.
+        // The file names a message links as [name_id] (the chat's attachment form,
+        // utility.SchedulerPatientAccess); Value is null when there is none.
         public static KeyValuePair<string, List<string>> FindFileNamesOnInputOrOutput(this string text)
         {
             var names = Regex.Matches(text ?? "", @"\[(.*?_.*?)\]").Cast<Match>().Select(x => x.Groups[1].Value).ToList();

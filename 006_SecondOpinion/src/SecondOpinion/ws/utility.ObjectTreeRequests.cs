@@ -8,7 +8,7 @@ namespace SecondOpinion.ws
 {
     // Request/response classes of the utility web service that its methods use but no piece declared,
     // written from their callers (members only as used); where a client copy exists (012 MiviVan.cs,
-    // MiteRen/MiviVan) its shape is kept.
+    // 006 MiviVan) its shape is kept.
     public partial class utility
     {
         public class WebServiceError

@@ -5,7 +5,7 @@ using System.Web;
 
 namespace SecondOpinion.ws
 {
-    // Request classes of the site-tree methods of utility.47 (GetJstreeSitesWithStudies,
+    // Request classes of the site-tree methods of utility.JstreeLoaders (GetJstreeSitesWithStudies,
     // GetJstreeMyImages), written from their callers: the methods take them as a dummy argument
     // and read no member.
     public partial class utility

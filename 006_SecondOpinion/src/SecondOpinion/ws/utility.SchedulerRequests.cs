@@ -5,10 +5,10 @@ using System.Web;
 
 namespace SecondOpinion.ws
 {
-    // Request/response classes of the utility web service that its methods (utility.25-48, soUtility,
-    // ws_utility, MiteRen/ws) use but no piece declared, written from their callers and, where one
+    // Request/response classes of the utility web service that its methods (the pieces in ws/, soUtility,
+    // ws_utility) use but no piece declared, written from their callers and, where one
     // exists, from the client copy of the same class (012 MiviVan.cs, SpeedOfScheduler.cs, Form1.cs;
-    // MiteRen/MiviVan). Members only as used; a public parameterless constructor on each, which the
+    // 006 MiviVan). Members only as used; a public parameterless constructor on each, which the
     // SOAP and JSON serializers need.
     public partial class utility
     {
@@ -856,7 +856,7 @@ namespace SecondOpinion.ws
         }
         #endregion
 
-        #region pieces of classes declared in utility.45/46 (the members their other callers use)
+        #region pieces of classes declared in utility.CRTIntakeQAnswers and utility.FitbitOuraSummaries (the members their other callers use)
         public partial class CRTIntakeQClass
         {
             public string LanguageSpoken { get; set; }
@@ -971,7 +971,7 @@ namespace SecondOpinion.ws
         }
 
         // Writes the form answers into the entity's properties of the same names; the MAID forms'
-        // common form of UpdateMAIDChecklistForPrescribedMedicationDatabaseInfoDynamically (utility.32).
+        // common form of UpdateMAIDChecklistForPrescribedMedicationDatabaseInfoDynamically (utility.MAIDMedicationChecklist).
         private T UpdateMAIDDatabaseInfoDynamically<T>(T dbTable, List<MAIDRequestClass.MAIDAnswers> answeres, UnitOfWorkScope unitOfWork, string dateFormat)
         {
             return UpdateMAIDChecklistForPrescribedMedicationDatabaseInfoDynamically(dbTable, answeres, unitOfWork, dateFormat);
