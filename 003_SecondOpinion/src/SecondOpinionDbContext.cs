@@ -49,12 +49,10 @@ namespace SecondOpinion
                 // If no connection string has this name, the indexer returns null and the next
                 // line throws NullReferenceException.
                 var conn_string_obj = ConfigurationManager.ConnectionStrings[nameOrConnectionString];
-                var str = conn_string_obj.ConnectionString;
-                _DecryptedConnectionString = DecryptPassword(str);
+                _DecryptedConnectionString = DecryptPassword(conn_string_obj.ConnectionString);
             }
 
-            var conn = new MySqlConnection(_DecryptedConnectionString);
-            return conn;
+            return new MySqlConnection(_DecryptedConnectionString);
         }
 
         /// <summary>
@@ -323,8 +321,8 @@ namespace SecondOpinion
         #region MySql
 
         #region Naming Convention Fix
-        // By for MySYQL, default naming convention is override using table otherwise,
-        // DataSPace > Configuration > Entity > Model load fails for many to many relationship
+        // By for MySQL, default naming convention is override using table otherwise,
+        // DataSpace > Configuration > Entity > Model load fails for many to many relationship
         // add converter for many to many relationships below
         #endregion
 
@@ -333,12 +331,12 @@ namespace SecondOpinion
   x => x.ToTable("templatespecialty");
         #endregion
 
-        #region  SOMobileApp Specialty
+        #region  SOMobileApp Site
         /// <summary>
         /// Each action names an existing link table. The key column names inside it follow EF's
         /// default convention, so the database columns must match that convention.
         /// </summary>
-        static Action<ManyToManyAssociationMappingConfiguration> SOMobileApp_SpecialtyConfigurationAction =
+        static Action<ManyToManyAssociationMappingConfiguration> SOMobileApp_SiteConfigurationAction =
   x => x.ToTable("somobileappsite");
         #endregion
 
@@ -434,13 +432,12 @@ namespace SecondOpinion
                 .Map(Template_SpecialtyConfigurationAction);
             #endregion
 
-            #region SOMobileApp Specialty
-            // The link table for sites and mobile apps is somobileappsite, even though the
-            // action's field name mentions Specialty.
+            #region SOMobileApp Site
+            // The link table for sites and mobile apps is somobileappsite.
             modelBuilder.Entity<Site>()
                 .HasMany(x => x.SOMobileApps)
                 .WithMany(x => x.Sites)
-                .Map(SOMobileApp_SpecialtyConfigurationAction);
+                .Map(SOMobileApp_SiteConfigurationAction);
             #endregion
 
             #region User Share

@@ -12,7 +12,7 @@ namespace SecondOpinion
         /// </summary>
         private void SeedSite(SecondOpinionDbContext context, DateTime dt)
         {
-            var bb = new Site
+            var rootSite = new Site
                          {
                              SiteID = 1,
                              PhoneNumber = "310-555-0100",
@@ -33,14 +33,14 @@ namespace SecondOpinion
                              UpdatedDt = dt                           
                          };
 
-            context.Sites.Add(bb);
+            context.Sites.Add(rootSite);
             // Saves the root site on its own, so it is stored before any child that refers to it
             // is added.
             context.SaveChanges();
 
             // Links to the root through the ParentSite navigation property rather than a parent
-            // ID, so the relation follows bb itself.
-            var bb2 = new Site
+            // ID, so the relation follows rootSite itself.
+            var demoSite = new Site
                           {
                               SiteID = 2,
                               PhoneNumber = "310-555-0100",
@@ -57,13 +57,13 @@ namespace SecondOpinion
                               ZimbraURL = "",
                               ZimbraUsername = "",
                               Website = "",
-                              ParentSite = bb,
+                              ParentSite = rootSite,
                               CreatedDt = dt,
                               UpdatedDt = dt      
                           };
             // Nothing here saves the demo site; it is only written when the caller later calls
             // SaveChanges on this context.
-            context.Sites.Add(bb2);
+            context.Sites.Add(demoSite);
         }
     }
 }
