@@ -447,10 +447,9 @@ namespace LanraZo.Web.FormInput
                     scriptBlock.Append(script);
                 }
 
-                Control Header = _Page;
                 // The fixed key means only one error block is registered per page; a second call
                 // with the same key is ignored.
-                ClientScriptProxy.Current.RegisterStartupScript(Header, typeof(Page), "callAddErrorMessages", scriptBlock.ToString(), true);
+                ClientScriptProxy.Current.RegisterStartupScript(_Page, typeof(Page), "callAddErrorMessages", scriptBlock.ToString(), true);
             }
         }
     }

@@ -60,13 +60,13 @@ namespace SecondOpinion
             var user = new User();
             using (var scope = new UnitOfWorkScope())
             {
-                var token1 = scope.DbContext.Tokens.Where(x => x.myToken == token).ToList();
-                if (token1 != null)
+                var matchingTokens = scope.DbContext.Tokens.Where(x => x.myToken == token).ToList();
+                if (matchingTokens != null)
                 {
-                    var token2 = token1.Where(x => isTimeLimitOver(x.CreatedDt,new TimeSpan(0,3,0))==false).FirstOrDefault();
-                    if(token2 !=null)
+                    var unexpiredToken = matchingTokens.Where(x => isTimeLimitOver(x.CreatedDt,new TimeSpan(0,3,0))==false).FirstOrDefault();
+                    if(unexpiredToken !=null)
                     {
-                        user = scope.DbContext.Users.Where(x => x.UserID == token2.UserId).FirstOrDefault();
+                        user = scope.DbContext.Users.Where(x => x.UserID == unexpiredToken.UserId).FirstOrDefault();
                     }
                 }
             }
@@ -75,8 +75,7 @@ namespace SecondOpinion
 
         private bool isTimeLimitOver(DateTime datetime, TimeSpan timespan)
         {
-            var DateTime1 = DateTime.Now;
-            TimeSpan ts = DateTime1- datetime;
+            TimeSpan ts = DateTime.Now- datetime;
             if (ts < timespan) {
                 return false;
             }
@@ -88,8 +87,7 @@ namespace SecondOpinion
             using (var scope = new UnitOfWorkScope())
             {
                 var lowerUserName = userName.ToLower();
-                var userPriv = scope.DbContext.Users.SingleOrDefault(p => p.UserName == lowerUserName);
-                return userPriv;
+                return scope.DbContext.Users.SingleOrDefault(p => p.UserName == lowerUserName);
             }
         }
 
@@ -208,9 +206,8 @@ namespace SecondOpinion
             using (var scope = new UnitOfWorkScope())
             {
                 var useSearchText = searchText.ToLower();
-                var patients = scope.DbContext.Patients
+                return scope.DbContext.Patients
                                 .Where(p => p.FirstName.ToLower().Contains(useSearchText) || p.LastName.ToLower().Contains(useSearchText) || p.VisibleID.ToLower().Contains(useSearchText));
-                return patients;
             }
         }
 
@@ -260,11 +257,10 @@ namespace SecondOpinion
         {
             using (var scope = new UnitOfWorkScope())
             {
-                var specialties = scope.DbContext.Specialties.ToList();
-                return specialties;
+                return scope.DbContext.Specialties.ToList();
             }
         }
-        private bool doa(Specialty s, string Variation, bool isUserRestrictedSiteUser, bool isAllSpecialties, User CurrentUser)
+        private bool IsSpecialtyVisibleToUser(Specialty s, string Variation, bool isUserRestrictedSiteUser, bool isAllSpecialties, User CurrentUser)
         {
             var doi=  (s.Variation == Variation) &&
                 ((isUserRestrictedSiteUser == false) ||
@@ -285,7 +281,7 @@ namespace SecondOpinion
                 }
                 if (String.IsNullOrEmpty(Variation))
                     Variation = null;
-                var x = scope.DbContext.Specialties.ToList().Where(s => 
+                return scope.DbContext.Specialties.ToList().Where(s => 
                 s.ParentSpecialty ==null
                 && ((s.Variation == Variation) 
                 || (s.Variation == ""))
@@ -293,7 +289,6 @@ namespace SecondOpinion
                 || isAllSpecialties
                 || ((s.Doctors.Any(sd => sd.User.UserID == CurrentUser.UserID)))
                 )).ToList();
-                return x;
             }
         }
 
@@ -436,8 +431,7 @@ namespace SecondOpinion
         {
             using (var scope = new UnitOfWorkScope())
             {
-                var allDocumentTypes = scope.DbContext.DocumentTypes.ToList();
-                return allDocumentTypes;
+                return scope.DbContext.DocumentTypes.ToList();
             }
         }
         public DocumentType GetDocumentTypeByDocumentTypeID(int documentTypeID)
@@ -493,8 +487,7 @@ namespace SecondOpinion
         {
             using (var scope = new UnitOfWorkScope())
             {
-                var allDectors = scope.DbContext.Doctors.ToList();
-                return allDectors;
+                return scope.DbContext.Doctors.ToList();
             }
         }
         public Doctor GetDoctorByDoctorID(int doctorID)

@@ -153,8 +153,7 @@ namespace DravoFen
                 System.IO.StringWriter sw = new System.IO.StringWriter();
                 System.Xml.XmlTextWriter xw = new System.Xml.XmlTextWriter(sw);
                 anXMLDocument.WriteTo(xw);
-                string returnMessage = sw.ToString();
-                return returnMessage;
+                return sw.ToString();
 
                 }
 
@@ -422,8 +421,8 @@ namespace DravoFen
         {
             // The "[^&]*&" takes the value, possibly empty, up to the first '&' after the key. A key
             // with no following '&' is not matched, and its field stays null.
-            Regex reDomain = new Regex(@"api_site=[^&]*&");
-            Match m = reDomain.Match(securityContext);
+            Regex keyPattern = new Regex(@"api_site=[^&]*&");
+            Match m = keyPattern.Match(securityContext);
             if (m.Length > 0)
             {
                 _apiInfo.apiSite = m.Value.Replace(@"api_site=", "").Replace("&", "");
@@ -432,39 +431,39 @@ namespace DravoFen
                 securityContext = securityContext.Replace(m.Value, "");
             }
 
-            reDomain = new Regex(@"api_key=[^&]*&");
-            m = reDomain.Match(securityContext);
+            keyPattern = new Regex(@"api_key=[^&]*&");
+            m = keyPattern.Match(securityContext);
             if (m.Length > 0)
             {
                 _apiInfo.apiKey = m.Value.Replace(@"api_key=", "").Replace("&", "");
             }
 
 
-            reDomain = new Regex(@"api_secret=[^&]*&");
-            m = reDomain.Match(securityContext);
+            keyPattern = new Regex(@"api_secret=[^&]*&");
+            m = keyPattern.Match(securityContext);
             if (m.Length > 0)
             {
                 _apiInfo.apiSecret = m.Value.Replace(@"api_secret=", "").Replace("&", "");
             }
 
 
-            reDomain = new Regex(@"account_id=[^&]*&");
-            m = reDomain.Match(securityContext);
+            keyPattern = new Regex(@"account_id=[^&]*&");
+            m = keyPattern.Match(securityContext);
             if (m.Length > 0)
             {
                 _apiInfo.AccountId = m.Value.Replace(@"account_id=", "").Replace("&", "");
             }
 
-            reDomain = new Regex(@"sdk_key=[^&]*&");
-            m = reDomain.Match(securityContext);
+            keyPattern = new Regex(@"sdk_key=[^&]*&");
+            m = keyPattern.Match(securityContext);
             if (m.Length > 0)
             {
                 _apiInfo.sdkKey = m.Value.Replace(@"sdk_key=", "").Replace("&", "");
             }
 
 
-            reDomain = new Regex(@"sdk_secret=[^&]*&");
-            m = reDomain.Match(securityContext);
+            keyPattern = new Regex(@"sdk_secret=[^&]*&");
+            m = keyPattern.Match(securityContext);
             if (m.Length > 0)
             {
                 _apiInfo.sdkSecret = m.Value.Replace(@"sdk_secret=", "").Replace("&", "");
@@ -472,8 +471,8 @@ namespace DravoFen
 
 
             // host_id takes everything to the end of the string, so it has to be the last pair.
-            reDomain = new Regex(@"host_id=.*");
-            m = reDomain.Match(securityContext);
+            keyPattern = new Regex(@"host_id=.*");
+            m = keyPattern.Match(securityContext);
             if (m.Length > 0)
             {
                 _apiInfo.HostUserId = m.Value.Replace(@"host_id=", "");
@@ -628,9 +627,7 @@ namespace DravoFen
             // GetFullRequestURI returns it unchanged.
             QueryStringParameters params_ = new QueryStringParameters(_apiInfo.apiSite + $"/v2/metrics/meetings/{meetingID}/participants?type=past");
 
-            string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
-
-            return response;
+            return getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
         }
         public string test_GetMeetingByMeetingID(string meetingID)
         {
@@ -638,9 +635,7 @@ namespace DravoFen
 
             QueryStringParameters params_ = new QueryStringParameters(_apiInfo.apiSite + $"/v2/meetings/{meetingID}");
 
-            string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
-
-            return response;
+            return getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
         }
         public string test_GetPastMeetingByMeetingID(string meetingID)
         {
@@ -648,9 +643,7 @@ namespace DravoFen
 
             QueryStringParameters params_ = new QueryStringParameters(_apiInfo.apiSite + $"/v2/past_meetings/{meetingID}");
 
-            string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
-
-            return response;
+            return getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
         }
         public RoomConnectorResponse.plan_room_connector PlanUsage_RoomConnector_Get()
         {
@@ -724,9 +717,7 @@ namespace DravoFen
 
             string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
 
-            UserResponse users = JsonConvert.DeserializeObject<UserResponse>(response);
-
-            return users;
+            return JsonConvert.DeserializeObject<UserResponse>(response);
         }
 
         public UsersResponse User_List()
@@ -745,11 +736,11 @@ namespace DravoFen
             {
                 string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
 
-                UsersResponse users2 = JsonConvert.DeserializeObject<UsersResponse>(response);
-                users.Users.AddRange(users2.Users);
+                UsersResponse usersPage = JsonConvert.DeserializeObject<UsersResponse>(response);
+                users.Users.AddRange(usersPage.Users);
 
                 // A null token is stored as-is and ends the loop through IsNullOrEmpty.
-                params_.AddOrReplace("next_page_token", users2.next_page_token);
+                params_.AddOrReplace("next_page_token", usersPage.next_page_token);
 
 
             } while (!string.IsNullOrEmpty(params_.GetValue("next_page_token")));
@@ -776,12 +767,12 @@ namespace DravoFen
 
                 string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
 
-                GroupsResponse groups2 = JsonConvert.DeserializeObject<GroupsResponse>(response);
+                GroupsResponse groupsPage = JsonConvert.DeserializeObject<GroupsResponse>(response);
                 // Results from all pages are accumulated into one list, and the paging fields on
                 // the returned object are left at their defaults.
-                groups.Groups.AddRange(groups2.Groups);
+                groups.Groups.AddRange(groupsPage.Groups);
 
-                params_.AddOrReplace("next_page_token", groups2.next_page_token);
+                params_.AddOrReplace("next_page_token", groupsPage.next_page_token);
 
 
             } while (!string.IsNullOrEmpty(params_.GetValue("next_page_token")));
@@ -833,10 +824,10 @@ namespace DravoFen
             {
                 string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, "", GetBearerAuthToken_s2s(false));
 
-                ListMeetingResponse meetings2 = JsonConvert.DeserializeObject<ListMeetingResponse>(response);
-                meetings.Meetings.AddRange(meetings2.Meetings);
+                ListMeetingResponse meetingsPage = JsonConvert.DeserializeObject<ListMeetingResponse>(response);
+                meetings.Meetings.AddRange(meetingsPage.Meetings);
 
-                params_.AddOrReplace("next_page_token", meetings2.next_page_token);
+                params_.AddOrReplace("next_page_token", meetingsPage.next_page_token);
 
 
             } while (!string.IsNullOrEmpty(params_.GetValue("next_page_token")));
@@ -863,10 +854,10 @@ namespace DravoFen
 
             string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, body, GetBearerAuthToken_s2s(false));
 
-            GroupResponse groups2 = JsonConvert.DeserializeObject<GroupResponse>(response);
+            GroupResponse createdGroup = JsonConvert.DeserializeObject<GroupResponse>(response);
             // The single created group is wrapped in a GroupsResponse to match Group_List's return
             // type.
-            groups.Groups.Add(groups2);
+            groups.Groups.Add(createdGroup);
 
 
 
@@ -895,8 +886,8 @@ namespace DravoFen
         GroupMembersIn30 GetMax30GroupsList(List<UserResponse> soeUsers)
         {
             int count = 0;
-            GroupMembersIn30 thirtyX = new GroupMembersIn30();
-            thirtyX.max30 = new List<List<GroupMember>>();
+            GroupMembersIn30 batches = new GroupMembersIn30();
+            batches.max30 = new List<List<GroupMember>>();
 
             List<GroupMember> groupMembers = new List<GroupMember>();
             foreach (UserResponse soeUser in soeUsers)
@@ -914,7 +905,7 @@ namespace DravoFen
                 {
                     // The 31st user flushes the full batch. A copy is stored before Clear so that
                     // the saved list is not emptied.
-                    thirtyX.max30.Add(groupMembers.ToList());
+                    batches.max30.Add(groupMembers.ToList());
                     groupMembers.Clear();
                     groupMembers.Add(new GroupMember()
                     {
@@ -931,9 +922,9 @@ namespace DravoFen
             // be dropped.
             if (groupMembers.Count > 0)
             {
-                thirtyX.max30.Add(groupMembers.ToList());
+                batches.max30.Add(groupMembers.ToList());
             }
-            return thirtyX;
+            return batches;
         }
         public bool Group_Members_Add(string groupId, List<UserResponse> groupMembers)
         {
@@ -944,13 +935,13 @@ namespace DravoFen
 
             // One POST is sent per batch of up to 30. An empty member list sends nothing and still
             // returns true.
-            GroupMembersIn30 thirtyX = GetMax30GroupsList(groupMembers);
+            GroupMembersIn30 batches = GetMax30GroupsList(groupMembers);
 
-            foreach (List<GroupMember> groupX in thirtyX.max30)
+            foreach (List<GroupMember> batch in batches.max30)
             {
                 string body = JsonConvert.SerializeObject(new GroupMembers()
                 {
-                    members = groupX
+                    members = batch
                 });
 
                 // A failing batch throws out of the loop, so batches already sent stay applied.
@@ -1017,7 +1008,6 @@ namespace DravoFen
 
 
 
-            string email = userEmail;
             string body = JsonConvert.SerializeObject(new UserInfoParent()
             {
                 action = "autoCreate",
@@ -1025,7 +1015,7 @@ namespace DravoFen
                 {
                     password = password,
                     type = (int)userType,
-                    email = email,
+                    email = userEmail,
                 }
 
             }); ;
@@ -1154,9 +1144,7 @@ namespace DravoFen
             string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, body, GetBearerAuthToken_s2s(false));
 
             // On an error body, "message" maps to Error while the other fields stay null.
-            CreateMeetingResponse startURLS = JsonConvert.DeserializeObject<CreateMeetingResponse>(response);
-
-            return startURLS;
+            return JsonConvert.DeserializeObject<CreateMeetingResponse>(response);
         }
 
         public CreateMeetingResponse Meeting_Create_Scheduled(string topic, string password, StartType startType, DateTime startDateTime, int duration, TimeZone timeZone, bool JoinBeforeHost)
@@ -1188,9 +1176,7 @@ namespace DravoFen
             });
             string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, body, GetBearerAuthToken_s2s(false));
 
-            CreateMeetingResponse startURLS = JsonConvert.DeserializeObject<CreateMeetingResponse>(response);
-
-            return startURLS;
+            return JsonConvert.DeserializeObject<CreateMeetingResponse>(response);
         }
         public CreateMeetingResponse Meeting_Delete_Scheduled(string id)
         { 
@@ -1209,10 +1195,10 @@ namespace DravoFen
 
             }
 
-            var startURLS = new CreateMeetingResponse();
-            startURLS.Id = id;
+            var meetingResponse = new CreateMeetingResponse();
+            meetingResponse.Id = id;
 
-            return startURLS;
+            return meetingResponse;
         }
         public CreateMeetingResponse Meeting_Update_Scheduled(string id, string topic, string password, StartType startType, DateTime startDateTime, int duration, TimeZone timeZone, bool JoinBeforeHost)
         {
@@ -1246,10 +1232,10 @@ namespace DravoFen
             // is echoed back.
             string response = getZoomResponse_s2s(params_.GetFullRequestURI(), verb, body, GetBearerAuthToken_s2s(false));
 
-            var startURLS = new CreateMeetingResponse();
-            startURLS.Id = id;
+            var meetingResponse = new CreateMeetingResponse();
+            meetingResponse.Id = id;
 
-            return startURLS;
+            return meetingResponse;
         }
 
         public class PageResponseHeader

@@ -18,8 +18,7 @@ namespace MiteRen
         /// </summary>
         public static string ConvertSID(byte[] sidBinary)
         {
-            SecurityIdentifier sid = new SecurityIdentifier(sidBinary, 0);
-            return sid.ToString();
+            return new SecurityIdentifier(sidBinary, 0).ToString();
         }
 
         public static string GetStrippedUsername(string username)
@@ -225,8 +224,7 @@ namespace MiteRen
 
                 if (searchResult == null)
                 {
-                    Exception ex = new Exception("Windows SSO login failed; unable to find user");
-                    throw ex;
+                    throw new Exception("Windows SSO login failed; unable to find user");
                 }
 
                 // If the result has no objectSid, FirstOrDefault gives null and the
@@ -237,8 +235,7 @@ namespace MiteRen
                 // case-sensitive match, so UserObjectSid must be in that same string form.
                 if (ldapSID != wIdentity.UserObjectSid)
                 {
-                    Exception ex = new Exception("Windows SSO login failed; unable to authenticate");
-                    throw ex;
+                    throw new Exception("Windows SSO login failed; unable to authenticate");
                 }
 
                 Console.WriteLine("LDAP connection established" + Environment.NewLine);

@@ -270,8 +270,6 @@ namespace SecondOpinion
         /// <returns></returns>
         private Site getTopSite(List<Site> sites)
         {
-            Site topSite = null;
-
             if(sites == null || sites.Count == 0)
             {
                 return null;
@@ -285,8 +283,7 @@ namespace SecondOpinion
             }
 
             //no top sites
-            topSite = sites.First();
-            return topSite;
+            return sites.First();
         }
 
         /// <summary>
@@ -475,8 +472,8 @@ namespace SecondOpinion
 
                 // SingleOrDefault throws if the same SiteID appears twice in the set, for example
                 // when duplicates are not merged by the Union above.
-                bool n = userAccessibleSites.SingleOrDefault(s => s.SiteID == site.SiteID) != null;
-                if(!n && !excludeShares)
+                bool hasAccess = userAccessibleSites.SingleOrDefault(s => s.SiteID == site.SiteID) != null;
+                if(!hasAccess && !excludeShares)
                 {
                     // Share sites match at one level only: the share's own site or one of its
                     // direct children, not grandchildren.
@@ -485,12 +482,12 @@ namespace SecondOpinion
                         return true;
                     }
                 }
-                return n;
+                return hasAccess;
             }
             else
             {
-                bool n = user.Sites.SingleOrDefault(s => s.SiteID == site.SiteID) != null;
-                if (!n && !excludeShares)
+                bool hasAccess = user.Sites.SingleOrDefault(s => s.SiteID == site.SiteID) != null;
+                if (!hasAccess && !excludeShares)
                 {
                     if (user.Shares.Any(us => us.Sites.Any(uss => uss.SiteID == site.SiteID || uss.Sites.Any(usss => usss.SiteID == site.SiteID))))
                     {
@@ -499,7 +496,7 @@ namespace SecondOpinion
                 }
 
                 //for patient users
-                if (!n)
+                if (!hasAccess)
                 {
                     using (var uow = new UnitOfWorkScope())
                     {
@@ -515,7 +512,7 @@ namespace SecondOpinion
                     }
                 }
 
-                return n;
+                return hasAccess;
             }
         }
 
@@ -564,56 +561,56 @@ namespace SecondOpinion
                 return true;
             else
             {
-                bool n = UserHasAccessToSite(user, patient.Site);
-                if (n)
+                bool hasAccess = UserHasAccessToSite(user, patient.Site);
+                if (hasAccess)
                 {
                     if (user.RestrictedByPatient)
                     {
-                        n = UserHasRestrictedPatientID(user, patient.PatientID);
+                        hasAccess = UserHasRestrictedPatientID(user, patient.PatientID);
                     }
 
                     if (user.RestrictedSpecialist)
                     {
                         // This replaces the value set by the patient-ID restriction just above,
                         // rather than combining with it.
-                        n = GetRestrictedBySpecialtyMatch(user, patient);
+                        hasAccess = GetRestrictedBySpecialtyMatch(user, patient);
                     }
-                    if (n)
+                    if (hasAccess)
                     {
-                        n = UserHasAccessToPatientByTeam(user, patient);
+                        hasAccess = UserHasAccessToPatientByTeam(user, patient);
                     }
                 }
 
-                if (!n)
+                if (!hasAccess)
                 {
                     using (var uow = new UnitOfWorkScope())
                     {
                         // The shares, referrals and documents are navigation properties of the
                         // patient passed in. The scope only keeps a context open while they load.
-                        n = patient.Shares.Any(ps => ps.Users.Any(psu => psu.UserID == user.UserID));
+                        hasAccess = patient.Shares.Any(ps => ps.Users.Any(psu => psu.UserID == user.UserID));
 
-                        if (!n)
+                        if (!hasAccess)
                         {
-                            n = patient.Referrals.Any((Referral pr) => pr.Shares.Any((Share pru) => pru.Users.Any((User pruu) => pruu.UserID == user.UserID)));
+                            hasAccess = patient.Referrals.Any((Referral pr) => pr.Shares.Any((Share pru) => pru.Users.Any((User pruu) => pruu.UserID == user.UserID)));
 
-                            if (!n)
+                            if (!hasAccess)
                             {
-                                n = patient.Documents.Any(pd => pd.Shares.Any(pds => pds.Users.Any(pdsu => pdsu.UserID == user.UserID)));
+                                hasAccess = patient.Documents.Any(pd => pd.Shares.Any(pds => pds.Users.Any(pdsu => pdsu.UserID == user.UserID)));
                             }
                         }
 
-                        if (!n && user.Roles.Split(',').Contains("patientuser"))
+                        if (!hasAccess && user.Roles.Split(',').Contains("patientuser"))
                         {
                             if (patient.PatientUser != null && patient.PatientUser.UserID == user.UserID)
                             {
-                                n = true;
+                                hasAccess = true;
                             }
                         }
                     }
                 }
                 
 
-                return n;
+                return hasAccess;
             }
         }
 
@@ -799,12 +796,12 @@ namespace SecondOpinion
             if (userAccessing.Roles.Split(',').Contains("serviceadmin"))
                 return true;
 
-            bool m = false;
+            bool hasAccess = false;
             
 
             if (userAccessing.Roles == "serviceadmin")
             {
-                m = true;
+                hasAccess = true;
             }
             else if (userAccessing.Roles == "supersiteadmin")
             {
@@ -814,7 +811,7 @@ namespace SecondOpinion
                 if (mySiteDescendents.Count > 0)
                 {
                     List<Site> sites = mySiteDescendents.ToList();
-                    m = sites.Where(s => userToBeAccessed.Sites.Any(utbas => utbas.SiteID == s.SiteID)).FirstOrDefault() != null ;
+                    hasAccess = sites.Where(s => userToBeAccessed.Sites.Any(utbas => utbas.SiteID == s.SiteID)).FirstOrDefault() != null ;
 
                 }
                 
@@ -824,10 +821,10 @@ namespace SecondOpinion
                 // A siteadmin reaches only users assigned to one of the admin's own sites, not
                 // sub-sites.
                 List <Site> sites = userAccessing.Sites.ToList();
-                m = sites.Where(s => userToBeAccessed.Sites.Any(utbas => utbas.SiteID == s.SiteID)).FirstOrDefault() != null;
+                hasAccess = sites.Where(s => userToBeAccessed.Sites.Any(utbas => utbas.SiteID == s.SiteID)).FirstOrDefault() != null;
 
             }
-            return m;
+            return hasAccess;
 
         }
 
@@ -845,18 +842,18 @@ namespace SecondOpinion
         /// <returns></returns>
         public string GetPhoneCarrierCategoryName()
         {
-            string useCustomFields = _Configuration.AppSettings["PhoneCarrierCategoryName"];
-            if (string.IsNullOrEmpty(useCustomFields))
+            string phoneCarrierCategoryName = _Configuration.AppSettings["PhoneCarrierCategoryName"];
+            if (string.IsNullOrEmpty(phoneCarrierCategoryName))
                 throw new ConfigurationErrorsException("Configuration file needs a valid <appSettings><add key=\"PhoneCarrierCategoryName\" value=\"...\"/> specifying the name of the phone carrier list in the categories table.");
-            return useCustomFields;
+            return phoneCarrierCategoryName;
         }
 
         public string GetUseZoom()
         {
-            string useCustomFields = _Configuration.AppSettings["UseZoom"];
-            if (string.IsNullOrEmpty(useCustomFields))
+            string useZoom = _Configuration.AppSettings["UseZoom"];
+            if (string.IsNullOrEmpty(useZoom))
                 throw new ConfigurationErrorsException("Configuration file needs a valid <appSettings><add key=\"UseZoom\" value=\"...\"/> specifying true or false.");
-            return useCustomFields;
+            return useZoom;
         }
 
         public string GetDocViewerType()
@@ -869,10 +866,10 @@ namespace SecondOpinion
 
         public string GetZoomAutoCreateType()
         {
-            string useCustomFields = _Configuration.AppSettings["ZoomAutoCreateType"];
-            if (string.IsNullOrEmpty(useCustomFields))
+            string zoomAutoCreateType = _Configuration.AppSettings["ZoomAutoCreateType"];
+            if (string.IsNullOrEmpty(zoomAutoCreateType))
                 throw new ConfigurationErrorsException("Configuration file needs a valid <appSettings><add key=\"ZoomAutoCreateType\" value=\"...\"/> specifying Basic or Pro.");
-            return useCustomFields;
+            return zoomAutoCreateType;
         }
 
         /// <summary>
@@ -1138,9 +1135,9 @@ namespace SecondOpinion
         /// </summary>
         public string encryptZoomCredentials(VMeetingCredentialInfo info)
         {
-            string encryptedCredentialsStr = "api_site=" + info.apiSite + "&api_key=" + info.apiKey + "&api_secret=" + info.apiSecret + "&account_id=" + info.AccountId + "&host_id=" + info.HostUserId;
+            string credentialsStr = "api_site=" + info.apiSite + "&api_key=" + info.apiKey + "&api_secret=" + info.apiSecret + "&account_id=" + info.AccountId + "&host_id=" + info.HostUserId;
 
-            return encryptVMeetingCredentials(encryptedCredentialsStr);
+            return encryptVMeetingCredentials(credentialsStr);
         }
 
         /// <summary>
@@ -1257,9 +1254,8 @@ namespace SecondOpinion
         {
             // Reads a resource from the global resources file chosen by GetGConfig, so it needs an
             // ASP.NET context.
-            string _autoChecker = HttpContext.GetGlobalResourceObject(GetGConfig(), "BrowserCompatibilityWarning") as string;
-            string showMsg = "<a href='https://browser-update.org/update-browser.html' target='_blank'>" + _autoChecker + "</a>";
-            return showMsg;
+            string warningText = HttpContext.GetGlobalResourceObject(GetGConfig(), "BrowserCompatibilityWarning") as string;
+            return "<a href='https://browser-update.org/update-browser.html' target='_blank'>" + warningText + "</a>";
         }
         public bool GetAllowSendingErrorsToDeveloper()
         {
@@ -1284,10 +1280,10 @@ namespace SecondOpinion
 
         public string GetUseOpenEMR()
         {
-            string useCustomFields = _Configuration.AppSettings["UseOpenEMR"];
-            if (string.IsNullOrEmpty(useCustomFields))
+            string useOpenEMR = _Configuration.AppSettings["UseOpenEMR"];
+            if (string.IsNullOrEmpty(useOpenEMR))
                 throw new ConfigurationErrorsException("Configuration file needs a valid <appSettings><add key=\"UseOpenEMR\" value=\"...\"/> specifying true or false.");
-            return useCustomFields;
+            return useOpenEMR;
         }
 
         public string GetUseZimbra()
@@ -1300,8 +1296,7 @@ namespace SecondOpinion
 
         public string GetSMTPEmailFooter()
         {
-            string _footerMsg = HttpContext.GetGlobalResourceObject(GetGConfig(), "SMTPFooter") as string;
-            return _footerMsg;
+            return HttpContext.GetGlobalResourceObject(GetGConfig(), "SMTPFooter") as string;
         }
 
         public string GetSMTPSubject()
@@ -1403,23 +1398,19 @@ namespace SecondOpinion
 
         public string GetEPICFHIRBaseURL()
         {
-            string _EPICFHIRBaseURL = _Configuration.AppSettings["EPICFHIRBaseURL"];
-            return _EPICFHIRBaseURL;
+            return _Configuration.AppSettings["EPICFHIRBaseURL"];
         }
         public string GetEPICFHIRClientId()
         {
-            string _EPICFHIRClientId = _Configuration.AppSettings["EPICFHIRClientId"];
-            return _EPICFHIRClientId;
+            return _Configuration.AppSettings["EPICFHIRClientId"];
         }
         public string GetEPICFHIRBackendClientId()
         {
-            string _EPICFHIRBackendClientId = _Configuration.AppSettings["EPICFHIRBackendClientId"];
-            return _EPICFHIRBackendClientId;
+            return _Configuration.AppSettings["EPICFHIRBackendClientId"];
         }
         public string GetEPICFHIRBackendPrivateKeyLocation()
         {
-            string _EPICFHIRBackendPrivateKeyLocation = _Configuration.AppSettings["EPICFHIRBackendPrivateKeyLocation"];
-            return _EPICFHIRBackendPrivateKeyLocation;
+            return _Configuration.AppSettings["EPICFHIRBackendPrivateKeyLocation"];
         }
 
         /// <summary>
@@ -1642,14 +1633,12 @@ namespace SecondOpinion
 
         public string GetPrivacyPolicyLink()
         {
-            string pplink = HttpContext.GetGlobalResourceObject(GetGConfig(), "PrivacyPolicyLink") as string;
-            return pplink;
+            return HttpContext.GetGlobalResourceObject(GetGConfig(), "PrivacyPolicyLink") as string;
         }
 
         public string GetSignInDisclaimer()
         {
-            string sidisclaimer = HttpContext.GetGlobalResourceObject(GetGConfig(), "SignInDisclaimer") as string;
-            return sidisclaimer;
+            return HttpContext.GetGlobalResourceObject(GetGConfig(), "SignInDisclaimer") as string;
         }
 
         /// <summary>
@@ -1911,24 +1900,24 @@ namespace SecondOpinion
 
         public string GetUseSODImport()
         {
-            string soeTemp = _Configuration.AppSettings["UseSODImport"];
+            string useSODImport = _Configuration.AppSettings["UseSODImport"];
 
-            if (soeTemp == null)
+            if (useSODImport == null)
                 throw new ConfigurationErrorsException("Configuration file needs a valid <appSettings><add key=\"UseSODImport\" value=\"...\"/> specifying true or false.");
 
-            return soeTemp.ToLower();
+            return useSODImport.ToLower();
         }
 
         public string GetDefaultAddressCountry()
         {
-            string _UseAddressCountry = _Configuration.AppSettings["DefaultAddressCountry"];
+            string defaultAddressCountry = _Configuration.AppSettings["DefaultAddressCountry"];
 
-            if (_UseAddressCountry == null)
+            if (defaultAddressCountry == null)
             {
-               _UseAddressCountry = "United States Of America";
+               defaultAddressCountry = "United States Of America";
             }
 
-            return _UseAddressCountry;
+            return defaultAddressCountry;
         }
 
         public bool GetIncludeReferenceLinkInAppointmentNotifications()
@@ -2163,10 +2152,10 @@ namespace SecondOpinion
 
         public string GetZoomGroupNamePrefix()
         {
-            string _TempGrp = _Configuration.AppSettings["ZoomGroupNamePrefix"];
-            if (_TempGrp == null)
+            string groupNamePrefix = _Configuration.AppSettings["ZoomGroupNamePrefix"];
+            if (groupNamePrefix == null)
                 throw new ConfigurationErrorsException("Configuration file needs a valid <appSettings><add key=\"ZoomGroupNamePrefix\" value=\"...\"/> specifying a group name to use for zoom meetings.");
-            return (_TempGrp);
+            return (groupNamePrefix);
         }
         /// <summary>
         /// A missing value or one that fails to decrypt gives "", not an error.
@@ -2196,10 +2185,10 @@ namespace SecondOpinion
 
         public string GetZoomHostEmailDomain()
         {
-            string _TempHost = _Configuration.AppSettings["ZoomHostEmailDomain"];
-            if (_TempHost == null)
+            string hostEmailDomain = _Configuration.AppSettings["ZoomHostEmailDomain"];
+            if (hostEmailDomain == null)
                 throw new ConfigurationErrorsException("Configuration file needs a valid <appSettings><add key=\"ZoomHostEmailDomain\" value=\"...\"/> specifying the email domain of the main zoom account.");
-            return (_TempHost);
+            return (hostEmailDomain);
         }
 
         /// <summary>
@@ -2746,12 +2735,11 @@ namespace SecondOpinion
             int ret = 0;
             // CodeBase is a file URI. UriBuilder plus unescaping turns it into a local path, so
             // folders with spaces ("%20") still resolve.
-            string _exifToolDir = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
-            UriBuilder uri1 = new UriBuilder(_exifToolDir);
-            string path1 = Uri.UnescapeDataString(uri1.Path);
-            string file2 = Path.GetDirectoryName(path1);
-            string file3 = @"\exiftool";
-            string exifToolPath = file2 + file3;
+            string codeBase = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
+            UriBuilder codeBaseUri = new UriBuilder(codeBase);
+            string assemblyPath = Uri.UnescapeDataString(codeBaseUri.Path);
+            string assemblyDir = Path.GetDirectoryName(assemblyPath);
+            string exifToolPath = assemblyDir + @"\exiftool";
            
 
             Process proc = new Process();
@@ -2808,12 +2796,11 @@ namespace SecondOpinion
             try
             {
 
-                string _ffmpegDir = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
-                UriBuilder uri1 = new UriBuilder(_ffmpegDir);
-                string path1 = Uri.UnescapeDataString(uri1.Path);
-                string file2 = Path.GetDirectoryName(path1);
-                string file3 = @"\ffmpeg.exe";
-                string ffmpegPath = file2 + file3;
+                string codeBase = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
+                UriBuilder codeBaseUri = new UriBuilder(codeBase);
+                string assemblyPath = Uri.UnescapeDataString(codeBaseUri.Path);
+                string assemblyDir = Path.GetDirectoryName(assemblyPath);
+                string ffmpegPath = assemblyDir + @"\ffmpeg.exe";
                 // -nostdin stops ffmpeg from waiting on console input in a service process. -y
                 // overwrites any stale output file.
                 string args = "-nostdin -y -i \"" + fullFilePath + "\" \"" + newFileName + "\"";
@@ -2918,12 +2905,11 @@ namespace SecondOpinion
 
                 try
                 {
-                    string _ffmpegDir = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
-                    UriBuilder uri1 = new UriBuilder(_ffmpegDir);
-                    string path1 = Uri.UnescapeDataString(uri1.Path);
-                    string file2 = Path.GetDirectoryName(path1);
-                    string file3 = @"\ffmpeg.exe";
-                    string ffmpegPath = file2 + file3;
+                    string codeBase = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
+                    UriBuilder codeBaseUri = new UriBuilder(codeBase);
+                    string assemblyPath = Uri.UnescapeDataString(codeBaseUri.Path);
+                    string assemblyDir = Path.GetDirectoryName(assemblyPath);
+                    string ffmpegPath = assemblyDir + @"\ffmpeg.exe";
 
                     using (Process ffmpeg = new Process())
                     {
@@ -3008,12 +2994,11 @@ namespace SecondOpinion
                 {
 
 
-                    string _ffmpegDir = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
-                    UriBuilder uri1 = new UriBuilder(_ffmpegDir);
-                    string path1 = Uri.UnescapeDataString(uri1.Path);
-                    string file2 = Path.GetDirectoryName(path1);
-                    string file3 = @"\ffmpeg.exe";
-                    string ffmpegPath = file2 + file3;
+                    string codeBase = Assembly.GetAssembly(typeof(SecondOpinionBus)).CodeBase;
+                    UriBuilder codeBaseUri = new UriBuilder(codeBase);
+                    string assemblyPath = Uri.UnescapeDataString(codeBaseUri.Path);
+                    string assemblyDir = Path.GetDirectoryName(assemblyPath);
+                    string ffmpegPath = assemblyDir + @"\ffmpeg.exe";
 
                     using (Process ffmpeg = new Process())
                     {
@@ -3105,9 +3090,7 @@ namespace SecondOpinion
                 };
             }
 
-            string myText = urgencyList[urgencyID];
-
-            return myText;
+            return urgencyList[urgencyID];
         }
 
         public void AuditEntry(AuditParams auditParams = null)
@@ -3149,8 +3132,8 @@ namespace SecondOpinion
         {
             var originalPathName = GetDocumentPathName(doc, DocumentVersionOptions.Original);
 
-            var isJpeg = FileIsProbableImage(originalPathName);
-            if (isJpeg)
+            var isImage = FileIsProbableImage(originalPathName);
+            if (isImage)
             {
                 return DetermineAndTransformOrientation(originalPathName);
             }
@@ -3158,7 +3141,7 @@ namespace SecondOpinion
         }
 
         /// <summary>
-        /// Uses MetadataExtractor and RotateFlip to make pictures appear in a readable way for all viewers.  
+        /// Uses LevDan.Exif (ExifTagCollection) and RotateFlip to make pictures appear in a readable way for all viewers.  
         /// Cell phone pictures in particular, have exif tags to correct orientation, but there are some image programs that don't seem to respect these tags.
         /// So when we see this conflict transform the image and remove the tag.
         /// </summary>
@@ -3166,10 +3149,10 @@ namespace SecondOpinion
         /// <returns></returns>
         public bool DetermineAndTransformOrientation(string filePath)
         {
-            var metadataExtractorTags = new LevDan.Exif.ExifTagCollection(filePath);
+            var exifTags = new LevDan.Exif.ExifTagCollection(filePath);
             
 
-            var orientationExifTag = metadataExtractorTags.Where(x => x.FieldName == "Orientation").FirstOrDefault();
+            var orientationExifTag = exifTags.Where(x => x.FieldName == "Orientation").FirstOrDefault();
             if (orientationExifTag != null)
             {
                 // The EXIF library gives the orientation as descriptive text, so matching depends

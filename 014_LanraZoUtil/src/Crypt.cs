@@ -79,22 +79,22 @@ namespace LanraZo.Util
          TripleDESCryptoServiceProvider tdc = new TripleDESCryptoServiceProvider();
 
          MemoryStream ms = new MemoryStream();
-         byte[] SecretData = GetSecret(passSecret);
+         byte[] saltData = GetSecret(passSecret);
          CryptoStream cs = new CryptoStream(ms, tdc.CreateEncryptor(passSecret, BIV), CryptoStreamMode.Write);
-         byte[] cipherDataBase = Encoding.UTF8.GetBytes(clearText);
+         byte[] clearBytes = Encoding.UTF8.GetBytes(clearText);
 
-         int padLength = (int)Math.Floor((decimal)(cipherDataBase.Length + (tdc.BlockSize - 1)) / tdc.BlockSize) * tdc.BlockSize - cipherDataBase.Length;
+         int padLength = (int)Math.Floor((decimal)(clearBytes.Length + (tdc.BlockSize - 1)) / tdc.BlockSize) * tdc.BlockSize - clearBytes.Length;
 
-         byte[] cipherData = new byte[cipherDataBase.Length + padLength];
-         Array.Copy(cipherDataBase, 0, cipherData, 0, cipherDataBase.Length);
+         byte[] paddedClearBytes = new byte[clearBytes.Length + padLength];
+         Array.Copy(clearBytes, 0, paddedClearBytes, 0, clearBytes.Length);
          // Encryption must be word or double word aligned
-         cs.Write(cipherData, 0, cipherData.Length);
+         cs.Write(paddedClearBytes, 0, paddedClearBytes.Length);
          cs.FlushFinalBlock();
          int copyLength = (int)ms.Position;
-         byte[] cryptoData = new byte[1 + SecretData.Length + copyLength];
-         cryptoData[0] = (byte)SecretData.Length;
-         SecretData.CopyTo(cryptoData, 1);
-         ms.ToArray().CopyTo(cryptoData, 1 + SecretData.Length);
+         byte[] cryptoData = new byte[1 + saltData.Length + copyLength];
+         cryptoData[0] = (byte)saltData.Length;
+         saltData.CopyTo(cryptoData, 1);
+         ms.ToArray().CopyTo(cryptoData, 1 + saltData.Length);
          cs.Close();
          return cryptoData;
       }

@@ -7,7 +7,7 @@ namespace LanraZo.Util
 {
    public class EnumDescConverter : EnumConverter
    {
-      protected Type myVal;
+      protected Type enumType;
 
       public static string GetEnumDescription(Enum value)
       {
@@ -53,7 +53,7 @@ namespace LanraZo.Util
 
       public EnumDescConverter(Type type) : base(type)
       {
-         myVal = type;
+         enumType = type;
       }
 
       public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
@@ -66,7 +66,7 @@ namespace LanraZo.Util
          {
             if (value is string && destinationType == typeof(string))
             {
-               return GetEnumDescription(myVal, (string)value);
+               return GetEnumDescription(enumType, (string)value);
             }
             else
                return base.ConvertTo(context, culture, value, destinationType);
@@ -77,7 +77,7 @@ namespace LanraZo.Util
       {
          if (value is string)
          {
-            return GetEnumValue(myVal, (string)value);
+            return GetEnumValue(enumType, (string)value);
          }
          else
          {

@@ -587,7 +587,7 @@ namespace LanraZo.Util
             {
                 StringBuilder remainingPassword = new StringBuilder();
 
-                bool lastWasVowel = false;
+                bool lastWasConsonant = false;
                 for (int i = 0; i < lengthToGenerate; i++)
                 {
                     double whatToGenerate = NextSecureDouble(rand);
@@ -601,7 +601,7 @@ namespace LanraZo.Util
 
                     // put the same character back to back (but not for vowels)
                     if (remainingPassword.Length > 0 &&
-                        !lastWasVowel &&
+                        !lastWasConsonant &&
                         whatToGenerate < .15)
                     {
                         string doubleLetter = "bdfglmnpst";
@@ -612,10 +612,10 @@ namespace LanraZo.Util
                         remainingPassword.Append(letterToUse);
                         remainingPassword.Append(letterToUse);
 
-                        lastWasVowel = true;
+                        lastWasConsonant = true;
                     }
                     // generate a consonant
-                    else if (!lastWasVowel && whatToGenerate < .95)
+                    else if (!lastWasConsonant && whatToGenerate < .95)
                     {
                         string consonantSounds = "bcdfghklmnpqrstv";
 
@@ -623,7 +623,7 @@ namespace LanraZo.Util
 
                         remainingPassword.Append(letterToUse);
 
-                        lastWasVowel = true;
+                        lastWasConsonant = true;
                     }
                     // otherwise generate a vowel
                     else
@@ -633,7 +633,7 @@ namespace LanraZo.Util
 
                         remainingPassword.Append(letterToUse);
 
-                        lastWasVowel = false;
+                        lastWasConsonant = false;
                     }
                 }
                 return remainingPassword.ToString();
@@ -920,7 +920,7 @@ namespace LanraZo.Util
 
         public static XmlNode AddNode(XmlNode root, string name, string val)
         {
-            XmlNode child = (XmlElement)root.OwnerDocument.CreateElement(name);
+            XmlNode child = root.OwnerDocument.CreateElement(name);
             if (val != null)
             {
                 child.InnerText = val;

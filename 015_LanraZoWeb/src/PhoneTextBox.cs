@@ -86,9 +86,7 @@ namespace LanraZo.Web
             }
             else
             {
-                System.Web.UI.AttributeCollection attrColl = Attributes;
-                System.Web.UI.AttributeCollection attrCollT = attrColl;
-                attrColl["onfocus"] = ourOnFocusScript + attrCollT["onfocus"];
+                Attributes["onfocus"] = ourOnFocusScript + Attributes["onfocus"];
             }
         
             base.OnPreRender(e);

@@ -171,7 +171,7 @@ namespace LanraZo.Web
         [
         Category( "Appearance" ),
         Bindable( true ),
-        DefaultValue( 10 ),
+        DefaultValue( _DefaultRows ),
         Description( "Number or rows to display in the lists." )
         ]
         public int Rows
@@ -573,29 +573,29 @@ namespace LanraZo.Web
         {
             if( Visible )
             {
-                StringBuilder srclst = new StringBuilder();
-                srclst.Append( "__PLAdd(this.form." );
-                srclst.Append( _SourceList.ClientID );
-                srclst.Append( ", this.form." );
-                srclst.Append( _DestinationList.ClientID );
-                srclst.Append( "," );
+                StringBuilder dblClickScript = new StringBuilder();
+                dblClickScript.Append( "__PLAdd(this.form." );
+                dblClickScript.Append( _SourceList.ClientID );
+                dblClickScript.Append( ", this.form." );
+                dblClickScript.Append( _DestinationList.ClientID );
+                dblClickScript.Append( "," );
                 // Sorting on add happens only in Alpha mode. In User and None modes new picks go
                 // to the end.
-                srclst.Append( ResultSortMode == ResultSort.Alpha ? "true" : "false" );
-                srclst.Append( ", this.form." );
-                srclst.Append( _ResultField.ClientID );
-                srclst.Append( ");" );
-                _SourceList.Attributes[ "ondblclick" ] = srclst.ToString();
+                dblClickScript.Append( ResultSortMode == ResultSort.Alpha ? "true" : "false" );
+                dblClickScript.Append( ", this.form." );
+                dblClickScript.Append( _ResultField.ClientID );
+                dblClickScript.Append( ");" );
+                _SourceList.Attributes[ "ondblclick" ] = dblClickScript.ToString();
 
-                srclst = new StringBuilder();
-                srclst.Append( "__PLRemove(this.form." );
-                srclst.Append( _SourceList.ClientID );
-                srclst.Append( ", this.form." );
-                srclst.Append( _DestinationList.ClientID );
-                srclst.Append( ", this.form." );
-                srclst.Append( _ResultField.ClientID );
-                srclst.Append( ");" );
-                _DestinationList.Attributes[ "ondblclick" ] = srclst.ToString();
+                dblClickScript = new StringBuilder();
+                dblClickScript.Append( "__PLRemove(this.form." );
+                dblClickScript.Append( _SourceList.ClientID );
+                dblClickScript.Append( ", this.form." );
+                dblClickScript.Append( _DestinationList.ClientID );
+                dblClickScript.Append( ", this.form." );
+                dblClickScript.Append( _ResultField.ClientID );
+                dblClickScript.Append( ");" );
+                _DestinationList.Attributes[ "ondblclick" ] = dblClickScript.ToString();
 
                 output.Write( "<TABLE class=\"gContentSection\" cellSpacing=\"0\" cellPadding=\"4\" border=\"0\">\r\n" );
                 output.Write( "<TR><TD>" );

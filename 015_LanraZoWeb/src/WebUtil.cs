@@ -106,10 +106,10 @@ namespace LanraZo.Web
             {
                 if (table.Rows.Count > 0)
                 {
-                    int iComment = table.Columns[column].Ordinal;
+                    int columnIndex = table.Columns[column].Ordinal;
                     foreach (DataRow r in table.Rows)
                     {
-                        r[iComment] = HttpContext.Current.Server.HtmlEncode(r[iComment].ToString());
+                        r[columnIndex] = HttpContext.Current.Server.HtmlEncode(r[columnIndex].ToString());
                     }
                 }
             }
@@ -218,18 +218,18 @@ namespace LanraZo.Web
             }
             summary.Append( "SessionID: " + session.SessionID + "\r\n");
 
-            StringBuilder queryParams = new StringBuilder();
+            StringBuilder formKeys = new StringBuilder();
             foreach(string key in request.Form.AllKeys)
             {
                 if( key != "__VIEWSTATE" )
                 {
-                    queryParams.AppendFormat("   {0} = (not logged)\r\n", key);
+                    formKeys.AppendFormat("   {0} = (not logged)\r\n", key);
                 }
             }
-            if( queryParams.Length > 0 )
+            if( formKeys.Length > 0 )
             {
                 summary.Append( "Form Data:\r\n" );
-                summary.Append( queryParams );
+                summary.Append( formKeys );
             }
             else
             {
@@ -275,21 +275,21 @@ namespace LanraZo.Web
                 HttpRequest	request = context.Request;
                 System.Web.SessionState.HttpSessionState session = context.Session;
 
-                string str1 = GetExceptionMessage(exception);
+                string exceptionText = GetExceptionMessage(exception);
 
-                if( str1.IndexOf("Invalid_Viewstate_Client_Disconnected") > 0 )
+                if( exceptionText.IndexOf("Invalid_Viewstate_Client_Disconnected") > 0 )
                 {
                     // This exception is occurring frequently and in the aggregate probably
                     // represents a hacking attempt, but in the mean time the app is recovering.
                     return string.Empty;
                 }
 
-                StringBuilder builder1 = new StringBuilder();
-                builder1.Append(exception.Message);
-                builder1.Append("\r\nPath: ");
-                builder1.Append(request.Path);
-                builder1.Append("\r\nQuerystring: ");
-                builder1.Append(request.QueryString.ToString());
+                StringBuilder summary = new StringBuilder();
+                summary.Append(exception.Message);
+                summary.Append("\r\nPath: ");
+                summary.Append(request.Path);
+                summary.Append("\r\nQuerystring: ");
+                summary.Append(request.QueryString.ToString());
 
                 StringBuilder postBody = new StringBuilder();
                 foreach(string key in request.Form.AllKeys)
@@ -301,18 +301,18 @@ namespace LanraZo.Web
                 }
                 if( postBody.Length > 0 )
                 {
-                    builder1.Append("\r\nForm Data:");
-                    builder1.Append(postBody);
+                    summary.Append("\r\nForm Data:");
+                    summary.Append(postBody);
                 }
                 else
                 {
-                    builder1.Append("\r\nForm Data: None");
+                    summary.Append("\r\nForm Data: None");
                 }
    
-                builder1.Append("\r\nUserAgent: ");
-                builder1.Append(request.UserAgent);
+                summary.Append("\r\nUserAgent: ");
+                summary.Append(request.UserAgent);
 
-                return builder1.ToString();
+                return summary.ToString();
             }
             catch
             {
@@ -344,8 +344,8 @@ namespace LanraZo.Web
             FormsAuthenticationTicket ticket = 
                 new FormsAuthenticationTicket(1, login, DateTime.Now, DateTime.Now.AddMinutes(timoutMinutes), persistent, roles, FormsAuthentication.FormsCookiePath);
 
-            string str1 = FormsAuthentication.Encrypt(ticket);
-            HttpCookie cookie = new HttpCookie(FormsAuthentication.FormsCookieName, str1);
+            string encryptedTicket = FormsAuthentication.Encrypt(ticket);
+            HttpCookie cookie = new HttpCookie(FormsAuthentication.FormsCookieName, encryptedTicket);
             cookie.HttpOnly = true;
             cookie.Secure = FormsAuthentication.RequireSSL;
             if( ticket.IsPersistent )
@@ -383,24 +383,24 @@ namespace LanraZo.Web
                 return false;
             }
 
-            FormsAuthenticationTicket ticket2 = ticket;
+            FormsAuthenticationTicket renewedTicket = ticket;
             if (FormsAuthentication.SlidingExpiration)
             {
-                ticket2 = FormsAuthentication.RenewTicketIfOld(ticket);
+                renewedTicket = FormsAuthentication.RenewTicketIfOld(ticket);
             }
-            string userData = ticket2.UserData;
+            string userData = renewedTicket.UserData;
             string[] roles = userData.Split(new Char[] { ',' });
-            context.User = new GenericPrincipal(new FormsIdentity(ticket2), roles);
+            context.User = new GenericPrincipal(new FormsIdentity(renewedTicket), roles);
 
-            if (ticket2 != ticket)
+            if (renewedTicket != ticket)
             {
-                string str1 = FormsAuthentication.Encrypt(ticket2);
-                if (ticket2.IsPersistent)
+                string encryptedTicket = FormsAuthentication.Encrypt(renewedTicket);
+                if (renewedTicket.IsPersistent)
                 {
-                    cookie.Expires = ticket2.Expiration;
+                    cookie.Expires = renewedTicket.Expiration;
                 }
 
-                cookie.Value = str1;
+                cookie.Value = encryptedTicket;
                 cookie.HttpOnly = true;
                 cookie.Secure = FormsAuthentication.RequireSSL;
                 if (FormsAuthentication.CookieDomain != null)
@@ -421,9 +421,9 @@ namespace LanraZo.Web
             {
                 if (s.IsNewSession)
                 {
-                    string str1 = context.Request.Headers["Cookie"];
-                    string str2 = "ASP.NET_SessionId";
-                    if ((str1 != null) && (str1.IndexOf(str2) >= 0))
+                    string cookieHeader = context.Request.Headers["Cookie"];
+                    string sessionCookieName = "ASP.NET_SessionId";
+                    if ((cookieHeader != null) && (cookieHeader.IndexOf(sessionCookieName) >= 0))
                     {
                         if (context.Request.IsAuthenticated)
                         {

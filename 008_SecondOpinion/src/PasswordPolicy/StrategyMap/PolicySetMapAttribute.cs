@@ -20,8 +20,7 @@ namespace SecondOpinion.PasswordPolicy.StrategyMap {
       var policyType = attribute.StrategyType;
       // StrategyType must name a concrete IPolicyStrategy subclass with a public parameterless
       // constructor, or the create or the cast throws.
-      IPolicyStrategy instance = (IPolicyStrategy)Activator.CreateInstance(policyType);
-      return instance;
+      return (IPolicyStrategy)Activator.CreateInstance(policyType);
     }
   }
 }
