@@ -761,7 +761,7 @@ namespace MiteRen
                     {
                         DateTime activityDateTime = DateTime.UtcNow;
 
-                        peerReview.StatusID = 2;
+                        peerReview.StatusID = PeerReviewStatuses.Closed;
                         // Open checks on this page test IsActive == true, so null reads as closed
                         // everywhere here.
                         peerReview.IsActive = null;
@@ -964,7 +964,7 @@ namespace MiteRen
             List<PeerReviewAssignment> authorAssignments = db.PeerReviewAssignments
                 .Where(x =>
                     x.PeerReviewID == peerReview.PeerReviewID &&
-                    x.RecipientType == 1 &&
+                    x.RecipientType == PeerReviewAssignmentRecipientTypes.User &&
                     x.RecipientID == author.UserID)
                 .OrderBy(x => x.PeerReviewAssignmentID)
                 .ToList();
@@ -985,7 +985,7 @@ namespace MiteRen
                     keeper = new PeerReviewAssignment
                     {
                         PeerReviewID = peerReview.PeerReviewID,
-                        RecipientType = 1,
+                        RecipientType = PeerReviewAssignmentRecipientTypes.User,
                         RecipientID = author.UserID,
                         IsActive = true,
                         AssignedByUserID = assignedByUserID,

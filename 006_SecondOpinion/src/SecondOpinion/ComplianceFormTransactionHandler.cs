@@ -77,8 +77,7 @@ namespace SecondOpinion
                 day += "th";
             }
 
-            string s = dt.ToString("MMM ") + day + dt.ToString(", yyyy");
-            return s;
+            return dt.ToString("MMM ") + day + dt.ToString(", yyyy");
         }
 
         private List<string> GetDistinctEmailsAndPhones(UnitOfWorkScope unitOfWork, string emails, ICollection<PhoneNumber> phones)
@@ -113,8 +112,7 @@ namespace SecondOpinion
                 }
             }
 
-            var mergedList = fullList.Union(phoneList).ToList<string>();
-            return mergedList;
+            return fullList.Union(phoneList).ToList<string>();
         }
 
         private List<string> GetComplianceOfficersDistinctEmailsAndPhones(UnitOfWorkScope unitOfWork, ComplianceForm complianceForm)

@@ -114,8 +114,7 @@ namespace SecondOpinion
         private APIContext getPaypalApiContext()
         {
           string accessToken = new OAuthTokenCredential(_paypalClientID, _paypalClientSectret).GetAccessToken();
-          APIContext apiContext = new APIContext(accessToken);
-          return apiContext;
+          return new APIContext(accessToken);
         }
 
         /// <summary>

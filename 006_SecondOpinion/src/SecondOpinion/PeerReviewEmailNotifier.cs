@@ -501,11 +501,11 @@ namespace SecondOpinion
             // Active assignments of type 1 name users and type 2 name sites; a user also qualifies
             // through any of their sites.
             var assignedUserIDs = new HashSet<int>(assignments
-                .Where(x => x.RecipientType == 1)
+                .Where(x => x.RecipientType == PeerReviewAssignmentRecipientTypes.User)
                 .Select(x => x.RecipientID));
 
             var assignedSiteIDs = new HashSet<int>(assignments
-                .Where(x => x.RecipientType == 2)
+                .Where(x => x.RecipientType == PeerReviewAssignmentRecipientTypes.Site)
                 .Select(x => x.RecipientID));
 
             // Every user is loaded with Sites and PhoneNumbers, which are read below, and

@@ -12,8 +12,7 @@ namespace SecondOpinion
             if (zone == null) return "";
 
             var id = zone.Id;
-            var result = CapitalLetters(id);
-            return result;
+            return CapitalLetters(id);
         }
 
         public static string TimeZoneAbbr(TimeZoneInfo zone, DateTime localDateTime)

@@ -597,10 +597,10 @@ namespace SecondOpinion
 
 
 
-                        SecondOpinion.ws.utility zuli = new SecondOpinion.ws.utility();
+                        SecondOpinion.ws.utility util = new SecondOpinion.ws.utility();
 
                         //mark referral ready                    
-                        zuli.ToggleReferralReady(newReferral.ReferralID, "", "dashboard");
+                        util.ToggleReferralReady(newReferral.ReferralID, "", "dashboard");
                         newReferral.Ready = true;
 
                         //login user if patient autocreated by payment page
@@ -638,7 +638,7 @@ namespace SecondOpinion
                         avr.PULSUnits = "bpm";
                         avr.patientID = _patient.PatientID;
 
-                        zuli.AddVitals(avr);
+                        util.AddVitals(avr);
 
 
 
@@ -651,7 +651,7 @@ namespace SecondOpinion
                         //Start procedure for the intant meeting mode
                         if (rbStartInstant.Checked)
                         {
-                            redirectTo = createMeeting(newReferral, unitOfWork, zuli);                            
+                            redirectTo = createMeeting(newReferral, unitOfWork, util);                            
                         }
 
 

@@ -334,11 +334,11 @@ namespace SecondOpinion.CommCenter
             // Only active assignments whose recipient appears in the caller's catalog are
             // returned, with duplicate rows collapsed by Distinct.
             int[] userIDs = assignments
-                .Where(x => x.RecipientType == 1
+                .Where(x => x.RecipientType == PeerReviewAssignmentRecipientTypes.User
                     && catalogUserIDs.Contains(x.RecipientID))
                 .Select(x => x.RecipientID).Distinct().ToArray();
             int[] siteIDs = assignments
-                .Where(x => x.RecipientType == 2
+                .Where(x => x.RecipientType == PeerReviewAssignmentRecipientTypes.Site
                     && catalogSiteIDs.Contains(x.RecipientID))
                 .Select(x => x.RecipientID).Distinct().ToArray();
             return PeerReviewAssignmentSelectionService.ValidateSelection(
@@ -410,9 +410,9 @@ namespace SecondOpinion.CommCenter
             foreach (PeerReviewAssignment assignment in existingAssignments.Where(x => x.IsActive).ToList())
             {
                 bool shouldRemain =
-                    (assignment.RecipientType == 1
+                    (assignment.RecipientType == PeerReviewAssignmentRecipientTypes.User
                         && selectedUserIDs.Contains(assignment.RecipientID))
-                    || (assignment.RecipientType == 2
+                    || (assignment.RecipientType == PeerReviewAssignmentRecipientTypes.Site
                         && selectedSiteIDs.Contains(assignment.RecipientID));
                 if (!shouldRemain)
                 {

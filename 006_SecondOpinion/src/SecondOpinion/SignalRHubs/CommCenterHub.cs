@@ -105,8 +105,7 @@ namespace SecondOpinion.SignalRHubs
                 .Distinct()
                 .ToList();
 
-            int unreadCount = accessibleTemplateIds.Count(templateID => !readTemplateIds.Contains(templateID));
-            return unreadCount;
+            return accessibleTemplateIds.Count(templateID => !readTemplateIds.Contains(templateID));
         }
 
         [HubMethodName("chatMessageSent")]

@@ -65,8 +65,7 @@ namespace SecondOpinion.forms {
             // This keeps one row per GUID by taking the first row of each group. The draftable
             // filter runs afterwards, so a GUID whose first row isn't draftable is dropped.
             var docTypes = unitOfWork.DbContext.DocumentTypes.GroupBy(x => x.GUID).Select(x => x.FirstOrDefault());
-            var draftableTypes = docTypes.Where(x => x.isDraftable == true);
-            return draftableTypes;
+            return docTypes.Where(x => x.isDraftable == true);
         }
 
         private IEnumerable<CommunityForm> GetAllSiteCommunityForms(Site site, UnitOfWorkScope unitOfWork) {

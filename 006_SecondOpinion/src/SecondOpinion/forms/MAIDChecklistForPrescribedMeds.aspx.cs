@@ -241,7 +241,7 @@ namespace SecondOpinion.forms
 
             if (CurrentUser.Roles == "patientuser")
             {
-                if (sr.Document.Patient.PatientUser != null && (int)sr.Document.Patient.PatientUser.UserID == CurrentUserID)
+                if (sr.Document.Patient.PatientUser != null && sr.Document.Patient.PatientUser.UserID == CurrentUserID)
                 {
                     isPatientUserOpening = true;
                     hfIsPatientUserOpening.Value = isPatientUserOpening.ToString();

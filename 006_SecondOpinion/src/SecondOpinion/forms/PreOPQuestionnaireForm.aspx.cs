@@ -486,7 +486,7 @@ namespace SecondOpinion.forms
             {
                 if (DocumentID != -1)
                 {
-                    IList<Site> RStSsC;
+                    IList<Site> userSites;
                     Patient patient = sr.Document.Patient;
                     if (CurrentUser.Roles == "serviceadmin" || CurrentUser.Roles == "supersiteadmin")
                     {
@@ -496,18 +496,18 @@ namespace SecondOpinion.forms
                     {
                         if (patient!= null)
                         {
-                            RStSsC = CurrentUser.Sites.ToList();
-                            foreach (Site site in RStSsC)
+                            userSites = CurrentUser.Sites.ToList();
+                            foreach (Site site in userSites)
                             {
                                 // foreach keeps the enumerator of the list it started with, so
-                                // reassigning RStSsC does not add to the loop. Only the user's
+                                // reassigning userSites does not add to the loop. Only the user's
                                 // directly assigned sites are expanded, each with all of its
                                 // descendants.
-                                RStSsC = RStSsC.Union(GetSiteSitesRecursive(site, unitOfWork)).ToList();
+                                userSites = userSites.Union(GetSiteSitesRecursive(site, unitOfWork)).ToList();
                             }
                             
                             lockedByShare = true;
-                            if (RStSsC.Any(ss => ss.SiteID == patient.Site.SiteID))
+                            if (userSites.Any(ss => ss.SiteID == patient.Site.SiteID))
                             {
                                 if (CurrentUser.Sites.Any(cus => cus.SiteID == patient.Site.SiteID))
                                 {
@@ -527,15 +527,15 @@ namespace SecondOpinion.forms
         /// </summary>
         private IList<Site> GetSiteSitesRecursive(Site site, UnitOfWorkScope unitOfWork)
         {
-            IList<Site> RStSsC = site.Sites.ToList();
-            IEnumerable<Site> RevRStSsC;
-            foreach (Site ssc in site.Sites)
+            IList<Site> descendants = site.Sites.ToList();
+            IEnumerable<Site> childDescendants;
+            foreach (Site childSite in site.Sites)
             {
-                RevRStSsC = GetSiteSitesRecursive(ssc, unitOfWork);
-                if (RevRStSsC.Count() > 0)
-                    RStSsC = RStSsC.Union(RevRStSsC).ToList();
+                childDescendants = GetSiteSitesRecursive(childSite, unitOfWork);
+                if (childDescendants.Count() > 0)
+                    descendants = descendants.Union(childDescendants).ToList();
             }
-            return RStSsC;
+            return descendants;
         }
 
         /// <summary>

@@ -596,19 +596,19 @@ namespace SecondOpinion.forms
         {
             using (var unitOfWork = new UnitOfWorkScope())
             {
-                BRISATRAFollowUpForm hza = null;
+                BRISATRAFollowUpForm followUpForm = null;
                 int id = -1;
                 if (Int32.TryParse(hfId.Value, out id))
                 {
-                    hza = unitOfWork.DbContext.BRISATRAFollowUpForms.Where(x => x.BRISATRAFollowUpFormID == id).FirstOrDefault();
-                    LoadExistingDocument(hza.Document.DocumentID);
-                    this.Document = hza.Document;
+                    followUpForm = unitOfWork.DbContext.BRISATRAFollowUpForms.Where(x => x.BRISATRAFollowUpFormID == id).FirstOrDefault();
+                    LoadExistingDocument(followUpForm.Document.DocumentID);
+                    this.Document = followUpForm.Document;
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;
 
                 }
                 this.InEditMode = false;
-                LoadControls(hza, unitOfWork);
+                LoadControls(followUpForm, unitOfWork);
                 UpdateControls();
                 RaiseFormChangedForDocument();
 

@@ -609,8 +609,7 @@ namespace SecondOpinion.reports
             // Entities cannot build a class through a constructor with arguments. Options keep the
             // order the database returns.
             var values = unitOfWork.DbContext.Categories.Where(x => x.Name == categoryName).Select(x => new { Value = x.Value }).ToList();
-            var retVal = values.Select(x => new MAIDKPISummary.Option(MAIDKPISummary.Option.Types.FieldCount) { Value = x.Value}).ToList();
-            return retVal;
+            return values.Select(x => new MAIDKPISummary.Option(MAIDKPISummary.Option.Types.FieldCount) { Value = x.Value}).ToList();
         }
         private List<MAIDKPISummary> GeneratePatientAndMAIDDataSummaryOptions(UnitOfWorkScope unitOfWork, Dictionary<int, Site> siteMap)
         {
@@ -714,8 +713,7 @@ namespace SecondOpinion.reports
         private string GetStringValue(object obj, string propertyName)
         {
             PropertyInfo pi = obj.GetType().GetProperty(propertyName);
-            string retVal = pi == null ? null : (string) pi.GetValue(obj, null);
-            return retVal;
+            return pi == null ? null : (string) pi.GetValue(obj, null);
         }
         private List<MAIDKPISummary> GetPatientAndMAIDDataSummary(UnitOfWorkScope unitOfWork, List<MAIDKPIPatientList> resPMData, Dictionary<int,Site> siteMap)
         {

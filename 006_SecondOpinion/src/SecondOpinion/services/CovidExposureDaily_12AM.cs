@@ -35,8 +35,7 @@ namespace SecondOpinion.services
 			// Only dt2 is cut back to its midnight, so dt1 keeps its time of day. Example: dt1 =
 			// 12th 00:00 and dt2 = 11th 15:30 gives 12th 00:00 − 11th 00:00 = 1.0.
 			var Date2 = dt2.AddHours(-dt2.Hour).AddMinutes(-dt2.Minute).AddSeconds(-dt2.Second).AddMilliseconds(-dt2.Millisecond);
-			var dateDiff = (Date1 - Date2).TotalDays;
-			return dateDiff;
+			return (Date1 - Date2).TotalDays;
 		}
         public override void Monitor_Thread_Method(Object sender, DoWorkEventArgs args)
         {

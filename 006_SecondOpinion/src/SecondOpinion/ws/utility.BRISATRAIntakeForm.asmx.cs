@@ -59,18 +59,18 @@ namespace SecondOpinion.ws
                     Type t = data.GetType();
                     PropertyInfo[] props = t.GetProperties();
 
-                    foreach (var zz in props)
+                    foreach (var prop in props)
                     {
-                        string ssss = "";
+                        string fieldValue = "";
                         try
                         {
-                            ssss = zz.GetValue(data, null).ToString();
-                            if (zz.Name != "Document")
+                            fieldValue = prop.GetValue(data, null).ToString();
+                            if (prop.Name != "Document")
                             {
                                 result.Answers.Add(new BRISATRAIntakeFormDataRequestClass.BRISATRAIntakeFormAnswers()
                                 {
-                                    DbFieldId = zz.Name,
-                                    Value = ssss,
+                                    DbFieldId = prop.Name,
+                                    Value = fieldValue,
                                     SectionId = "iInfo"
                                 });
                             }
@@ -467,25 +467,25 @@ namespace SecondOpinion.ws
                 Type t = data.GetType();
                 PropertyInfo[] props = t.GetProperties();
 
-                foreach (var zz in props)
+                foreach (var prop in props)
                 {
-                    string ssss = "";
+                    string fieldValue = "";
                     try
                     {
-                        ssss = zz.GetValue(data, null).ToString();
-                        if (zz.Name != "Document")
+                        fieldValue = prop.GetValue(data, null).ToString();
+                        if (prop.Name != "Document")
                         {
-                            if (zz.Name == "SectionIndex")
+                            if (prop.Name == "SectionIndex")
                             {
-                                if (ssss == "0")
+                                if (fieldValue == "0")
                                 {
-                                    ssss = "-1";
+                                    fieldValue = "-1";
                                 }
                             }
                             result.Answers.Add(new PreOpQuestionnaireRequestClass.PreOpQAnswers()
                             {
-                                DbFieldId = zz.Name,
-                                Value = ssss
+                                DbFieldId = prop.Name,
+                                Value = fieldValue
                             });
                         }
                     }

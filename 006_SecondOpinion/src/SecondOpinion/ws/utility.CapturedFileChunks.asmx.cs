@@ -158,8 +158,7 @@ namespace SecondOpinion.ws
             using (UnitOfWorkScope _unitOfWork = new UnitOfWorkScope())
             {
                 var _user = _unitOfWork.DbContext.Users.Where(x => x.UserID == CurrentUser.UserID).FirstOrDefault();
-                var sites = Bus.GetUserAccessibleSites(_user).Select(x => x.Name + "_"+x.SiteID).ToList();
-                return sites;
+                return Bus.GetUserAccessibleSites(_user).Select(x => x.Name + "_"+x.SiteID).ToList();
             }
         }
 

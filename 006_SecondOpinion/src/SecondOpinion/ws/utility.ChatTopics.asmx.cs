@@ -1266,7 +1266,7 @@ namespace SecondOpinion.ws
                                 {
                                     res = new MAIDresponse();
                                     res.SiteID = 0;
-                                    res.RequestedReferralID = (int)referral.ReferralID;
+                                    res.RequestedReferralID = referral.ReferralID;
                                     res.Creator = referral.Author.FirstName + " " + referral.Author.LastName;
                                     res.PatientID = (int)document.CreatorID;
                                     res.Patient = referral.Patient.FirstName + " " + referral.Patient.LastName;
@@ -1334,7 +1334,7 @@ namespace SecondOpinion.ws
                                     {
                                         res = new MAIDresponse();
                                         res.SiteID = item.Referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site.ParentSite.SiteID;
-                                        res.RequestedReferralID = (int)item.ReferralID;
+                                        res.RequestedReferralID = item.ReferralID;
                                         res.Creator = item.Referral.Author.FirstName + " " + item.Referral.Author.LastName;
                                         res.PatientID = (int)doc.CreatorID;
                                         res.Patient = item.Referral.Patient.FirstName + " " + item.Referral.Patient.LastName;
@@ -1359,7 +1359,7 @@ namespace SecondOpinion.ws
                     {
                         res = new MAIDresponse();
                         res.SiteID = 0;
-                        res.RequestedReferralID = (int)referral.ReferralID;
+                        res.RequestedReferralID = referral.ReferralID;
                         res.Creator = referral.Author.FirstName + " " + referral.Author.LastName;
                         res.PatientID = (int)doc.CreatorID;
                         res.Patient = referral.Patient.FirstName + " " + referral.Patient.LastName;
@@ -1413,7 +1413,7 @@ namespace SecondOpinion.ws
                                 var res = new MAIDresponse();
                                 res.SiteID = 0;
                                 res.DocID = doc.DocumentID.Value;
-                                res.RequestedReferralID = (int)referral.ReferralID;
+                                res.RequestedReferralID = referral.ReferralID;
                                 res.Creator = referral.Author.FirstName + " " + referral.Author.LastName;
                                 res.PatientID = (int)doc.CreatorID;
                                 res.Patient = referral.Patient.FirstName + " " + referral.Patient.LastName;
@@ -1466,7 +1466,7 @@ namespace SecondOpinion.ws
                                         var res = new MAIDresponse();
                                         res.SiteID = item.Referral.ReferralDoctors.FirstOrDefault(y => y.ReferralDoctorRoleType == "Specialist").Doctor.Site.ParentSite.SiteID;
                                         res.DocID = doc.DocumentID.Value;
-                                        res.RequestedReferralID = (int)item.ReferralID;
+                                        res.RequestedReferralID = item.ReferralID;
                                         res.Creator = item.Referral.Author.FirstName + " " + item.Referral.Author.LastName;
                                         res.PatientID = (int)doc.CreatorID;
                                         res.Patient = item.Referral.Patient.FirstName + " " + item.Referral.Patient.LastName;
@@ -1498,7 +1498,7 @@ namespace SecondOpinion.ws
                         var res = new MAIDresponse();
                         res.SiteID = 0;
                         res.DocID = doc.DocumentID.Value;
-                        res.RequestedReferralID = (int)referral.ReferralID;
+                        res.RequestedReferralID = referral.ReferralID;
                         res.Creator = referral.Author.FirstName + " " + referral.Author.LastName;
                         res.PatientID = (int)doc.CreatorID;
                         res.Patient = referral.Patient.FirstName + " " + referral.Patient.LastName;
@@ -1513,7 +1513,7 @@ namespace SecondOpinion.ws
                     var fallbackRes = new MAIDresponse();
                     fallbackRes.SiteID = 0;
                     fallbackRes.DocID = 0;
-                    fallbackRes.RequestedReferralID = (int)referral.ReferralID;
+                    fallbackRes.RequestedReferralID = referral.ReferralID;
                     fallbackRes.Creator = referral.Author.FirstName + " " + referral.Author.LastName;
                     fallbackRes.PatientID = 0;
                     fallbackRes.Patient = referral.Patient.FirstName + " " + referral.Patient.LastName;
@@ -1554,7 +1554,7 @@ namespace SecondOpinion.ws
                         res = new MAIDresponse();
                         res.SiteID = usingSiteId;
                         res.DocID = -1;
-                        res.RequestedReferralID = (int)referralDataByPatient.ReferralID;
+                        res.RequestedReferralID = referralDataByPatient.ReferralID;
                         res.Creator = userSendingRequest.FirstName + " " + userSendingRequest.LastName;
                         res.PatientID = patientInSiteId.PatientID;
                         res.Patient = patientInSiteId.FirstName + " " + patientInSiteId.LastName;
@@ -1584,7 +1584,7 @@ namespace SecondOpinion.ws
                                 res = new MAIDresponse();
                                 res.SiteID = usingSiteId;
                                 res.DocID = doc.DocumentID == null ? 0 : doc.DocumentID.Value;
-                                res.RequestedReferralID = (int)referral.ReferralID;
+                                res.RequestedReferralID = referral.ReferralID;
                                 res.Creator = patient.Doctors.BackActiveDoctor() == null ? "" : patient.Doctors.BackActiveDoctor().User.FirstName + " " + patient.Doctors.BackActiveDoctor().User.LastName;
                                 res.PatientID = patient.PatientID;
                                 res.Patient = patient.FirstName + " " + patient.LastName;

@@ -269,8 +269,7 @@ namespace SecondOpinion.ws
                 }                
             }
 
-            var ar = patients.Select(p => new ObjectInfo(p)).ToArray();
-            return ar;
+            return patients.Select(p => new ObjectInfo(p)).ToArray();
         }
 
         private ObjectInfo[] GetRootReferrals(UnitOfWorkScope unitOfWork, GetObjectContentsRequest request)
@@ -293,8 +292,7 @@ namespace SecondOpinion.ws
                 }
             }
 
-            var ar = referrals.Where(r => CurrentUser.RestrictedSpecialist ? r.Specialty.Doctors.Any(d => d.User.UserID == CurrentUser.UserID) : true).Select(r => new ObjectInfo(r)).ToArray();
-            return ar;
+            return referrals.Where(r => CurrentUser.RestrictedSpecialist ? r.Specialty.Doctors.Any(d => d.User.UserID == CurrentUser.UserID) : true).Select(r => new ObjectInfo(r)).ToArray();
         }
 
         private IEnumerable<Template> GetAllRootTemplates(bool includeAll)
@@ -366,8 +364,7 @@ namespace SecondOpinion.ws
                 }
             }
 
-            var ar = documents.Select(d => new ObjectInfo(d)).ToArray();
-            return ar;
+            return documents.Select(d => new ObjectInfo(d)).ToArray();
         }
         #endregion
 
@@ -479,8 +476,7 @@ namespace SecondOpinion.ws
             // *** Fix up image path for ~ root app dir directory
             if (originalUrl.StartsWith("~"))
             {
-                string newUrl = System.Web.VirtualPathUtility.ToAbsolute(originalUrl);
-                return newUrl;
+                return System.Web.VirtualPathUtility.ToAbsolute(originalUrl);
             }
 
             return originalUrl;

@@ -124,8 +124,7 @@ namespace SecondOpinion.ws {
             using (var uow = new UnitOfWorkScope()) {
                 var patient = uow.DbContext.Patients.Where(x => x.PatientID == request.PatientId).FirstOrDefault();
                 if (patient != null) {
-                    var name = patient.LastName + ", " + patient.FirstName;
-                    return name;
+                    return patient.LastName + ", " + patient.FirstName;
                 }
             }
             return "Error: Not Found";

@@ -585,8 +585,7 @@ namespace SecondOpinion.ws
         public System.Drawing.Image testing()
         {
             string path = "\\\\fileserver.example\\Documents\\1\\03022493bc_0.jpg";
-            Image img = Image.FromFile(path);
-            return img;
+            return Image.FromFile(path);
         }
 
         [WebMethod(EnableSession = true)]

@@ -14,12 +14,12 @@ namespace SecondOpinion.ws
         {
             public partial class SummaryDataClass
             {
-                private string dzx;
+                private string _lblPrimaryHealthInsurance;
                 public string lblPrimaryHealthInsurance
                 {
-                    // Reads and writes go straight through to dzx with no check or conversion.
-                    get { return dzx; }
-                    set { dzx = value; }
+                    // Reads and writes go straight through to _lblPrimaryHealthInsurance with no check or conversion.
+                    get { return _lblPrimaryHealthInsurance; }
+                    set { _lblPrimaryHealthInsurance = value; }
                 }
             }
         }

@@ -451,7 +451,7 @@ SavePeerReviewSnapshotRequestClass request)
                                     ? null
                                     : (int?)latestPeerReview.PeerReviewID,
 
-                            StatusID = 1,
+                            StatusID = PeerReviewStatuses.Open,
                             IsActive = true,
                             IsReady = false,
 
@@ -472,7 +472,7 @@ SavePeerReviewSnapshotRequestClass request)
                             peerReview.Assignments.Add(new PeerReviewAssignment
                             {
                                 PeerReview = peerReview,
-                                RecipientType = 2,
+                                RecipientType = PeerReviewAssignmentRecipientTypes.Site,
                                 RecipientID = siteId,
                                 IsActive = true,
                                 AssignedByUserID = currentUser.UserID,
@@ -485,7 +485,7 @@ SavePeerReviewSnapshotRequestClass request)
                             peerReview.Assignments.Add(new PeerReviewAssignment
                             {
                                 PeerReview = peerReview,
-                                RecipientType = 1,
+                                RecipientType = PeerReviewAssignmentRecipientTypes.User,
                                 RecipientID = userId,
                                 IsActive = true,
                                 AssignedByUserID = currentUser.UserID,
@@ -499,7 +499,7 @@ SavePeerReviewSnapshotRequestClass request)
 
                         var activity = new PeerReviewActivity
                         {
-                            ActivityTypeID = 1,
+                            ActivityTypeID = PeerReviewActivityTypes.Created,
                             PerformedByUserID = currentUser.UserID,
                             ActivityDateTime = now
                         };

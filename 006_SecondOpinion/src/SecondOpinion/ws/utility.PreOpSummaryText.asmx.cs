@@ -618,11 +618,11 @@ namespace SecondOpinion.ws
                     }
                 }
                 log.Info("DFCreator Init");
-                PDFCreator neru = new PDFCreator();
+                PDFCreator pdfCreator = new PDFCreator();
                 string pdfName = ToFileNamePart(request.RecipientName) + "_" + ToFileNamePart(request.RecipientFaxNumber) + "_MAIDFaxFromDocId_" + request.DocumentId + "_D" + DateTime.Now.ToString("MMddyyyy") + "T" + DateTime.Now.ToString("HHmmss") + ".pdf";
                 var PDFLocation = Path.Combine(outputDir, pdfName);
                 log.Info("Generating PDF for URL: " + Regex.Replace(url, "token=[^&]*", "token=***"));
-                result = neru.GeneratePDFFromURL(url, PDFLocation, false);
+                result = pdfCreator.GeneratePDFFromURL(url, PDFLocation, false);
                 log.Info("Generated PDF result: " + result);
                 if (result) {
                     log.Info("Queing fax");
@@ -660,20 +660,20 @@ namespace SecondOpinion.ws
         }
 
         private void CreateDocumentFromFile(string fileLocation, int patientId, int referralId) {
-            uk puk = new uk();
-            puk.patientId = patientId;
-            puk.referralId = referralId;
+            PatientReferralIds ids = new PatientReferralIds();
+            ids.patientId = patientId;
+            ids.referralId = referralId;
             using (UnitOfWorkScope uow = new UnitOfWorkScope()) {
                 if (File.Exists(fileLocation)) {
                     var fileInfo = new FileInfo(fileLocation);
-                    Referral referral = uow.DbContext.Referrals.FirstOrDefault(x => x.ReferralID == puk.referralId);
+                    Referral referral = uow.DbContext.Referrals.FirstOrDefault(x => x.ReferralID == ids.referralId);
                     Patient patient = null;
                     string docTypeId = "";
                     if (referral != null) {
                         docTypeId = "e79ebfe1-080e-4c94-b9e1-de242919cc82";
                         patient = referral.Patient;
                     } else {
-                        patient = uow.DbContext.Patients.FirstOrDefault(x => x.PatientID == puk.patientId);
+                        patient = uow.DbContext.Patients.FirstOrDefault(x => x.PatientID == ids.patientId);
                         docTypeId = "bccb038e-8dd2-431a-aaad-99e125e352dc";
                         if (patient == null) {
                             return;

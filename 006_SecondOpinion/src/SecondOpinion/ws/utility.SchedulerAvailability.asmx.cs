@@ -363,8 +363,7 @@ namespace SecondOpinion.ws
                     }
                 }
             }
-            var distinct = apptList.Distinct().ToList();
-            return distinct;
+            return apptList.Distinct().ToList();
         }
 
         private bool canDeleteAvailability(ScheduleAvailability deletingAvailability, List<ScheduleAppointment> appointments, List<ScheduleAvailability> availabilities)

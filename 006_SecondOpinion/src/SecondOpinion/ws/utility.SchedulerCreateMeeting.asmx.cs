@@ -218,8 +218,7 @@ namespace SecondOpinion.ws
                     smsmessagebody = smsmessagebody + moreInfo + (string.IsNullOrEmpty(siteByline) ? "" : siteByline + "<br />") + sender;
                     break;
                 case "patient":
-                    string jupwn = (request.IncludeJoinURLPatient) ? (meetingTypeAndId + joinUrl + meetingPassword) : "";
-                    smsmessagebody = smsmessagebody + jupwn;
+                    smsmessagebody += (request.IncludeJoinURLPatient) ? (meetingTypeAndId + joinUrl + meetingPassword) : "";
                     smsmessagebody += string.IsNullOrEmpty(siteByline) ? "" : moreInfo + siteByline;
                     break;
                 case "User":
@@ -228,8 +227,7 @@ namespace SecondOpinion.ws
                     smsmessagebody = smsmessagebody + moreInfo + (string.IsNullOrEmpty(siteByline) ? "" : siteByline + "<br />") + sender;
                     break;
                 case "attendee":
-                    string juapwn = (request.IncludeJoinURLAttendee) ? (meetingTypeAndId + joinUrl + meetingPassword) : "";
-                    smsmessagebody = smsmessagebody + juapwn;
+                    smsmessagebody += (request.IncludeJoinURLAttendee) ? (meetingTypeAndId + joinUrl + meetingPassword) : "";
                     smsmessagebody += string.IsNullOrEmpty(siteByline) ? "" : moreInfo + siteByline;
                     break;
                 case "txt":

@@ -153,22 +153,19 @@ namespace SecondOpinion.ws
 
                 foreach (var email in patientEmails)
                 {
-                    string emailX = (string)email;
-                    encodedAttendees += "," + emailX;
+                    encodedAttendees += "," + email;
                 }
 
                 foreach (var email in specialistEmails)
                 {
-                    string emailX = (string)email;
-                    encodedAttendees += "," + emailX;
+                    encodedAttendees += "," + email;
                 }
 
                 foreach (var site in sitePatientsEmails)
                 {
                     foreach (var email in site)
                     {
-                        string emailX = (string)email;
-                        encodedAttendees += "," + emailX;
+                        encodedAttendees += "," + email;
                     }
                 }
 
@@ -176,8 +173,7 @@ namespace SecondOpinion.ws
                 {
                     foreach (var email in site)
                     {
-                        string emailX = (string)email;
-                        encodedAttendees += "," + emailX;
+                        encodedAttendees += "," + email;
                     }
                 }
             }

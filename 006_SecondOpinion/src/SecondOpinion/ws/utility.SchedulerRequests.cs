@@ -626,7 +626,7 @@ namespace SecondOpinion.ws
         }
 
         // Patient and referral a file found on disk is filed under (CreateDocumentFromFile).
-        public class uk
+        public class PatientReferralIds
         {
             public int patientId { get; set; }
             public int referralId { get; set; }

@@ -193,8 +193,7 @@ namespace SecondOpinion.ws {
                     specialistlist.Add(newOne);
                 }
             }
-            var ret = specialistlist.OrderBy(x => x.title).ToList();
-            return ret;
+            return specialistlist.OrderBy(x => x.title).ToList();
         }
 
         [WebMethod(EnableSession = true)]

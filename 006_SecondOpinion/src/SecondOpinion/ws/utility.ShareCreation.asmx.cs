@@ -385,12 +385,12 @@ namespace SecondOpinion.ws
                     }
                     else
                     {
-                        IEnumerable<Site> fsss = CurrentUser.Sites;
+                        IEnumerable<Site> userSites = CurrentUser.Sites;
                         foreach (var site in fSites)
                         {
-                            fsss = fsss.Union(getSitesRecursive(site).ToList());
+                            userSites = userSites.Union(getSitesRecursive(site).ToList());
                         }
-                        sites = fsss.ToList().Where(s => s.ParentSite == null);
+                        sites = userSites.ToList().Where(s => s.ParentSite == null);
                     }
 
                 }
@@ -466,8 +466,7 @@ namespace SecondOpinion.ws
                 }
             }
 
-            var sorted = existing.OrderBy(x => x.data).ToArray();
-            return sorted;
+            return existing.OrderBy(x => x.data).ToArray();
         }
         bool isSiteIncluded(Site site, JstreeSiteData[] sitesResponse)
         {
@@ -518,13 +517,11 @@ namespace SecondOpinion.ws
                 }
             }
 
-            var sorted = existing.OrderBy(x => x.data).ToArray();
-            return sorted;
+            return existing.OrderBy(x => x.data).ToArray();
         }
         private string[] GetMetaData(Document d)
         {
-            string[] metas = new string[] { d.Patient.FirstName + " " + d.Patient.LastName + " (" + d.Patient.VisibleID + ")", d.Description + " (" + d.CreatedDt.ToString("MM/dd/yyyy") + ")" };
-            return metas;
+            return new string[] { d.Patient.FirstName + " " + d.Patient.LastName + " (" + d.Patient.VisibleID + ")", d.Description + " (" + d.CreatedDt.ToString("MM/dd/yyyy") + ")" };
         }
 
         private bool IsOkWithSecurity(ObjectInfo x, Patient p)

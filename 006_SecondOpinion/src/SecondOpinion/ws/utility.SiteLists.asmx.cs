@@ -333,12 +333,12 @@ namespace SecondOpinion.ws
 				|| x.Name.Contains("TCU")
 				|| x.Name.Contains("MOH")).OrderBy(x => x.Name).ToList();
 				IEnumerable<JstreeSiteData> siteData = null;
-				if (parentSiteAndDescendants.Any(x => (bool)x.DisplaySite == true))
+				if (parentSiteAndDescendants.Any(x => x.DisplaySite == true))
 				{
-					siteData = parentSiteAndDescendants.Where(x => (bool)x.DisplaySite == true).Select(x => new JstreeSiteData()
+					siteData = parentSiteAndDescendants.Where(x => x.DisplaySite == true).Select(x => new JstreeSiteData()
 					{
 						data = x.Name,
-						siteType = (JstreeSiteData.JstreeSiteType)((int)x.SiteType),
+						siteType = (JstreeSiteData.JstreeSiteType)(x.SiteType),
 						attr = new JstreeSiteDataAttr()
 						{
 							id = "Site_" + x.SiteID.ToString(),
@@ -371,7 +371,7 @@ namespace SecondOpinion.ws
 					siteData = parentSiteAndDescendants.Select(x => new JstreeSiteData()
 					{
 						data = x.Name,
-						siteType = (JstreeSiteData.JstreeSiteType)((int)x.SiteType),
+						siteType = (JstreeSiteData.JstreeSiteType)(x.SiteType),
 						attr = new JstreeSiteDataAttr()
 						{
 							id = "Site_" + x.SiteID.ToString(),

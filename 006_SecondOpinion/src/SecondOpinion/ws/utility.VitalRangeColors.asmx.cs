@@ -177,7 +177,7 @@ namespace SecondOpinion.ws
 
         public VitalRange getDefaultVitalRanges()
         {
-            var vitalRangesDefational = new VitalRange()
+            return new VitalRange()
             {
                 /*HR*/
                 HeartRate_Low = 50,
@@ -240,7 +240,6 @@ namespace SecondOpinion.ws
                 WeightKGS_High = -1
                 
             };
-            return vitalRangesDefational;
         }
 
         public Vital evaluateVitalColors(Vital vitals)

@@ -57,7 +57,7 @@ namespace SecondOpinion.ws
             return weightG;
         }
 
-        class mb
+        class DeleteVitalsParams
         {
             public int vitalID { get; set; }
         }
@@ -65,7 +65,7 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public bool DeleteVitals(int vitalID)
         {
-            mb param = new mb
+            DeleteVitalsParams param = new DeleteVitalsParams
             {
                 vitalID = vitalID
             };

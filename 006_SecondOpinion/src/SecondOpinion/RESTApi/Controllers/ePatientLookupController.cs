@@ -32,8 +32,7 @@ namespace SecondOpinion.RESTApi.Controllers
                 }
             }
 
-            HttpResponseMessage response = Request.CreateResponse(respStatusCode, serviceResponse);
-            return response;
+            return Request.CreateResponse(respStatusCode, serviceResponse);
         }
     }
 }

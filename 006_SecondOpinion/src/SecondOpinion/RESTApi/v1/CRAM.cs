@@ -108,8 +108,7 @@ namespace SecondOpinion.RESTApi.v1
         {
             using (new UnitOfWorkScope())
             {
-                var consultationList = r.Consultations.ToList().Where(c => c.Complete).Select(c => new CRACResponse.ConsultationResponse(c, AuthToken)).ToList();
-                return consultationList;
+                return r.Consultations.ToList().Where(c => c.Complete).Select(c => new CRACResponse.ConsultationResponse(c, AuthToken)).ToList();
             }
         }
         #endregion

@@ -53,8 +53,7 @@ namespace SecondOpinion.bStrap2.epic
                 };
 
                 // Serialize JWKS to JSON
-                string jwksJson = JsonConvert.SerializeObject(jwks, Formatting.Indented);
-                return jwksJson;
+                return JsonConvert.SerializeObject(jwks, Formatting.Indented);
             }
             catch (Exception ex)
             {

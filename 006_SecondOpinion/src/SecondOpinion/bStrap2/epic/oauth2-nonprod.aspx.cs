@@ -238,8 +238,7 @@ namespace SecondOpinion.bStrap2.epic
 
                 if (json["access_token"] != null)
                 {
-                    string accessToken = json["access_token"].ToString();
-                    return accessToken;
+                    return json["access_token"].ToString();
                 }
                 else
                 {

@@ -80,8 +80,7 @@ namespace SecondOpinion.integrations.Fitbit
 
         public static string GetPatientRequestLink(int patientId)
         {
-            string link = AuthURI + $"?response_type=code&client_id={ClientID}&redirect_uri={RedirectURI}&scope=activity nutrition heartrate location nutrition profile settings sleep social weight&state={patientId}";
-            return link;
+            return AuthURI + $"?response_type=code&client_id={ClientID}&redirect_uri={RedirectURI}&scope=activity nutrition heartrate location nutrition profile settings sleep social weight&state={patientId}";
         }
 
         private static void SetHeadersAndCheckForExpiredAuth(FitbitPatient fbPatient)

@@ -46,8 +46,7 @@ namespace SecondOpinion.RESTApi.Controllers.v3
 
             }
 
-            HttpResponseMessage response = Request.CreateResponse(statusCode, respObj);
-            return response;
+            return Request.CreateResponse(statusCode, respObj);
         }
 
         private ISecondOpinionBus Bus = SecondOpinionBus.Instance;

@@ -172,8 +172,7 @@ namespace SecondOpinion.RESTApi.Controllers.v6
                     }
                 }
 
-                var response = Request.CreateResponse(statusCode, responseObj);
-                return response;
+                return Request.CreateResponse(statusCode, responseObj);
             }
             catch(Exception exc)
             {

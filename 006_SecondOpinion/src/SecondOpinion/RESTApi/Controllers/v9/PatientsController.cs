@@ -65,8 +65,7 @@ namespace SecondOpinion.RESTApi.Controllers.v9
                     }
                 }
             }
-            HttpResponseMessage R = Request.CreateResponse<iResponse>(response.ReturnStatus, response);
-            return R;
+            return Request.CreateResponse<iResponse>(response.ReturnStatus, response);
         }
     }
 }
