@@ -71,7 +71,7 @@ namespace DalneTra
         /// </summary>
         public void load()
         {
-            bool hidePanels = false;     // innocent until proven nasty
+            bool rowFound = false;     // innocent until proven nasty
             string comment = "";
 
             if (Document != null)
@@ -87,7 +87,7 @@ namespace DalneTra
                     {
                         // Set only when a stored row exists, and it gates whether the QA comment
                         // is shown below.
-                        hidePanels = true;
+                        rowFound = true;
                         comment = examDetails.QAComment;
                         // The assignment inside the call puts the raw value in the text box and
                         // the HTML-encoded copy in the label, so both views show the same data.
@@ -126,7 +126,7 @@ namespace DalneTra
                 }
             }
 
-            if (hidePanels)
+            if (rowFound)
             {
                 lblQA.Text = HttpUtility.HtmlEncode(txtQA.Text = comment);
             }

@@ -91,27 +91,27 @@ namespace DalneTra
             string recordedComment = "";
             if (Document != null)
             {
-                ChildInterview chId = null;
+                ChildInterview interview = null;
                 using (var dbScope = new UnitOfWorkScope())
                 {
-                    chId = dbScope.DbContext.ChildInterviews
+                    interview = dbScope.DbContext.ChildInterviews
                                        .Where(e => e.DocumentID == Document.DocumentID)
                                        .FirstOrDefault();
-                    if (chId != null)
+                    if (interview != null)
                     {
                         isRecordedAlready = true;
-                        recordedComment = chId.QAComment;
-                        txtMedInfDesc.Text = lblMedInfDesc.Text = chId.MedInfDesc;
-                        txtMedInfChild.Text = lblMedInfChild.Text = chId.MedInfChild;
-                        txtInfChDSANE.Text = lblInfChDSANE.Text = chId.InfChDSANE;
+                        recordedComment = interview.QAComment;
+                        txtMedInfDesc.Text = lblMedInfDesc.Text = interview.MedInfDesc;
+                        txtMedInfChild.Text = lblMedInfChild.Text = interview.MedInfChild;
+                        txtInfChDSANE.Text = lblInfChDSANE.Text = interview.InfChDSANE;
                     }
                 }
 
                 // Runs after the scope is disposed, so the list values are filled from the
                 // detached entity.
-                if (chId != null)
+                if (interview != null)
                 {
-                    lblMedInfDisc.Text = CategoryHandler.LoadListBoxValues(lstMedInfDisc, txtMedInfDisc, chId.MedInfDisc);
+                    lblMedInfDisc.Text = CategoryHandler.LoadListBoxValues(lstMedInfDisc, txtMedInfDisc, interview.MedInfDisc);
                 }
 
             }
@@ -172,10 +172,10 @@ namespace DalneTra
                 // again and the values copied onto it, keeping the primary key column.
                 using (var dbScope = new UnitOfWorkScope())
                 {
-                    var blankRow = dbScope.DbContext.ChildInterviews
+                    var storedRow = dbScope.DbContext.ChildInterviews
                                       .Where(a => a.DocumentID == r.DocumentID).FirstOrDefault();
 
-                    blankRow = (ChildInterview)CategoryHandler.SaveToDb(blankRow, r, "ChildInterviewID");
+                    storedRow = (ChildInterview)CategoryHandler.SaveToDb(storedRow, r, "ChildInterviewID");
 
                     dbScope.DbContext.SaveChanges();
                 }

@@ -143,15 +143,15 @@ namespace DalneTra
 				}
 			}
 
-			string hiddenHrefAttribute = "1";
+			string showMyTemplatesValue = "1";
 			if (!showMyTemplates)
 			{
-				hiddenHrefAttribute = "0";
+				showMyTemplatesValue = "0";
 				//hide plus button
 				hrefDiscInfoAltSaveTemplate.Style.Add("display", "none");
 			}
 			hrefDiscInfoAltSaveTemplate.Attributes.Add("href", ResolveUrl("~/template.aspx?parentId=1&data=1&specialtyID=" + specialtyID));
-			hrefDiscInfoAltSelectFromTemplates.Attributes.Add("href", ResolveUrl("~/DynamicSelectFromTemplates.aspx?siteID=" + siteId + "&templateType=" + templateType + "&specialtyID=" + specialtyID + "&showMyTemplates=" + hiddenHrefAttribute));
+			hrefDiscInfoAltSelectFromTemplates.Attributes.Add("href", ResolveUrl("~/DynamicSelectFromTemplates.aspx?siteID=" + siteId + "&templateType=" + templateType + "&specialtyID=" + specialtyID + "&showMyTemplates=" + showMyTemplatesValue));
 		}
 
 

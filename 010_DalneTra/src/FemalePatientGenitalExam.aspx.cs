@@ -63,10 +63,9 @@ namespace DalneTra
                     sb.Append(cb.Text + ", ");
                 }
             }
-            string result = sb.ToString();
             // Trims the trailing space first so the trailing comma becomes the last character and
             // can be removed.
-            return result.TrimEnd(' ').TrimEnd(',');
+            return sb.ToString().TrimEnd(' ').TrimEnd(',');
         }
         #endregion Helper Methods
         /// <summary>

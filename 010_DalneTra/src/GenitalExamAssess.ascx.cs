@@ -41,32 +41,30 @@ namespace DalneTra {
                     b.Append(String.Format("{0}, ", c.Text));
                 }
             }
-            string str = b.ToString();
-
-            return str.TrimEnd(' ').TrimEnd(',');
+            return b.ToString().TrimEnd(' ').TrimEnd(',');
         }
         /// <summary>
         /// Load data from database if document exist, otherwise set default editor text
         /// </summary>
         public void load()
         {
-            GenitalExamAssessment customComment = null;
+            GenitalExamAssessment assessment = null;
             bool HasComment = false;
             string CustomComment = "";
 
             if (Document != null)
             {
                 #region " Load comment from database if exist otherwise set default editor text "
-                customComment = null;
+                assessment = null;
 
                 using (UnitOfWorkScope scope = new UnitOfWorkScope())
-                { customComment = scope.DbContext.GenitalExamAssessments.Where(e => e.DocumentID == Document.DocumentID).FirstOrDefault(); }
+                { assessment = scope.DbContext.GenitalExamAssessments.Where(e => e.DocumentID == Document.DocumentID).FirstOrDefault(); }
 
-                if (customComment != null)
+                if (assessment != null)
                 {
                     HasComment = true;
-                    CustomComment = customComment.QAComment;
-                    lblGenExAssess.Text = txtGenExamAssessBody.Text = customComment.GenExAsses;
+                    CustomComment = assessment.QAComment;
+                    lblGenExAssess.Text = txtGenExamAssessBody.Text = assessment.GenExAsses;
                 }
                 else
                 {
@@ -97,23 +95,23 @@ namespace DalneTra {
         public bool submit()
         {
             int documentID = Document.DocumentID;
-            GenitalExamAssessment docComment = null;
+            GenitalExamAssessment assessment = null;
             if (documentID > 0)
             {
                 using (UnitOfWorkScope scope = new UnitOfWorkScope())
                 {
-                    docComment = scope.DbContext.GenitalExamAssessments
+                    assessment = scope.DbContext.GenitalExamAssessments
                         .Where(e => e.DocumentID == documentID)
                         .FirstOrDefault();
 
-                    if (docComment == null)
+                    if (assessment == null)
                     {
-                        docComment = scope.DbContext.Create<GenitalExamAssessment>();
-                        docComment.DocumentID = documentID;
-                        scope.DbContext.Add<GenitalExamAssessment>(docComment);
+                        assessment = scope.DbContext.Create<GenitalExamAssessment>();
+                        assessment.DocumentID = documentID;
+                        scope.DbContext.Add<GenitalExamAssessment>(assessment);
                     }
 
-                    docComment.GenExAsses = string.IsNullOrEmpty(txtGenExamAssessBody.Text)? txtGenExamAssessBody.Text : Regex.Replace(txtGenExamAssessBody.Text,@"(id=(""(.*?)""|'(.*?)')|class=(""(.*?)""|'(.*?)'))","");
+                    assessment.GenExAsses = string.IsNullOrEmpty(txtGenExamAssessBody.Text)? txtGenExamAssessBody.Text : Regex.Replace(txtGenExamAssessBody.Text,@"(id=(""(.*?)""|'(.*?)')|class=(""(.*?)""|'(.*?)'))","");
 
                     scope.SaveChanges();
                 }

@@ -113,7 +113,7 @@ namespace DalneTra
       /// </summary>
       public void load()
     {
-          bool inFormat = false;
+          bool rowFound = false;
           string comment = "";
 
           if (Document != null)
@@ -126,7 +126,7 @@ namespace DalneTra
 
                   if (pr != null)
                   {
-                      inFormat = true;
+                      rowFound = true;
                       comment = pr.QAComment;
                       // The inner assignment gives the edit box the raw value. The label gets the
                       // same value HTML-encoded for read-only display.
@@ -146,7 +146,7 @@ namespace DalneTra
 
           // The QA comment is set only when a row was found, so otherwise it keeps its existing
           // text.
-          if (inFormat)
+          if (rowFound)
           {
               lblQA.Text = HttpUtility.HtmlEncode(txtQA.Text = comment);
           }

@@ -68,43 +68,43 @@ namespace DalneTra
 				if (Document != null)
 				{
 					//load Developmental
-					var AC = scope.DbContext.DevelopmentalHistories.Where(e => e.DocumentID == Document.DocumentID).FirstOrDefault();
-					if (AC != null)
+					var history = scope.DbContext.DevelopmentalHistories.Where(e => e.DocumentID == Document.DocumentID).FirstOrDefault();
+					if (history != null)
 					{
 						qaCommentFound = true;
-						qaComment = AC.QAComment;
+						qaComment = history.QAComment;
 
-						txtDOthDesc.Text = AC.DOthDesc;
-						lblDOthDesc.Text = HttpUtility.HtmlEncode(AC.DOthDesc);
-						txtAttndSch.Text = AC.AttndSch;
-						lblAttndSch.Text = HttpUtility.HtmlEncode(AC.AttndSch);
-						txtGrade.Text = AC.Grade;
-						lblGrade.Text = HttpUtility.HtmlEncode(AC.Grade);
-						txtAttndSpSch.Text = AC.AttndSpSch;
-						lblAttndSpSch.Text = HttpUtility.HtmlEncode(AC.AttndSpSch);
-						txtSchPerform.Text = AC.SchPerform;
-						lblSchPerform.Text = HttpUtility.HtmlEncode(AC.SchPerform);
-						if (string.IsNullOrEmpty(AC.CDBreast) & string.IsNullOrEmpty(AC.CDPenis) & string.IsNullOrEmpty(AC.CDVagina) & string.IsNullOrEmpty(AC.CDRectum))
+						txtDOthDesc.Text = history.DOthDesc;
+						lblDOthDesc.Text = HttpUtility.HtmlEncode(history.DOthDesc);
+						txtAttndSch.Text = history.AttndSch;
+						lblAttndSch.Text = HttpUtility.HtmlEncode(history.AttndSch);
+						txtGrade.Text = history.Grade;
+						lblGrade.Text = HttpUtility.HtmlEncode(history.Grade);
+						txtAttndSpSch.Text = history.AttndSpSch;
+						lblAttndSpSch.Text = HttpUtility.HtmlEncode(history.AttndSpSch);
+						txtSchPerform.Text = history.SchPerform;
+						lblSchPerform.Text = HttpUtility.HtmlEncode(history.SchPerform);
+						if (string.IsNullOrEmpty(history.CDBreast) & string.IsNullOrEmpty(history.CDPenis) & string.IsNullOrEmpty(history.CDVagina) & string.IsNullOrEmpty(history.CDRectum))
 						{
 							lblBodyParts.Text = "";
 						}
 						else
 						{
 							lblBodyParts.Text = "<br />Breast: " +
-												HttpUtility.HtmlEncode(AC.CDBreast) + "<br />Penis: " +
-												HttpUtility.HtmlEncode(AC.CDPenis) + "<br />Vagina: " +
-												HttpUtility.HtmlEncode(AC.CDVagina) + "<br />Rectum: " +
-												HttpUtility.HtmlEncode(AC.CDRectum);
+												HttpUtility.HtmlEncode(history.CDBreast) + "<br />Penis: " +
+												HttpUtility.HtmlEncode(history.CDPenis) + "<br />Vagina: " +
+												HttpUtility.HtmlEncode(history.CDVagina) + "<br />Rectum: " +
+												HttpUtility.HtmlEncode(history.CDRectum);
 						}
-						txtCDBreast.Text = AC.CDBreast;
-						txtCDPenis.Text = AC.CDPenis;
-						txtCDRectum.Text = AC.CDRectum;
-						txtCDVagina.Text = AC.CDVagina;
-						txtDevAddInfo.Text = AC.DevAddInfo;
-						lblDevAddInfo.Text = HttpUtility.HtmlEncode(AC.DevAddInfo);
+						txtCDBreast.Text = history.CDBreast;
+						txtCDPenis.Text = history.CDPenis;
+						txtCDRectum.Text = history.CDRectum;
+						txtCDVagina.Text = history.CDVagina;
+						txtDevAddInfo.Text = history.DevAddInfo;
+						lblDevAddInfo.Text = HttpUtility.HtmlEncode(history.DevAddInfo);
 						
-						lblDevAppr.Text = AC.DevAppr ? "Appropriate to chronological age" : "";
-						chkDevAppr.Checked = AC.DevAppr;
+						lblDevAppr.Text = history.DevAppr ? "Appropriate to chronological age" : "";
+						chkDevAppr.Checked = history.DevAppr;
 					}
 				}
 			}
@@ -123,30 +123,30 @@ namespace DalneTra
 		{
 			using (UnitOfWorkScope scope = new UnitOfWorkScope())
 			{
-				DevelopmentalHistory disQA = null;
+				DevelopmentalHistory history = null;
 				int documentID = Document.DocumentID;
 				if (documentID > 0)
 				{
-					disQA = scope.DbContext.DevelopmentalHistories.Where(e => e.DocumentID == documentID).FirstOrDefault();
-					if (disQA == null)
+					history = scope.DbContext.DevelopmentalHistories.Where(e => e.DocumentID == documentID).FirstOrDefault();
+					if (history == null)
 					{
-						disQA = scope.DbContext.Create<DevelopmentalHistory>();
-						disQA.DocumentID = documentID;
-						scope.DbContext.Add<DevelopmentalHistory>(disQA);
+						history = scope.DbContext.Create<DevelopmentalHistory>();
+						history.DocumentID = documentID;
+						scope.DbContext.Add<DevelopmentalHistory>(history);
 					}
 
 
-					disQA.DOthDesc = txtDOthDesc.Text;
-					disQA.AttndSch = txtAttndSch.Text;
-					disQA.Grade = txtGrade.Text;
-					disQA.AttndSpSch = txtAttndSpSch.Text;
-					disQA.SchPerform = txtSchPerform.Text;
-					disQA.CDBreast = txtCDBreast.Text;
-					disQA.CDPenis = txtCDPenis.Text;
-					disQA.CDRectum = txtCDRectum.Text;
-					disQA.CDVagina = txtCDVagina.Text;
-					disQA.DevAddInfo = txtDevAddInfo.Text;
-					disQA.DevAppr = chkDevAppr.Checked;
+					history.DOthDesc = txtDOthDesc.Text;
+					history.AttndSch = txtAttndSch.Text;
+					history.Grade = txtGrade.Text;
+					history.AttndSpSch = txtAttndSpSch.Text;
+					history.SchPerform = txtSchPerform.Text;
+					history.CDBreast = txtCDBreast.Text;
+					history.CDPenis = txtCDPenis.Text;
+					history.CDRectum = txtCDRectum.Text;
+					history.CDVagina = txtCDVagina.Text;
+					history.DevAddInfo = txtDevAddInfo.Text;
+					history.DevAppr = chkDevAppr.Checked;
 
 					scope.SaveChanges();
 				}

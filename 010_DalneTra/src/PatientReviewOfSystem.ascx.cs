@@ -127,7 +127,7 @@ namespace DalneTra
         public bool submit()
         {
             // Throws if Document is null, unlike load, which checks for null.
-            int documentID = (int)Document.DocumentID;
+            int documentID = Document.DocumentID;
             ReviewOfSystem rosData = null;
             // A zero or negative id means the document has no stored row yet, so nothing is
             // written, but the method still returns true.

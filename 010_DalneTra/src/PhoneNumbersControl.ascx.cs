@@ -121,8 +121,7 @@ namespace DalneTra
             if (PhoneNumbers != null && PhoneNumbers.Count > 0)
             {
                 // Matches the type text exactly, so "mobile" in another case does not count.
-                var mobileNumber = this.PhoneNumbers.Where(x => x.PhoneNumberType == "Mobile").FirstOrDefault();
-                return (mobileNumber != null);
+                return (this.PhoneNumbers.Where(x => x.PhoneNumberType == "Mobile").FirstOrDefault() != null);
             }
             else
             {

@@ -70,7 +70,7 @@ namespace DalneTra
         /// </summary>
         public void load()
         {
-            bool hidePanels = false;     // innocent until proven nasty
+            bool rowFound = false;     // innocent until proven nasty
             string comment = "";
 
             if (Document != null)
@@ -86,7 +86,7 @@ namespace DalneTra
                     {
                         // Set only when a stored row exists, and it gates whether the QA comment
                         // is shown below.
-                        hidePanels = true;
+                        rowFound = true;
                         comment = physicalExam.QAComment;
                         // The inner assignment stores the raw value in the text box, and the label
                         // gets the HTML-encoded copy.
@@ -157,7 +157,7 @@ namespace DalneTra
                 }
             }
 
-            if (hidePanels)
+            if (rowFound)
             {
                 lblQA.Text = HttpUtility.HtmlEncode(txtQA.Text = comment);
             }
@@ -228,14 +228,14 @@ namespace DalneTra
                 // FORM ACTION ***************************
                 using (UnitOfWorkScope unit = new UnitOfWorkScope())
                 {
-                    PhysicalExam popp =
+                    PhysicalExam storedExam =
                         (from r in unit.DbContext.PhysicalExams
                          where (r.DocumentID == p.DocumentID)
                          select r).FirstOrDefault();
 
                     // Copies p onto the row loaded in this scope, so that SaveChanges here
                     // persists the list-box values.
-                    popp = (PhysicalExam)CategoryHandler.SaveToDb(popp, p, "PhysicalExamID");                    
+                    storedExam = (PhysicalExam)CategoryHandler.SaveToDb(storedExam, p, "PhysicalExamID");                    
 
                     unit.DbContext.SaveChanges();
                 }

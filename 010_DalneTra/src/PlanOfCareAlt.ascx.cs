@@ -50,8 +50,8 @@ namespace DalneTra
 
         public void load()
         {
-            Boolean bLocked = false;
-            String sLockedText = "";
+            Boolean rowFound = false;
+            String qaComment = "";
             if (Document != null)
             {
                 PlanOfCareAlternative a = null;
@@ -60,8 +60,8 @@ namespace DalneTra
                     a = scope.DbContext.PlanOfCareAlternatives.Where(e => e.DocumentID == Document.DocumentID).FirstOrDefault();
                     if (a != null)
                     {
-                        bLocked = true;
-                        sLockedText = a.QAComment;
+                        rowFound = true;
+                        qaComment = a.QAComment;
                         txtPlanOfCareAltBody.Text = lblPlanOfCareAlt.Text = a.PlanOfCare;
                     }
                     else
@@ -70,8 +70,8 @@ namespace DalneTra
                     }
                 }
             }
-            if (bLocked == true)
-                txtQA.Text = lblQA.Text = sLockedText;
+            if (rowFound == true)
+                txtQA.Text = lblQA.Text = qaComment;
             EditModeChanged(new Object(), new EventArgs());
 
             int siteIDP = site.SiteID;

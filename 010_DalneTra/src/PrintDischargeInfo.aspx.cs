@@ -32,10 +32,9 @@ namespace DalneTra
             }
             using (UnitOfWorkScope unit = new UnitOfWorkScope())
             {
-                var ss = unit.DbContext.DischargeInfoAlternatives;
                 // Filters on the page's DocumentID, not on objectID. SingleOrDefault throws if
                 // more than one row matches, and a missing row is turned into the exception below.
-                DischargeInfoAlternative a = ss.Where(d => d.DocumentID == DocumentID).SingleOrDefault();      // Load from DischargeInfo --> DocumentID
+                DischargeInfoAlternative a = unit.DbContext.DischargeInfoAlternatives.Where(d => d.DocumentID == DocumentID).SingleOrDefault();      // Load from DischargeInfo --> DocumentID
                 if (a == null)
                     throw new ApplicationException("Unable to find the discharge form associated with document ID " + objectID);
                 // Not HTML-encoded, so any markup stored in DiscInfo is rendered as HTML.

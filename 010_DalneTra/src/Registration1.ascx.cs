@@ -36,7 +36,7 @@ namespace DalneTra
         private Patient Patient { get { return FormBasePage.Patient; } set { FormBasePage.Patient = value; } }
         private Referral Referral { get { return FormBasePage.Referral; } set { FormBasePage.Referral = value; } }
         private Document Document { get { return FormBasePage.Document; } set { FormBasePage.Document = value; } }
-        private User CurrentUser { get { return ((SOBasePage)FormBasePage).CurrentUser; } }
+        private User CurrentUser { get { return FormBasePage.CurrentUser; } }
 
         #endregion
 
@@ -151,7 +151,7 @@ namespace DalneTra
 
         private void doSetRestrictions()
         {
-            string forenistTypeID = "";
+            string forensicSpecialtyID = "";
 
             int siteID = -1;
             int.TryParse(lstSites.SelectedValue, out siteID);
@@ -165,12 +165,12 @@ namespace DalneTra
                     Specialty ft = unitOfWork.DbContext.Specialties.Where(s => s.Name == "Forensic").FirstOrDefault();
                     if (ft != null)
                     {
-                        forenistTypeID = ft.SpecialtyID.ToString();
+                        forensicSpecialtyID = ft.SpecialtyID.ToString();
                     }
 
                 }
 
-                setRestrictions(siteSel, "Referral", forenistTypeID);
+                setRestrictions(siteSel, "Referral", forensicSpecialtyID);
             }
             ((_default)Page).selectedSiteId = siteID;
 
@@ -609,8 +609,7 @@ namespace DalneTra
 
                 foreach (Address adr in changes.Deleted)
                 {
-                    Address deletedAddress = adr;
-                    unitOfWork.DbContext.RemoveByID<Address>(deletedAddress.AddressID);
+                    unitOfWork.DbContext.RemoveByID<Address>(adr.AddressID);
                 }
 
                 foreach (Address ad in changes.Updated)
@@ -628,8 +627,7 @@ namespace DalneTra
 
                 foreach (Address adr in changes.Added)
                 {
-                    Address addedAddress = adr;
-                    patient.Addresses.Add(addedAddress);
+                    patient.Addresses.Add(adr);
                 }
             }
             catch (Exception)

@@ -32,10 +32,10 @@ namespace DalneTra
 
 		public void setRestrictions(SecondOpinion.Site site, string templateType, string specialtyID, bool showMyTemplates = true)
 		{
-			string hiddenHrefAttribute = "1";
+			string showMyTemplatesValue = "1";
 			if (!showMyTemplates)
 			{
-				hiddenHrefAttribute = "0";
+				showMyTemplatesValue = "0";
 				//hide plus button
 				hrefSaveTemplate.Style.Add("display", "none");
 			}
@@ -44,10 +44,10 @@ namespace DalneTra
 			hrefSaveTemplate.Attributes.Add("href", ResolveUrl("~/template.aspx?parentId=" + site.SiteID.ToString() + "&data=1"));
 			if (templateType == "Referral")
 			{
-				hrefSelectFromTemplates.Attributes.Add("href", ResolveUrl("~/selectFromTemplates.aspx?siteID=" + site.SiteID.ToString() + "&templateType=" + templateType + "&showMyTemplates=" + hiddenHrefAttribute));
+				hrefSelectFromTemplates.Attributes.Add("href", ResolveUrl("~/selectFromTemplates.aspx?siteID=" + site.SiteID.ToString() + "&templateType=" + templateType + "&showMyTemplates=" + showMyTemplatesValue));
 			}
 			else
-				hrefSelectFromTemplates.Attributes.Add("href", ResolveUrl("~/selectFromTemplates.aspx?siteID=" + site.SiteID.ToString() + "&templateType=" + templateType + "&specialtyID=" + specialtyID + "&showMyTemplates=" + hiddenHrefAttribute));
+				hrefSelectFromTemplates.Attributes.Add("href", ResolveUrl("~/selectFromTemplates.aspx?siteID=" + site.SiteID.ToString() + "&templateType=" + templateType + "&specialtyID=" + specialtyID + "&showMyTemplates=" + showMyTemplatesValue));
 		}
 		protected void Page_Load(object sender, EventArgs e)
 		{

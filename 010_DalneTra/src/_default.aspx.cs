@@ -153,25 +153,25 @@ namespace DalneTra
         {
             using (var unitOfWork = new UnitOfWorkScope())
             {
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.Informations.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.SocialHistories.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.MedicalHistories.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.DevelopmentalHistories.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.ReviewOfSystems.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.IncidentInfos.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.ChildInterviews.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.PhysicalExams.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.AnogenitalExams.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.FemaleGenitalExams.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.MaleGenitalExams.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.AnoRectalExams.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.GenitalExamAssessments.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.PatientCarePlans.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.PlanOfCareAlternatives.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.Informations.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.SocialHistories.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.MedicalHistories.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.DevelopmentalHistories.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.ReviewOfSystems.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.IncidentInfos.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.ChildInterviews.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.PhysicalExams.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.AnogenitalExams.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.FemaleGenitalExams.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.MaleGenitalExams.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.AnoRectalExams.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.GenitalExamAssessments.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.PatientCarePlans.SingleOrDefault(row => row.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.PlanOfCareAlternatives.SingleOrDefault(row => row.DocumentID == id));
                 // These removals are committed together by the single SaveChanges below, before
                 // the document itself is touched.
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.DischargeInfoAlternatives.SingleOrDefault(dmInformation => dmInformation.DocumentID == id)); ;
-                unitOfWork.DbContext.Remove(unitOfWork.DbContext.Registrations.SingleOrDefault(dmInformation => dmInformation.DocumentID == id));
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.DischargeInfoAlternatives.SingleOrDefault(row => row.DocumentID == id)); ;
+                unitOfWork.DbContext.Remove(unitOfWork.DbContext.Registrations.SingleOrDefault(row => row.DocumentID == id));
                 unitOfWork.SaveChanges();
             }
             int consultationID = 0;

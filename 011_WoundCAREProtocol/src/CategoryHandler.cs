@@ -23,11 +23,11 @@ namespace WoundCAREProtocol
         public static object SaveToDb(object dbR, object r, string dbIdFieldName)
         {
             dbIdFieldName = dbIdFieldName.ToLower();
-            string fId = "documentid";
+            string docIdFieldName = "documentid";
             
             foreach(PropertyInfo item in dbR.GetType().GetProperties())
             {
-                if (item.Name.ToLower() != dbIdFieldName && item.Name.ToLower() != fId)
+                if (item.Name.ToLower() != dbIdFieldName && item.Name.ToLower() != docIdFieldName)
                 {
                     var value = r.GetType().GetProperty(item.Name).GetValue(r, null);
                     item.SetValue(dbR, value == null && item.PropertyType == typeof(string) ? "" : value, null);
@@ -45,7 +45,7 @@ namespace WoundCAREProtocol
         public static string LoadListBoxValues(ListBox lst, TextBox textbox, string rValue)
         {
             lst.Items.Clear();
-            string txtFromComment = "";
+            string displayText = "";
             if (!string.IsNullOrEmpty(rValue))
             {
                 string catName = textbox.Attributes["data-categoryName"];
@@ -60,34 +60,34 @@ namespace WoundCAREProtocol
                         // later starts a new line.
                         if (prevCategory == temp1[0])
                         {
-                            txtFromComment += temp1[1] + ", ";
+                            displayText += temp1[1] + ", ";
                         }
                         else
                         {
                             prevCategory = temp1[0];
                             // Drops the trailing ", " of the previous group before the line break.
-                            txtFromComment = txtFromComment.TrimEnd(' ').TrimEnd(',');
-                            if (!string.IsNullOrEmpty(txtFromComment))
+                            displayText = displayText.TrimEnd(' ').TrimEnd(',');
+                            if (!string.IsNullOrEmpty(displayText))
                             {
-                                txtFromComment += "<br />";
+                                displayText += "<br />";
                             }
-                            txtFromComment += temp1[0] + ": " + temp1[1] + ", ";
+                            displayText += temp1[0] + ": " + temp1[1] + ", ";
                         }
                     }
                     else
                     {
-                        txtFromComment += value + ", ";
+                        displayText += value + ", ";
                     }
                     lst.Items.Add(new ListItem()
                     {
                         Text = value
                     });
                 }
-                txtFromComment = txtFromComment.TrimEnd(' ');
-                txtFromComment = txtFromComment.TrimEnd(',');
+                displayText = displayText.TrimEnd(' ');
+                displayText = displayText.TrimEnd(',');
             }
             
-            return txtFromComment;
+            return displayText;
         }
 
         /// <summary>
@@ -101,18 +101,18 @@ namespace WoundCAREProtocol
             string returnValue = "";
             string catName = textbox.Attributes["data-categoryName"];
             string hidName = "hid" + lst.ID;
-            HiddenField hidRis = null;
+            HiddenField hidOption = null;
             foreach(Control item in controls)
             {
                 if (item.ID == hidName)
                 {
-                    hidRis = (HiddenField)item;
+                    hidOption = (HiddenField)item;
                     break;
                 }
             }
-            if (hidRis != null)
+            if (hidOption != null)
             {
-                string[] temp = hidRis.Value.Split(new string[] { ",,," }, StringSplitOptions.RemoveEmptyEntries);
+                string[] temp = hidOption.Value.Split(new string[] { ",,," }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string value in temp)
                 {
                     string[] temp1 = value.Split(new string[] { "::" }, StringSplitOptions.RemoveEmptyEntries);

@@ -299,8 +299,7 @@ namespace WoundCAREProtocol
             // collection.
             foreach (PhoneNumber pn in phoneNumberChanges.Deleted)
             {
-                PhoneNumber dpn = pn;
-                unitOfWork.DbContext.RemoveByID<PhoneNumber>(dpn.PhoneNumberID);
+                unitOfWork.DbContext.RemoveByID<PhoneNumber>(pn.PhoneNumberID);
             }
 
             foreach (PhoneNumber pn in phoneNumberChanges.Updated)
@@ -328,8 +327,7 @@ namespace WoundCAREProtocol
 
             foreach (PhoneNumber pn in phoneNumberChanges.Deleted)
             {
-                PhoneNumber dpn = pn;
-                unitOfWork.DbContext.RemoveByID<PhoneNumber>(dpn.PhoneNumberID);
+                unitOfWork.DbContext.RemoveByID<PhoneNumber>(pn.PhoneNumberID);
             }
 
             foreach (PhoneNumber pn in phoneNumberChanges.Updated)
@@ -377,8 +375,7 @@ namespace WoundCAREProtocol
 
             foreach (PhoneNumber pn in phoneNumberChanges.Added)
             {
-                PhoneNumber npn = pn;
-                contact.PhoneNumbers.Add(npn);
+                contact.PhoneNumbers.Add(pn);
             }
         }
 

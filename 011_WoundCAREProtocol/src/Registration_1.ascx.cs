@@ -56,7 +56,7 @@ namespace WoundCAREProtocol
 
         private User CurrentUser
         {
-            get { return ((SOBasePage)this.FormBasePage).CurrentUser; }
+            get { return this.FormBasePage.CurrentUser; }
         }
         #endregion
 
@@ -548,10 +548,10 @@ namespace WoundCAREProtocol
 
         public void setRestrictions(Site site, string templateType, string specialtyID, bool showMyTemplates = true)
         {
-            string isEnabled = "1";
+            string showMyTemplatesValue = "1";
             if (!showMyTemplates)
             {
-                isEnabled = "0";
+                showMyTemplatesValue = "0";
                 hrefRegSaveTemplate.Style.Add("display", "none");
             }
 
@@ -568,7 +568,7 @@ namespace WoundCAREProtocol
                     "?siteID=" + site.SiteID.ToString() +
                     "&templateType=" + templateType +
                     "&specialtyID=" + specialtyID +
-                "&showMyTemplates=" + isEnabled));
+                "&showMyTemplates=" + showMyTemplatesValue));
         }
 
 
@@ -586,15 +586,15 @@ namespace WoundCAREProtocol
             }
             foreach (var addr in addrChanges.Updated)
             {
-                var suppliedAddr = patient.Addresses.SingleOrDefault(p => p.AddressID == addr.AddressID);
-                suppliedAddr.AddressType = addr.AddressType;
-                suppliedAddr.Country = addr.Country;
-                suppliedAddr.Street1 = addr.Street1;
-                suppliedAddr.Street2 = addr.Street2;
-                suppliedAddr.City = addr.City;
-                suppliedAddr.State = addr.State;
-                suppliedAddr.PostalCode = addr.PostalCode;
-                suppliedAddr.UpdatedDt = DateTime.Now;
+                var storedAddress = patient.Addresses.SingleOrDefault(p => p.AddressID == addr.AddressID);
+                storedAddress.AddressType = addr.AddressType;
+                storedAddress.Country = addr.Country;
+                storedAddress.Street1 = addr.Street1;
+                storedAddress.Street2 = addr.Street2;
+                storedAddress.City = addr.City;
+                storedAddress.State = addr.State;
+                storedAddress.PostalCode = addr.PostalCode;
+                storedAddress.UpdatedDt = DateTime.Now;
             }
             foreach (var addr in addrChanges.Added)
             {

@@ -28,7 +28,7 @@ namespace WoundCAREProtocol
         {
             // Assumes the control is only hosted on the _default page; on any other page this cast
             // throws.
-            _default formPage = ((_default)(object)Page);
+            _default formPage = ((_default)Page);
             // Add this object as an event receiver to changes of the InEditMode variable in form page.
             formPage.EditModeChanged += new EventHandler(EditModeChanged);
         }

@@ -111,8 +111,7 @@ namespace WindowsFormsApplication47
             // example, 50,000 bytes in 0.5 s returns 100000. Convert.ToInt32 rounds to the nearest
             // integer and throws OverflowException outside Int32 range, including for the infinity
             // a zero elapsed time gives.
-            double xfer = Bytes.Count() / TimeInSeconds;
-            return Convert.ToInt32(xfer);
+            return Convert.ToInt32(Bytes.Count() / TimeInSeconds);
         }
 
         private string TransformLinksToBlankTarget(string body)
@@ -353,35 +352,35 @@ namespace WindowsFormsApplication47
             var sep = "--";
             foreach (var x in tree)
             {
-                var blah = "";
+                var indentedName = "";
                 for (int i = 0; i < count; i++)
                 {
-                    blah += sep;
+                    indentedName += sep;
                 }
-                blah += x.name;
+                indentedName += x.name;
 
-                Console.WriteLine(blah);
+                Console.WriteLine(indentedName);
 
                 sitesInfo.Add(new SitesInfo
                 {
-                    name = blah,
+                    name = indentedName,
                     id = x.id
                 });
 
                 foreach (var y in x.children)
                 {
-                    blah = "";
+                    indentedName = "";
                     for (int i = 0; i <= count; i++)
                     {
-                        blah += sep;
+                        indentedName += sep;
                     }
-                    blah += y.name;
+                    indentedName += y.name;
 
-                    Console.WriteLine(blah);
+                    Console.WriteLine(indentedName);
 
                     sitesInfo.Add(new SitesInfo
                     {
-                        name = blah,
+                        name = indentedName,
                         id = y.id
                     });
 
@@ -397,21 +396,21 @@ namespace WindowsFormsApplication47
             using (var scope = new UnitOfWorkScope())
             {
                 // The first ToList loads the appointments, so the Groups check runs in memory.
-                var aaa = scope.DbContext.ScheduleAppointments.Where(x => x.AutherID > 0).ToList().Where(x => x.Groups != null && x.Groups.Count > 0).ToList();
+                var appointmentsWithGroups = scope.DbContext.ScheduleAppointments.Where(x => x.AutherID > 0).ToList().Where(x => x.Groups != null && x.Groups.Count > 0).ToList();
 
-                var bbb = new List<ScheduleAppointment>();
+                var anomalousAppointments = new List<ScheduleAppointment>();
 
-                // This only reports to the console. An appointment is added to bbb once per group
+                // This only reports to the console. An appointment is added to anomalousAppointments once per group
                 // whose default site its author lacks, so it can appear there several times.
-                foreach (var x in aaa)
+                foreach (var x in appointmentsWithGroups)
                 {
-                    var yyy = scope.DbContext.Users.Where(u => u.UserID == x.AutherID).FirstOrDefault();
+                    var author = scope.DbContext.Users.Where(u => u.UserID == x.AutherID).FirstOrDefault();
 
                     foreach (var y in x.Groups)
                     {
-                        if (!yyy.Sites.Any(s => s.SiteID == y.DefaultSite.SiteID))
+                        if (!author.Sites.Any(s => s.SiteID == y.DefaultSite.SiteID))
                         {
-                            bbb.Add(x);
+                            anomalousAppointments.Add(x);
                             Console.WriteLine("ScheduleAppointment(" + x.ScheduleAppointmentID.ToString() + ") and Author(" + x.AutherID.ToString() + ") has a group(" + y.GroupID.ToString() + ") with a default site(" + y.DefaultSite.SiteID + "), which the Author does not have access to.");
                         }
                     }
@@ -456,9 +455,7 @@ namespace WindowsFormsApplication47
         /// </summary>
         public List<GetImagesForAdvImageViewerClassResponse> GetImagesForAdvImageViewer(GetImagesForAdvImageViewerClassRequest request)
         {
-            var ret = new List<GetImagesForAdvImageViewerClassResponse>();
-
-            return ret;
+            return new List<GetImagesForAdvImageViewerClassResponse>();
         }
 
         private void Form1_Load(object sender, EventArgs e)

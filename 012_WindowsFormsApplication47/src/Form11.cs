@@ -129,36 +129,36 @@ namespace WindowsFormsApplication47
             string SqlQuery = "select * from vital as v join patient as p on v.patient_patientid = p.patientid";
             // Records whether a where clause has started, so later conditions begin with "and"
             // rather than "where".
-            bool Joined = false;
+            bool hasWhereClause = false;
 
             if (siteId > 0)
             {
                 SqlQuery = SqlQuery + " join site as s on p.site_siteid = s.siteid where siteid ='" + siteId + "'";
-                Joined = true;
+                hasWhereClause = true;
             }
             if (patientId > 0)
             {
-                if (Joined)
+                if (hasWhereClause)
                 {
                     SqlQuery = SqlQuery + " and p.patientid='" + patientId + "'";
                 }
                 else
                 {
                     SqlQuery = SqlQuery + " where p.patientid='" + patientId + "'";
-                    Joined = true;
+                    hasWhereClause = true;
                 }
             }
             // A valid end adds both bounds. A valid start alone adds only the lower bound. Both
             // are sent as yyyy-MM-dd at midnight.
             if (dateRange.isValidEnd)
             {
-                SqlQuery = SqlQuery + (Joined ? " and" : " where") + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00' and v.updateddt<='" + dateRange.DateTo.ToString("yyyy-MM-dd") + " 00:00:00'";
+                SqlQuery = SqlQuery + (hasWhereClause ? " and" : " where") + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00' and v.updateddt<='" + dateRange.DateTo.ToString("yyyy-MM-dd") + " 00:00:00'";
             }
             else
             {
                 if (dateRange.isValidStart)
                 {
-                    SqlQuery = SqlQuery + (Joined ? " and" : " where") + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00'";
+                    SqlQuery = SqlQuery + (hasWhereClause ? " and" : " where") + " v.updateddt>='" + dateRange.DateFrom.ToString("yyyy-MM-dd") + " 00:00:00'";
                 }
 
             }

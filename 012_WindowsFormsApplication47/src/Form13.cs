@@ -145,8 +145,7 @@ namespace WindowsFormsApplication47
             //This just takes the result of the query to prevent future queries from picking these results up
             foreach (var d in directDescendants)
             {
-                Site s = d;
-                allSites.Remove(s);
+                allSites.Remove(d);
             }
             //Now we can safely query forward
             foreach (var d in directDescendants)
@@ -179,8 +178,7 @@ namespace WindowsFormsApplication47
                 var mainSites = allSites.Where(x => x.ParentSite != null && x.ParentSite.SiteID == site.SiteID).OrderBy(x => x.Name).ToList();
                 foreach (var m in mainSites)
                 {
-                    Site s = m;
-                    allSites.Remove(s);
+                    allSites.Remove(m);
                 }
                 foreach (var m in mainSites)
                 {

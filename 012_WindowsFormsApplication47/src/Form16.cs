@@ -34,8 +34,7 @@ namespace WindowsFormsApplication47 {
                     test += b + ",";
             }
             Console.WriteLine(test.TrimEnd(','));
-            int value = data[10] + data[13] + data[14] - 1;
-            return value;
+            return data[10] + data[13] + data[14] - 1;
         }
 
         /// <summary>
@@ -43,11 +42,11 @@ namespace WindowsFormsApplication47 {
         /// ToInt32. An out-of-range month, day or time makes the DateTime constructor throw.
         /// </summary>
         private DateTime DecodeReliOnDateTimeBefore(byte[] data) {
-            byte[] trueMetrixAirYearArray = new byte[4] { data[3], data[4], 0x00, 0x00 };
+            byte[] yearBytes = new byte[4] { data[3], data[4], 0x00, 0x00 };
 
             int year, month, day, hour, minute, second;
 
-            year = BitConverter.ToInt32(trueMetrixAirYearArray, 0);
+            year = BitConverter.ToInt32(yearBytes, 0);
             month = data[5];
             day = data[6];
 
@@ -66,19 +65,18 @@ namespace WindowsFormsApplication47 {
                 test += b + " ";
             }
             Console.WriteLine(test);
-            int hiByte = data[10];
+            int lowByte = data[10];
             // Byte 10 is the low byte, and byte 11 minus 0xB0 is the high byte. For example, 0x78
             // and 0xB1 give 120 + 1 * 256 = 376.
-            int value = data[10] + ((data[11] - 0xB0) * 256);
-            return value;
+            return data[10] + ((data[11] - 0xB0) * 256);
         }
 
         private DateTime DecodeTrueMetrixAirDateTimeBefore(byte[] data) {
-            byte[] trueMetrixAirYearArray = new byte[4] { data[3], data[4], 0x00, 0x00 };
+            byte[] yearBytes = new byte[4] { data[3], data[4], 0x00, 0x00 };
 
             int year, month, day, hour, minute, second;
 
-            year = BitConverter.ToInt32(trueMetrixAirYearArray, 0);
+            year = BitConverter.ToInt32(yearBytes, 0);
             month = data[5];
             day = data[6];
 
@@ -100,14 +98,14 @@ namespace WindowsFormsApplication47 {
             /// Index 10 follows the flags, sequence number and base time. A time offset adds two
             /// bytes. Without the concentration flag, GlucoseValue stays 0.
             /// </summary>
-            public RelionPremierBlueGlucoseMeasurement(byte[] bArr2) {
+            public RelionPremierBlueGlucoseMeasurement(byte[] rawData) {
                 int i = 10;
-                List<GlucoseMeasurementFlag> GetEnumSetFromBitmask = EnumSetFromBitmask(bArr2[0]);
-                if (GetEnumSetFromBitmask.Contains(GlucoseMeasurementFlag.TimeOffsetPresent)) {
+                List<GlucoseMeasurementFlag> flags = EnumSetFromBitmask(rawData[0]);
+                if (flags.Contains(GlucoseMeasurementFlag.TimeOffsetPresent)) {
                     i = 12;
                 }
-                if (GetEnumSetFromBitmask.Contains(GlucoseMeasurementFlag.ConcentrationTypeAndSampleLocationPresent)) {
-                    double sFloatValue = DoubleFromSFloat(bArr2, i);
+                if (flags.Contains(GlucoseMeasurementFlag.ConcentrationTypeAndSampleLocationPresent)) {
+                    double sFloatValue = DoubleFromSFloat(rawData, i);
                     // The sentinel is kept unscaled, so it stays 9999. For example, a value of
                     // 10.0 becomes 1000000.
                     GlucoseValue = (int)(sFloatValue == SFLOAT_NAN ? sFloatValue : sFloatValue * 100000);
@@ -151,16 +149,16 @@ namespace WindowsFormsApplication47 {
             /// <summary>
             /// Reads little-endian, so {0x34, 0x12} gives 0x1234.
             /// </summary>
-            private int UIntFromByteArray(byte[] bArr, int i, int i2) {
-                int i3 = i2 + i;
-                int i4 = 0;
-                int i5 = 0;
-                while (i < i3) {
-                    i4 += unsignedValue(bArr[i]) << i5;
-                    i5 += 8;
+            private int UIntFromByteArray(byte[] bArr, int i, int length) {
+                int end = length + i;
+                int value = 0;
+                int shift = 0;
+                while (i < end) {
+                    value += unsignedValue(bArr[i]) << shift;
+                    shift += 8;
                     i++;
                 }
-                return i4;
+                return value;
             }
 
             private int unsignedValue(byte b) {
@@ -168,8 +166,8 @@ namespace WindowsFormsApplication47 {
                 return 255 & i;
             }
 
-            private int intWithSignBit(int i, int i2) {
-                return (i & i2) != 0 ? -(i2 - (i & i2 - 1)) : i;
+            private int intWithSignBit(int i, int signBit) {
+                return (i & signBit) != 0 ? -(signBit - (i & signBit - 1)) : i;
             }
             public enum GlucoseMeasurementFlag {
                 TimeOffsetPresent,

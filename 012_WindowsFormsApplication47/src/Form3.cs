@@ -65,7 +65,7 @@ namespace WindowsFormsApplication47
                         bool isTomorrowBeforeEndFollowupDate = tomorrow < p.CovidDailyFollowupEnd;
                         bool isLastEmailsentMoreThanOneHour = (todayNow - p.LastCDNotificationSent).TotalHours > 1 || (todayNow - p.LastCDNotificationSent).Days >= 1;
                     }
-                    var test123 = sites.SelectMany(x => x.Patients, (x, y) => new { x, y }).Where(a => a.y.PatientUser != null && isCovidFollowupDatesValid(a.y) && todayNow > a.y.CovidDailyFollowupStart && todayNow < a.y.CovidDailyFollowupEnd.AddDays(-1)
+                    var patientsDueForFollowUp = sites.SelectMany(x => x.Patients, (x, y) => new { x, y }).Where(a => a.y.PatientUser != null && isCovidFollowupDatesValid(a.y) && todayNow > a.y.CovidDailyFollowupStart && todayNow < a.y.CovidDailyFollowupEnd.AddDays(-1)
                         && tomorrow < a.y.CovidDailyFollowupEnd  && ((todayNow - a.y.LastCDNotificationSent).TotalHours > 1 || (todayNow - a.y.LastCDNotificationSent).Days >= 1)
                     ).Select(a => a.y);
 
@@ -113,7 +113,7 @@ namespace WindowsFormsApplication47
                     proc.Start();
                     // Reading stdout to the end before WaitForExit keeps net.exe from blocking on
                     // a full output pipe.
-                    var errors = proc.StandardOutput.ReadToEnd();
+                    var output = proc.StandardOutput.ReadToEnd();
                     proc.WaitForExit();
                     // Success is judged only by whether the drive root exists afterwards, not by
                     // the exit code.

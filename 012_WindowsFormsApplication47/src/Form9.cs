@@ -23,8 +23,7 @@ namespace WindowsFormsApplication47
         public static string ConvertByteToHex(byte[] byteData)
         {
             // {0x0A, 0xFF} gives "0AFF", with no separators.
-            string hexString = BitConverter.ToString(byteData).Replace("-", "");
-            return hexString;
+            return BitConverter.ToString(byteData).Replace("-", "");
             
         }
 

@@ -28,7 +28,7 @@ namespace WindowsFormsApplication47
         private WaveFormat waveFormat = new WaveFormat(4000, 16, 1);
         private BufferedWaveProvider bufferedWaveProvider;
 
-        private ZedGraph.ZedGraphControl i = new ZedGraph.ZedGraphControl();
+        private ZedGraph.ZedGraphControl graph = new ZedGraph.ZedGraphControl();
 
         public Form_naudio()
         {
@@ -159,7 +159,7 @@ namespace WindowsFormsApplication47
                     buffer[offset + n] = lpf.Transform(buffer[offset + n]);
             }
 
-            void DoHFP(ref float[] buffer, int offset, int n)
+            void DoHPF(ref float[] buffer, int offset, int n)
             {
                 if (EnableHPF)
                     buffer[offset + n] = hpf.Transform(buffer[offset + n]);
@@ -177,13 +177,13 @@ namespace WindowsFormsApplication47
                 {
                     if (OrderHPFFirst)
                     {
-                        DoHFP(ref buffer, offset, n);
+                        DoHPF(ref buffer, offset, n);
                         DoLPF(ref buffer, offset, n);
                     }
                     else
                     {
                         DoLPF(ref buffer, offset, n);
-                        DoHFP(ref buffer, offset, n);
+                        DoHPF(ref buffer, offset, n);
                     }
                     buffer[offset + n] = buffer[offset + n] * FinalGain;
                 }

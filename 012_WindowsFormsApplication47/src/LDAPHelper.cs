@@ -41,8 +41,7 @@ namespace WindowsFormsApplication47
         /// </summary>
         public static string ConvertSID(byte[] sidBinary)
         {
-            SecurityIdentifier sidObj = new SecurityIdentifier(sidBinary, 0);
-            return sidObj.ToString();
+            return new SecurityIdentifier(sidBinary, 0).ToString();
         }
 
         /// <summary>

@@ -34,8 +34,8 @@ namespace WindowsFormsApplication47
                 // Doubled quotes are swapped for a temporary marker, single quotes are dropped,
                 // and the marker becomes a quote again. So "{""status"":""SUCCESS""}" becomes
                 // {"status":"SUCCESS"}.
-                string ValueHoldetStrip = Line.Substring(24, Line.Length - 24).Replace("\"\"", "bebo109--+").Replace("\"", "").Replace("bebo109--+", "\"");
-                var newData = JsonConvert.DeserializeObject<dataObj>(ValueHoldetStrip);
+                string json = Line.Substring(24, Line.Length - 24).Replace("\"\"", "bebo109--+").Replace("\"", "").Replace("bebo109--+", "\"");
+                var newData = JsonConvert.DeserializeObject<dataObj>(json);
                 AllData.Add(newData);
             }
             return AllData;

@@ -102,8 +102,7 @@ namespace WindowsFormsApplication47
             var cul = System.Globalization.CultureInfo.CurrentCulture;
             // FirstDay with Monday makes week 1 run from 1 January to the first Sunday. If 1
             // January is a Sunday, week 1 is that single day and Monday 2 January is week 2.
-            int i = cul.Calendar.GetWeekOfYear(date, System.Globalization.CalendarWeekRule.FirstDay, DayOfWeek.Monday);
-            return i;
+            return cul.Calendar.GetWeekOfYear(date, System.Globalization.CalendarWeekRule.FirstDay, DayOfWeek.Monday);
         }
 
         private void button1_Click(object sender, EventArgs e)

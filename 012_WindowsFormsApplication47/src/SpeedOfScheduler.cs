@@ -177,7 +177,7 @@ namespace WindowsFormsApplication47
                 #region Get Users Availabilities and Traint into Availability Info
                 result = new List<AvailabilityInfo>();
                 // Null availability rows are dropped before conversion.
-                var userAvailabilities = allUsers.SelectMany(s => s.ScheduleAvailabilities, (s, sss) => new { s = s, sss = sss }).Where(a => a.sss != null).Select(a => a.sss).ToList();
+                var userAvailabilities = allUsers.SelectMany(s => s.ScheduleAvailabilities, (s, availability) => new { s = s, availability = availability }).Where(a => a.availability != null).Select(a => a.availability).ToList();
                 foreach (var sa in userAvailabilities)
                 {
                     var aiInfo = new AvailabilityInfo();
@@ -231,21 +231,21 @@ namespace WindowsFormsApplication47
                 // A positive day filters by month and day of month.
                 if (request.day > 0)
                 {
-                    userSchedules = allUsers.SelectMany(sss => sss.ScheduleAppointments, (sss, sapp) => new { sss = sss, sapp = sapp })
-                        .Where(a => a.sapp.Date.Month == request.month && a.sapp.Date.Day == request.day)
-                        .Select(a => a.sapp).ToList();
+                    userSchedules = allUsers.SelectMany(user => user.ScheduleAppointments, (user, appointment) => new { user = user, appointment = appointment })
+                        .Where(a => a.appointment.Date.Month == request.month && a.appointment.Date.Day == request.day)
+                        .Select(a => a.appointment).ToList();
                 }
                 else
                 {
                     // Lower bound is midnight on the first of the requested month, 2022-02-01
                     // 00:00 for this request.
                     var NothingBeforeMeDate = new DateTime(request.year, request.month, 1, 0, 0, 0);
-                    userSchedules = allUsers.SelectMany(sss => sss.ScheduleAppointments, (sss, sapp) => new { sss = sss, sapp = sapp })
-                        .Where(a => a.sapp.Date.Month == request.month)
-                        .Select(a => a.sapp).ToList();
-                    userSchedules = allUsers.SelectMany(sss => sss.ScheduleAppointments, (sss, sapp) => new { sss = sss, sapp = sapp })
-                                .Where(a => a.sapp.Date >= NothingBeforeMeDate)
-                                .Select(a => a.sapp).ToList();
+                    userSchedules = allUsers.SelectMany(user => user.ScheduleAppointments, (user, appointment) => new { user = user, appointment = appointment })
+                        .Where(a => a.appointment.Date.Month == request.month)
+                        .Select(a => a.appointment).ToList();
+                    userSchedules = allUsers.SelectMany(user => user.ScheduleAppointments, (user, appointment) => new { user = user, appointment = appointment })
+                                .Where(a => a.appointment.Date >= NothingBeforeMeDate)
+                                .Select(a => a.appointment).ToList();
                 }
                 #endregion
 

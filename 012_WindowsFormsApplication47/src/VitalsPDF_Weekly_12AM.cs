@@ -127,8 +127,7 @@ namespace WindowsFormsApplication47
                             // along with those of the sub-sites.
                             sites.Add(s);
 
-                            DateTime now2 = startInterval;
-                            DateTime TimeFrameEnd = new DateTime(now2.Year, now2.Month, now2.Day, now2.Hour, 0, 0);
+                            DateTime TimeFrameEnd = new DateTime(startInterval.Year, startInterval.Month, startInterval.Day, startInterval.Hour, 0, 0);
                             // Seven calendar days with both ends inclusive. If the end is midnight
                             // on day 7, the start is midnight on day 1, and readings made later on
                             // day 7 fall outside.

@@ -237,8 +237,7 @@ namespace WindowsFormsApplication47
                 StringWriter sw = new StringWriter();
                 System.Xml.XmlTextWriter xw = new System.Xml.XmlTextWriter(sw);
                 anXMLDocument.WriteTo(xw);
-                string XmlString = sw.ToString();
-                return XmlString;
+                return sw.ToString();
             }
 
         }
@@ -263,8 +262,7 @@ namespace WindowsFormsApplication47
         /// </summary>
         public static string Base64Encode(string plainText)
         {
-            var plainTextBytes = Encoding.UTF8.GetBytes(plainText);
-            return Convert.ToBase64String(plainTextBytes);
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(plainText));
         }
         #endregion
 
@@ -336,8 +334,8 @@ namespace WindowsFormsApplication47
                 }	//sw
 
                 var response = (HttpWebResponse)webrequest.GetResponse();
-                var listResponseHeaders = response.GetResponseStream();
-                var iStreamReader = new StreamReader(listResponseHeaders);
+                var responseStream = response.GetResponseStream();
+                var iStreamReader = new StreamReader(responseStream);
                 reply = iStreamReader.ReadToEnd();
                 if ((verb == RequestMethodVerb.PATCH || verb == RequestMethodVerb.DELETE) && response.StatusCode == System.Net.HttpStatusCode.NoContent)
                 {
@@ -477,8 +475,7 @@ namespace WindowsFormsApplication47
         /// </summary>
         public string GetCurrentUserHostKey()
         {
-            var User = GetCurrentUserInfo();
-            return User.HostKey;
+            return GetCurrentUserInfo().HostKey;
         }
 
         public string getSecurityContext()
@@ -494,8 +491,7 @@ namespace WindowsFormsApplication47
             var apiCall = new QueryStringParameters(_apiInfo.apiSite + "/v2/users/" + userID);
             var requestType = RequestMethodVerb.GET;
             var reply = getZoomResponse_s2s(apiCall.GetFullRequestURI(), requestType, "", GetBearerAuthToken_s2s());
-            var User = JsonConvert.DeserializeObject<UserResponse>(reply);
-            return User;
+            return JsonConvert.DeserializeObject<UserResponse>(reply);
         }
 
         public UsersResponse User_List()
@@ -553,8 +549,7 @@ namespace WindowsFormsApplication47
             public bool isExpired()
             {
                 //take 5 minutes off the expiration date.  Just to be safe.
-                var expirationDateTime = this.setDateTime.AddSeconds(this.expires_in - 300);
-                return DateTime.Now > expirationDateTime;
+                return DateTime.Now > this.setDateTime.AddSeconds(this.expires_in - 300);
             }
         }
         public class QueryStringParameters
@@ -1032,8 +1027,7 @@ namespace WindowsFormsApplication47
             });
 
             var reply = getZoomResponse_s2s(apiCall.GetFullRequestURI(), requestType, body, GetBearerAuthToken_s2s());
-            var meeting = JsonConvert.DeserializeObject<CreateMeetingResponse>(reply);
-            return meeting;
+            return JsonConvert.DeserializeObject<CreateMeetingResponse>(reply);
         }
 
         /// <summary>
@@ -1070,8 +1064,7 @@ namespace WindowsFormsApplication47
             });
 
             var reply = getZoomResponse_s2s(apiCall.GetFullRequestURI(), requestType, body, GetBearerAuthToken_s2s());
-            var meeting = JsonConvert.DeserializeObject<CreateMeetingResponse>(reply);
-            return meeting;
+            return JsonConvert.DeserializeObject<CreateMeetingResponse>(reply);
         }
 
         /// <summary>
@@ -1083,8 +1076,7 @@ namespace WindowsFormsApplication47
             var requestType = RequestMethodVerb.DELETE;
 
             var reply = getZoomResponse_s2s(apiCall.GetFullRequestURI(), requestType, "", GetBearerAuthToken_s2s());
-            var meeting = new CreateMeetingResponse { Id = id };
-            return meeting;
+            return new CreateMeetingResponse { Id = id };
         }
 
         public CreateMeetingResponse Meeting_Update_Scheduled(
@@ -1119,8 +1111,7 @@ namespace WindowsFormsApplication47
 
             var reply = getZoomResponse_s2s(apiCall.GetFullRequestURI(), requestType, body, GetBearerAuthToken_s2s());
             // PATCH also replies 204 with no body, so the result holds only the id passed in.
-            var meeting = new CreateMeetingResponse { Id = id };
-            return meeting;
+            return new CreateMeetingResponse { Id = id };
         }
 
 

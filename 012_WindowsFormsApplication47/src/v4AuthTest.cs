@@ -39,9 +39,9 @@ namespace WindowsFormsApplication47
                         int minutes = 1440;
                         // In ticks (100 ns each): 600,000,000 ticks is one minute, so 1440 minutes
                         // gives 864,000,000,000, one day.
-                        long maxSeconds = minutes * 600000000L;
+                        long maxAgeTicks = minutes * 600000000L;
                         // Strict less-than, so a device updated a full day ago or earlier fails.
-                        if (DateTime.Now.Ticks - existingDevice.UpdatedDt.Ticks < maxSeconds)
+                        if (DateTime.Now.Ticks - existingDevice.UpdatedDt.Ticks < maxAgeTicks)
                         {
                             SecondOpinionBus.Instance.SetSessionVar_UserHasPeerReviewAttr(existingDevice.AuthorizedUser.PeerReviewAttr);
                             return existingDevice.AuthorizedUser;

@@ -63,7 +63,7 @@ namespace SecondOpinion.Reporting
             SOEModel.Tables.Remove(SOEModel.Tables.FindByAlias("User"));
 
             // This is to sort the nodes in EQN Desiger alphabetically.
-            ((Korzh.EasyQuery.DataModel)SOEModel).SortEntities();
+            SOEModel.SortEntities();
 
 
             query = new DbQuery();
@@ -328,7 +328,7 @@ namespace SecondOpinion.Reporting
             Response.AddHeader("Content-Disposition", 
                 string.Format("attachment; filename=\"{0}\"", HttpUtility.UrlEncodeUnicode(fileName)));
 
-            DbExport.ExportToCsv((DataTable)getResults(RestrictQuery.getRestrictedQuery(GetQuerySql(), CurrentUser, Page)), Response.Output, CsvFormats.Default);
+            DbExport.ExportToCsv(getResults(RestrictQuery.getRestrictedQuery(GetQuerySql(), CurrentUser, Page)), Response.Output, CsvFormats.Default);
             Response.End();
         }
 

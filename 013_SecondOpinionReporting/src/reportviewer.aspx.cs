@@ -388,8 +388,7 @@ namespace SecondOpinion.Reporting
              * Entity -->  PollEvent
              * Property --> PollEventID
              * */
-            bool referralRecord = RestrictQuery.determineIfReferralRecord(queryString);
-            return (patientRecord || referralRecord) ? true : false;
+            return (patientRecord || RestrictQuery.determineIfReferralRecord(queryString)) ? true : false;
         }
     }
 }

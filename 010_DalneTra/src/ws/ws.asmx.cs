@@ -24,8 +24,7 @@ namespace DalneTra.ws
                 
                 if(Session["UserID"] != null)
                 {
-                    var uid = Convert.ToInt32(Session["UserID"]);
-                    return SecondOpinion.SecondOpinionBus.Instance.Dal.GetUserByUserID(uid);
+                    return SecondOpinion.SecondOpinionBus.Instance.Dal.GetUserByUserID(Convert.ToInt32(Session["UserID"]));
                 }
                 else
                     return null;
@@ -49,12 +48,12 @@ namespace DalneTra.ws
                 case "Registration":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.Registrations.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.Registrations.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -63,12 +62,12 @@ namespace DalneTra.ws
                 case "PatientInformation":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.Informations.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.Informations.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -77,12 +76,12 @@ namespace DalneTra.ws
                 case "PatientPlanOfCare":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.PatientCarePlans.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.PatientCarePlans.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -91,12 +90,12 @@ namespace DalneTra.ws
                 case "PhysicalExamination":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.PhysicalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.PhysicalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -105,12 +104,12 @@ namespace DalneTra.ws
                 case "PatientSocialHistory":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.SocialHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.SocialHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -119,12 +118,12 @@ namespace DalneTra.ws
                 case "PatientReviewOfSystems":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.ReviewOfSystems.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.ReviewOfSystems.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -133,12 +132,12 @@ namespace DalneTra.ws
                 case "PatientMedicalHistory":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.MedicalHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.MedicalHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -147,12 +146,12 @@ namespace DalneTra.ws
                 case "PatientDevelopmentalHistory":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.DevelopmentalHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.DevelopmentalHistories.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -161,12 +160,12 @@ namespace DalneTra.ws
                 case "PatientAnoRectalExam":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.AnoRectalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.AnoRectalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -175,12 +174,12 @@ namespace DalneTra.ws
                 case "MalePatientGenitalExam":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.MaleGenitalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.MaleGenitalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -189,12 +188,12 @@ namespace DalneTra.ws
                 case "InfoRegardingIncident":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.IncidentInfos.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.IncidentInfos.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -203,12 +202,12 @@ namespace DalneTra.ws
                 case "GenitalExamAssess":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.GenitalExamAssessments.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.GenitalExamAssessments.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -217,12 +216,12 @@ namespace DalneTra.ws
                 case "FemalPatientGenitalExam":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.FemaleGenitalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.FemaleGenitalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -231,12 +230,12 @@ namespace DalneTra.ws
                 case "DischargeInfoAlt":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.DischargeInfoAlternatives.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.DischargeInfoAlternatives.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -245,12 +244,12 @@ namespace DalneTra.ws
                 case "ChildIntervw":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.ChildInterviews.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.ChildInterviews.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -259,12 +258,12 @@ namespace DalneTra.ws
                 case "AnogenitalExamination":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.AnogenitalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.AnogenitalExams.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -273,12 +272,12 @@ namespace DalneTra.ws
                 case "PlanOfCareAlt":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.PlanOfCareAlternatives.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if (resp != null)
+                        var row = unit.DbContext.PlanOfCareAlternatives.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if (row != null)
                         {
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         }
@@ -287,16 +286,16 @@ namespace DalneTra.ws
                 case "CapturedImages":
                     using (var unit = new UnitOfWorkScope())
                     {
-                        var resp = unit.DbContext.CapturedImagesInfos.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
-                        if(resp == null)
+                        var row = unit.DbContext.CapturedImagesInfos.Where(r => r.DocumentID == request.DocumentID).FirstOrDefault();
+                        if(row == null)
                         {
-                            resp = new CapturedImagesInfo();
-                            resp.DocumentID = request.DocumentID;
-                            unit.DbContext.Add(resp);
+                            row = new CapturedImagesInfo();
+                            row.DocumentID = request.DocumentID;
+                            unit.DbContext.Add(row);
                         }
-                            resp.QACreatedDt = DateTime.Now.ToUniversalTime();
-                            resp.QAComment = request.Comment;
-                            resp.QAAuther = userID;
+                            row.QACreatedDt = DateTime.Now.ToUniversalTime();
+                            row.QAComment = request.Comment;
+                            row.QAAuther = userID;
                             unit.DbContext.SaveChanges();
                             return true;
                         

@@ -27,8 +27,7 @@ namespace WoundCAREProtocol.ws
             {
                 if (Session["UserID"] != null)
                 {
-                    int currentUserID = Convert.ToInt32(Session["UserID"]);
-                    return SecondOpinionBus.Instance.Dal.GetUserByUserID(currentUserID);
+                    return SecondOpinionBus.Instance.Dal.GetUserByUserID(Convert.ToInt32(Session["UserID"]));
                 }
                 else
                 {

@@ -37,7 +37,7 @@ namespace FormPlugin_XRay.RESTApi.Controllers
             {
                 HttpStatusCode StatusCode = HttpStatusCode.Unauthorized;
                 XRRACResponse.XRayFormResponse rep = null;
-                var ir = Microsoft.AspNet.SignalR.GlobalHost.ConnectionManager.GetHubContext<SecondOpinion.SignalRHubs.ReviewHub>();
+                var hubContext = Microsoft.AspNet.SignalR.GlobalHost.ConnectionManager.GetHubContext<SecondOpinion.SignalRHubs.ReviewHub>();
 
                 Patient p = null;
                 Referral referral = null;
@@ -154,7 +154,7 @@ namespace FormPlugin_XRay.RESTApi.Controllers
                                 scope.SaveChanges();
 
                                 _Log.Info("XRayFormController RESTAPI POST : Post() : (Patient Created)");
-                                ir.Clients.All.UpdateReview("Site", p.Site.SiteID.ToString());
+                                hubContext.Clients.All.UpdateReview("Site", p.Site.SiteID.ToString());
 
                                 var paramsPCreate = new AuditParams()
                                 {
@@ -198,7 +198,7 @@ namespace FormPlugin_XRay.RESTApi.Controllers
 
                             _Log.Info("XRayFormController RESTAPI POST : Post() : (Referral Created)");
 
-                            ir.Clients.All.UpdateReview("Patient", referral.Patient.PatientID.ToString());
+                            hubContext.Clients.All.UpdateReview("Patient", referral.Patient.PatientID.ToString());
 
                             var paramsReferralCreate = new AuditParams()
                             {
@@ -229,13 +229,13 @@ namespace FormPlugin_XRay.RESTApi.Controllers
                                     case "tabWRIHC":
                                         // send to the sender
                                         if (s.User.UserID == referral.Author.UserID)
-                                            ir.Clients.Client(s.ConnectionId).addDashRow(s.DashGroup,
+                                            hubContext.Clients.Client(s.ConnectionId).addDashRow(s.DashGroup,
                                                                                         SecondOpinion.Dashboard.CDM.newRowForWRIHC(referral, false, s.User));
                                         break;
                                     case "tabWRATM":
                                         if (referral.Doctors.Any(rd => rd.User.UserID == s.User.UserID))
                                         {
-                                            ir.Clients.Client(s.ConnectionId).addDashRow(s.DashGroup,
+                                            hubContext.Clients.Client(s.ConnectionId).addDashRow(s.DashGroup,
                                                                                     SecondOpinion.Dashboard.CDM.newRowForWRATM_PR_UR(referral, s.User));
                                         }
                                         break;
@@ -255,7 +255,7 @@ namespace FormPlugin_XRay.RESTApi.Controllers
                                             (!rspecialist || userspecialties.Any(us=>us.SpecialtyID == referral.Specialty.SpecialtyID))
                                            )
                                         {
-                                            ir.Clients.Client(s.ConnectionId).addDashRow(s.DashGroup,
+                                            hubContext.Clients.Client(s.ConnectionId).addDashRow(s.DashGroup,
                                                                                     SecondOpinion.Dashboard.CDM.newRowForWRATM_PR_UR(referral, s.User));
                                         }
                                         break;
@@ -337,7 +337,7 @@ namespace FormPlugin_XRay.RESTApi.Controllers
                             scope.SaveChanges();
 
                             _Log.Info("XRayFormController RESTAPI POST : Post() : (XRay Created)");
-                            ir.Clients.All.UpdateReview("Referral", x.DocumentID.ToString());
+                            hubContext.Clients.All.UpdateReview("Referral", x.DocumentID.ToString());
                         }
 
                         var paramsCreate = new AuditParams()
