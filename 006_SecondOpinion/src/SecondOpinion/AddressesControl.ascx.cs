@@ -216,7 +216,7 @@ namespace SecondOpinion
       {
         Address address = (Address)(e.Item.DataItem);
         string addressID = address.AddressID.ToString();
-        string cou = address.Country;
+        string country = address.Country;
 
         DropDownList lstAddressType = (DropDownList)(e.Item.FindControl("lstAddressType"));
         if (lstAddressType != null)
@@ -237,7 +237,7 @@ namespace SecondOpinion
           lstState.Attributes.Add("class", "lstState_" + addressID);
           // A country of US, United States of America or empty shows the state dropdown and hides
           // the free-text state box. Any other country does the reverse.
-          if (cou == "US" || string.Equals(cou, "United States of America", StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(cou))
+          if (country == "US" || string.Equals(country, "United States of America", StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(country))
           {
             WebUtil.SelectListItemByValue(lstState, address.State);
             lstState.Style.Add("display", "");
@@ -252,7 +252,7 @@ namespace SecondOpinion
         if (txtState != null)
         {
           txtState.Attributes.Add("class", "txtState_" + addressID);
-          if (cou == "US" || string.Equals(cou, "United States of America", StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(cou))
+          if (country == "US" || string.Equals(country, "United States of America", StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(country))
           {
             txtState.Style.Add("display", "none");
           }

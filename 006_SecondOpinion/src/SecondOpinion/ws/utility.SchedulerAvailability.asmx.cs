@@ -257,7 +257,7 @@ namespace SecondOpinion.ws
 
                     apptList = new List<AvailabilityInfo>();
 
-                    var scheduled = specialists.Select(s => s.ScheduleAvailabilities).SelectMany(sss => sss, (s, sss) => new { s, sss }).Where(a => a.sss != null).Select(a => a.sss).ToList();
+                    var scheduled = specialists.Select(s => s.ScheduleAvailabilities).SelectMany(availabilities => availabilities, (s, availability) => new { s, availability }).Where(a => a.availability != null).Select(a => a.availability).ToList();
                     foreach (var sched in scheduled)
                     {
                         var av = new AvailabilityInfo();
@@ -296,14 +296,14 @@ namespace SecondOpinion.ws
                     var year = request.year == 0 ? DateTime.Now.Year : request.year;
                     if (request.day > 0)
                     {
-                        appts = specialists.Select(sss => sss.ScheduleAppointments).SelectMany(sss => sss, (sss, sapp) => new { sss, sapp })
-                            .Where(a => a.sapp.Date.Month == request.month && a.sapp.Date.Year == year && a.sapp.Date.Day == request.day).Select(a => a.sapp).ToList();   
+                        appts = specialists.Select(specialist => specialist.ScheduleAppointments).SelectMany(appointments => appointments, (appointments, appointment) => new { appointments, appointment })
+                            .Where(a => a.appointment.Date.Month == request.month && a.appointment.Date.Year == year && a.appointment.Date.Day == request.day).Select(a => a.appointment).ToList();   
                     }
                     else
                     {
                         var NothingBeforeMeDate = new DateTime(year, request.month, 1, 0, 0, 0);
 
-                        appts = specialists.Select(sss => sss.ScheduleAppointments).SelectMany(sss => sss, (sss, sapp) => new { sss, sapp }).Where(a => a.sapp.Date > NothingBeforeMeDate).Select(a => a.sapp).ToList();
+                        appts = specialists.Select(specialist => specialist.ScheduleAppointments).SelectMany(appointments => appointments, (appointments, appointment) => new { appointments, appointment }).Where(a => a.appointment.Date > NothingBeforeMeDate).Select(a => a.appointment).ToList();
                     }
 
                     appts = appts.Where(x => x.Site == null
