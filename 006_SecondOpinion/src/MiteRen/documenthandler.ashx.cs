@@ -320,13 +320,13 @@ namespace MiteRen
 
                 short speed = 3;
                 short style = 1;
-                short Ran;
+                short parsedValue;
 
-                if (!string.IsNullOrEmpty(allRequestParams.speedS) && short.TryParse(allRequestParams.speedS, out Ran))
-                    speed = Ran;
+                if (!string.IsNullOrEmpty(allRequestParams.speedS) && short.TryParse(allRequestParams.speedS, out parsedValue))
+                    speed = parsedValue;
 
-                if (!string.IsNullOrEmpty(allRequestParams.styleS) && short.TryParse(allRequestParams.styleS, out Ran))
-                    style = Ran;
+                if (!string.IsNullOrEmpty(allRequestParams.styleS) && short.TryParse(allRequestParams.styleS, out parsedValue))
+                    style = parsedValue;
 
                 var bytesCreated = CreateECG(thumbNailFilePath, speed, allRequestParams.size, style);
                 context.Response.BufferOutput = false;

@@ -311,7 +311,7 @@ namespace SecondOpinion
                     TimeSpan schedTime = schedEnd - schedStart;
                     // A null Patient maps to site 0, which the next check skips. Sites with a
                     // non-positive id are skipped too.
-                    int patSiteId = (int)(x.Patient == null ? 0 : x.Patient.Site.SiteID);
+                    int patSiteId = (x.Patient == null ? 0 : x.Patient.Site.SiteID);
 
                     if (patSiteId > 0)
                     {

@@ -24,10 +24,10 @@ namespace SecondOpinion.Redirectors
             IList<Site> relatedSites = SecondOpinionBus.Instance.getSitesRecursive(covidPSite);
             relatedSites.Add(covidPSite);
             // remove patient's site from search
-            Site sx = relatedSites.Where(x => x.SiteID == patient.Site.SiteID).FirstOrDefault();
-            if (sx != null)
+            Site patientSite = relatedSites.Where(x => x.SiteID == patient.Site.SiteID).FirstOrDefault();
+            if (patientSite != null)
             {
-                relatedSites.Remove(sx);
+                relatedSites.Remove(patientSite);
             }
 
             List<Patient> relatedPatients = new List<Patient>();

@@ -43,7 +43,7 @@ namespace SecondOpinion.bStrap
             get
             {
                 if (this.Page is SOFormBasePage)
-                    return (SOFormBasePage)this.Page as SOFormBasePage;
+                    return (SOFormBasePage)this.Page;
 
                 return null;
             }

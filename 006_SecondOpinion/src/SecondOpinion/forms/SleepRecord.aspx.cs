@@ -427,17 +427,17 @@ namespace SecondOpinion.forms
                         var itemProperty = srType.GetProperty("Time" + i);
                         var itemValue = itemProperty.GetValue(sr, null);
 
-                        SleepRecordChar tisValue = null;
+                        SleepRecordChar timeSlotValue = null;
 
                         if (itemValue != null)
                         {
-                            tisValue = itemValue as SleepRecordChar;
+                            timeSlotValue = itemValue as SleepRecordChar;
                         }
 
-                        if (tisValue != null)
+                        if (timeSlotValue != null)
                         {
                             itemProperty.SetValue(sr, null, null);
-                            unitOfWork.DbContext.Remove(tisValue);
+                            unitOfWork.DbContext.Remove(timeSlotValue);
                         }
                     }
 

@@ -49,7 +49,7 @@ namespace SecondOpinion.forms
                 {
                     try
                     {
-                        mdlUpload mdb = new mdlUpload();
+                        mdlUpload uploadModel = new mdlUpload();
 
                         string IdType = context.Request.QueryString["IdType"];
                         string patId = context.Request.QueryString["patId"];
@@ -81,7 +81,7 @@ namespace SecondOpinion.forms
                         string guidedFileName = chunk == 0 ? Guid.NewGuid().ToString("N") + orginalFileInfo.Extension : "";
                         string fpath = wsutility.getUploadPath(guidedFileName, "", IdType, int.Parse(objId), "", "", originalFileName, int.Parse(userId));
                         string[] pr = fpath.Split('\\', '/');
-                        mdb.GUIDFileName = pr[pr.Length - 1];
+                        uploadModel.GUIDFileName = pr[pr.Length - 1];
 
                         long start = 0;
                         if (chunk > 0)
@@ -96,12 +96,12 @@ namespace SecondOpinion.forms
                         if (chunks != 0)
                         {
                             if (chunk == chunks - 1)
-                                complete = wsutility.uploadComplete("", mdb.GUIDFileName, int.Parse(propagate));
+                                complete = wsutility.uploadComplete("", uploadModel.GUIDFileName, int.Parse(propagate));
                         }
                         else
                         {
                             if (chunk == chunks)
-                                complete = wsutility.uploadComplete("", mdb.GUIDFileName, int.Parse(propagate));
+                                complete = wsutility.uploadComplete("", uploadModel.GUIDFileName, int.Parse(propagate));
                         }
 
                         int fileId = -1;
@@ -112,7 +112,7 @@ namespace SecondOpinion.forms
                                 int intUserId = -1;
                                 if (int.TryParse(userId, out intUserId) && intUserId > 0)
                                 {
-                                    Document doclist = db.DbContext.Documents.Where(x => x.Author != null && x.Author.UserID == intUserId && x.FileName == mdb.GUIDFileName).OrderByDescending(x => x.DocumentID).FirstOrDefault();
+                                    Document doclist = db.DbContext.Documents.Where(x => x.Author != null && x.Author.UserID == intUserId && x.FileName == uploadModel.GUIDFileName).OrderByDescending(x => x.DocumentID).FirstOrDefault();
                                     if (doclist != null)
                                     {
                                         fileId = doclist.DocumentID;
@@ -120,7 +120,7 @@ namespace SecondOpinion.forms
                                     }
                                     else
                                     {
-                                        CommunityFile communityFile = db.DbContext.CommunityFiles.Where(x => x.Name == mdb.GUIDFileName).FirstOrDefault();
+                                        CommunityFile communityFile = db.DbContext.CommunityFiles.Where(x => x.Name == uploadModel.GUIDFileName).FirstOrDefault();
                                         if (communityFile != null && !String.IsNullOrEmpty(containername))
                                         {
                                             communityFile.ContainerName = containername;

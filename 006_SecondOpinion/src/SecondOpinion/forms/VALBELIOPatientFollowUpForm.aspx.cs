@@ -579,17 +579,17 @@ namespace SecondOpinion.forms
         /// <param name="unitOfWork"></param>
         public void CreateDraft(Document doc, UnitOfWorkScope unitOfWork)
         {
-            BRISATRAFollowUpForm perW = unitOfWork.DbContext.Create<BRISATRAFollowUpForm>();
-            perW.Document = doc;
-            perW.Locked = false;
-            perW.Document.isDraft = true;
-            perW.Document.isPublicViewable = true;//setting the Is Viewable
-            perW.Document.DraftDtTm = DateTime.Now;//setting the draft DtTm
+            BRISATRAFollowUpForm followUpForm = unitOfWork.DbContext.Create<BRISATRAFollowUpForm>();
+            followUpForm.Document = doc;
+            followUpForm.Locked = false;
+            followUpForm.Document.isDraft = true;
+            followUpForm.Document.isPublicViewable = true;//setting the Is Viewable
+            followUpForm.Document.DraftDtTm = DateTime.Now;//setting the draft DtTm
 
             string dateFormat = "dd/MM/yyyy";
-            SaveControls(perW);
+            SaveControls(followUpForm);
 
-            unitOfWork.DbContext.Add(perW);
+            unitOfWork.DbContext.Add(followUpForm);
         }
 
         protected void btnSubmit_Click(object sender, EventArgs e)

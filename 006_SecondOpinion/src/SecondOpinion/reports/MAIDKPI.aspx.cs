@@ -380,7 +380,7 @@ namespace SecondOpinion.reports
                              // first contact 4 days after the referral gives "-4"; one 6 days
                              // before it gives "6". An unset date was written as "", which fails
                              // the parse and leaves this cell blank.
-                             int differenceOfDates = (int)(dateOfReferralAsDateTime - dateOfFirstContactAsDateTime).Days;
+                             int differenceOfDates = (dateOfReferralAsDateTime - dateOfFirstContactAsDateTime).Days;
                              retVal = differenceOfDates.ToString();
                          }
                     }
@@ -458,7 +458,7 @@ namespace SecondOpinion.reports
 
                         if (referralDateConvertedToValidDateTime && maidAssessmentDateConvertedToValidDateTime)
                         {
-                            int differenceOfDates = (int)(dateOfReferralAsDateTime - maidProviderAssessmentDateAsDateTime).Days;
+                            int differenceOfDates = (dateOfReferralAsDateTime - maidProviderAssessmentDateAsDateTime).Days;
                             retVal = differenceOfDates.ToString();
                         }
                     }
@@ -496,7 +496,7 @@ namespace SecondOpinion.reports
 
                         if (referralDateConvertedToValidDateTime && maidAssessmentDateConvertedToValidDateTime)
                         {
-                            int differenceOfDates = (int)(dateOfReferralAsDateTime - maidAssessorAssessmentDateAsDateTime).Days;
+                            int differenceOfDates = (dateOfReferralAsDateTime - maidAssessorAssessmentDateAsDateTime).Days;
                             retVal = differenceOfDates.ToString();
                         }
                     }

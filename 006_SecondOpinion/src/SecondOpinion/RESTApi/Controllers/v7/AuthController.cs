@@ -25,7 +25,7 @@ namespace SecondOpinion.RESTApi.Controllers.v7
 		public HttpResponseMessage Post(SecondOpinion.RESTApi.v7.CRACRequest.AuthRequest AuthRequest)
 			{
 			System.Net.HttpStatusCode ReturnStatus = System.Net.HttpStatusCode.Unauthorized;
-			SecondOpinion.RESTApi.v7.CRACResponse.AuthResponse cRec = new SecondOpinion.RESTApi.v7.CRACResponse.AuthResponse();
+			SecondOpinion.RESTApi.v7.CRACResponse.AuthResponse response = new SecondOpinion.RESTApi.v7.CRACResponse.AuthResponse();
 			using (UnitOfWorkScope scope = new UnitOfWorkScope())
 				{
 				_Log.Info("AuthController RESTAPI POST : Post() : (Authorizing User: " + AuthRequest.Username + ")");
@@ -81,19 +81,19 @@ namespace SecondOpinion.RESTApi.Controllers.v7
 
 				if (user != null)
 					{
-					cRec.IsPatient = user.Roles.Contains("patientuser");
-					cRec.PatientID = 0;
-					cRec.PatientFirstname = "";
-					cRec.PatientLastname = "";
-					cRec.PatientVisibleId = "";
+					response.IsPatient = user.Roles.Contains("patientuser");
+					response.PatientID = 0;
+					response.PatientFirstname = "";
+					response.PatientLastname = "";
+					response.PatientVisibleId = "";
 
-					if (cRec.IsPatient == true)
+					if (response.IsPatient == true)
 						{
 						Patient p = (from pa in scope.DbContext.Patients where pa.PatientUser != null && pa.PatientUser.UserID == user.UserID select pa).FirstOrDefault();
-						cRec.PatientID = p.PatientID;
-						cRec.PatientFirstname = p.FirstName;
-						cRec.PatientLastname = p.LastName;
-						cRec.PatientVisibleId = p.VisibleID;
+						response.PatientID = p.PatientID;
+						response.PatientFirstname = p.FirstName;
+						response.PatientLastname = p.LastName;
+						response.PatientVisibleId = p.VisibleID;
 						}
 					RstDevice device = (from d in scope.DbContext.RstDevices where d.ClientDeviceId == AuthRequest.DeviceId && d.RstAppDeveloper.AppDeveloperKey == AuthRequest.AppDeveloperKey && d.AuthorizedUser != null && d.AuthorizedUser.UserID == user.UserID select d).FirstOrDefault();
 
@@ -159,8 +159,8 @@ namespace SecondOpinion.RESTApi.Controllers.v7
 							scope.SaveChanges();
 
 							//Now back to this device and user...
-							cRec.AuthToken = device.AuthToken;
-							cRec.UserID = user.UserID;
+							response.AuthToken = device.AuthToken;
+							response.UserID = user.UserID;
 
 							ISecondOpinionBus Bus = SecondOpinionBus.Instance;
 							Bus.SessionName = device.AuthToken;
@@ -183,13 +183,13 @@ namespace SecondOpinion.RESTApi.Controllers.v7
 
 							//Set Success status code & return.
 							ReturnStatus = System.Net.HttpStatusCode.OK;
-							return Request.CreateResponse(ReturnStatus, cRec);
+							return Request.CreateResponse(ReturnStatus, response);
 							}
 						}
 					}
 				}
 
-			return Request.CreateResponse(ReturnStatus, cRec);
+			return Request.CreateResponse(ReturnStatus, response);
 			}
 		#endregion //Post AUTH
 
