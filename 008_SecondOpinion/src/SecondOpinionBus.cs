@@ -571,9 +571,7 @@ namespace SecondOpinion
 
                     if (user.RestrictedSpecialist)
                     {
-                        // This replaces the value set by the patient-ID restriction just above,
-                        // rather than combining with it.
-                        hasAccess = GetRestrictedBySpecialtyMatch(user, patient);
+                        hasAccess = hasAccess && GetRestrictedBySpecialtyMatch(user, patient);
                     }
                     if (hasAccess)
                     {

@@ -168,5 +168,37 @@ namespace Bus.Tests
                 Assert.False(Bus.UserHasAccessToSite(patientUser, b));
             }
         }
+
+        [Fact]
+        public void PatientAccessKeepsThePatientListWhenTheSpecialtyMatches()
+        {
+            using (var uow = new UnitOfWorkScope())
+            {
+                var db = uow.DbContext;
+                var now = DateTime.Now;
+                var site = new Site { Name = "Restricted", CreatedDt = now, UpdatedDt = now };
+                db.Add(site);
+                var doctorUser = new User { UserName = "restricted", Roles = "siteuser", RestrictedByPatient = true, RestrictedSpecialist = true, CreatedDt = now, UpdatedDt = now };
+                doctorUser.Sites.Add(site);
+                db.Add(doctorUser);
+                var specialty = new Specialty { Name = "Cardiology", CreatedDt = now, UpdatedDt = now };
+                specialty.Doctors.Add(new Doctor { User = doctorUser, Site = site, CreatedDt = now, UpdatedDt = now });
+                db.Add(specialty);
+                Func<string, Patient> patient = visibleID =>
+                {
+                    var p = new Patient { VisibleID = visibleID, FirstName = "Pat", LastName = visibleID, Gender = "F", DateOfBirth = new DateTime(1980, 1, 1), CreatedDt = now, UpdatedDt = now, Site = site };
+                    db.Add(p);
+                    db.Add(new Referral { Patient = p, Specialty = specialty, Author = doctorUser, CreatedDt = now, UpdatedDt = now });
+                    return p;
+                };
+                Patient listed = patient("RL"), unlisted = patient("RU");
+                doctorUser.Patients.Add(listed);
+                uow.SaveChanges();
+
+                Assert.True(Bus.UserHasAccessToPatient(doctorUser, listed));
+                // The specialty matches, but the patient is not on the user's list.
+                Assert.False(Bus.UserHasAccessToPatient(doctorUser, unlisted));
+            }
+        }
     }
 }
