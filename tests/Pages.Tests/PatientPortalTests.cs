@@ -74,6 +74,13 @@ namespace Pages.Tests
             AddVital(patient, new DateTime(2024, 3, 5, 8, 0, 0), v => { v.NIBPSYS = 130; v.NIBPDIA = 85; v.NIBPUnits = "mmHg"; });
             AddVital(other, new DateTime(2024, 3, 9, 8, 0, 0), v => { v.NIBPSYS = 150; v.NIBPDIA = 95; v.NIBPUnits = "mmHg"; });
 
+            User user = AddUser("vitals", "patientuser");
+            using (var uow = new UnitOfWorkScope())
+            {
+                uow.DbContext.Patients.Single(p => p.PatientID == patient.PatientID).PatientUser = uow.DbContext.Users.Single(u => u.UserID == user.UserID);
+                uow.SaveChanges();
+            }
+            Web.Context("bStrap/patientPortal/ws/VitalsWS.asmx", "", null, user);
             var ws = new VitalsWS();
             var latest = ws.GetEachLatestVitals(new VitalsWS.GetEachLatestVitalsRequestClass { PatientID = patient.PatientID });
             string result = string.Join(";", new[] { latest.BP, latest.PR, latest.SPO2, latest.Glucose }.Select(i => i.Value + " " + i.Date));
@@ -129,6 +136,53 @@ namespace Pages.Tests
             Web.Context("bStrap/patientPortal/ws/MessageManagementWS.asmx", "", null, user);
             var files = new MessageManagementWS().GetAllCommunityFiles(new MessageManagementWS.GetAllCommunityFilesRequestClass { CurrentUserID = user.UserID });
             return string.Join("|", files.Select(f => f.SiteName + ";" + f.Description + ";" + f.CanDelete));
+        }
+
+        /// <summary>
+        /// A portal account and another user with a site, each with a private file; the portal
+        /// account's message list asked with the other user's id as the current user.
+        /// </summary>
+        public static string PortalMessagesOfAnotherUserId()
+        {
+            Site clinic = AddSite("Clinic PA");
+            Site otherSite = AddSite("Clinic PB");
+            User user = AddUser("pamessages", "patientuser");
+            User other = AddUser("paother", "siteuser");
+            Patient patient = AddPatient(clinic, "Pia", "Part", "PA-1");
+            using (var uow = new UnitOfWorkScope())
+            {
+                uow.DbContext.Patients.Single(p => p.PatientID == patient.PatientID).PatientUser = uow.DbContext.Users.Single(u => u.UserID == user.UserID);
+                uow.DbContext.Users.Single(u => u.UserID == other.UserID).Sites.Add(uow.DbContext.Sites.Single(s => s.SiteID == otherSite.SiteID));
+                uow.SaveChanges();
+            }
+            AddFile("Pia notes", null, user, false);
+            AddFile("Other notes", null, other, false);
+
+            Web.Context("bStrap/patientPortal/ws/MessageManagementWS.asmx", "", null, user);
+            var files = new MessageManagementWS().GetAllCommunityFiles(new MessageManagementWS.GetAllCommunityFilesRequestClass { CurrentUserID = other.UserID });
+            return string.Join("|", files.Select(f => f.SiteName + ";" + f.Description));
+        }
+
+        /// <summary>
+        /// A user's private community file; the access log page of it opened by someone signed
+        /// out, by another user and by the owner; returns what each is shown.
+        /// </summary>
+        public static string AccessLogOfCommunityFile()
+        {
+            User owner = AddUser("alowner", "siteuser");
+            User other = AddUser("alother", "siteuser");
+            AddFile("Access leaflet", null, owner, false);
+            int fileId;
+            using (var uow = new UnitOfWorkScope())
+                fileId = uow.DbContext.CommunityFiles.Single(f => f.Description == "Access leaflet").CommunityFileID;
+            return string.Join("|", new[] { null, other, owner }.Select(u =>
+            {
+                var ctx = Web.Context("reports/AccessLog.aspx", "id=" + fileId + "&idType=CommunityFile", null, u);
+                var page = Web.Page<SecondOpinion.reports.AccessLog>();
+                Web.Process(page, ctx);
+                string shown = Web.Field<HtmlGenericControl>(page, "docInfo").InnerHtml;
+                return shown.Contains("Community File: Access leaflet") ? "shown" : shown;
+            }));
         }
 
         /// <summary>
@@ -193,6 +247,18 @@ namespace Pages.Tests
         public void MessagesListOwnFilesThenClinicAndPassedDownRegionFiles()
         {
             Assert.Equal("My;My notes;True|Clinic C;Clinic hours;False|Region R;Regional leaflet;False", _Site.Run("PortalMessages"));
+        }
+
+        [Fact]
+        public void MessagesListTheSignedInAccountsFilesWhateverUserIdIsSent()
+        {
+            Assert.Equal("My;Pia notes", _Site.Run("PortalMessagesOfAnotherUserId"));
+        }
+
+        [Fact]
+        public void CommunityFileAccessLogIsShownToTheFilesOwnerOnly()
+        {
+            Assert.Equal("Access denied|Access denied|shown", _Site.Run("AccessLogOfCommunityFile"));
         }
     }
 }

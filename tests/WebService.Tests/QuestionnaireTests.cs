@@ -26,8 +26,9 @@ namespace WebService.Tests
         /// </summary>
         public static string SleepWitnessQ()
         {
-            User user = AddUser("q" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
-            Patient patient = AddPatient(AddSite("Clinic"), "Q-" + Guid.NewGuid().ToString("N").Substring(0, 4), user);
+            Site site = AddSite("Clinic");
+            User user = AddSiteStaff(site);
+            Patient patient = AddPatient(site, "Q-" + Guid.NewGuid().ToString("N").Substring(0, 4), user);
             var form = new Ws.SleepWitnessQClass
             {
                 PatientID = patient.PatientID,
@@ -52,6 +53,41 @@ namespace WebService.Tests
             return loaded.ObservedSleep + "|" + loaded.SWBack + "|" + wetting.IsChecked + "/" + wetting.Characteristics.HowOften + "|" + draft
                 + "|" + (again == id) + "|" + draftAfter + "|" + behaviorKept;
         }
+
+        /// <summary>
+        /// LoadSleepWitnessQ of a saved form asked anonymously, by a user of another site, by a
+        /// user of the patient's site and by the patient's own portal user; returns the
+        /// ObservedSleep answered to each.
+        /// </summary>
+        public static string SleepWitnessQAccess()
+        {
+            Site site = AddSite("Clinic");
+            User staff = AddSiteStaff(site);
+            User stranger = AddSiteStaff(AddSite("Other"));
+            User patientUser = AddUser("p" + Tag(), "patientuser");
+            Patient patient = AddPatient(site, "W-" + Tag(), staff);
+            int id = Service(staff).SaveSleepWitnessQ(new Ws.SleepWitnessQClass { PatientID = patient.PatientID, IsDraft = true, ObservedSleep = "Snoring" });
+            Load(db => { db.Patients.Single(p => p.PatientID == patient.PatientID).PatientUser = db.Users.Single(u => u.UserID == patientUser.UserID); return db.SaveChanges(); });
+            Func<User, string> load = u => { var q = Service(u).LoadSleepWitnessQ(id); return q == null ? "null" : q.ObservedSleep; };
+            return load(null) + "|" + load(stranger) + "|" + load(staff) + "|" + load(patientUser);
+        }
+
+        /// <summary>
+        /// A sleep record, a sleep-wake and a CRT intake questionnaire of a patient, saved by staff of
+        /// the patient's clinic, then loaded by staff of another clinic and by that staff; returns
+        /// whether each load answered.
+        /// </summary>
+        public static string QuestionnaireLoadsOfOtherPatient()
+        {
+            Site site = AddSite("Clinic");
+            User staff = AddSiteStaff(site), stranger = AddSiteStaff(AddSite("Other"));
+            Patient patient = AddPatient(site, "Q-" + Tag(), staff);
+            int record = Service(staff).SaveSleepRecord(new Ws.SleepRecordClass { PatientID = patient.PatientID, IsDraft = true });
+            int sleepWake = Service(staff).SaveSleepWakeQ(new Ws.SleepWakeQClass { PatientID = patient.PatientID, IsDraft = true });
+            int intake = Service(staff).SaveCRTIntakeQ(new Ws.CRTIntakeQClass { PatientID = patient.PatientID, IsDraft = true });
+            Func<User, string> load = u => (Service(u).LoadSleepRecord(record) != null) + "," + (Service(u).LoadSleepWakeQ(sleepWake) != null) + "," + (Service(u).LoadCRTIntakeQ(intake) != null);
+            return load(stranger) + "|" + load(staff);
+        }
     }
 
     public class QuestionnaireHost : WsHost { public QuestionnaireHost() : base("so_test_ws_questionnaires") { } }
@@ -65,6 +101,18 @@ namespace WebService.Tests
         public void DraftIsStoredLoadedThenSavedFinal()
         {
             Assert.Equal("Snoring|True|True/Nightly|True|True|False|False", _Site.Run("SleepWitnessQ"));
+        }
+
+        [Fact]
+        public void LoadAnswersOnlyTheSitesUsersAndThePatient()
+        {
+            Assert.Equal("null|null|Snoring|Snoring", _Site.Run("SleepWitnessQAccess"));
+        }
+
+        [Fact]
+        public void OtherQuestionnairesLoadOnlyForTheSitesUsers()
+        {
+            Assert.Equal("False,False,False|True,True,True", _Site.Run("QuestionnaireLoadsOfOtherPatient"));
         }
     }
 }

@@ -178,6 +178,51 @@ namespace WebService.Tests
             var noToken = ws.SANE_Patient_Info_And_Lab_Marker_Patient(new Ws.SessionlessSANEFormDataRequestClass { DocId = 987654 });
             return blank.PatientID + "/" + blank.SANEToken + "/" + blank.PatientFirstName + "|" + unknown.PatientID + "/" + (unknown.SANEToken == null) + "|" + noToken.PatientID;
         }
+
+        /// <summary>
+        /// schedulerResendAppointmentNotifications of an existing appointment by an anonymous
+        /// caller, then of a missing appointment by a signed-in user; returns error/msg of each.
+        /// </summary>
+        public static string ResendAnonymous()
+        {
+            User staff = AddUser("n" + Tag(), "siteuser");
+            var appointment = Add<ScheduleAppointment>((a, db) => { a.Title = "Visit"; a.User = db.Users.Single(u => u.UserID == staff.UserID); a.Date = a.TimeStart = a.TimeEnd = a.LastNotificationSent = DateTime.Now; });
+            var anonymous = Service(null).schedulerResendAppointmentNotifications(new Ws.ResendAppointmentRequest { AppointmentId = appointment.ScheduleAppointmentID });
+            var missing = Service(staff).schedulerResendAppointmentNotifications(new Ws.ResendAppointmentRequest { AppointmentId = appointment.ScheduleAppointmentID + 1000 });
+            return anonymous.error + "/" + anonymous.msg + "|" + missing.error + "/" + missing.msg;
+        }
+
+        /// <summary>
+        /// Get_SAFECareFormData of a patient asked anonymously, by a user of another site and by
+        /// a user of the patient's site; returns the VisibleID answered to each.
+        /// </summary>
+        public static string SafeCarePatient()
+        {
+            Site site = AddSite("Clinic" + Tag());
+            User staff = AddSiteStaff(site);
+            User stranger = AddSiteStaff(AddSite("Other" + Tag()));
+            Patient patient = AddPatient(site, "SC-" + Tag(), staff);
+            Func<User, string> visible = u => string.Join(",", Service(u).Get_SAFECareFormData(new Ws.MAIDRequestClass { DocumentId = -1, PatientId = patient.PatientID, ReferralId = -1 })
+                .Answers.Where(a => a.DbFieldId == "VisibleID").Select(a => a.Value == patient.VisibleID ? "patient" : a.Value));
+            return visible(null) + "|" + visible(stranger) + "|" + visible(staff);
+        }
+
+        /// <summary>
+        /// Get_MAIDChecklistForPrescribedMedicationData of a patient asked anonymously and by a
+        /// user of the patient's site; returns whether each answered and the VisibleID answered.
+        /// </summary>
+        public static string MaidChecklistPatient()
+        {
+            Site site = AddSite("Clinic" + Tag());
+            User staff = AddSiteStaff(site);
+            Patient patient = AddPatient(site, "MC-" + Tag(), staff);
+            Func<User, string> visible = u =>
+            {
+                var res = Service(u).Get_MAIDChecklistForPrescribedMedicationData(new Ws.MAIDRequestClass { DocumentId = -1, PatientId = patient.PatientID, ReferralId = -1 });
+                return res == null ? "null" : string.Join(",", res.Answers.Where(a => a.DbFieldId == "VisibleID").Select(a => a.Value == patient.VisibleID ? "patient" : a.Value));
+            };
+            return visible(null) + "|" + visible(staff);
+        }
     }
 
     public class SessionlessHost : WsHost { public SessionlessHost() : base("so_test_ws_sessionless") { } }
@@ -230,6 +275,24 @@ namespace WebService.Tests
         public void SaneLookupWithoutDocumentOrTokenAnswersEmpty()
         {
             Assert.Equal("0//|0/True|-1", _Site.Run("SessionlessSaneRules"));
+        }
+
+        [Fact]
+        public void ResendNeedsASignedInUser()
+        {
+            Assert.Equal("True/Not Authenticated|True/Resend Unsuccessful. Please contact an administrator for help.", _Site.Run("ResendAnonymous"));
+        }
+
+        [Fact]
+        public void SafeCarePatientDataOnlyForTheSitesUsers()
+        {
+            Assert.Equal("||patient", _Site.Run("SafeCarePatient"));
+        }
+
+        [Fact]
+        public void MaidChecklistNeedsASignedInUser()
+        {
+            Assert.Equal("null|patient", _Site.Run("MaidChecklistPatient"));
         }
     }
 }

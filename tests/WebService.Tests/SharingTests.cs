@@ -104,6 +104,56 @@ namespace WebService.Tests
             });
             return r.error + "|" + r.msg + "|" + Load(db => db.ScheduleAppointments.Count(a => a.User.UserID == specialist.UserID));
         }
+
+        // The status documenthandler.ashx answers the signed-in user with for the query.
+        static string HandlerStatus(User user, string query)
+        {
+            var ctx = new System.Web.HttpContext(new System.Web.Hosting.SimpleWorkerRequest("documenthandler.ashx", query, new System.IO.StringWriter()));
+            System.Web.SessionState.SessionStateUtility.AddHttpSessionStateToContext(ctx, new System.Web.SessionState.HttpSessionStateContainer("s" + Guid.NewGuid().ToString("N"), new System.Web.SessionState.SessionStateItemCollection(), new System.Web.HttpStaticObjectsCollection(), 20, true, System.Web.HttpCookieMode.UseCookies, System.Web.SessionState.SessionStateMode.InProc, false));
+            ctx.Session["UserID"] = user.UserID;
+            ctx.ApplicationInstance = new System.Web.HttpApplication();
+            System.Web.HttpContext.Current = ctx;
+            new MiteRen.documenthandler().ProcessRequest(ctx);
+            return ctx.Response.StatusCode.ToString();
+        }
+
+        /// <summary>
+        /// A user's private community file (an empty file on disk) and a patient document that is a
+        /// shortcut to it; documenthandler.ashx asked for the file by its owner and by another user,
+        /// then for the shortcut by that other user and by staff of the patient's site.
+        /// </summary>
+        public static string CommunityFileDownload()
+        {
+            string t = Tag();
+            User owner = AddUser("o" + t, "siteuser"), other = AddUser("n" + t, "siteuser"), staff = AddUser("f" + t, "siteuser");
+            Site site = AddSite("Shortcut clinic");
+            using (var uow = new UnitOfWorkScope())
+            {
+                uow.DbContext.Users.Single(u => u.UserID == staff.UserID).Sites.Add(uow.DbContext.Sites.Single(s => s.SiteID == site.SiteID));
+                uow.SaveChanges();
+            }
+            Patient patient = AddPatient(site, "CF-" + t, staff);
+            CommunityFile file = Add<CommunityFile>((f, db) =>
+            {
+                f.Name = f.Description = "leaflet.txt";
+                f.MyOwner = db.Users.Single(u => u.UserID == owner.UserID);
+                f.CreatedDt = f.UpdatedDt = DateTime.Now;
+            });
+            string path = SecondOpinionBus.Instance.GetCommunityFilePathName(-1, "leaflet.txt", owner.UserID);
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            System.IO.File.WriteAllText(path, "");
+            Document shortcut = Add<Document>((d, db) =>
+            {
+                d.Patient = db.Patients.Single(p => p.PatientID == patient.PatientID);
+                d.Author = db.Users.Single(u => u.UserID == staff.UserID);
+                d.DocumentType = db.DocumentTypes.First(x => x.GUID == "b70cfc4f-ed90-44a6-b4b1-aaa90105d9ad" && x.ParentIDType == "Patient");
+                d.CommFile = db.CommunityFiles.Single(c => c.CommunityFileID == file.CommunityFileID);
+                d.FileName = d.Description = "leaflet.txt";
+                d.CreatedDt = d.UpdatedDt = d.DraftDtTm = DateTime.Now;
+            });
+            return HandlerStatus(owner, "cfid=" + file.CommunityFileID) + "|" + HandlerStatus(other, "cfid=" + file.CommunityFileID)
+                + "|" + HandlerStatus(other, "did=" + shortcut.DocumentID) + "|" + HandlerStatus(staff, "did=" + shortcut.DocumentID);
+        }
     }
 
     public class SharingHost : WsHost { public SharingHost() : base("so_test_ws_sharing") { } }
@@ -141,6 +191,12 @@ namespace WebService.Tests
         public void AppointmentOutsideTheSpecialistsAvailabilityIsRefused()
         {
             Assert.Equal("True|Appointment is not within the specialists availability.|0", _Site.Run("AppointmentOutsideAvailability"));
+        }
+
+        [Fact]
+        public void CommunityFileIsServedToItsOwnerAndItsShortcutToThePatientsStaffOnly()
+        {
+            Assert.Equal("200|403|403|200", _Site.Run("CommunityFileDownload"));
         }
     }
 }

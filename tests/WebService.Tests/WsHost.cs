@@ -160,6 +160,14 @@ namespace WebService.Tests
             });
         }
 
+        // A staff user who is a member of the site.
+        static User AddSiteStaff(Site site)
+        {
+            User user = AddUser("s" + Tag(), "siteuser");
+            Load(db => { db.Users.Single(u => u.UserID == user.UserID).Sites.Add(db.Sites.Single(s => s.SiteID == site.SiteID)); return db.SaveChanges(); });
+            return user;
+        }
+
         static Site AddSite(string name)
         {
             return Add<Site>((s, db) =>

@@ -90,6 +90,7 @@ namespace MiteRen
 
 
                 //if we get a Document ID, then check if Document is related to CommunityFile
+                bool communityFileOfPatientDocument = false;
                 if (idType == IDType.Document && !peerReviewSafeRequest)
                 {
                     if (!int.TryParse(allRequestParams.did, out id))
@@ -103,7 +104,15 @@ namespace MiteRen
                     {
                         if (document.DocumentType.GUID == "b70cfc4f-ed90-44a6-b4b1-aaa90105d9ad")
                         {
+                            if (!MiteRenBus.Instance.UserHasAccessToPatient(user, document.Patient))
+                            {
+                                context.Response.StatusCode = 403;
+                                context.ApplicationInstance.CompleteRequest();
+                                return;
+                            }
+
                             //if Document is an images or document of a CommunityFile, then query CommunityFile to obtain file information instead of Document
+                            communityFileOfPatientDocument = true;
                             idType = IDType.CommunityFile;
                             id = document.CommFile.CommunityFileID;
                             allRequestParams.cfid = id.ToString();
@@ -213,6 +222,16 @@ namespace MiteRen
                         if (communityFile == null)
                         {
                             context.Response.StatusCode = 404;
+                            context.ApplicationInstance.CompleteRequest();
+                            return;
+                        }
+
+                        //a private file is its owner's; a site file is for users of its site, or of a site below it when it propagates
+                        if (!communityFileOfPatientDocument && (communityFile.Site == null
+                            ? communityFile.MyOwner == null || communityFile.MyOwner.UserID != user.UserID
+                            : !MiteRenBus.Instance.UserHasAccessToSite(user, communityFile.Site) && !(communityFile.propagate && MiteRenBus.Instance.getSiteDescendents(communityFile.Site, user).Any())))
+                        {
+                            context.Response.StatusCode = 403;
                             context.ApplicationInstance.CompleteRequest();
                             return;
                         }

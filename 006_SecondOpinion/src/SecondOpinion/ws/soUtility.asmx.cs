@@ -184,6 +184,9 @@ namespace SecondOpinion.ws
             var vitals1 = new List<VitalValues>();
             using (var scope = new UnitOfWorkScope())
             {
+                User user = CurrentUser;
+                Patient patient = scope.DbContext.Patients.Where(p => p.PatientID == request.patientID).FirstOrDefault();
+                if (user == null || patient == null || !Bus.UserHasAccessToPatient(user, patient)) return vitals1;
                 var vitals = scope.DbContext.Vitals.Where(v => v.Patient.PatientID == request.patientID).ToList();
                 vitals1 = vitals.Where(v => isInDateRange(v, request.VitalsHistory))
                     .Select(v => new VitalValues(v))

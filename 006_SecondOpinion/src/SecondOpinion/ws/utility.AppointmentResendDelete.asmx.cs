@@ -339,6 +339,12 @@ namespace SecondOpinion.ws
             resp.error = true;
             resp.msg = "Resend Unsuccessful. Please contact an administrator for help.";
 
+            if (!UserIsAuthenticated())
+            {
+                resp.msg = "Not Authenticated";
+                return resp;
+            }
+
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
                 ScheduleAppointment schedAppointment = unitOfWork.DbContext.ScheduleAppointments.Where(x => x.ScheduleAppointmentID == request.AppointmentId).FirstOrDefault();

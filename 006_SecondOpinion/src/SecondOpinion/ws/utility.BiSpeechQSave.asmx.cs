@@ -27,6 +27,11 @@ namespace SecondOpinion.ws
             using (var unitOfWork = new UnitOfWorkScope())
             {
                 SleepWakeQuestionnaire swq = unitOfWork.DbContext.SleepWakeQuestionnaires.Where(x => x.SleepWakeQID == Id).FirstOrDefault();
+                User CU = CurrentUser;
+                if (CU == null || !Bus.UserHasAccessToPatient(CU, swq.Document.Patient))
+                {
+                    return ret;
+                }
 
                 ret = new SleepWakeQClass();
                 ret.SleepingPillsAndEffects = swq.SleepingPillsAndEffects;

@@ -183,6 +183,11 @@ namespace SecondOpinion.ws
       using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
       {
         var crtintakeq = unitOfWork.DbContext.CRTIntakeQuestionnaires.Where(x => x.CRTIntakeQID == Id).FirstOrDefault<CRTIntakeQuestionnaire>();
+        User CU = CurrentUser;
+        if (CU == null || !Bus.UserHasAccessToPatient(CU, crtintakeq.Document.Patient))
+        {
+          return response;
+        }
         response = new CRTIntakeQClass();
         response.IsSeeingOtherAgenciesFACEW = crtintakeq.IsSeeingOtherAgenciesFACEW;
         response.IsSeeingOtherAgenciesOther = crtintakeq.IsSeeingOtherAgenciesOther;

@@ -294,6 +294,7 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public utility.MAIDRequestClass Get_MAIDChecklistForPrescribedMedicationData(utility.MAIDRequestClass request)
         {
+            if (!UserIsAuthenticated()) return null;
             int index = -1;
             MAIDRequestClass response = new MAIDRequestClass();
             response.DocumentId = request.DocumentId;
@@ -443,6 +444,7 @@ namespace SecondOpinion.ws
         [WebMethod(EnableSession = true)]
         public utility.MAIDRequestClass Get_MAIDFormData(utility.MAIDRequestClass request)
         {
+            if (!UserIsAuthenticated()) return null;
             int index = -1;
             MAIDRequestClass response = new MAIDRequestClass();
             response.DocumentId = request.DocumentId;

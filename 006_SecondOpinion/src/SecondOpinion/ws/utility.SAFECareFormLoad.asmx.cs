@@ -34,6 +34,7 @@ namespace SecondOpinion.ws
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {
                 ret.ExamProviders = new List<SafeCareResponseClass.ExamProviderInfoClass>();
+                User CU = CurrentUser;
 
                 if (CurrentUser != null)
                 {
@@ -64,6 +65,10 @@ namespace SecondOpinion.ws
                 if (request.DocumentId != -1)
                 {
                     var dbDocument = (from x in scope.DbContext.Documents where x.DocumentID == request.DocumentId select x).FirstOrDefault();
+                    if (CU == null || !Bus.UserHasAccessToPatient(CU, dbDocument.Patient))
+                    {
+                        return ret;
+                    }
                     ret.PatientId = dbDocument.Patient.PatientID;
                     request.PatientId = ret.PatientId;
                     request.ReferralId = (dbDocument.Referral == null) ? -1 : dbDocument.Referral.ReferralID;
@@ -144,7 +149,7 @@ namespace SecondOpinion.ws
                 if (request.PatientId != -1)
                 {
                     var dbPatient = (from x in scope.DbContext.Patients where x.PatientID == request.PatientId select x).FirstOrDefault();
-                    if (dbPatient != null)
+                    if (dbPatient != null && CU != null && Bus.UserHasAccessToPatient(CU, dbPatient))
                     {
                         dateFormat = (String.IsNullOrEmpty(dbPatient.Site.DateFormat)) ? "MM/dd/yyyy" : dbPatient.Site.DateFormat;
                         ret.Answers.Add(new SafeCareResponseClass.Answeres { DbFieldId = "VisibleID", Value = dbPatient.VisibleID, SectionId = "pInfo" });
@@ -159,7 +164,7 @@ namespace SecondOpinion.ws
                 if (request.ReferralId != -1)
                 {
                     var dbReferral = (from x in scope.DbContext.Referrals where x.ReferralID == request.ReferralId select x).FirstOrDefault();
-                    if (dbReferral != null)
+                    if (dbReferral != null && CU != null && Bus.UserHasAccessToPatient(CU, dbReferral.Patient))
                     {
                         ret.Answers.Add(new SafeCareResponseClass.Answeres { DbFieldId = "Summary", Value = dbReferral.Summary, SectionId = "rInfo" });
                         ret.Answers.Add(new SafeCareResponseClass.Answeres { DbFieldId = "HERegBody_ExtenderContentEditable", Value = dbReferral.Body, SectionId = "rInfo" });

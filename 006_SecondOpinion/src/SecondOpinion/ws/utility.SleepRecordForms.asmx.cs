@@ -266,6 +266,11 @@ namespace SecondOpinion.ws
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
                 var sr = unitOfWork.DbContext.SleepRecords.Where(x => x.SleepRecordID == Id).FirstOrDefault();
+                User CU = CurrentUser;
+                if (CU == null || !Bus.UserHasAccessToPatient(CU, sr.Document.Patient))
+                {
+                    return response;
+                }
 
                 response = new SleepRecordClass();
                 response.TotalSleepTime = sr.TotalSleepTime;

@@ -282,6 +282,11 @@ namespace SecondOpinion.ws
             using (UnitOfWorkScope unitOfWork = new UnitOfWorkScope())
             {
                 SleepWitnessQ SWQ = unitOfWork.DbContext.SleepWitnessQs.Where(x => x.SleepWitnessQID == Id).FirstOrDefault();
+                User CU = CurrentUser;
+                if (CU == null || !Bus.UserHasAccessToPatient(CU, SWQ.Document.Patient))
+                {
+                    return request;
+                }
 
                 request = new SleepWitnessQClass();
 

@@ -78,6 +78,7 @@ namespace SecondOpinion.ws
                     Vital v = uof.DbContext.Vitals.Where(x => x.VitalID == param.vitalID).FirstOrDefault();
                     if (v != null)
                     {
+                        if (CurrentUser == null || !Bus.UserHasAccessToPatient(CurrentUser, v.Patient)) return false;
                         uof.DbContext.Remove(v);
                         uof.DbContext.SaveChanges();
                     }

@@ -87,7 +87,15 @@ namespace MiteRen.ReviewBars.PrimaryMD
             return x;
         }
 
-        [WebMethod]
+        private bool UserHasAccessToObject(string objectIDType, int objectID)
+        {
+            User user = CurrentUser;
+            Referral referral = objectIDType == "Referral" ? Bus.Dal.GetReferralByReferralID(objectID) : null;
+            Patient patient = objectIDType == "Patient" ? Bus.Dal.GetPatientByPatientID(objectID) : referral == null ? null : referral.Patient;
+            return user != null && patient != null && Bus.UserHasAccessToPatient(user, patient);
+        }
+
+        [WebMethod(EnableSession = true)]
         public StatusResponse updateItem(string item, string objectIDType, int objectID)
 
         {
@@ -96,6 +104,7 @@ namespace MiteRen.ReviewBars.PrimaryMD
             {
                 using (UnitOfWorkScope scope = new UnitOfWorkScope())
                 {
+                    if (!UserHasAccessToObject(objectIDType, objectID)) return status;
                     ReviewBarPrimaryMD reviewBarPrimaryMD = scope.DbContext.ReviewBarPrimaryMDs
                         .Where(rb =>
                             (objectIDType == "Patient" ? rb.Patient.PatientID == objectID : false) ||
@@ -138,7 +147,7 @@ namespace MiteRen.ReviewBars.PrimaryMD
             return (status);
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public StatusResponse getStatus(string objectIDType, int objectID)
         {
             StatusResponse status = new StatusResponse();
@@ -146,6 +155,7 @@ namespace MiteRen.ReviewBars.PrimaryMD
             {
                 using (UnitOfWorkScope scope = new UnitOfWorkScope())
                 {
+                    if (!UserHasAccessToObject(objectIDType, objectID)) return status;
      
                     status = scope.DbContext.ReviewBarPrimaryMDs
                         .Where(rb =>

@@ -97,7 +97,7 @@ namespace SecondOpinion.ReviewBars.DALMETECAnoscopy
         /// <param name="objectIDType">The object ID type.</param>
         /// <param name="objectID">The object ID.</param>
         /// <returns></returns>
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public StatusResponse updateItem(string item, string objectIDType, int objectID)
         {
             StatusResponse sr = new StatusResponse();
@@ -106,7 +106,7 @@ namespace SecondOpinion.ReviewBars.DALMETECAnoscopy
                 using (var savescope = new UnitOfWorkScope())
                 {
                     var rb = savescope.DbContext.ReviewBarDALMETECAnoscopies.Where(r => (objectIDType == "Patient" && r.Patient.PatientID == objectID || objectIDType == "Referral" && r.Referral.ReferralID == objectID) && r.VoidedInd == false).FirstOrDefault();
-                    if (rb != null)
+                    if (rb != null && CurrentUser != null && Bus.UserHasAccessToPatient(CurrentUser, rb.Patient))
                     {
                         sr.PatConsent = rb.PatConsent;
                         sr.HIPAAandMedReleaseComplete = rb.HIPAAandMedReleaseComplete;

@@ -121,7 +121,7 @@ namespace SecondOpinion.ReviewBars.MAID
             }
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public string LoadComment(string objectIDType, int objectID)
         {
             string comment = "";
@@ -133,7 +133,7 @@ namespace SecondOpinion.ReviewBars.MAID
                 var reviewBar = unitOfWork.DbContext.ReviewBarMAIDs.Where(rb =>
                     (objectIDType == "Patient" && rb.Patient.PatientID == objectID) ||
                     (objectIDType == "Referral" && rb.Referral.ReferralID == objectID)).FirstOrDefault();
-                if (reviewBar != null)
+                if (reviewBar != null && CurrentUser != null && Bus.UserHasAccessToPatient(CurrentUser, reviewBar.Patient))
                 {
                     comment = reviewBar.Comment;
                 }
@@ -154,7 +154,7 @@ namespace SecondOpinion.ReviewBars.MAID
                 var reviewBar = unitOfWork.DbContext.ReviewBarMAIDs.Where(rb =>
                     (objectIDType == "Patient" && rb.Patient.PatientID == objectID) ||
                     (objectIDType == "Referral" && rb.Referral.ReferralID == objectID)).FirstOrDefault();
-                if (reviewBar != null)
+                if (reviewBar != null && CurrentUser != null && Bus.UserHasAccessToPatient(CurrentUser, reviewBar.Patient))
                 {
                     reviewBar.Comment = comment;
                     reviewBar.UpdatedDt = DateTime.Now;
@@ -208,7 +208,7 @@ namespace SecondOpinion.ReviewBars.MAID
                     var reviewBar = unitOfWork.DbContext.ReviewBarMAIDs.Where(rb =>
                     (objectIDType == "Patient" && rb.Patient.PatientID == objectID) ||
                     (objectIDType == "Referral" && rb.Referral.ReferralID == objectID)).FirstOrDefault();
-                    if (reviewBar != null)
+                    if (reviewBar != null && CurrentUser != null && Bus.UserHasAccessToPatient(CurrentUser, reviewBar.Patient))
                     {
                         status.Intake = reviewBar.Intake;
                         status.WrittenRequest = reviewBar.WrittenRequest;

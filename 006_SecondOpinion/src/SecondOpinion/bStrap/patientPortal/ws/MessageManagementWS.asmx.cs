@@ -24,13 +24,14 @@ namespace SecondOpinion.bStrap.patientPortal.ws
     [System.Web.Script.Services.ScriptService]
     public class MessageManagementWS : System.Web.Services.WebService
     {
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public List<GetAllCommunityFilesResponseClass> GetAllCommunityFiles(GetAllCommunityFilesRequestClass request)
         {
             var result = new List<GetAllCommunityFilesResponseClass>();
             using (var uow = new UnitOfWorkScope())
             {
-                var cUser = uow.DbContext.Users.Where(x => x.UserID == request.CurrentUserID).FirstOrDefault();
+                int currentUserID = Session["UserID"] == null ? 0 : System.Convert.ToInt32(Session["UserID"]);
+                var cUser = uow.DbContext.Users.Where(x => x.UserID == currentUserID).FirstOrDefault();
                 var usites = SecondOpinionBus.Instance.GetUserAccessibleSites(cUser);
                 var allfiles = uow.DbContext.CommunityFiles.ToList();
                 var fliteredfiles = new List<CommunityFile>();

@@ -26,6 +26,16 @@ namespace SecondOpinion.bStrap.patientPortal.ws
                 return new Vital();
         }
 
+        private bool UserHasAccessToPatient(int patientID)
+        {
+            using (var unitOfWork = new UnitOfWorkScope())
+            {
+                User user = Session["UserID"] == null ? null : SecondOpinionBus.Instance.Dal.GetUserByUserID(Convert.ToInt32(Session["UserID"]));
+                Patient patient = unitOfWork.DbContext.Patients.Where(x => x.PatientID == patientID).FirstOrDefault();
+                return user != null && patient != null && SecondOpinionBus.Instance.UserHasAccessToPatient(user, patient);
+            }
+        }
+
         public class VitalInfo
         {
             public VitalInfo()
@@ -65,11 +75,11 @@ namespace SecondOpinion.bStrap.patientPortal.ws
             public VitalInfo TemperatureF { get; set; }
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public GetEachLatestVitalsResponseClass GetEachLatestVitals(GetEachLatestVitalsRequestClass request)
         {
             var response = new GetEachLatestVitalsResponseClass();
-            if (request.PatientID > 0)
+            if (request.PatientID > 0 && UserHasAccessToPatient(request.PatientID))
             {
                 using (var unitOfWork = new UnitOfWorkScope())
                 {
@@ -138,11 +148,11 @@ namespace SecondOpinion.bStrap.patientPortal.ws
             public int VitalID { get; set; }
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public GetEachLatestVitalsResponseClass GetVitalSessionByVitalID(GetVitalSessionByVitalIDRequestClass request)
         {
             GetEachLatestVitalsResponseClass response = null;
-            if (request.PatientID > 0 && request.VitalID > 0)
+            if (request.PatientID > 0 && request.VitalID > 0 && UserHasAccessToPatient(request.PatientID))
             {
                 using (var unitOfWork = new UnitOfWorkScope())
                 {
@@ -229,11 +239,11 @@ namespace SecondOpinion.bStrap.patientPortal.ws
             public VitalInfo VitalInfo { get; set; }
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public GetPreviousWeeklySetResponseClass GetWeeklySet(GetPreviousWeeklySetRequestClass request)
         {
             var response = new GetPreviousWeeklySetResponseClass();
-            if (request.PatientID > 0)
+            if (request.PatientID > 0 && UserHasAccessToPatient(request.PatientID))
             {
                 using (var unitOfWork = new UnitOfWorkScope())
                 {
