@@ -26,19 +26,32 @@ namespace WebService.Tests
             });
         }
 
+        // A user the site counts as compliance officer (ComplianceOfficerAttr).
+        static User AddComplianceOfficer(string userName)
+        {
+            User user = AddUser(userName, "siteadmin");
+            using (var uow = new UnitOfWorkScope())
+            {
+                uow.DbContext.Users.Single(u => u.UserID == user.UserID).ComplianceOfficerAttr = true;
+                uow.SaveChanges();
+            }
+            return user;
+        }
+
         static string Actions(ComplianceForm form)
         {
             return string.Join(",", Load(db => db.ComplianceForms.Single(f => f.ComplianceID == form.ComplianceID).Transactions.OrderBy(t => t.ComplianceFormTransactionID).Select(t => t.Action).ToList()));
         }
 
         /// <summary>
-        /// SignComplianceForm by the form's own user or by a compliance officer (who sets a new
-        /// expiration date); returns the answer, the recorded actions and the user's stored expiry.
+        /// SignComplianceForm by the form's own user, by a compliance officer (who sets a new
+        /// expiration date) or by another user; returns the answer, the recorded actions and the
+        /// user's stored expiry.
         /// </summary>
         public static string SignCompliance(string by)
         {
             User owner = AddUser("f" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
-            User officer = AddUser("c" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteadmin");
+            User officer = by == "other" ? AddUser("c" + Tag(), "siteadmin") : AddComplianceOfficer("c" + Guid.NewGuid().ToString("N").Substring(0, 6));
             ComplianceForm form = AddComplianceForm(owner);
             DateTime before = Load(db => db.Users.Single(u => u.UserID == owner.UserID).ExpirationDt);
             bool answer = Service(by == "owner" ? owner : officer).SignComplianceForm(new Ws.SignComplianceFormRequestClass { ComplianceFormId = form.ComplianceID, NewExpirationDate = "2030-06-30" });
@@ -47,13 +60,13 @@ namespace WebService.Tests
         }
 
         /// <summary>
-        /// DenyComplianceForm by an officer; returns the answer, the recorded action and whether the
-        /// form is still active.
+        /// DenyComplianceForm by an officer or by another user; returns the answer, the recorded
+        /// action and whether the form is still active.
         /// </summary>
-        public static string DenyCompliance()
+        public static string DenyCompliance(string by)
         {
             User owner = AddUser("d" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
-            User officer = AddUser("o" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteadmin");
+            User officer = by == "other" ? AddUser("o" + Tag(), "siteadmin") : AddComplianceOfficer("o" + Guid.NewGuid().ToString("N").Substring(0, 6));
             ComplianceForm form = AddComplianceForm(owner);
             bool answer = Service(officer).DenyComplianceForm(new Ws.SignComplianceFormRequestClass { ComplianceFormId = form.ComplianceID });
             return answer + "|" + Actions(form) + "|" + Load(db => db.ComplianceForms.Single(f => f.ComplianceID == form.ComplianceID).IsActive);
@@ -82,7 +95,19 @@ namespace WebService.Tests
         [Fact]
         public void DeniedFormIsDeactivated()
         {
-            Assert.Equal("True|SetComplianceOfficerDenied|False", _Site.Run("DenyCompliance"));
+            Assert.Equal("True|SetComplianceOfficerDenied|False", _Site.Run("DenyCompliance", "officer"));
+        }
+
+        [Fact]
+        public void OtherUserCannotSignAsComplianceOfficer()
+        {
+            Assert.Equal("False||unchanged", _Site.Run("SignCompliance", "other"));
+        }
+
+        [Fact]
+        public void OtherUserCannotDenyTheForm()
+        {
+            Assert.Equal("False||True", _Site.Run("DenyCompliance", "other"));
         }
     }
 }

@@ -54,6 +54,20 @@ namespace WebService.Tests
         }
 
         /// <summary>
+        /// ForceReferralComplete of an open referral by its author or by another site user; returns
+        /// the answer and the stored Ready and Complete flags.
+        /// </summary>
+        public static string ForceComplete(string by)
+        {
+            User author = AddUser("m" + Tag(), "siteuser");
+            Referral referral = AddReferral(AddPatient(AddSite("Clinic"), "C-1", author), author);
+            User user = by == "author" ? author : AddUser("n" + Tag(), "siteuser");
+            bool answer = Service(user).ForceReferralComplete(referral.ReferralID, "", "");
+            Referral stored = Load(db => db.Referrals.Single(x => x.ReferralID == referral.ReferralID));
+            return answer + "|" + stored.Ready + "|" + stored.Complete;
+        }
+
+        /// <summary>
         /// deleteObj of a staff user (one with no patient record) by a service admin; returns the
         /// answer and whether the user is still stored.
         /// </summary>
@@ -107,6 +121,18 @@ namespace WebService.Tests
         public void OtherUserCannotDeleteTheReferral()
         {
             Assert.Equal("False|True|0", _Site.Run("DeleteReferral", "other"));
+        }
+
+        [Fact]
+        public void AuthorForcesTheReferralComplete()
+        {
+            Assert.Equal("True|True|True", _Site.Run("ForceComplete", "author"));
+        }
+
+        [Fact]
+        public void OtherUserCannotForceTheReferralComplete()
+        {
+            Assert.Equal("False|False|False", _Site.Run("ForceComplete", "other"));
         }
 
         [Fact]

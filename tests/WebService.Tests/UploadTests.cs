@@ -69,6 +69,31 @@ namespace WebService.Tests
             bool outside = service.SaveCapturedFileChunk(new Ws.SaveCapturedFileChunkRequest { UploadId = "../" + upload, ChunkIndex = 0, ChunkBase64 = chunk });
             return skipped + "|" + outside + "|" + service.GetCapturedFileChunkStatus(upload);
         }
+
+        /// <summary>
+        /// A user's pending upload (made by getUploadPath with the user's own id, as UploadHandler
+        /// does) reached by the given method through setAuth, as UploadHandler calls them, first by
+        /// another signed-in user passing that user's id, then by the user; returns the other user's answer and the user's pending uploads after
+        /// each call.
+        /// </summary>
+        public static string OtherUsersUpload(string method)
+        {
+            User owner = AddUser("p" + Tag(), "siteuser");
+            User other = AddUser("q" + Tag(), "siteuser");
+            Patient patient = AddPatient(AddSite("Clinic"), "P-" + Tag(), owner);
+            string name = Tag() + ".txt";
+            Service(owner).getUploadPath(name, "", "Patient", patient.PatientID, "", "", name, owner.UserID);
+            // UploadHandler first hands the service the user id of its request (setAuth).
+            Func<User, Ws> handler = u => { Ws ws = Service(u); ws.setAuth(new Ws.HttpContextInfo { soauth = "", UserId = owner.UserID }); return ws; };
+            Func<User, string> call = u => method == "uploadCompleteNew" ? handler(u).uploadCompleteNew("", owner.UserID, name).ToString()
+                : method == "UploadCompleteNew2" ? handler(u).UploadCompleteNew2(name, "", "Patient", patient.PatientID, owner.UserID).ToString()
+                : handler(u).getUploadPath(Tag() + ".txt", "", "Patient", patient.PatientID, "", "", "more", owner.UserID);
+            Func<int> pending = () => Load(db => db.Uploads.Count(x => x.Author.UserID == owner.UserID));
+            string answer = call(other);
+            int afterOther = pending();
+            call(owner);
+            return answer + "|" + afterOther + "|" + pending();
+        }
     }
 
     public class UploadHost : WsHost { public UploadHost() : base("so_test_ws_uploads") { } }
@@ -88,6 +113,24 @@ namespace WebService.Tests
         public void OutOfSequenceOrEscapingChunksAreRefused()
         {
             Assert.Equal("False|False|0", _Site.Run("RefusedChunks"));
+        }
+
+        [Fact]
+        public void OtherUserCannotCompleteAnUploadByItsUserId()
+        {
+            Assert.Equal("False|1|0", _Site.Run("OtherUsersUpload", "uploadCompleteNew"));
+        }
+
+        [Fact]
+        public void OtherUserCannotFileAnUploadByItsUserId()
+        {
+            Assert.Equal("False|1|0", _Site.Run("OtherUsersUpload", "UploadCompleteNew2"));
+        }
+
+        [Fact]
+        public void OtherUserCannotStartAnUploadAsAnotherUser()
+        {
+            Assert.Equal("|1|2", _Site.Run("OtherUsersUpload", "getUploadPath"));
         }
     }
 }

@@ -199,7 +199,7 @@ namespace SecondOpinion.ws
 				ComplianceForm complianceForm = uow.DbContext.ComplianceForms.Where( x => x.ComplianceID == request.ComplianceFormId ).FirstOrDefault();
 				if ( complianceForm != null )
 				{				
-					if ( CurrentUser != null )
+					if ( CurrentUser != null && CurrentUser.ComplianceOfficerAttr )
 					{
 						ComplianceFormTransactionHandler cHandler = new ComplianceFormTransactionHandler();
 						cHandler.AddAction( uow, complianceForm, CurrentUser, ComplianceTransactionActions.SetComplianceOfficerDenied );					
@@ -229,7 +229,7 @@ namespace SecondOpinion.ws
 						cHandler.sendNotification( uow, complianceForm, CurrentUser, ComplianceTransactionActions.SetUserSigned );
 						success = true;
 					}
-					else
+					else if ( CurrentUser.ComplianceOfficerAttr )
 					{						
 						cHandler.AddAction( uow, complianceForm, CurrentUser, ComplianceTransactionActions.SetComplianceOfficerSigned );
 						DateTime newExpirationDate;

@@ -39,6 +39,10 @@ namespace SecondOpinion.ws
                 try
                 {
                     currentUser = CurrentUser;
+                    if (UserID > 0 && UserID != currentUser?.UserID)
+                    {
+                        return false;
+                    }
                     if (UserID > 0)
                     {
                         tempCurrentUser = scope.DbContext.Users.FirstOrDefault(x => x.UserID == UserID);
@@ -160,6 +164,10 @@ namespace SecondOpinion.ws
                 try
                 {
                     User usingUser = CurrentUser;
+                    if (UserID > 0 && UserID != usingUser?.UserID)
+                    {
+                        return "";
+                    }
                     if (UserID > 0)
                     {
                         tempCurrentUser = scope.DbContext.Users.FirstOrDefault(x => x.UserID == UserID);

@@ -491,7 +491,7 @@ namespace SecondOpinion.ws
                 using (UnitOfWorkScope unitOfWorkScope = new UnitOfWorkScope())
                 {
                     Referral referral = Bus.Dal.GetReferralByReferralID(ReferralID);
-                    if (referral != null)
+                    if (referral != null && (referral.Author?.UserID == CurrentUser.UserID || CurrentUser.Roles == "serviceadmin" || CurrentUser.Roles == "supersiteadmin" || CurrentUser.CoordinatorAttr))
                     {
                         referral.Ready = true;
                         referral.Complete = true;

@@ -178,6 +178,11 @@ namespace SecondOpinion.ws
                     {
                         User usingUser = CurrentUser;
 
+                        if (UserID > 0 && UserID != usingUser?.UserID)
+                        {
+                            return false;
+                        }
+
                         if (UserID > 0)
                         {
                             var usingUserFromDb = uow.DbContext.Users.Where(x => x.UserID == UserID).FirstOrDefault();

@@ -55,7 +55,9 @@ namespace SecondOpinion.ws
             context.Response.Cookies.Add(oldCookie);
             context.Session.Timeout = Convert.ToInt32(30);
 
-            Session["UserID"] = ContextInfo.UserId;
+            // A session that already holds its signed-in user keeps it.
+            if (Session["UserID"] == null || Convert.ToInt32(Session["UserID"]) == ContextInfo.UserId)
+                Session["UserID"] = ContextInfo.UserId;
         }
 
         [WebMethod(EnableSession = true)]
