@@ -55,6 +55,40 @@ namespace Pages.Tests
             Web.Process(page, ctx);
             return Web.Field<TextBox>(page, "txtName").Text;
         }
+
+        /// <summary>
+        /// A site user of one site opens the site template list (templateResults.aspx, as
+        /// selectFromTemplates.aspx frames it) of his own site or of another one, each site holding a
+        /// template; returns the names listed.
+        /// </summary>
+        public static string SiteTemplatesOfOwnOrOtherSite(string whose)
+        {
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+            User user = AddUser("tsite" + tag, "siteuser");
+            Site mine = AddSite("Mine " + tag), other = AddSite("Other " + tag);
+            using (var uow = new UnitOfWorkScope())
+            {
+                uow.DbContext.Users.Single(u => u.UserID == user.UserID).Sites.Add(uow.DbContext.Sites.Single(s => s.SiteID == mine.SiteID));
+                foreach (Site site in new[] { mine, other })
+                {
+                    Template t = uow.DbContext.Create<Template>();
+                    t.Name = site == mine ? "Mine note" : "Other note";
+                    t.Body = "<p>Note</p>";
+                    t.Type = "Referral";
+                    t.isAllSpecialties = true;
+                    t.Site = uow.DbContext.Sites.Single(s => s.SiteID == site.SiteID);
+                    t.Author = uow.DbContext.Users.Single(u => u.UserID == user.UserID);
+                    t.CreatedDt = t.UpdatedDt = t.AlertStartDate = t.AlertEndDate = DateTime.Now;
+                    uow.DbContext.Add(t);
+                }
+                uow.SaveChanges();
+            }
+            var ctx = Web.Context("templateResults.aspx", "siteID=" + (whose == "mine" ? mine : other).SiteID + "&templateType=Referral&siteTemplates=1", null, user);
+            var page = Web.Page<templateResults>();
+            Web.Process(page, ctx);
+            var rows = ((System.Collections.IEnumerable)Web.Field<ListView>(page, "lstvTemplates").DataSource).Cast<object>();
+            return string.Join("|", rows.Select(o => o.GetType().GetProperty("Name").GetValue(o)));
+        }
     }
 
     public class TemplateHost : SiteHost { public TemplateHost() : base("so_test_pages_template", "<add key=\"SpecialtyVariation\" value=\"Default\" />") { } }
@@ -81,6 +115,14 @@ namespace Pages.Tests
         public void OpensAUserTemplateThatHasNoSite()
         {
             Assert.Equal("My note", _Site.Run("OpenUserTemplate"));
+        }
+
+        [Theory]
+        [InlineData("mine", "Mine note")]
+        [InlineData("other", "")]
+        public void ListsSiteTemplatesOnlyOfTheUsersOwnSite(string whose, string listed)
+        {
+            Assert.Equal(listed, _Site.Run("SiteTemplatesOfOwnOrOtherSite", whose));
         }
     }
 }

@@ -196,6 +196,7 @@ namespace SecondOpinion
                     Site currentSite = (Bus.Dal.GetSiteBySiteID(siteID));
                     allSitesForTemplateSearch.Add(currentSite);
                     allSitesForTemplateSearch = getAllParentsOfSite(currentSite, allSitesForTemplateSearch);
+                    if (CurrentUser != null && !Bus.UserHasAccessToSite(CurrentUser, currentSite)) allSitesForTemplateSearch.Clear();
                     string tempType = QtemplateType;
                     if (tempType == "Referral") tempType = "0"; // Need to translate input values because templates use 0, 1, 2 instead of these words
                     else if (tempType == "Consultation") tempType = "1";

@@ -275,7 +275,7 @@ namespace SecondOpinion
                                                             .Where(x => x.SiteID == objectID)
                                                             .FirstOrDefault();
 
-                                                        if (siteObject != null) {
+                                                        if (siteObject != null && _Bus.UserHasAccessToSite(CurrentUser, siteObject)) {
                                                             var descSites = _Bus.getSiteDescendents(siteObject, CurrentUser, false);
                                                             descSites.Add(siteObject);
 
@@ -301,7 +301,7 @@ namespace SecondOpinion
                                                             .Where(x => x.PatientID == objectID)
                                                             .FirstOrDefault();
 
-                                                        if (patObject != null) {
+                                                        if (patObject != null && _Bus.UserHasAccessToPatient(CurrentUser, patObject)) {
                                                             foreach (Document document in patObject.Documents.Where(x => x.Referral == null && ShouldIncludeByViewOnlyPublic(x))) {                                           
                                                                 FillExportZipData(exportZipData, patObject, null, document);
                                                             }
@@ -318,7 +318,7 @@ namespace SecondOpinion
                                                             .Where(x => x.ReferralID == objectID)
                                                             .FirstOrDefault();
 
-                                                        if (refObject != null) {
+                                                        if (refObject != null && _Bus.UserHasAccessToPatient(CurrentUser, refObject.Patient)) {
                                                             foreach (Document document in refObject.Documents.Where(x => ShouldIncludeByViewOnlyPublic(x))) {
                                                                 FillExportZipData(exportZipData, refObject.Patient, refObject, document);
                                                             }
@@ -329,7 +329,7 @@ namespace SecondOpinion
                                                             .Where(x => x.DocumentID == objectID)
                                                             .FirstOrDefault();
 
-                                                        if (docObject != null) {
+                                                        if (docObject != null && _Bus.UserHasAccessToPatient(CurrentUser, docObject.Patient)) {
 
                                                             FillExportZipData(exportZipData, docObject.Patient, docObject.Referral, docObject);
                                                         }

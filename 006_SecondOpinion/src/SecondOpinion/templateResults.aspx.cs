@@ -148,6 +148,9 @@ namespace SecondOpinion {
                     Site currentSite = Bus.Dal.GetSiteBySiteID(siteID);
                     siteList.Add(currentSite);
                     siteList = getAllParentsOfSite(currentSite, siteList);
+                    // A signed-in user gets the templates only of a site they can access; visitors who are
+                    // not signed in keep them, as patientvisit.aspx opens this picker for them too.
+                    if (CurrentUser != null && !Bus.UserHasAccessToSite(CurrentUser, currentSite)) siteList.Clear();
                     string tempType = QtemplateType;
                     if (tempType == "Referral") tempType = "0";
                     else if (tempType == "Consultation") tempType = "1";

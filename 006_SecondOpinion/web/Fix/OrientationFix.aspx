@@ -5,7 +5,7 @@
 <body>
   <form id="form1" runat="server">
     <h1>Orientation Fix</h1>
-    <p>The image documents were checked and their orientation fixed.</p>
+    <p><asp:Label ID="lbl" runat="server" /></p>
   </form>
 </body>
 </html>

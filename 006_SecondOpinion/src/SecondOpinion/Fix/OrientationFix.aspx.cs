@@ -9,9 +9,15 @@ namespace SecondOpinion.Fix
 {
     public partial class OrientationFix : SOBasePage
     {
+        protected System.Web.UI.WebControls.Label lbl;
+
         protected void Page_Load(object sender, EventArgs e)
         {
             Security.VerifyUserIsAuthenticated();
+
+            lbl.Text = "Unauthorized! Only ServiceAdmin accounts can perform this fix.";
+            if (CurrentUser == null || CurrentUser.Roles != "serviceadmin")
+                return;
 
             using (var unitOfWork = new UnitOfWorkScope())
             {
@@ -41,6 +47,7 @@ namespace SecondOpinion.Fix
                     }
                 }
             }
+            lbl.Text = "The image documents were checked and their orientation fixed.";
         }
     }
 }
