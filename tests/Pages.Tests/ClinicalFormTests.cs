@@ -84,6 +84,31 @@ namespace Pages.Tests
             return ctx.Response.StatusCode + ";" + Web.Field<HiddenField>(page, "hfIsCurrentUserOwner").Value + ";" + Web.Field<HiddenField>(page, "hfComplianceFormId").Value;
         }
 
+        /// <summary>
+        /// A nurse submits the consent form of a patient with a consent template chosen in its
+        /// list while the hidden copy of the text holds other text; returns the stored consent.
+        /// </summary>
+        public static string ConsentOfChosenTemplate()
+        {
+            User nurse = AddUser("consenter", "siteuser");
+            Patient patient = AddPatient(AddSite("Consent Clinic"), "Cora", "Lee", "CF-1");
+            Web.Context("forms/consent_form.aspx", "tn=New&pidt=Patient&pid=" + patient.PatientID, "", nurse);
+            var page = Web.Page<consent_form>();
+            LanraZo.Web.FormInput.FormInputManager.InitInstance(page);
+            page.PatientID = patient.PatientID;
+            var list = Web.Field<DropDownList>(page, "ddlConsentForms");
+            list.Items.Add(new ListItem("General consent", "I agree to the treatment."));
+            list.SelectedIndex = 0;
+            Web.Field<HiddenField>(page, "ddlSelectedText").Value = "General consent";
+            Web.Field<HiddenField>(page, "ddlSelectedVal").Value = "Other text";
+            Web.Invoke(page, "btnSubmit_Click", page, EventArgs.Empty);
+            using (var uow = new UnitOfWorkScope())
+            {
+                Consent c = uow.DbContext.Consents.Single(x => x.Document.Patient.PatientID == patient.PatientID);
+                return c.ConsentTitle + "|" + c.Body;
+            }
+        }
+
         static string Text(object page, string field)
         {
             return Web.Field<HtmlInputText>(page, field).Value;
@@ -109,6 +134,12 @@ namespace Pages.Tests
         public void ComplianceFormOpensForADocumentTypeThatIsGone()
         {
             Assert.Equal("200;True;", _Site.Run("ComplianceFormOfUnknownType"));
+        }
+
+        [Fact]
+        public void ConsentStoresTheTextOfTheChosenTemplate()
+        {
+            Assert.Equal("General consent|I agree to the treatment.", _Site.Run("ConsentOfChosenTemplate"));
         }
     }
 }

@@ -11,7 +11,7 @@ namespace SecondOpinion
         public static void SendValidationLink(User user, bool isNewRegistration = true)
         {
             ISecondOpinionBus bus = SecondOpinionBus.Instance;
-            string UrlLink = HttpContext.Current.Request.Url.AbsoluteUri.Replace(HttpContext.Current.Request.Url.PathAndQuery, "/") + "EmailValidationRequired.aspx?token=" + user.registrationToken;
+            string UrlLink = SecondOpinion.services.BaseSOService.ServerURL + "EmailValidationRequired.aspx?token=" + user.registrationToken;
 
             string TopMessageAccess = "";
             if (isNewRegistration)

@@ -105,7 +105,7 @@ namespace SecondOpinion.forms
                         consent.TopazSigImgWidth = topazSigRawImgWidth.Value;
                         consent.TopazSigImgHeight = topazSigRawImgHeight.Value;
                         consent.ConsentTitle = ddlSelectedText.Value;
-                        consent.Body = ddlSelectedVal.Value;
+                        consent.Body = ddlConsentForms.SelectedValue;
 
 
                         Patient patient = unitOfWork.DbContext.Patients.Where(p => p.PatientID == Patient.PatientID).FirstOrDefault();

@@ -210,7 +210,7 @@ namespace SecondOpinion.ws
 
                         if (users.Count > 0)
                         {
-                            string emailMsg = "List of your usernames for " + HttpContext.Current.Request.Url.AbsoluteUri.Replace(HttpContext.Current.Request.Url.PathAndQuery, "") + " <br />";
+                            string emailMsg = "List of your usernames for " + SecondOpinion.services.BaseSOService.ServerURL.TrimEnd('/') + " <br />";
                             foreach (var item in users)
                             {
                                 emailMsg += item.UserName + "<br />";
@@ -239,7 +239,7 @@ namespace SecondOpinion.ws
                             user.resetTokenCreatedDt = DateTime.Now;
                             scope.DbContext.SaveChanges();
 
-                            string resetloc = HttpContext.Current.Request.Url.AbsoluteUri.Replace(HttpContext.Current.Request.Url.PathAndQuery, "/accountrecovery.aspx?resetToken=" + token);
+                            string resetloc = SecondOpinion.services.BaseSOService.ServerURL + "accountrecovery.aspx?resetToken=" + token;
                             string emailMsg = "To reset your password click the following link: " + resetloc;
 
                             sendMail(user.Email, emailMsg);
