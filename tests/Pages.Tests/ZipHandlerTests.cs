@@ -24,6 +24,23 @@ namespace Pages.Tests
             }
             Site site = AddSite("Zip Site " + viewOnlyPublic);
             Patient patient = AddPatient(site, "Pat", "Smith", "Z-" + viewOnlyPublic);
+            AddStoredDocuments(patient);
+            var ctx = Web.Context("ZipHandler.ashx", "exportList=Patient_" + patient.PatientID, null, user);
+            Web.Invoke(new ZipHandler(), "ProcessRequest", ctx);
+            using (var zip = new ZipFile(new MemoryStream(Web.Sent)))
+            {
+                var entries = zip.Cast<ZipEntry>().ToList();
+                string first = new StreamReader(zip.GetInputStream(entries[0])).ReadToEnd();
+                return string.Join("|", entries.Select(e => e.Name)) + "#" + first;
+            }
+        }
+
+        /// <summary>
+        /// Two stored files of the patient and their documents: note.txt ("Intake", public) on the
+        /// patient and scan.txt ("Chest X/ray") on a referral; returns the referral's document.
+        /// </summary>
+        static Document AddStoredDocuments(Patient patient)
+        {
             string dir = Path.Combine(System.Configuration.ConfigurationManager.AppSettings["documentsPath"], patient.PatientID.ToString());
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "note.txt"), "intake text");
@@ -36,6 +53,7 @@ namespace Pages.Tests
                 r.Summary = "Chest";
                 r.CreatedDt = r.UpdatedDt = new DateTime(2024, 1, 1, 10, 0, 0);
                 uow.DbContext.Add(r);
+                Document scan = null;
                 foreach (var d in new[] { new { File = "note.txt", Description = "Intake", Referral = (Referral)null, Public = true }, new { File = "scan.txt", Description = "Chest X/ray", Referral = r, Public = false } })
                 {
                     Document doc = uow.DbContext.Create<Document>();
@@ -47,16 +65,10 @@ namespace Pages.Tests
                     doc.DocumentType = uow.DbContext.DocumentTypes.First();
                     doc.CreatedDt = doc.UpdatedDt = new DateTime(2024, 1, 2, 3, 4, 0);
                     uow.DbContext.Add(doc);
+                    scan = doc;
                 }
                 uow.SaveChanges();
-            }
-            var ctx = Web.Context("ZipHandler.ashx", "exportList=Patient_" + patient.PatientID, null, user);
-            Web.Invoke(new ZipHandler(), "ProcessRequest", ctx);
-            using (var zip = new ZipFile(new MemoryStream(Web.Sent)))
-            {
-                var entries = zip.Cast<ZipEntry>().ToList();
-                string first = new StreamReader(zip.GetInputStream(entries[0])).ReadToEnd();
-                return string.Join("|", entries.Select(e => e.Name)) + "#" + first;
+                return scan;
             }
         }
 
@@ -70,36 +82,13 @@ namespace Pages.Tests
             Site site = AddSite("Zip Own Site");
             Patient patient = AddPatient(site, "Ann", "Own", "Z-own");
             User outsider = AddUser("zipoutsider", "siteuser"), member = AddUser("zipmember", "siteuser");
-            string dir = Path.Combine(System.Configuration.ConfigurationManager.AppSettings["documentsPath"], patient.PatientID.ToString());
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "note.txt"), "intake text");
-            File.WriteAllText(Path.Combine(dir, "scan.txt"), "scan text");
-            string list;
+            Document scan = AddStoredDocuments(patient);
             using (var uow = new UnitOfWorkScope())
             {
-                Patient p = uow.DbContext.Patients.Single(x => x.PatientID == patient.PatientID);
-                uow.DbContext.Users.Single(u => u.UserID == member.UserID).Sites.Add(p.Site);
-                Referral r = uow.DbContext.Create<Referral>();
-                r.Patient = p;
-                r.Summary = "Chest";
-                r.CreatedDt = r.UpdatedDt = new DateTime(2024, 1, 1, 10, 0, 0);
-                uow.DbContext.Add(r);
-                Document scan = null;
-                foreach (var d in new[] { new { File = "note.txt", Referral = (Referral)null }, new { File = "scan.txt", Referral = r } })
-                {
-                    Document doc = uow.DbContext.Create<Document>();
-                    doc.Patient = p;
-                    doc.Referral = d.Referral;
-                    doc.FileName = d.File;
-                    doc.Description = d.File;
-                    doc.DocumentType = uow.DbContext.DocumentTypes.First();
-                    doc.CreatedDt = doc.UpdatedDt = new DateTime(2024, 1, 2, 3, 4, 0);
-                    uow.DbContext.Add(doc);
-                    scan = doc;
-                }
+                uow.DbContext.Users.Single(u => u.UserID == member.UserID).Sites.Add(uow.DbContext.Sites.Single(x => x.SiteID == site.SiteID));
                 uow.SaveChanges();
-                list = "Site_" + site.SiteID + ",Patient_" + patient.PatientID + ",Referral_" + r.ReferralID + ",Document_" + scan.DocumentID;
             }
+            string list = "Site_" + site.SiteID + ",Patient_" + patient.PatientID + ",Referral_" + scan.Referral.ReferralID + ",Document_" + scan.DocumentID;
             return string.Join(";", new[] { outsider, member }.Select(user =>
             {
                 var ctx = Web.Context("ZipHandler.ashx", "exportList=" + list, null, user);

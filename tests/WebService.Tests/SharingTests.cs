@@ -125,13 +125,9 @@ namespace WebService.Tests
         public static string CommunityFileDownload()
         {
             string t = Tag();
-            User owner = AddUser("o" + t, "siteuser"), other = AddUser("n" + t, "siteuser"), staff = AddUser("f" + t, "siteuser");
+            User owner = AddUser("o" + t, "siteuser"), other = AddUser("n" + t, "siteuser");
             Site site = AddSite("Shortcut clinic");
-            using (var uow = new UnitOfWorkScope())
-            {
-                uow.DbContext.Users.Single(u => u.UserID == staff.UserID).Sites.Add(uow.DbContext.Sites.Single(s => s.SiteID == site.SiteID));
-                uow.SaveChanges();
-            }
+            User staff = AddSiteStaff(site);
             Patient patient = AddPatient(site, "CF-" + t, staff);
             CommunityFile file = Add<CommunityFile>((f, db) =>
             {
