@@ -113,6 +113,7 @@ namespace SecondOpinion
 		bool UserHasAccessToShare(User user, Share share);
         bool UserHasAccessToPatient(User user, Patient patient);
         bool UserHasAccessToTemplate(User user, Template template);
+        bool UserHasAccessToCommunityFile(User user, CommunityFile communityFile);
         bool UserHasAccessToUser(User userAccessing, User userToBeAccessed);
 
         #endregion

@@ -550,6 +550,17 @@ namespace SecondOpinion
         }
 
         /// <summary>
+        /// A private file (no site) is its owner's; a site file is for users of its site, or of a
+        /// site below it when it propagates.
+        /// </summary>
+        public bool UserHasAccessToCommunityFile(User user, CommunityFile communityFile)
+        {
+            return communityFile.Site == null
+                ? communityFile.MyOwner != null && communityFile.MyOwner.UserID == user.UserID
+                : UserHasAccessToSite(user, communityFile.Site) || (communityFile.propagate && getSiteDescendents(communityFile.Site, user).Any());
+        }
+
+        /// <summary>
         /// Site access is checked first and then narrowed by the patient restriction, the specialty
         /// restriction and the team restriction. When those fail, access can still come from a
         /// share on the patient, on one of their referrals or on one of their documents, or from

@@ -226,10 +226,7 @@ namespace MiteRen
                             return;
                         }
 
-                        //a private file is its owner's; a site file is for users of its site, or of a site below it when it propagates
-                        if (!communityFileOfPatientDocument && (communityFile.Site == null
-                            ? communityFile.MyOwner == null || communityFile.MyOwner.UserID != user.UserID
-                            : !MiteRenBus.Instance.UserHasAccessToSite(user, communityFile.Site) && !(communityFile.propagate && MiteRenBus.Instance.getSiteDescendents(communityFile.Site, user).Any())))
+                        if (!communityFileOfPatientDocument && !MiteRenBus.Instance.UserHasAccessToCommunityFile(user, communityFile))
                         {
                             context.Response.StatusCode = 403;
                             context.ApplicationInstance.CompleteRequest();

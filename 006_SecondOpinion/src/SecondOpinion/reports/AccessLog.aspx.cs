@@ -121,11 +121,7 @@ namespace SecondOpinion.reports
                     case "CommunityFile":
                         CommunityFile communityFile = db.DbContext.CommunityFiles.Where(x =>
                             x.CommunityFileID == objectInfo.ObjectId).FirstOrDefault();
-                        User user = CurrentUser;
-                        //a private file is its owner's; a site file is for users of its site, or of a site below it when it propagates
-                        if (communityFile != null && (communityFile.Site == null
-                            ? communityFile.MyOwner != null && communityFile.MyOwner.UserID == user.UserID
-                            : SecondOpinionBus.Instance.UserHasAccessToSite(user, communityFile.Site) || (communityFile.propagate && SecondOpinionBus.Instance.getSiteDescendents(communityFile.Site, user).Any())))
+                        if (communityFile != null && SecondOpinionBus.Instance.UserHasAccessToCommunityFile(CurrentUser, communityFile))
                         {
                             description = "Community File: " + HttpUtility.HtmlEncode(communityFile.Description) + " (" +
                                                     communityFile.CreatedDt.ToString("MM/dd/yyyy hh:mm tt") + " " +
