@@ -88,6 +88,41 @@ namespace WebService.Tests
             Func<User, string> load = u => (Service(u).LoadSleepRecord(record) != null) + "," + (Service(u).LoadSleepWakeQ(sleepWake) != null) + "," + (Service(u).LoadCRTIntakeQ(intake) != null);
             return load(stranger) + "|" + load(staff);
         }
+
+        /// <summary>
+        /// A sleep witness questionnaire, a sleep record, a sleep-wake, a CRT intake and a bilingual
+        /// speech questionnaire of a patient, saved by staff of the patient's clinic, then saved again over their documents with new
+        /// answers by staff of another clinic and by that staff; returns whether each save answered
+        /// the form's id and the stored answers after it.
+        /// </summary>
+        public static string QuestionnaireSavesOverOtherPatient()
+        {
+            Site site = AddSite("Clinic");
+            User staff = AddSiteStaff(site), stranger = AddSiteStaff(AddSite("Other"));
+            Patient patient = AddPatient(site, "Q-" + Tag(), staff);
+            int witness = Service(staff).SaveSleepWitnessQ(new Ws.SleepWitnessQClass { PatientID = patient.PatientID, IsDraft = true, ObservedSleep = "a" });
+            int record = Service(staff).SaveSleepRecord(new Ws.SleepRecordClass { PatientID = patient.PatientID, IsDraft = true, TotalSleepTime = "a" });
+            int sleepWake = Service(staff).SaveSleepWakeQ(new Ws.SleepWakeQClass { PatientID = patient.PatientID, IsDraft = true, SleepProblem = "a" });
+            int intake = Service(staff).SaveCRTIntakeQ(new Ws.CRTIntakeQClass { PatientID = patient.PatientID, IsDraft = true, MainConcern = "a" });
+            int speech = Service(staff).SaveBiSpeechQ(new Ws.BiSpeechQClass { PatientID = patient.PatientID, IsDraft = true, IllnessesOrHealthConcerns = "a" });
+            int witnessDoc = Load(db => db.SleepWitnessQs.Single(x => x.SleepWitnessQID == witness).Document.DocumentID);
+            int recordDoc = Load(db => db.SleepRecords.Single(x => x.SleepRecordID == record).Document.DocumentID);
+            int sleepWakeDoc = Load(db => db.SleepWakeQuestionnaires.Single(x => x.SleepWakeQID == sleepWake).Document.DocumentID);
+            int intakeDoc = Load(db => db.CRTIntakeQuestionnaires.Single(x => x.CRTIntakeQID == intake).Document.DocumentID);
+            int speechDoc = Load(db => db.BilingualSpeechQuestionnaires.Single(x => x.BiSpeechQID == speech).Document.DocumentID);
+            Func<User, string, string> save = (u, answer) =>
+                (Service(u).SaveSleepWitnessQ(new Ws.SleepWitnessQClass { DocumentID = witnessDoc, IsDraft = true, ObservedSleep = answer }) == witness) + ","
+                + (Service(u).SaveSleepRecord(new Ws.SleepRecordClass { DocumentID = recordDoc, IsDraft = true, TotalSleepTime = answer }) == record) + ","
+                + (Service(u).SaveSleepWakeQ(new Ws.SleepWakeQClass { DocumentID = sleepWakeDoc, IsDraft = true, SleepProblem = answer }) == sleepWake) + ","
+                + (Service(u).SaveCRTIntakeQ(new Ws.CRTIntakeQClass { DocumentID = intakeDoc, IsDraft = true, MainConcern = answer }) == intake) + ","
+                + (Service(u).SaveBiSpeechQ(new Ws.BiSpeechQClass { DocumentID = speechDoc, IsDraft = true, IllnessesOrHealthConcerns = answer }) == speech) + ";"
+                + Load(db => db.SleepWitnessQs.Single(x => x.SleepWitnessQID == witness).ObservedSleep) + ","
+                + Load(db => db.SleepRecords.Single(x => x.SleepRecordID == record).TotalSleepTime) + ","
+                + Load(db => db.SleepWakeQuestionnaires.Single(x => x.SleepWakeQID == sleepWake).SleepProblem) + ","
+                + Load(db => db.CRTIntakeQuestionnaires.Single(x => x.CRTIntakeQID == intake).MainConcern) + ","
+                + Load(db => db.BilingualSpeechQuestionnaires.Single(x => x.BiSpeechQID == speech).IllnessesOrHealthConcerns);
+            return save(stranger, "b") + "|" + save(staff, "c");
+        }
     }
 
     public class QuestionnaireHost : WsHost { public QuestionnaireHost() : base("so_test_ws_questionnaires") { } }
@@ -113,6 +148,12 @@ namespace WebService.Tests
         public void OtherQuestionnairesLoadOnlyForTheSitesUsers()
         {
             Assert.Equal("False,False,False|True,True,True", _Site.Run("QuestionnaireLoadsOfOtherPatient"));
+        }
+
+        [Fact]
+        public void SavesOverAFormNeedAccessToItsPatient()
+        {
+            Assert.Equal("False,False,False,False,False;a,a,a,a,a|True,True,True,True,True;c,c,c,c,c", _Site.Run("QuestionnaireSavesOverOtherPatient"));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using SecondOpinion;
@@ -223,6 +224,79 @@ namespace WebService.Tests
             };
             return visible(null) + "|" + visible(staff);
         }
+
+        /// <summary>
+        /// Get_MAIDFormData and Get_MAIDChecklistForPrescribedMedicationData of a patient asked by
+        /// a user of another site and by a user of the patient's site; returns the VisibleID that
+        /// each loader answered to each.
+        /// </summary>
+        public static string MaidFormPatient()
+        {
+            Site site = AddSite("Clinic" + Tag());
+            User staff = AddSiteStaff(site);
+            User stranger = AddSiteStaff(AddSite("Other" + Tag()));
+            Patient patient = AddPatient(site, "MF-" + Tag(), staff);
+            Func<Ws.MAIDRequestClass, string> visible = res => string.Join(",", res.Answers.Where(a => a.DbFieldId == "VisibleID").Select(a => a.Value == patient.VisibleID ? "patient" : a.Value));
+            Func<User, string> both = u => visible(Service(u).Get_MAIDFormData(new Ws.MAIDRequestClass { DocumentId = -1, PatientId = patient.PatientID, ReferralId = -1 }))
+                + "/" + visible(Service(u).Get_MAIDChecklistForPrescribedMedicationData(new Ws.MAIDRequestClass { DocumentId = -1, PatientId = patient.PatientID, ReferralId = -1 }));
+            return both(stranger) + "|" + both(staff);
+        }
+
+        // A MAID form request for the patient with the given field id/value pairs as its answers.
+        static Ws.MAIDRequestClass MaidAnswers(Patient patient, params string[] fieldValues)
+        {
+            var answers = new List<Ws.MAIDRequestClass.MAIDAnswers>();
+            for (int i = 0; i < fieldValues.Length; i += 2)
+                answers.Add(new Ws.MAIDRequestClass.MAIDAnswers { DbFieldId = fieldValues[i], Value = fieldValues[i + 1], SectionId = "iInfo" });
+            return new Ws.MAIDRequestClass { DocumentId = -1, PatientId = patient.PatientID, ReferralId = -1, Answers = answers };
+        }
+
+        /// <summary>
+        /// Submit_MAIDChecklistForPrescribedMedication for a patient by a user of another site;
+        /// returns whether it answered and how many documents the patient has.
+        /// </summary>
+        public static string MaidChecklistSaveOtherSite()
+        {
+            Site site = AddSite("Clinic" + Tag());
+            User staff = AddSiteStaff(site);
+            User stranger = AddSiteStaff(AddSite("Other" + Tag()));
+            Patient patient = AddPatient(site, "MS-" + Tag(), staff);
+            var res = Service(stranger).Submit_MAIDChecklistForPrescribedMedication(MaidAnswers(patient, "FirstAssessorName", "Dr A"));
+            return (res == null ? "null" : "saved") + "|" + Load(db => db.Documents.Count(d => d.Patient.PatientID == patient.PatientID));
+        }
+
+        /// <summary>
+        /// Submit_MAIDChecklistForPrescribedMedication by a user of the patient's site with an
+        /// assessor name and the lock flag among the answers; returns the stored name and lock.
+        /// </summary>
+        public static string MaidChecklistLockAnswer()
+        {
+            Site site = AddSite("Clinic" + Tag());
+            User staff = AddSiteStaff(site);
+            Patient patient = AddPatient(site, "ML-" + Tag(), staff);
+            var res = Service(staff).Submit_MAIDChecklistForPrescribedMedication(MaidAnswers(patient, "FirstAssessorName", "Dr A", "Locked", "True"));
+            var saved = Load(db => db.MAIDChecklistForPrescribedMedications.Single(c => c.Document.DocumentID == res.DocumentId));
+            return saved.FirstAssessorName + "/" + saved.Locked;
+        }
+
+        /// <summary>
+        /// Submit_BRISATRAFollowUpForm by a user of the patient's site with a pain score and the
+        /// lock flag among the answers; returns the stored score and lock.
+        /// </summary>
+        public static string BrisatraFollowUpLockAnswer()
+        {
+            Site site = AddSite("Clinic" + Tag());
+            User staff = AddSiteStaff(site);
+            Patient patient = AddPatient(site, "BL-" + Tag(), staff);
+            var answers = new List<Ws.BRISATRAFollowUpFormDataRequestClass.BRISATRAFollowUpFormAnswers>
+            {
+                new Ws.BRISATRAFollowUpFormDataRequestClass.BRISATRAFollowUpFormAnswers { DbFieldId = "LowBackPain", Value = "7", SectionId = "iInfo" },
+                new Ws.BRISATRAFollowUpFormDataRequestClass.BRISATRAFollowUpFormAnswers { DbFieldId = "Locked", Value = "True", SectionId = "iInfo" }
+            };
+            var res = Service(staff).Submit_BRISATRAFollowUpForm(new Ws.BRISATRAFollowUpFormDataRequestClass { DocumentId = -1, PatientId = patient.PatientID, ReferralId = -1, Answers = answers });
+            var saved = Load(db => db.BRISATRAFollowUpForms.Single(f => f.Document.DocumentID == res.DocumentId));
+            return saved.LowBackPain + "/" + saved.Locked;
+        }
     }
 
     public class SessionlessHost : WsHost { public SessionlessHost() : base("so_test_ws_sessionless") { } }
@@ -293,6 +367,30 @@ namespace WebService.Tests
         public void MaidChecklistNeedsASignedInUser()
         {
             Assert.Equal("null|patient", _Site.Run("MaidChecklistPatient"));
+        }
+
+        [Fact]
+        public void MaidFormAndChecklistPatientDataOnlyForTheSitesUsers()
+        {
+            Assert.Equal("/|patient/patient", _Site.Run("MaidFormPatient"));
+        }
+
+        [Fact]
+        public void OtherSiteUserCannotSaveAMaidChecklistForThePatient()
+        {
+            Assert.Equal("null|0", _Site.Run("MaidChecklistSaveOtherSite"));
+        }
+
+        [Fact]
+        public void MaidChecklistAnswersCannotSetTheLock()
+        {
+            Assert.Equal("Dr A/False", _Site.Run("MaidChecklistLockAnswer"));
+        }
+
+        [Fact]
+        public void BrisatraFollowUpAnswersCannotSetTheLock()
+        {
+            Assert.Equal("7/False", _Site.Run("BrisatraFollowUpLockAnswer"));
         }
     }
 }

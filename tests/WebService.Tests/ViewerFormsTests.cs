@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.IO;
@@ -99,6 +100,36 @@ namespace WebService.Tests
             var answer = Service(null).BtGetComplianceForms();
             return answer.result + "|" + string.Join(",", answer.data.OrderBy(d => d.DocType).Select(d => d.DocType + "=" + d.Description + "."));
         }
+
+        /// <summary>
+        /// Submit_SAFECareForm by a user of the patient's site naming as the form's images one
+        /// of the patient's images and one of a patient of another site (both files on disk);
+        /// returns the images the new form's referral holds.
+        /// </summary>
+        public static string SafeCareImages()
+        {
+            Site site = AddSite("Clinic" + Tag());
+            User staff = AddSiteStaff(site);
+            Patient patient = AddPatient(site, "SI-" + Tag(), staff);
+            Site otherSite = AddSite("Other" + Tag());
+            User otherStaff = AddSiteStaff(otherSite);
+            Patient otherPatient = AddPatient(otherSite, "SO-" + Tag(), otherStaff);
+            Document own = AddDocument(patient, null, staff, Image, "own.png");
+            Document foreign = AddDocument(otherPatient, null, otherStaff, Image, "other.png");
+            foreach (var d in new[] { Tuple.Create(patient.PatientID, "own.png"), Tuple.Create(otherPatient.PatientID, "other.png") })
+            {
+                string path = Load(db => SecondOpinionBus.Instance.GetDocumentPathName(d.Item1, d.Item2));
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllBytes(path, new byte[] { 1 });
+            }
+            var answers = new List<Ws.MAIDRequestClass.MAIDAnswers>
+            {
+                new Ws.MAIDRequestClass.MAIDAnswers { DbFieldId = "Images", Value = own.DocumentID.ToString(), SectionId = "iInfo" },
+                new Ws.MAIDRequestClass.MAIDAnswers { DbFieldId = "Images", Value = foreign.DocumentID.ToString(), SectionId = "iInfo" }
+            };
+            int referralId = Service(staff).Submit_SAFECareForm(new Ws.MAIDRequestClass { DocumentId = -1, PatientId = patient.PatientID, ReferralId = -1, Answers = answers }).ReferralId;
+            return string.Join(",", Load(db => db.Documents.Where(d => d.Referral.ReferralID == referralId && d.DocumentType.GUID == Image).Select(d => d.Description).ToList()).OrderBy(x => x, StringComparer.Ordinal));
+        }
     }
 
     public class ViewerFormsHost : WsHost { public ViewerFormsHost() : base("so_test_ws_viewerforms") { } }
@@ -136,6 +167,12 @@ namespace WebService.Tests
         public void ComplianceFormTypesAreTheTypesWithTheComplianceCodes()
         {
             Assert.Equal("ok|1=Compliance Form.,2=Sanitation Form.,3=Cleaning Form.", _Site.Run("ComplianceFormTypes"));
+        }
+
+        [Fact]
+        public void SafeCareFormCopiesOnlyImagesOfPatientsTheUserMayAccess()
+        {
+            Assert.Equal("own.png", _Site.Run("SafeCareImages"));
         }
     }
 }

@@ -130,6 +130,23 @@ namespace WebService.Tests
             string own = ServiceAs<SecondOpinion.ReviewBars.MAID.MAIDws>(owner).LoadComment("Patient", patient.PatientID);
             return read + ";" + changed + "|" + own + "|" + Load(db => db.ReviewBarMAIDs.Single(rb => rb.Patient.PatientID == patient.PatientID).Intake);
         }
+
+        /// <summary>
+        /// SaveCapturedFile of a camera image on a patient, first by staff of another clinic, then by
+        /// staff of the patient's clinic, each naming the other clinic's user id; returns each answer, the
+        /// patient's stored documents after it and whether the last one's author is that staff.
+        /// </summary>
+        public static string CapturedFileOnOtherPatient()
+        {
+            Site theirs = AddSite("Clinic");
+            User owner = AddSiteStaff(theirs), outsider = AddSiteStaff(AddSite("Clinic"));
+            Patient patient = AddPatient(theirs, "CF-" + Tag(), owner);
+            string image = "data:image/jpeg;base64," + Convert.ToBase64String(SmallJpeg());
+            Func<User, string> save = u => Service(u).SaveCapturedFile(new Ws.SaveCapturedFileRequest { DataAsString = image, CreatedDatetTimeMS = 1700000000000, CurrentUserId = outsider.UserID, PatientId = patient.PatientID, ReferralId = -1 })
+                + ";" + Load(db => db.Documents.Count(d => d.Patient.PatientID == patient.PatientID));
+            string other = save(outsider), own = save(owner);
+            return other + "|" + own + ";" + Load(db => db.Documents.Any(d => d.Patient.PatientID == patient.PatientID && d.Author.UserID == owner.UserID));
+        }
     }
 
     public class VitalsHost : WsHost { public VitalsHost() : base("so_test_ws_vitals") { } }
@@ -185,6 +202,12 @@ namespace WebService.Tests
         public void MaidReviewBarNeedsAccessToThePatient()
         {
             Assert.Equal(";0|note|0", _Site.Run("MaidReviewBarOfOtherPatient"));
+        }
+
+        [Fact]
+        public void CapturedFileNeedsAccessToThePatient()
+        {
+            Assert.Equal("False;0|True;1;True", _Site.Run("CapturedFileOnOtherPatient"));
         }
     }
 }

@@ -2,6 +2,7 @@ using MiteRen;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Web;
 using System.Web.Hosting;
@@ -247,7 +248,9 @@ namespace SecondOpinion.ws
 
                 foreach (var answer in answeres) {
                     var prop = t.GetProperty(answer.DbFieldId);
-                    if (prop != null) {
+                    // The form sends only its answers: never the key, the lock or a linked entity.
+                    if (prop != null && (prop.PropertyType.IsValueType || prop.PropertyType == typeof(string))
+                        && !Attribute.IsDefined(prop, typeof(KeyAttribute)) && prop.Name != "Locked" && prop.Name != "LockedBy") {
                         if (prop.PropertyType == typeof(DateTime)) {
                             if (answer.Value.GetType() != typeof(DateTime)) {
                                 DateTime Datetime;

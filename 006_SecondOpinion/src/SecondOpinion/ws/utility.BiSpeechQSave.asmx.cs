@@ -193,6 +193,11 @@ namespace SecondOpinion.ws
 				else
 				{
 					bsq = unitOfWork.DbContext.BilingualSpeechQuestionnaires.Where(x => x.Document.DocumentID == request.DocumentID).FirstOrDefault();
+					User CU = CurrentUser;
+					if (CU == null || !Bus.UserHasAccessToPatient(CU, bsq.Document.Patient))
+					{
+						return -1;
+					}
 
 					if (request.IsDraft)
 					{ 

@@ -305,6 +305,11 @@ namespace SecondOpinion.ws
         else // Assume existing document record
         {
           crtintakeq = unitOfWork.DbContext.CRTIntakeQuestionnaires.Where(x => x.Document.DocumentID == request.DocumentID).FirstOrDefault<CRTIntakeQuestionnaire>();
+          User CU = CurrentUser;
+          if (CU == null || !Bus.UserHasAccessToPatient(CU, crtintakeq.Document.Patient))
+          {
+            return -1;
+          }
           if (request.IsDraft) 
           { 
             if (!crtintakeq.Document.isDraft) 

@@ -55,8 +55,9 @@ namespace SecondOpinion.ws {
 
                 using (var uow = new UnitOfWorkScope()) {
                     var patient = uow.DbContext.Patients.Where(x => x.PatientID == request.PatientId).FirstOrDefault();
-                    if (patient != null) {
-                        var user = uow.DbContext.Users.Where(x => x.UserID == request.CurrentUserId).FirstOrDefault();
+                    var CU = CurrentUser;
+                    if (patient != null && CU != null && Bus.UserHasAccessToPatient(CU, patient)) {
+                        var user = uow.DbContext.Users.Where(x => x.UserID == CU.UserID).FirstOrDefault();
                         if (user != null) {
                             var tDoc = new Document();
                             tDoc.FileName = fileName;

@@ -7,6 +7,7 @@ using SecondOpinion.DataModel;
 using SecondOpinion.forms;
 using System.Collections.Generic;
 using System.Linq;
+using System.ComponentModel.DataAnnotations;
 
 namespace SecondOpinion.ws
 {
@@ -28,6 +29,10 @@ namespace SecondOpinion.ws
                     document = scope.DbContext.Documents.FirstOrDefault(x => x.DocumentID == request.DocumentId);
                     if (document != null)
                     {
+                        if (document.Patient != null && !Bus.UserHasAccessToPatient(CurrentUser, document.Patient))
+                        {
+                            return null;
+                        }
                         patient = document.Patient;
                         referral = document.Referral;
                         values = scope.DbContext.MAIDClinicalNotes.FirstOrDefault(x => x.Document.DocumentID == document.DocumentID);
@@ -37,11 +42,19 @@ namespace SecondOpinion.ws
                 {
                     patient = scope.DbContext.Patients
                         .FirstOrDefault(x => x.PatientID == request.PatientId);
+                    if (patient != null && !Bus.UserHasAccessToPatient(CurrentUser, patient))
+                    {
+                        return null;
+                    }
                 }
                 if (request.ReferralId != -1 && referral == null)
                 {
                     referral = scope.DbContext.Referrals
                         .FirstOrDefault(x => x.ReferralID == request.ReferralId);
+                    if (referral != null && referral.Patient != null && !Bus.UserHasAccessToPatient(CurrentUser, referral.Patient))
+                    {
+                        return null;
+                    }
                 }
                 List<MAIDRequestClass.MAIDAnswers> pInfo = request.Answers.Where(x => x.SectionId == "pInfo").ToList();
                 if (pInfo != null && pInfo.Count > 0)
@@ -99,7 +112,9 @@ namespace SecondOpinion.ws
                 foreach (MAIDRequestClass.MAIDAnswers answer in answeres)
                 {
                     PropertyInfo information = type.GetProperty(answer.DbFieldId);
-                    if (information != null)
+                    // The forms send only their answers: never the key, the lock or a linked entity.
+                    if (information != null && (information.PropertyType.IsValueType || information.PropertyType == typeof(string))
+                        && !Attribute.IsDefined(information, typeof(KeyAttribute)) && information.Name != "Locked" && information.Name != "LockedBy")
                     {
                         if (information.PropertyType == typeof(DateTime))
                         {
@@ -161,6 +176,10 @@ namespace SecondOpinion.ws
                     document = scope.DbContext.Documents.FirstOrDefault(x => x.DocumentID == request.DocumentId);
                     if (document != null)
                     {
+                        if (document.Patient != null && !Bus.UserHasAccessToPatient(CurrentUser, document.Patient))
+                        {
+                            return null;
+                        }
                         patient = document.Patient;
                         referral = document.Referral;
                         values = scope.DbContext.MAIDChecklistForPrescribedMedications.FirstOrDefault(x => x.Document.DocumentID == document.DocumentID);
@@ -170,11 +189,19 @@ namespace SecondOpinion.ws
                 {
                     patient = scope.DbContext.Patients
                         .FirstOrDefault(x => x.PatientID == request.PatientId);
+                    if (patient != null && !Bus.UserHasAccessToPatient(CurrentUser, patient))
+                    {
+                        return null;
+                    }
                 }
                 if (request.ReferralId != -1 && referral == null)
                 {
                     referral = scope.DbContext.Referrals
                         .FirstOrDefault(x => x.ReferralID == request.ReferralId);
+                    if (referral != null && referral.Patient != null && !Bus.UserHasAccessToPatient(CurrentUser, referral.Patient))
+                    {
+                        return null;
+                    }
                 }
 
                 List<MAIDRequestClass.MAIDAnswers> pInfo = request.Answers.Where(x => x.SectionId == "pInfo").ToList();
@@ -303,11 +330,16 @@ namespace SecondOpinion.ws
             response.Answers = new List<utility.MAIDRequestClass.MAIDAnswers>();
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {
+                User CU = CurrentUser;
                 string format = "MM/dd/yyyy";
                 if (request.DocumentId != -1)
                 {
                     var document = scope.DbContext.Documents
                    .FirstOrDefault(x => x.DocumentID == request.DocumentId);
+                    if (CU == null || !Bus.UserHasAccessToPatient(CU, document.Patient))
+                    {
+                        return response;
+                    }
                     response.PatientId = request.PatientId = document.Patient.PatientID;
                     response.ReferralId = request.ReferralId = document.Referral == null ? -1 : document.Referral.ReferralID;
                     var dbTable = scope.DbContext.MAIDChecklistForPrescribedMedications
@@ -365,7 +397,7 @@ namespace SecondOpinion.ws
                 {
                     Patient patient = scope.DbContext.Patients
                         .FirstOrDefault(x => x.PatientID == request.PatientId);
-                    if (patient != null)
+                    if (patient != null && CU != null && Bus.UserHasAccessToPatient(CU, patient))
                     {
                         format = string.IsNullOrEmpty(patient.Site.DateFormat) ? "MM/dd/yyyy" : patient.Site.DateFormat;
                         response.Answers.Add(
@@ -453,11 +485,16 @@ namespace SecondOpinion.ws
             response.Answers = new List<utility.MAIDRequestClass.MAIDAnswers>();
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {
+                User CU = CurrentUser;
                 string format = "MM/dd/yyyy";
                 if (request.DocumentId != -1)
                 {
                     var document = scope.DbContext.Documents
                    .FirstOrDefault(x => x.DocumentID == request.DocumentId);
+                    if (CU == null || !Bus.UserHasAccessToPatient(CU, document.Patient))
+                    {
+                        return response;
+                    }
                     response.PatientId = request.PatientId = document.Patient.PatientID;
                     response.ReferralId = request.ReferralId = document.Referral == null ? -1 : document.Referral.ReferralID;
                     var dbTable = scope.DbContext.MAIDIntakeForms
@@ -515,7 +552,7 @@ namespace SecondOpinion.ws
                 {
                     Patient patient = scope.DbContext.Patients
                         .FirstOrDefault(x => x.PatientID == request.PatientId);
-                    if (patient != null)
+                    if (patient != null && CU != null && Bus.UserHasAccessToPatient(CU, patient))
                     {
                         format = string.IsNullOrEmpty(patient.Site.DateFormat) ? "MM/dd/yyyy" : patient.Site.DateFormat;
                         response.Answers.Add(
@@ -609,7 +646,7 @@ namespace SecondOpinion.ws
                 {
                     Referral referral = scope.DbContext.Referrals
                        .FirstOrDefault(x => x.ReferralID == request.ReferralId);
-                    if (referral != null)
+                    if (referral != null && CU != null && Bus.UserHasAccessToPatient(CU, referral.Patient))
                     {
                         response.Answers.Add(
                             new utility.MAIDRequestClass.MAIDAnswers()

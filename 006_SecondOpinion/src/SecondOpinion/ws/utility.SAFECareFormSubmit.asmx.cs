@@ -42,15 +42,27 @@ namespace SecondOpinion.ws
                 var document = request.DocumentId != -1 ? dbScope.DbContext.Documents.FirstOrDefault(x => x.DocumentID == request.DocumentId) : null;
                 Patient patient = document?.Patient;
                 Referral referral = document?.Referral;
+                if (patient != null && !Bus.UserHasAccessToPatient(CurrentUser, patient))
+                {
+                    return null;
+                }
                 var saFECareForm = document != null ? dbScope.DbContext.SAFECareForms.FirstOrDefault(x => x.Document.DocumentID == document.DocumentID) : null;
                 if (request.PatientId != -1 && patient == null)
                 {
                     patient = dbScope.DbContext.Patients.FirstOrDefault(x => x.PatientID == request.PatientId);
+                    if (patient != null && !Bus.UserHasAccessToPatient(CurrentUser, patient))
+                    {
+                        return null;
+                    }
                 }
 
                 if (request.ReferralId != -1 && referral == null)
                 {
                     referral = dbScope.DbContext.Referrals.FirstOrDefault(x => x.ReferralID == request.ReferralId);
+                    if (referral != null && referral.Patient != null && !Bus.UserHasAccessToPatient(CurrentUser, referral.Patient))
+                    {
+                        return null;
+                    }
                 }
 
 				List<MAIDRequestClass.MAIDAnswers> patientAnswers = request.Answers.Where(x => x.SectionId == "pInfo").ToList();
@@ -151,7 +163,7 @@ namespace SecondOpinion.ws
                                 var imageDocument = dbScope.DbContext.Documents.Where(y => y.DocumentID == imageDocId).FirstOrDefault();
                                 if (imageDocument != null)
                                 {
-                                    if (imageDocument.Referral == null || imageDocument.Referral.ReferralID != referral.ReferralID)
+                                    if ((imageDocument.Referral == null || imageDocument.Referral.ReferralID != referral.ReferralID) && Bus.UserHasAccessToPatient(CurrentUser, imageDocument.Patient))
                                     {
                                         var newFileName = copyFile(Bus.GetDocumentPathName(imageDocument.Patient.PatientID, imageDocument.FileName), Bus.GetDocumentPathName(patient.PatientID, Guid.NewGuid().ToString("N")));
                                         var newDoc = new Document();

@@ -355,6 +355,11 @@ namespace SecondOpinion.ws
                 else
                 {
                     sr = unitOfWork.DbContext.SleepWakeQuestionnaires.Where(x => x.Document.DocumentID == request.DocumentID).FirstOrDefault();
+                    User CU = CurrentUser;
+                    if (CU == null || !Bus.UserHasAccessToPatient(CU, sr.Document.Patient))
+                    {
+                        return -1;
+                    }
 
                     if (request.IsDraft)
                     {

@@ -148,6 +148,11 @@ namespace SecondOpinion.ws
                 {
 
                     swq = unitOfWork.DbContext.SleepWitnessQs.Where(x => x.Document.DocumentID == request.DocumentID).FirstOrDefault();
+                    User CU = CurrentUser;
+                    if (CU == null || !Bus.UserHasAccessToPatient(CU, swq.Document.Patient))
+                    {
+                        return -1;
+                    }
 
                     if (request.IsDraft)
                     {
@@ -582,6 +587,11 @@ namespace SecondOpinion.ws
                 {
 
                     sRecord = unitOfWork.DbContext.SleepRecords.Where(x => x.Document.DocumentID == request.DocumentID).FirstOrDefault();
+                    User CU = CurrentUser;
+                    if (CU == null || !Bus.UserHasAccessToPatient(CU, sRecord.Document.Patient))
+                    {
+                        return -1;
+                    }
 
                     if (request.IsDraft)
                     {

@@ -740,7 +740,7 @@ namespace SecondOpinion.ws
                                         {
                                             case("Patient"):
                                                 {
-                                                    if (vital1.Patient.PatientID == VMID)
+                                                    if (vital1.Patient.PatientID == VMID && Bus.UserHasAccessToPatient(CON.User, vital1.Patient))
                                                     {
                                                         relevantVitals vitals = new relevantVitals(vital1);
                                                         context.Clients.Client(CON.ConnectionId).addVitalsRow(CON.FormGroup, vitals); //Selected patient vitals
@@ -751,7 +751,7 @@ namespace SecondOpinion.ws
                                                 {
                                                     int patientSiteID = (from p in uow.DbContext.Patients where p.PatientID == vital1.Patient.PatientID select p.Site.SiteID).FirstOrDefault();
 
-                                                    if (patientSiteID == VMID)
+                                                    if (patientSiteID == VMID && Bus.UserHasAccessToSite(CON.User, vital1.Patient.Site))
                                                     {
                                                         //vital is in this site.
                                                         relevantVitals vitals = new relevantVitals(vital1);
@@ -762,7 +762,7 @@ namespace SecondOpinion.ws
                                                         if (notifyChild)
                                                         {
                                                             Site site = uow.DbContext.Sites.Where(s => s.SiteID == VMID).FirstOrDefault();
-                                                            IList<Site> allUserSites = Bus.getSiteDescendents(site, CurrentUser, false);
+                                                            IList<Site> allUserSites = Bus.getSiteDescendents(site, CON.User, false);
                                                             if (allUserSites.Any(ste => ste.SiteID == vital1.Patient.Site.SiteID))
                                                             {
                                                                 relevantVitals vitals = new relevantVitals(vital1);
@@ -774,7 +774,7 @@ namespace SecondOpinion.ws
                                                 break;
                                             case("Root"):
                                                 {
-                                                    if (Bus.UserHasAccessToPatient(CurrentUser, vital1.Patient))
+                                                    if (Bus.UserHasAccessToPatient(CON.User, vital1.Patient))
                                                     {
                                                         relevantVitals vitals = new relevantVitals(vital1);
                                                         context.Clients.Client(CON.ConnectionId).addVitalsRow(CON.FormGroup, vitals);
