@@ -46,6 +46,37 @@ namespace Pages.Tests
             var rows = ((System.Collections.IEnumerable)Web.Field<ListView>(page, "lstvReferralsIHaveCreated").DataSource).Cast<object>();
             return string.Join("|", rows.Select(o => string.Join(";", new[] { "Summary", "Patient", "SiteName", "CreatedDt", "Urgency" }.Select(n => o.GetType().GetProperty(n).GetValue(o)))));
         }
+
+        /// <summary>
+        /// The list of who claimed a share, opened by the share's author or by another user;
+        /// returns the listed rows (user name; name), without the users' unique tag.
+        /// </summary>
+        public static string ShareClaimedBy(string by)
+        {
+            string t = Guid.NewGuid().ToString("N").Substring(0, 6);
+            User author = AddUser("sa" + t, "siteuser");
+            User claimer = AddUser("sc" + t, "siteuser");
+            int shareID;
+            using (var uow = new UnitOfWorkScope())
+            {
+                Share share = uow.DbContext.Create<Share>();
+                share.Name = "Second look";
+                share.AuthorId = author.UserID;
+                share.Active = true;
+                share.ClaimToken = Guid.NewGuid().ToString("N");
+                share.Expiration = DateTime.Now.AddDays(7);
+                share.CreatedDt = share.UpdatedDt = DateTime.Now;
+                share.Users.Add(uow.DbContext.Users.Single(u => u.UserID == claimer.UserID));
+                uow.DbContext.Add(share);
+                uow.SaveChanges();
+                shareID = share.ShareID;
+            }
+            User viewer = by == "author" ? author : AddUser("so" + t, "siteuser");
+            var ctx = Web.Context("Dashboard/ShareClaimedByList.aspx", "shareid=" + shareID, null, viewer);
+            var page = Web.Page<SecondOpinion.Dashboard.ShareClaimedByList>();
+            Web.Process(page, ctx);
+            return Rows((System.Collections.IEnumerable)Web.Field<ListView>(page, "lstvShareClaimedBy").DataSource).Replace(t, "");
+        }
     }
 
     public class DashboardHost : SiteHost { public DashboardHost() : base("so_test_pages_dashboard") { } }
@@ -59,6 +90,18 @@ namespace Pages.Tests
         public void ListsMyOpenReferralsOnly()
         {
             Assert.Equal("Open knee;Cole, Dan (D-1);Dash Site;03/04/2024;2-Medium Urgency", _Site.Run("ReferralsIHaveCreated"));
+        }
+
+        [Fact]
+        public void ShareAuthorSeesWhoClaimedTheShare()
+        {
+            Assert.Equal("sc;Lastsc, Firstsc", _Site.Run("ShareClaimedBy", "author"));
+        }
+
+        [Fact]
+        public void OtherUserCannotSeeWhoClaimedTheShareOfAnother()
+        {
+            Assert.Equal("", _Site.Run("ShareClaimedBy", "other"));
         }
     }
 }

@@ -78,6 +78,71 @@ namespace WebService.Tests
             bool answer = Service(admin).deleteObj(new SecondOpinion.ws.utility.deleteObjSubmitRequest { idType = "User", id = staff.UserID });
             return answer + "|" + Load(db => db.Users.Any(x => x.UserID == staff.UserID));
         }
+
+        /// <summary>
+        /// deleteObj of a clinic's staff user by a plain user of another clinic; returns the answer
+        /// and whether the user is still stored.
+        /// </summary>
+        public static string DeleteUserOfAnotherClinic()
+        {
+            User staff = AddSiteStaff(AddSite("Clinic"));
+            User other = AddSiteStaff(AddSite("Other clinic"));
+            bool answer = Service(other).deleteObj(new SecondOpinion.ws.utility.deleteObjSubmitRequest { idType = "User", id = staff.UserID });
+            return answer + "|" + Load(db => db.Users.Any(x => x.UserID == staff.UserID));
+        }
+
+        /// <summary>
+        /// deleteObj of a fresh patient with a portal account, by the patient's author; returns the
+        /// answer and whether the patient and the account are still stored.
+        /// </summary>
+        public static string DeletePatientWithPortalAccount()
+        {
+            User author = AddUser("a" + Tag(), "siteuser");
+            Patient patient = AddPatient(AddSite("Clinic"), "P-" + Tag(), author);
+            User portal = AddUser("p" + Tag(), "patientuser");
+            Load(db => { db.Patients.Single(p => p.PatientID == patient.PatientID).PatientUser = db.Users.Single(u => u.UserID == portal.UserID); return db.SaveChanges(); });
+            bool answer = Service(author).deleteObj(new SecondOpinion.ws.utility.deleteObjSubmitRequest { idType = "Patient", id = patient.PatientID });
+            return answer + "|" + Load(db => db.Patients.Any(x => x.PatientID == patient.PatientID)) + "|" + Load(db => db.Users.Any(x => x.UserID == portal.UserID));
+        }
+
+        /// <summary>
+        /// deleteObj of a clinic's template by its staff or by staff of another clinic; returns the
+        /// answer and whether the template is still stored.
+        /// </summary>
+        public static string DeleteTemplate(string by)
+        {
+            Site site = AddSite("Clinic");
+            User user = AddSiteStaff(by == "staff" ? site : AddSite("Other clinic"));
+            Template template = Add<Template>((t, db) =>
+            {
+                t.Name = "Plan";
+                t.Body = "<p>Plan</p>";
+                t.Type = "Consultation";
+                t.Site = db.Sites.Single(x => x.SiteID == site.SiteID);
+                t.CreatedDt = t.UpdatedDt = t.AlertStartDate = t.AlertEndDate = DateTime.Now;
+            });
+            bool answer = Service(user).deleteObj(new SecondOpinion.ws.utility.deleteObjSubmitRequest { idType = "Template", id = template.TemplateID });
+            return answer + "|" + Load(db => db.Templates.Any(x => x.TemplateID == template.TemplateID));
+        }
+
+        /// <summary>
+        /// deleteObj of a clinic's community file, on its own or as its container, by the clinic's
+        /// staff or by staff of another clinic; returns the answer and whether the file is still stored.
+        /// </summary>
+        public static string DeleteCommunityFile(string idType, string by)
+        {
+            Site site = AddSite("Clinic");
+            User user = AddSiteStaff(by == "staff" ? site : AddSite("Other clinic"));
+            CommunityFile file = Add<CommunityFile>((f, db) =>
+            {
+                f.Name = f.Description = "leaflet.txt";
+                f.ContainerName = "Leaflets";
+                f.Site = db.Sites.Single(x => x.SiteID == site.SiteID);
+                f.CreatedDt = f.UpdatedDt = DateTime.Now;
+            });
+            bool answer = Service(user).deleteObj(new SecondOpinion.ws.utility.deleteObjSubmitRequest { idType = idType, id = file.CommunityFileID, siteId = site.SiteID, commFileContainerName = "Leaflets" });
+            return answer + "|" + Load(db => db.CommunityFiles.Any(x => x.CommunityFileID == file.CommunityFileID));
+        }
     }
 
     public class RecordHost : WsHost { public RecordHost() : base("so_test_ws_records") { } }
@@ -139,6 +204,48 @@ namespace WebService.Tests
         public void StaffUserIsDeleted()
         {
             Assert.Equal("True|False", _Site.Run("DeleteStaffUser"));
+        }
+
+        [Fact]
+        public void OtherUserCannotDeleteTheAccountOfAnother()
+        {
+            Assert.Equal("False|True", _Site.Run("DeleteUserOfAnotherClinic"));
+        }
+
+        [Fact]
+        public void AuthorDeletesAFreshPatientWithItsPortalAccount()
+        {
+            Assert.Equal("True|False|False", _Site.Run("DeletePatientWithPortalAccount"));
+        }
+
+        [Fact]
+        public void ClinicStaffDeletesTheClinicsTemplate()
+        {
+            Assert.Equal("True|False", _Site.Run("DeleteTemplate", "staff"));
+        }
+
+        [Fact]
+        public void OtherClinicsUserCannotDeleteTheTemplate()
+        {
+            Assert.Equal("False|True", _Site.Run("DeleteTemplate", "other"));
+        }
+
+        [Fact]
+        public void ClinicStaffDeletesTheClinicsFileContainer()
+        {
+            Assert.Equal("True|False", _Site.Run("DeleteCommunityFile", "CommunityFileContainer", "staff"));
+        }
+
+        [Fact]
+        public void OtherClinicsUserCannotDeleteTheFileContainer()
+        {
+            Assert.Equal("False|True", _Site.Run("DeleteCommunityFile", "CommunityFileContainer", "other"));
+        }
+
+        [Fact]
+        public void OtherClinicsUserCannotDeleteTheCommunityFile()
+        {
+            Assert.Equal("False|True", _Site.Run("DeleteCommunityFile", "CommunityFile", "other"));
         }
     }
 }

@@ -150,6 +150,27 @@ namespace WebService.Tests
             return HandlerStatus(owner, "cfid=" + file.CommunityFileID) + "|" + HandlerStatus(other, "cfid=" + file.CommunityFileID)
                 + "|" + HandlerStatus(other, "did=" + shortcut.DocumentID) + "|" + HandlerStatus(staff, "did=" + shortcut.DocumentID);
         }
+
+        /// <summary>
+        /// SetCommunityForm taking a clinic's community form out, by the clinic's staff or by staff
+        /// of another clinic; returns the answer and whether the form is still stored.
+        /// </summary>
+        public static string RemoveCommunityForm(string by)
+        {
+            Site site = AddSite("Forms clinic");
+            User user = AddSiteStaff(by == "staff" ? site : AddSite("Other clinic"));
+            CommunityForm form = Add<CommunityForm>((f, db) =>
+            {
+                f.Site = db.Sites.Single(x => x.SiteID == site.SiteID);
+                f.DocumentTypeGUID = Guid.NewGuid().ToString();
+                f.CreatedDt = f.UpdatedDt = DateTime.Now;
+            });
+            var r = Service(user).SetCommunityForm(new SecondOpinion.ws.utility.SetCommunityFormClassRequest
+            {
+                CommFormID = form.CommunityFormID, SiteID = site.SiteID, DocumentTypeGUID = form.DocumentTypeGUID, Include = false, Propagate = false
+            });
+            return r.IsSuccess + "|" + Load(db => db.CommunityForms.Any(x => x.CommunityFormID == form.CommunityFormID));
+        }
     }
 
     public class SharingHost : WsHost { public SharingHost() : base("so_test_ws_sharing") { } }
@@ -193,6 +214,18 @@ namespace WebService.Tests
         public void CommunityFileIsServedToItsOwnerAndItsShortcutToThePatientsStaffOnly()
         {
             Assert.Equal("200|403|403|200", _Site.Run("CommunityFileDownload"));
+        }
+
+        [Fact]
+        public void ClinicStaffTakesACommunityFormOut()
+        {
+            Assert.Equal("True|False", _Site.Run("RemoveCommunityForm", "staff"));
+        }
+
+        [Fact]
+        public void OtherClinicsUserCannotTakeTheCommunityFormOut()
+        {
+            Assert.Equal("False|True", _Site.Run("RemoveCommunityForm", "other"));
         }
     }
 }

@@ -46,7 +46,10 @@ namespace SecondOpinion.Dashboard
           List<ShareClaimedByInfo> users = null;
           using (UnitOfWorkScope s = new UnitOfWorkScope())
           {
-             List<User> l = s.DbContext.Users.Where(u => u.Shares.Any(us => us.ShareID == shareID)).ToList();
+             // As the dashboard lists a user's own shares: only the share's author, or a service admin, sees who claimed it.
+             int userID = CurrentUserID;
+             bool isServiceAdmin = CurrentUser.Roles.Split(',').Contains("serviceadmin");
+             List<User> l = s.DbContext.Users.Where(u => u.Shares.Any(us => us.ShareID == shareID && (isServiceAdmin || us.AuthorId == userID))).ToList();
              users = l.Select(x => new ShareClaimedByInfo(x)).ToList();
              lstvShareClaimedBy.DataSource = users;
              lstvShareClaimedBy.DataBind();

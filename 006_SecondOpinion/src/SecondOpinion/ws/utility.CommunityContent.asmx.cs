@@ -29,6 +29,14 @@ namespace SecondOpinion.ws
                 using (var _unitOfWork = new UnitOfWorkScope())
                 {
                     var commForm = _unitOfWork.DbContext.CommunityForms.Where(x => x.CommunityFormID == request.CommFormID).FirstOrDefault();
+                    var site = _unitOfWork.DbContext.Sites.Where(x => x.SiteID == request.SiteID).FirstOrDefault();
+
+                    // The form's own site, and the site it is set for, must be ones the user may access.
+                    if ((commForm != null && (commForm.Site == null || !Bus.UserHasAccessToSite(CurrentUser, commForm.Site)))
+                        || (request.Include && (site == null || !Bus.UserHasAccessToSite(CurrentUser, site))))
+                    {
+                        return response;
+                    }
 
                     if (request.CommFormID < 0)
                     {
@@ -45,7 +53,7 @@ namespace SecondOpinion.ws
                             commForm.UpdatedDt = DateTime.Now;
                             commForm.propagate = request.Propagate;
 
-                            commForm.Site = _unitOfWork.DbContext.Sites.Where(x => x.SiteID == request.SiteID).FirstOrDefault(); ;
+                            commForm.Site = site;
                             commForm.DocumentTypeGUID = request.DocumentTypeGUID;
 
                             _unitOfWork.DbContext.SaveChanges();

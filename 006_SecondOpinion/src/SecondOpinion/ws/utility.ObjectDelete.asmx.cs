@@ -39,9 +39,13 @@ namespace SecondOpinion.ws
                         using (UnitOfWorkScope scope = new UnitOfWorkScope())
                         {
                             List<CommunityFile> files = new List<CommunityFile>();
+                            Site siteById = scope.DbContext.Sites.Where(x => x.SiteID == request.siteId).FirstOrDefault<Site>();
+                            if (siteById == null || !Bus.UserHasAccessToSite(CurrentUser, siteById))
+                            {
+                                return false;
+                            }
                             if (request.includeAll)
                             {
-                                Site siteById = scope.DbContext.Sites.Where(x => x.SiteID == request.siteId).FirstOrDefault<Site>();
                                 IList<Site> siteDescendents = Bus.getSiteDescendents(siteById, CurrentUser, true);
                                 List<int> allSiteIds = siteDescendents.Select(x => x.SiteID).ToList<int>();
                                 allSiteIds.Add(siteById.SiteID);
@@ -71,7 +75,7 @@ namespace SecondOpinion.ws
                             CommunityFile commFile = (from c in scope.DbContext.CommunityFiles
                                                       where c.CommunityFileID == request.id
                                                       select c).FirstOrDefault<CommunityFile>();
-                            if (commFile != null)
+                            if (commFile != null && Bus.UserHasAccessToCommunityFile(CurrentUser, commFile))
                             {
                                 foreach (Document document in (from x in scope.DbContext.Documents
                                                                where x.CommFile.CommunityFileID == commFile.CommunityFileID
@@ -95,6 +99,15 @@ namespace SecondOpinion.ws
                                           select u).FirstOrDefault<User>();
                             if (aUser != null)
                             {
+                                Patient aUserPatient = (from x in scope.DbContext.Patients
+                                                        where (x.PatientUser != null) && (x.PatientUser.UserID == aUser.UserID)
+                                                        select x).FirstOrDefault<Patient>();
+                                // A patient's portal account goes with the patient (the Patient case deletes it), so
+                                // whoever may delete that patient may delete it too.
+                                if (!Bus.UserHasAccessToUser(CurrentUser, aUser) && (aUserPatient == null || !canDelete(new DeleteInfo(aUserPatient))))
+                                {
+                                    return false;
+                                }
                                 List<RstDevice> devices = (from u in scope.DbContext.RstDevices
                                                            where u.AuthorizedUser.UserID == request.id
                                                            select u).ToList<RstDevice>();
@@ -106,9 +119,6 @@ namespace SecondOpinion.ws
                                         scope.DbContext.SaveChanges();
                                     }
                                 }
-                                Patient aUserPatient = (from x in scope.DbContext.Patients
-                                                        where (x.PatientUser != null) && (x.PatientUser.UserID == aUser.UserID)
-                                                        select x).FirstOrDefault<Patient>();
                                 if (aUserPatient != null && !aUser.UserName.Contains("-replica"))
                                 {
                                     List<Patient> patients = (from x in scope.DbContext.Patients
@@ -917,7 +927,7 @@ namespace SecondOpinion.ws
                             Template template = (from t in scope.DbContext.Templates
                                                  where t.TemplateID == request.id
                                                  select t).FirstOrDefault<Template>();
-                            if (template != null)
+                            if (template != null && Bus.UserHasAccessToTemplate(CurrentUser, template))
                             {
                                 List<BulletinBoardUserRead> reads = (from x in scope.DbContext.BulletinBoardUserReads
                                                                      where x.TemplateId == template.TemplateID
