@@ -185,6 +185,12 @@ namespace SecondOpinion.Reporting
                 }
             }
 
+            // no accessible sites and no specialties: a condition that matches no record
+            if (conditions.Count == 0)
+            {
+                conditions.Add("1 = 0");
+            }
+
             string filterFromDate = (Page.Session["filterFromDate"] == null) ? "" : (Page.Session["filterFromDate"].ToString());
             string filterToDate = (Page.Session["filterToDate"] == null) ? "" : (Page.Session["filterToDate"].ToString());
 
@@ -281,6 +287,12 @@ namespace SecondOpinion.Reporting
                 {
                     conditions.Add(")");
                 }
+            }
+
+            // no accessible sites and no specialties: a condition that matches no record
+            if (conditions.Count == 0)
+            {
+                conditions.Add("1 = 0");
             }
 
             string filterFromDate = (Page.Session["filterFromDate"] == null) ? "" : (Page.Session["filterFromDate"].ToString());

@@ -216,6 +216,12 @@ namespace SecondOpinion.Reporting
                 combinedConditions.Add(")");
             }
             
+            // no accessible sites and no specialties: a condition that matches no record
+            if (combinedConditions.Count == 0)
+            {
+                combinedConditions.Add("1 = 0");
+            }
+
             return combinedConditions;
         }
 
@@ -282,6 +288,12 @@ namespace SecondOpinion.Reporting
                 {
                     combinedConditions.Add(")");
                 }
+
+            // no accessible sites and no specialties: a condition that matches no record
+            if (combinedConditions.Count == 0)
+            {
+                combinedConditions.Add("1 = 0");
+            }
 
             return combinedConditions;
         }

@@ -96,6 +96,33 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// A restricted specialist of no site (so of no site and no specialty) asks the designer
+        /// for the patients' IDs and runs it, and the test page restricts a patient query for
+        /// them; returns whether the grid shows, its rows and the test page's query.
+        /// </summary>
+        public static string ReportsOfAUserWithoutSitesOrSpecialties()
+        {
+            User user = Web.AddUser("unplaced", "siteuser");
+            using (var uow = new SecondOpinion.UnitOfWorkScope())
+            {
+                uow.DbContext.Users.Single(u => u.UserID == user.UserID).RestrictedSpecialist = true;
+                uow.SaveChanges();
+            }
+            Web.AddReferral("Inland Clinic", "RN-1");
+            RegisteredPluginsOnly();
+
+            ReportDesigner page = Designer(user, "Patient.VisibleID");
+            Invoke(page, "UpdateResultBtn_Click", page, EventArgs.Empty);
+            var grid = Web.Field<GridView>(page, "ResultGrid");
+
+            Web.Context("forms/Plugins/Reporting/test.aspx", "", user);
+            var testPage = Page<SecondOpinion.Reporting.test>();
+            var restrict = typeof(SecondOpinion.Reporting.test).GetMethod("getRestrictedQuery", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
+            string sql = (string)restrict.Invoke(testPage, new object[] { "select secondopinionnet.patient.visibleid from secondopinionnet.patient" });
+            return grid.Visible + ";" + Rows(grid.DataSource) + Web.Field<Label>(page, "ResultLabel").Text + ";" + sql;
+        }
+
+        /// <summary>
         /// A report over the X-ray plug-in's table joined to the site's patients is designed,
         /// saved through the reporting web service and run from the viewer by its ID; returns the
         /// saved name, the viewer's title and its rows.
@@ -222,6 +249,13 @@ namespace Plugins.Tests
         public void DesignerQueryIsRestrictedToTheUsersSites()
         {
             Assert.Equal("True;True;RP-1", Run("DesignerResultsKeepToTheUsersSites"));
+        }
+
+        [Fact]
+        public void ReportsOfAUserWithNoSitesOrSpecialtiesShowNoRecords()
+        {
+            Assert.Equal("True;;select secondopinionnet.patient.visibleid from secondopinionnet.patient where (1 = 0 )",
+                Run("ReportsOfAUserWithoutSitesOrSpecialties"));
         }
 
         [Fact]

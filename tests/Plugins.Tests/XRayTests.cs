@@ -234,6 +234,28 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// A post for a patient whose national lookup entry has no name, which fails inside the
+        /// controller; returns the status and the body the app is sent.
+        /// </summary>
+        public static string RestPostThatFails()
+        {
+            User user;
+            string token = Token("xrayfails", out user);
+            using (var uow = new SecondOpinion.UnitOfWorkScope())
+            {
+                ePatientLookup lookup = uow.DbContext.Create<ePatientLookup>();
+                lookup.OMANGID = "OM-44";
+                lookup.FacilityNumber = "F-4";
+                lookup.DOB = new DateTime(1990, 1, 1);
+                lookup.CreatedDt = lookup.UpdatedDt = DateTime.Now;
+                uow.DbContext.Add(lookup);
+                uow.SaveChanges();
+            }
+            HttpResponseMessage response = Post(Request("post-6", "OM-44"), token);
+            return (int)response.StatusCode + ";" + ((ObjectContent)response.Content).Value;
+        }
+
+        /// <summary>
         /// The site deletes an X-ray document as it deletes plug-in documents: the form class found
         /// by the document type's PAssembly in the DLL in bin, and its delete. Returns the result and
         /// what is left.
@@ -292,6 +314,12 @@ namespace Plugins.Tests
         public void RestPostWithoutSummaryOrValidTokenIsRefused()
         {
             Assert.Equal("400;401;False", Run("RestPostRefusals"));
+        }
+
+        [Fact]
+        public void RestPostThatFailsAnswersAGenericErrorWithoutTheExceptionText()
+        {
+            Assert.Equal("500;An internal error occurred.", Run("RestPostThatFails"));
         }
 
         [Fact]

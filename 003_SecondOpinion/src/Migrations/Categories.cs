@@ -27,8 +27,8 @@ namespace SecondOpinion.Migrations
         
         public override void Down()
         {
-            DropIndex("Category", new[] { "Category_CategoryID" });
             DropForeignKey("Category", "Category_CategoryID", "Category");
+            DropIndex("Category", new[] { "Category_CategoryID" });
             DropTable("Category");
         }
     }

@@ -381,7 +381,7 @@ namespace FormPlugin_XRay.RESTApi.Controllers
             catch (Exception ex)
             {
                 _Log.Info("XRayFormController RESTAPI POST : Post() : Exception=" + ex.ToString());
-                return this.Request.CreateResponse( HttpStatusCode.InternalServerError, ex.ToString());
+                return this.Request.CreateResponse( HttpStatusCode.InternalServerError, "An internal error occurred.");
             }
         }
 
