@@ -27,13 +27,14 @@ namespace WebService.Tests
 
         /// <summary>
         /// A camera capture sent in two chunks (SaveCapturedFileChunk) and filed on the patient
-        /// (FinalizeCapturedFileChunk); returns the answers, the stored document and whether its
-        /// file holds the sent bytes.
+        /// (FinalizeCapturedFileChunk), first by staff of another clinic, then by the clinic's staff;
+        /// returns the answers, the stored document and whether its file holds the sent bytes.
         /// </summary>
         public static string CapturedFile()
         {
-            User user = AddUser("u" + Guid.NewGuid().ToString("N").Substring(0, 6), "siteuser");
-            Patient patient = AddPatient(AddSite("Clinic"), "U-" + Guid.NewGuid().ToString("N").Substring(0, 4), user);
+            Site site = AddSite("Clinic");
+            User user = AddSiteStaff(site);
+            Patient patient = AddPatient(site, "U-" + Guid.NewGuid().ToString("N").Substring(0, 4), user);
             byte[] image = SmallJpeg();
             int half = image.Length / 2;
             string upload = Guid.NewGuid().ToString("N");
@@ -41,7 +42,7 @@ namespace WebService.Tests
             bool first = service.SaveCapturedFileChunk(new Ws.SaveCapturedFileChunkRequest { UploadId = upload, ChunkIndex = 0, ChunkBase64 = Convert.ToBase64String(image, 0, half) });
             bool second = service.SaveCapturedFileChunk(new Ws.SaveCapturedFileChunkRequest { UploadId = upload, ChunkIndex = 1, ChunkBase64 = Convert.ToBase64String(image, half, image.Length - half) });
             int received = service.GetCapturedFileChunkStatus(upload);
-            bool filed = service.FinalizeCapturedFileChunk(new Ws.FinalizeCapturedFileChunkRequest
+            var finalize = new Ws.FinalizeCapturedFileChunkRequest
             {
                 UploadId = upload,
                 MimeType = "image/jpeg",
@@ -49,10 +50,12 @@ namespace WebService.Tests
                 PatientId = patient.PatientID,
                 CurrentUserId = user.UserID,
                 ReferralId = -1
-            });
+            };
+            bool foreign = Service(AddSiteStaff(AddSite("Other clinic"))).FinalizeCapturedFileChunk(finalize);
+            bool filed = Service(user).FinalizeCapturedFileChunk(finalize);
             Document doc = Load(db => db.Documents.Single(d => d.Patient.PatientID == patient.PatientID));
             string path = Load(db => SecondOpinionBus.Instance.GetDocumentPathName(db.Documents.Single(d => d.DocumentID == doc.DocumentID), DocumentVersionOptions.Original));
-            return first + "|" + second + "|" + received + "|" + filed + "|" + doc.Description + "|" + doc.FileName.EndsWith(".jpg")
+            return first + "|" + second + "|" + received + "|" + foreign + "|" + filed + "|" + doc.Description + "|" + doc.FileName.EndsWith(".jpg")
                 + "|" + doc.CreatedDt.ToString("yyyy-MM-dd") + "|" + File.ReadAllBytes(path).SequenceEqual(image);
         }
 
@@ -106,7 +109,7 @@ namespace WebService.Tests
         [Fact]
         public void ChunkedCaptureIsFiledOnThePatient()
         {
-            Assert.Equal("True|True|2|True|image|True|2023-11-14|True", _Site.Run("CapturedFile"));
+            Assert.Equal("True|True|2|False|True|image|True|2023-11-14|True", _Site.Run("CapturedFile"));
         }
 
         [Fact]

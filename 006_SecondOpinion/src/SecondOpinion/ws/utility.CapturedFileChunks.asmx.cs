@@ -257,7 +257,7 @@ namespace SecondOpinion.ws
             using (UnitOfWorkScope _unitOfWork = new UnitOfWorkScope())
             {
                 var patient = _unitOfWork.DbContext.Patients.FirstOrDefault(x => x.PatientID == request.PatientId);
-                if (patient == null) return false;
+                if (patient == null || !Bus.UserHasAccessToPatient(CurrentUser, patient)) return false;
 
                 var user = _unitOfWork.DbContext.Users.FirstOrDefault(x => x.UserID == CurrentUser.UserID);
                 if (user == null) return false;
