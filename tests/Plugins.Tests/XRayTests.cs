@@ -109,6 +109,22 @@ namespace Plugins.Tests
         /// <summary>
         /// A user of a site and a fresh REST token of his device.
         /// </summary>
+        // A national patient lookup entry.
+        static void AddLookup(string omangID, string name, string facility, DateTime dob)
+        {
+            using (var uow = new SecondOpinion.UnitOfWorkScope())
+            {
+                ePatientLookup lookup = uow.DbContext.Create<ePatientLookup>();
+                lookup.OMANGID = omangID;
+                lookup.PatientName = name;
+                lookup.FacilityNumber = facility;
+                lookup.DOB = dob;
+                lookup.CreatedDt = lookup.UpdatedDt = DateTime.Now;
+                uow.DbContext.Add(lookup);
+                uow.SaveChanges();
+            }
+        }
+
         static string Token(string userName, out User user)
         {
             user = Web.AddUser(userName, "siteuser");
@@ -156,17 +172,7 @@ namespace Plugins.Tests
         {
             User user;
             string token = Token("xrayapp", out user);
-            using (var uow = new SecondOpinion.UnitOfWorkScope())
-            {
-                ePatientLookup lookup = uow.DbContext.Create<ePatientLookup>();
-                lookup.OMANGID = "OM-77";
-                lookup.PatientName = "Kago M Sello";
-                lookup.FacilityNumber = "F-9";
-                lookup.DOB = new DateTime(1981, 5, 6);
-                lookup.CreatedDt = lookup.UpdatedDt = DateTime.Now;
-                uow.DbContext.Add(lookup);
-                uow.SaveChanges();
-            }
+            AddLookup("OM-77", "Kago M Sello", "F-9", new DateTime(1981, 5, 6));
 
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);
@@ -241,16 +247,7 @@ namespace Plugins.Tests
         {
             User user;
             string token = Token("xrayfails", out user);
-            using (var uow = new SecondOpinion.UnitOfWorkScope())
-            {
-                ePatientLookup lookup = uow.DbContext.Create<ePatientLookup>();
-                lookup.OMANGID = "OM-44";
-                lookup.FacilityNumber = "F-4";
-                lookup.DOB = new DateTime(1990, 1, 1);
-                lookup.CreatedDt = lookup.UpdatedDt = DateTime.Now;
-                uow.DbContext.Add(lookup);
-                uow.SaveChanges();
-            }
+            AddLookup("OM-44", null, "F-4", new DateTime(1990, 1, 1));
             HttpResponseMessage response = Post(Request("post-6", "OM-44"), token);
             return (int)response.StatusCode + ";" + ((ObjectContent)response.Content).Value;
         }
