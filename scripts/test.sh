@@ -11,10 +11,11 @@ out=$(mktemp -d)
 rc=0
 for dll in tests/*.Tests/bin/Debug/*.Tests.dll; do
   xml="$out/$(basename "$dll").xml"
-  # Mono 6.8 now and then aborts in its runtime (SIGABRT) before any result is written: the
-  # assembly is run again then, four times at most. Failed tests write their results and are not rerun.
+  # Mono 6.8 now and then aborts in its runtime (SIGABRT), or hangs as the runner unloads the tests'
+  # AppDomain, before any result is written: the assembly is run again then (a run is stopped after
+  # 20 minutes), four times at most. Failed tests write their results and are not rerun.
   for try in 1 2 3 4 5; do
-    if mono "$runner" "$dll" -noshadow -parallel none -xml "$xml"; then break; fi
+    if timeout -k 30 1200 mono "$runner" "$dll" -noshadow -parallel none -xml "$xml"; then break; fi
     if [ -s "$xml" ] || [ $try = 5 ]; then rc=1; break; fi
     echo "The runner stopped without results; running $(basename "$dll") again."
   done
