@@ -40,13 +40,13 @@ namespace SecondOpinion.Migrations
 
         public override void Up()
         {
-            // Runs before the role flags are added, and no value is copied across, so whatever
-            // IsAdmin held is lost and nothing maps it onto IsSuperAdmin.
-            DropColumn("dbo.Admins", "IsAdmin");
             // MySQL fills a NOT NULL flag added to existing rows with its implicit 0. Every
-            // existing admin therefore starts with all roles and screen permissions off until they
-            // are set.
+            // existing admin therefore starts with the other roles and screen permissions off until
+            // they are set.
             AddColumn("dbo.Admins", "IsSuperAdmin", c => c.Boolean(nullable: false));
+            // Runs after IsSuperAdmin is added, so whatever IsAdmin held is copied onto it first.
+            Sql("UPDATE `Admins` SET `IsSuperAdmin` = `IsAdmin`");
+            DropColumn("dbo.Admins", "IsAdmin");
             AddColumn("dbo.Admins", "IsReportAdmin", c => c.Boolean(nullable: false));
             AddColumn("dbo.Admins", "IsPaymentAdmin", c => c.Boolean(nullable: false));
             AddColumn("dbo.Admins", "IsAlgorithmAdmin", c => c.Boolean(nullable: false));

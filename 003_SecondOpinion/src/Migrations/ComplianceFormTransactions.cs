@@ -8,14 +8,14 @@ namespace SecondOpinion.Migrations
         public override void Up()
         {
             // Only the key and TransactionDate are required, so a row may have no user, document
-            // type, form or transaction type. User_UserID is a non-Unicode string to match the key
-            // it references in dbo.user.
+            // type, form or transaction type. User_UserID is an integer to match the key it
+            // references in dbo.user.
             CreateTable(
                 "dbo.complianceformtransaction",
                 c => new
                     {
                         ComplianceFormTransactionID = c.Int(nullable: false, identity: true),
-                        User_UserID = c.String(unicode: false),
+                        User_UserID = c.Int(),
                         TransactionDate = c.DateTime(nullable: false),
                         TransactionType = c.Int(),
                         DocumentType_DocumentTypeID = c.Int(),
@@ -33,14 +33,14 @@ namespace SecondOpinion.Migrations
 
         public override void Down()
         {
-            // Down undoes Up: it removes the three indexes and foreign keys, then drops the table
-            // last.
-            DropIndex("dbo.complianceformtransaction", new[] { "ComplianceForm_ComplianceID" });
-            DropIndex("dbo.complianceformtransaction", new[] { "DocumentType_DocumentTypeID" });
-            DropIndex("dbo.complianceformtransaction", new[] { "User_UserID" });
+            // Down undoes Up: it removes the three foreign keys, then their indexes, and drops the
+            // table last.
             DropForeignKey("dbo.complianceformtransaction", "ComplianceForm_ComplianceID", "dbo.complianceform");
             DropForeignKey("dbo.complianceformtransaction", "DocumentType_DocumentTypeID", "dbo.documenttype");
             DropForeignKey("dbo.complianceformtransaction", "User_UserID", "dbo.user");
+            DropIndex("dbo.complianceformtransaction", new[] { "ComplianceForm_ComplianceID" });
+            DropIndex("dbo.complianceformtransaction", new[] { "DocumentType_DocumentTypeID" });
+            DropIndex("dbo.complianceformtransaction", new[] { "User_UserID" });
             DropTable("dbo.complianceformtransaction");
         }
     }

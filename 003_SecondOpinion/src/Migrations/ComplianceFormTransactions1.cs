@@ -15,8 +15,8 @@ namespace SecondOpinion.Migrations
         
         public override void Down()
         {
-            DropIndex("dbo.complianceformtransaction", new[] { "Author_UserID" });
             DropForeignKey("dbo.complianceformtransaction", "Author_UserID", "dbo.user");
+            DropIndex("dbo.complianceformtransaction", new[] { "Author_UserID" });
             DropColumn("dbo.complianceformtransaction", "Author_UserID");
         }
     }

@@ -38,10 +38,10 @@ namespace SecondOpinion.Migrations
         
         public override void Down()
         {
-            // The index and foreign key on epsleepscale are removed before the table itself is
-            // dropped.
-            DropIndex("dbo.epsleepscale", new[] { "Document_DocumentID" });
+            // The foreign key and then its index on epsleepscale are removed before the table
+            // itself is dropped.
             DropForeignKey("dbo.epsleepscale", "Document_DocumentID", "dbo.document");
+            DropIndex("dbo.epsleepscale", new[] { "Document_DocumentID" });
             DropColumn("dbo.document", "isDraft");
             DropTable("dbo.epsleepscale");
         }

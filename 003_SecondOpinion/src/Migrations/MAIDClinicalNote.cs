@@ -30,10 +30,10 @@ namespace SecondOpinion.Migrations
         /// </summary>
         public override void Down()
         {
-            // The index is dropped before the foreign key it supports; MySQL refuses to drop an
+            // The foreign key is dropped before the index it needs; MySQL refuses to drop an
             // index that a foreign key still needs.
-            DropIndex("dbo.maidclinicalnote", new[] { "Document_DocumentID" });
             DropForeignKey("dbo.maidclinicalnote", "Document_DocumentID", "dbo.document");
+            DropIndex("dbo.maidclinicalnote", new[] { "Document_DocumentID" });
             DropTable("dbo.maidclinicalnote");
         }
     }

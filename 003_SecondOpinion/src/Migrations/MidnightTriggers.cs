@@ -42,8 +42,8 @@ namespace SecondOpinion.Migrations
 
         public override void Down()
         {
-            DropIndex("dbo.vital", new[] { "VitalDevice_VitalDeviceID" });
             DropForeignKey("dbo.vital", "VitalDevice_VitalDeviceID", "dbo.vitaldevice");
+            DropIndex("dbo.vital", new[] { "VitalDevice_VitalDeviceID" });
             DropColumn("dbo.vitaldevice", "LastDateSent");
             DropColumn("dbo.vital", "VitalDevice_VitalDeviceID");
         }

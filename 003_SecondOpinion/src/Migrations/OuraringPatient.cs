@@ -30,8 +30,8 @@ namespace SecondOpinion.Migrations
         
         public override void Down()
         {
-            DropIndex("dbo.ouraringpatient", new[] { "Patient_PatientID" });
             DropForeignKey("dbo.ouraringpatient", "Patient_PatientID", "dbo.patient");
+            DropIndex("dbo.ouraringpatient", new[] { "Patient_PatientID" });
             DropTable("dbo.ouraringpatient");
         }
     }

@@ -49,8 +49,8 @@ namespace SecondOpinion.Migrations
         /// </summary>
         public override void Down()
         {
-            DropIndex("dbo.peerreviewemailstate", new[] { "PeerReviewID", "UserID" });
             DropForeignKey("dbo.peerreviewemailstate", "PeerReviewID", "dbo.peerreview");
+            DropIndex("dbo.peerreviewemailstate", new[] { "PeerReviewID", "UserID" });
             DropTable("dbo.peerreviewemailstate");
         }
     }

@@ -11,7 +11,7 @@ namespace SecondOpinion.Migrations
             // computed by the database, so the writer must keep it consistent. The Patient and
             // Referral links are nullable, so a row can exist without either.
             CreateTable(
-                "dbo.ReviewBarDALMETECAnoscopy",
+                "dbo.reviewbaruclaanoscopy",
                 c => new
                     {
                         ReviewBarDALMETECAnoscopyID = c.Int(nullable: false, identity: true),
@@ -36,15 +36,15 @@ namespace SecondOpinion.Migrations
         }
         
         /// <summary>
-        /// Indexes and foreign keys go before the table that owns them, in reverse of Up.
+        /// Foreign keys and then their indexes go before the table that owns them.
         /// </summary>
         public override void Down()
         {
-            DropIndex("dbo.ReviewBarDALMETECAnoscopy", new[] { "Referral_ReferralID" });
-            DropIndex("dbo.ReviewBarDALMETECAnoscopy", new[] { "Patient_PatientID" });
-            DropForeignKey("dbo.ReviewBarDALMETECAnoscopy", "Referral_ReferralID", "dbo.Referral");
-            DropForeignKey("dbo.ReviewBarDALMETECAnoscopy", "Patient_PatientID", "dbo.Patient");
-            DropTable("dbo.ReviewBarDALMETECAnoscopy");
+            DropForeignKey("dbo.reviewbaruclaanoscopy", "Referral_ReferralID", "dbo.Referral");
+            DropForeignKey("dbo.reviewbaruclaanoscopy", "Patient_PatientID", "dbo.Patient");
+            DropIndex("dbo.reviewbaruclaanoscopy", new[] { "Referral_ReferralID" });
+            DropIndex("dbo.reviewbaruclaanoscopy", new[] { "Patient_PatientID" });
+            DropTable("dbo.reviewbaruclaanoscopy");
         }
     }
 }

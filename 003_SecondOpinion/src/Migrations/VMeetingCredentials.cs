@@ -26,14 +26,14 @@ namespace SecondOpinion.Migrations
         }
         
         /// <summary>
-        /// Undoes Up step by step. The table is dropped last, after its indexes and foreign keys.
+        /// Undoes Up step by step. The table is dropped last, after its foreign keys and indexes.
         /// </summary>
         public override void Down()
         {
-            DropIndex("vmeetingcredential", new[] { "Site_SiteID" });
-            DropIndex("vmeetingcredential", new[] { "User_UserID" });
             DropForeignKey("vmeetingcredential", "Site_SiteID", "site");
             DropForeignKey("vmeetingcredential", "User_UserID", "user");
+            DropIndex("vmeetingcredential", new[] { "Site_SiteID" });
+            DropIndex("vmeetingcredential", new[] { "User_UserID" });
             DropTable("vmeetingcredential");
         }
     }

@@ -43,13 +43,13 @@ namespace SecondOpinion.Migrations
         
         public override void Down()
         {
-            // Indexes and foreign keys come off before the tables.
-            DropIndex("dbo.broadcastmessageusers", new[] { "User_UserID" });
-            DropIndex("dbo.broadcastmessageusers", new[] { "BroadcastMessage_BroadcastMessageID" });
-            DropIndex("dbo.broadcastmessage", new[] { "Author_UserID" });
+            // Foreign keys and then their indexes come off before the tables.
             DropForeignKey("dbo.broadcastmessageusers", "User_UserID", "dbo.user");
             DropForeignKey("dbo.broadcastmessageusers", "BroadcastMessage_BroadcastMessageID", "dbo.broadcastmessage");
             DropForeignKey("dbo.broadcastmessage", "Author_UserID", "dbo.user");
+            DropIndex("dbo.broadcastmessageusers", new[] { "User_UserID" });
+            DropIndex("dbo.broadcastmessageusers", new[] { "BroadcastMessage_BroadcastMessageID" });
+            DropIndex("dbo.broadcastmessage", new[] { "Author_UserID" });
             // The join table is dropped first because it still references dbo.broadcastmessage.
             DropTable("dbo.broadcastmessageusers");
             DropTable("dbo.broadcastmessage");

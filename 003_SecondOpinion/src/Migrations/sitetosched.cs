@@ -6,17 +6,17 @@ namespace SecondOpinion.Migrations
     {
         public override void Up()
         {
-            // Required, so once the foreign key below is in place, every appointment row must
-            // reference an existing site.
-            AddColumn("dbo.scheduleappointment", "Site_SiteID", c => c.Int(nullable: false));
+            // Optional, as the model's Site is, so appointment rows already in the table keep no
+            // site and the foreign key below accepts them.
+            AddColumn("dbo.scheduleappointment", "Site_SiteID", c => c.Int());
             AddForeignKey("dbo.scheduleappointment", "Site_SiteID", "dbo.site", "SiteID");
             CreateIndex("dbo.scheduleappointment", "Site_SiteID");
         }
         
         public override void Down()
         {
-            DropIndex("dbo.scheduleappointment", new[] { "Site_SiteID" });
             DropForeignKey("dbo.scheduleappointment", "Site_SiteID", "dbo.site");
+            DropIndex("dbo.scheduleappointment", new[] { "Site_SiteID" });
             DropColumn("dbo.scheduleappointment", "Site_SiteID");
         }
     }

@@ -122,41 +122,14 @@ namespace SecondOpinion.Migrations
         }
         
         /// <summary>
-        /// Down undoes Up from the inside out: indexes, then foreign keys, then columns, then the
+        /// Down undoes Up from the inside out: foreign keys, then indexes, then columns, then the
         /// table. Rolling back discards every stored characteristic row, every slot value and every
         /// TotalSleepTime value, and they are not restored by running Up again.
         /// </summary>
         public override void Down()
         {
-            // The document index on sleeprecordchar goes first, alongside the 24 slot indexes.
-            // Each name must match an index created in Up.
-            DropIndex("dbo.sleeprecordchar", new[] { "document_DocumentID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time23_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time22_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time21_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time20_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time19_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time18_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time17_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time16_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time15_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time14_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time13_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time12_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time11_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time10_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time9_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time8_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time7_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time6_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time5_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time4_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time3_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time2_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time1_SleepRecordCharID" });
-            DropIndex("dbo.sleeprecord", new[] { "Time0_SleepRecordCharID" });
-            // All 25 foreign keys are removed before any column or table is dropped. That is the
-            // document key plus the 24 slot keys.
+            // All 25 foreign keys are removed first, before any index, column or table is dropped.
+            // That is the document key plus the 24 slot keys.
             DropForeignKey("dbo.sleeprecordchar", "document_DocumentID", "dbo.document");
             DropForeignKey("dbo.sleeprecord", "Time23_SleepRecordCharID", "dbo.sleeprecordchar");
             DropForeignKey("dbo.sleeprecord", "Time22_SleepRecordCharID", "dbo.sleeprecordchar");
@@ -182,6 +155,33 @@ namespace SecondOpinion.Migrations
             DropForeignKey("dbo.sleeprecord", "Time2_SleepRecordCharID", "dbo.sleeprecordchar");
             DropForeignKey("dbo.sleeprecord", "Time1_SleepRecordCharID", "dbo.sleeprecordchar");
             DropForeignKey("dbo.sleeprecord", "Time0_SleepRecordCharID", "dbo.sleeprecordchar");
+            // Then the document index on sleeprecordchar, alongside the 24 slot indexes, which
+            // no foreign key needs any more. Each name must match an index created in Up.
+            DropIndex("dbo.sleeprecordchar", new[] { "document_DocumentID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time23_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time22_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time21_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time20_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time19_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time18_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time17_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time16_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time15_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time14_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time13_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time12_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time11_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time10_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time9_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time8_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time7_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time6_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time5_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time4_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time3_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time2_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time1_SleepRecordCharID" });
+            DropIndex("dbo.sleeprecord", new[] { "Time0_SleepRecordCharID" });
             // The slot columns are dropped in reverse order, Time23 down to Time0. Their foreign
             // keys are already gone, so no constraint still refers to them.
             DropColumn("dbo.sleeprecord", "Time23_SleepRecordCharID");

@@ -25,10 +25,10 @@ namespace MiteRen.Migrations {
         
         public override void Down()
         {
-            // Down undoes Up by removing the index, the foreign key and then the table, which
+            // Down undoes Up by removing the foreign key, the index and then the table, which
             // discards all intake form rows.
-            DropIndex("dbo.brisatraintakeform", new[] { "Document_DocumentID" });
             DropForeignKey("dbo.brisatraintakeform", "Document_DocumentID", "dbo.document");
+            DropIndex("dbo.brisatraintakeform", new[] { "Document_DocumentID" });
             DropTable("dbo.brisatraintakeform");
         }
     }

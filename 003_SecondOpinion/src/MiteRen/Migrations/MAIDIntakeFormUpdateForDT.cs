@@ -8,8 +8,8 @@ namespace MiteRen.Migrations
     /// <summary>
     /// Hand-written migration that turns eleven day/month/year text columns of MAIDIntakeForm into
     /// DATETIME columns. Up stages each value through a text copy, a nullable DATETIME and a NOT
-    /// NULL DATETIME before swapping names, so the original text stays in place until the last
-    /// step.
+    /// NULL DATETIME before swapping names, and the original text stays, renamed with a _text
+    /// suffix.
     /// </summary>
     public sealed class MAIDIntakeFormUpdateForDT : DbMigration, IMigrationMetadata
     {
@@ -172,32 +172,32 @@ namespace MiteRen.Migrations
             Sql("UPDATE `MAIDIntakeForm` SET `DateOfDeath_new` = `DateOfDeath_temp` WHERE `DateOfDeath_temp` IS NOT NULL;");
             Sql("UPDATE `MAIDIntakeForm` SET `DateOfFirstContact_new` = `DateOfFirstContact_temp` WHERE `DateOfFirstContact_temp` IS NOT NULL;");
 
-            // The old text column must be dropped before CHANGE renames the _new column, because
-            // the two would otherwise share a name. After this pair runs, the original text for
-            // that field is gone, and only the _standard copy remains of converted rows.
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `DateOfIntake`;");
+            // The old text column is renamed to _text before CHANGE renames the _new column, because
+            // the two would otherwise share a name. It keeps the original text of every row, so a
+            // value the pattern did not convert is not lost.
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfIntake` `DateOfIntake_text` VARCHAR(100);");
             // CHANGE repeats the full type. Leaving out "NOT NULL" here would make the renamed
             // column nullable.
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfIntake_new` `DateOfIntake` DATETIME NOT NULL;");
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `DateOfReferral`;");
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfReferral` `DateOfReferral_text` VARCHAR(100);");
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfReferral_new` `DateOfReferral` DATETIME NOT NULL;");
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `ConfirmedProcedureDateTime`;");
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `ConfirmedProcedureDateTime` `ConfirmedProcedureDateTime_text` VARCHAR(100);");
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `ConfirmedProcedureDateTime_new` `ConfirmedProcedureDateTime` DATETIME NOT NULL;");
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `FirstAssessmentDate`;");
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `FirstAssessmentDate` `FirstAssessmentDate_text` VARCHAR(100);");
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `FirstAssessmentDate_new` `FirstAssessmentDate` DATETIME NOT NULL;");
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `SecondAssessmentDate`;");
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `SecondAssessmentDate` `SecondAssessmentDate_text` VARCHAR(100);");
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `SecondAssessmentDate_new` `SecondAssessmentDate` DATETIME NOT NULL;");
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `FinalConsentWaiverDateAgreed`;");
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `FinalConsentWaiverDateAgreed` `FinalConsentWaiverDateAgreed_text` VARCHAR(100);");
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `FinalConsentWaiverDateAgreed_new` `FinalConsentWaiverDateAgreed` DATETIME NOT NULL;");
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `PharmacyDispenseDate`;");
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `PharmacyDispenseDate` `PharmacyDispenseDate_text` VARCHAR(100);");
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `PharmacyDispenseDate_new` `PharmacyDispenseDate` DATETIME NOT NULL;");
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `DateOfDiagnosis`;");
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfDiagnosis` `DateOfDiagnosis_text` VARCHAR(100);");
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfDiagnosis_new` `DateOfDiagnosis` DATETIME NOT NULL;");
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `DateOfPatientRequestForm`;");
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfPatientRequestForm` `DateOfPatientRequestForm_text` VARCHAR(100);");
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfPatientRequestForm_new` `DateOfPatientRequestForm` DATETIME NOT NULL;");
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `DateOfDeath`;");
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfDeath` `DateOfDeath_text` VARCHAR(100);");
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfDeath_new` `DateOfDeath` DATETIME NOT NULL;");
-            Sql("ALTER TABLE `MAIDIntakeForm` DROP COLUMN `DateOfFirstContact`;");
+            Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfFirstContact` `DateOfFirstContact_text` VARCHAR(100);");
             Sql("ALTER TABLE `MAIDIntakeForm` CHANGE `DateOfFirstContact_new` `DateOfFirstContact` DATETIME NOT NULL;");
 
             // The _temp columns are dropped only after every rename has run, since each _new
