@@ -109,6 +109,26 @@ namespace Pages.Tests
             }
         }
 
+        /// <summary>
+        /// New forms submitted before their record was saved (empty hfId), each on a page in edit
+        /// mode; returns whether each page is still in edit mode.
+        /// </summary>
+        public static string SubmitOfUnsavedForms()
+        {
+            return SubmitUnsaved<MAIDForm>() + ";" + SubmitUnsaved<MAIDChecklistForPrescribedMeds>() + ";" + SubmitUnsaved<SecondOpinion.forms.SleepRecord>() + ";"
+                + SubmitUnsaved<SecondOpinion.forms.SleepWakeQuestionnaire>() + ";" + SubmitUnsaved<PreOPQuestionnaireForm>() + ";"
+                + SubmitUnsaved<BRISATRAPatientFollowUpForm>() + ";" + SubmitUnsaved<SecondOpinion.forms.BilingualSpeechQuestionnaire>();
+        }
+
+        static bool SubmitUnsaved<T>() where T : SOFormBasePage, new()
+        {
+            Web.Context("forms/" + typeof(T).Name + ".aspx", "tn=New", "");
+            var page = Web.Page<T>();
+            page.InEditMode = true;
+            Web.Invoke(page, "btnSubmit_Click", page, EventArgs.Empty);
+            return page.InEditMode;
+        }
+
         static string Text(object page, string field)
         {
             return Web.Field<HtmlInputText>(page, field).Value;
@@ -140,6 +160,12 @@ namespace Pages.Tests
         public void ConsentStoresTheTextOfTheChosenTemplate()
         {
             Assert.Equal("General consent|I agree to the treatment.", _Site.Run("ConsentOfChosenTemplate"));
+        }
+
+        [Fact]
+        public void SubmitOfAnUnsavedNewFormKeepsItInEditMode()
+        {
+            Assert.Equal("True;True;True;True;True;True;True", _Site.Run("SubmitOfUnsavedForms"));
         }
     }
 }

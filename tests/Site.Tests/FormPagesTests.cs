@@ -39,6 +39,8 @@ namespace Site.Tests
             string pid = Regex.Match(page, "hfPatientID\" value=\"(\\d+)\"").Groups[1].Value;
             Assert.True(pid != "", "no patient created: " + page);
             Page("forms/Intake_form.aspx?id=" + pid + "&tn=Patient_" + pid, last);
+            // Opened with edit=1, the intake page shows the edit boxes and saves nothing.
+            Page("forms/Intake_form.aspx?id=" + pid + "&tn=Patient_" + pid + "&edit=1", "value=\"Ann\" name=\"" + P + "txtFirstName\"");
 
             string create = ".aspx?pidt=Patient&pid=" + pid + "&tn=New";
             foreach (var form in new[] { "SleepRecord", "SleepWakeQuestionnaire", "SleepWitnessQuestionnaire", "BilingualSpeechQuestionnaire", "CRTIntakeQuestionnaire",

@@ -89,6 +89,9 @@ namespace SecondOpinion.forms
                     Referral = Document.Referral;
                 }
 
+                if (sr == null)
+                    return;
+
                 InEditMode = false;
                 LoadControls(sr, unitOfWork);
                 UpdateControls();

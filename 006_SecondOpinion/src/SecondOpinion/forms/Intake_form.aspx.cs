@@ -48,13 +48,11 @@ namespace SecondOpinion.forms
             if (!IsPostBack)
             {
                 // On a first request with edit=1, the stored values are loaded into the edit
-                // controls and then submitted unchanged. This re-saves the patient, writes an
-                // Update audit entry and pushes the record to the contact list and the linked
-                // systems, all without any user input.
+                // controls, so the patient opens in edit mode. Nothing is saved until the user
+                // submits.
                 if (Request["edit"] == "1")
                 {
                     btnEdit_Click(sender, e);
-                    btnSubmit_Click(sender, e);
                 }
             }
 

@@ -384,6 +384,8 @@ namespace SecondOpinion.forms
                     Patient = Document.Patient;
                     Referral = Document.Referral;
                 }
+                if (singleRecord == null)
+                    return;
                 InEditMode = false;
                 LoadControls(singleRecord, unitOfWork);
                 UpdateControls();

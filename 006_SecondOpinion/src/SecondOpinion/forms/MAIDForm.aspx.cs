@@ -480,6 +480,10 @@ namespace SecondOpinion.forms
                     this.Referral = this.Document.Referral;
                 }
 
+                //a new form that was never saved has nothing to load, so it stays in edit mode
+                if (sr == null)
+                    return;
+
                 //set the form controls back to read only
                 InEditMode = false;
                 LoadControls(sr, unitOfWork);

@@ -762,7 +762,8 @@ namespace SecondOpinion.forms
 
         /// <summary>
         /// hfId carries the questionnaire id across the postback. After the reload the form returns
-        /// to view mode and document-changed listeners are raised.
+        /// to view mode and document-changed listeners are raised; a form never saved (no id)
+        /// stays in edit mode.
         /// </summary>
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
@@ -778,6 +779,8 @@ namespace SecondOpinion.forms
                     this.Patient = this.Document.Patient;
                     this.Referral = this.Document.Referral;
                 }
+                if (preOPQuestionnaire == null)
+                    return;
                 InEditMode = false;
                 LoadControls(preOPQuestionnaire, unitOfWork);
                 UpdateControls();

@@ -390,6 +390,9 @@ namespace SecondOpinion.forms
                     this.Referral = this.Document.Referral;
                 }
 
+                if (sr == null)
+                    return;
+
                 this.InEditMode = false;
                 this.LoadControls(sr, unitOfWork);
                 this.UpdateControls();

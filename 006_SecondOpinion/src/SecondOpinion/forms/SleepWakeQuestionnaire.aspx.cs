@@ -421,6 +421,9 @@ namespace SecondOpinion.forms
                     this.Referral = this.Document.Referral;
                 }
 
+                if (sr == null)
+                    return;
+
                 this.InEditMode = false;
 
                 LoadControls(sr, unitOfWork);

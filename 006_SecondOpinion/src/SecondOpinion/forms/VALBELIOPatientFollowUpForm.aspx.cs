@@ -607,6 +607,8 @@ namespace SecondOpinion.forms
                     this.Referral = this.Document.Referral;
 
                 }
+                if (followUpForm == null)
+                    return;
                 this.InEditMode = false;
                 LoadControls(followUpForm, unitOfWork);
                 UpdateControls();
