@@ -36,6 +36,40 @@ namespace WebService.Tests
         }
 
         /// <summary>
+        /// GetObjectContents of a share of one site (or of one patient), filtered by a text that
+        /// only the site's name (or the patient's description) holds and by the specialty of the
+        /// patient's referral; returns the listed sites (or patients).
+        /// </summary>
+        public static string ShareByTextAndSpecialty(string shared)
+        {
+            string t = Tag();
+            User user = AddUser("h" + t, "serviceadmin");
+            Site site = AddSite(shared == "site" ? "North" + t : "Clinic");
+            Specialty specialty = Add<Specialty>((s, db) => { s.Name = "Cardio" + t; s.CreatedDt = s.UpdatedDt = DateTime.Now; });
+            Patient patient = AddPatient(site, "H-" + t, user);
+            Add<Referral>((r, db) => { r.Patient = db.Patients.Single(p => p.PatientID == patient.PatientID); r.Author = db.Users.Single(u => u.UserID == user.UserID); r.Specialty = db.Specialties.Single(x => x.SpecialtyID == specialty.SpecialtyID); r.CreatedDt = r.UpdatedDt = DateTime.Now; });
+            Share share = AddShare(user);
+            Load(db =>
+            {
+                var stored = db.Shares.Single(x => x.ShareID == share.ShareID);
+                if (shared == "site")
+                    stored.Sites.Add(db.Sites.Single(x => x.SiteID == site.SiteID));
+                else
+                {
+                    stored.Patients.Add(db.Patients.Single(x => x.PatientID == patient.PatientID));
+                    db.Patients.Single(x => x.PatientID == patient.PatientID).Description = "North" + t;
+                }
+                return db.SaveChanges();
+            });
+            var answer = Service(user).GetObjectContents(new SecondOpinion.ws.utility.GetObjectContentsRequest
+            {
+                ParentObjectID = share.ShareID, ParentObjectIDType = "Share", shareID = share.ShareID, isShare = true, CurrentViewMode = "Sites",
+                Filter = new SecondOpinion.ws.utility.ObjectFilter { ContainsText = "North" + t, SpecialtyFilterID = specialty.SpecialtyID }
+            });
+            return answer.HasError ? answer.Errors[0].Message : string.Join(",", answer.ContainedObjects.Select(o => o.Name.Replace(t, "")));
+        }
+
+        /// <summary>
         /// DeleteShare of a stored share and of an unknown one.
         /// </summary>
         public static string DeleteShare()
@@ -184,6 +218,14 @@ namespace WebService.Tests
         public void ShareActiveFlagToggles()
         {
             Assert.Equal("False|False|True", _Site.Run("ToggleShare"));
+        }
+
+        [Theory]
+        [InlineData("site", "North")]
+        [InlineData("patient", "FirstH- LastH-")]
+        public void ShareItemMatchingTheTextOutsideThePatientsNamesIsKeptForItsSpecialty(string shared, string expected)
+        {
+            Assert.Equal(expected, _Site.Run("ShareByTextAndSpecialty", shared));
         }
 
         [Fact]

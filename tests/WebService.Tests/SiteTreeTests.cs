@@ -41,6 +41,21 @@ namespace WebService.Tests
         }
 
         /// <summary>
+        /// A group of one patient and one user under the "Patients" site of
+        /// GetJstreeSitesWithStudies; returns its node and number of children.
+        /// </summary>
+        public static string GroupOfOneUser()
+        {
+            string t = Tag();
+            User admin = AddUser("m" + t, "serviceadmin");
+            Patient patient = AddPatient(AddSite("Clinic" + t), "M" + t, admin);
+            if (!Load(db => db.Sites.Any(s => s.Name == "Patients"))) AddSite("Patients");
+            Add<Group>((g, db) => { g.Name = "Pair" + t; g.Patients.Add(db.Patients.Single(p => p.PatientID == patient.PatientID)); g.Users.Add(db.Users.Single(u => u.UserID == admin.UserID)); g.CreatedDt = g.UpdatedDt = DateTime.Now; });
+            var group = Service(admin).GetJstreeSitesWithStudies(new Ws.JsTreesRqWithPatientData()).First(n => n.data == "Patients").children.Single(n => n.data == "Pair" + t);
+            return group.attr.rel + "/" + group.children.Length;
+        }
+
+        /// <summary>
         /// GetImagesForAdvImageViewerClass by a patient id and by a tree document id ("Document_n");
         /// returns the image files (not the text file) with url, metadata and tool state, and the errors.
         /// </summary>
@@ -130,6 +145,12 @@ namespace WebService.Tests
         public void SiteDocumentAndGroupTreesListTheSitesPatientsAndGroups()
         {
             Assert.Equal("Root[Child]|Root (r)[Child,LastP,FirstP ()[Knee]]|2|Group/0", _Site.Run("SiteTrees"));
+        }
+
+        [Fact]
+        public void GroupOfOneUserIsNotItsOwnChild()
+        {
+            Assert.Equal("Group/0", _Site.Run("GroupOfOneUser"));
         }
 
         [Fact]

@@ -916,7 +916,8 @@ namespace SecondOpinion.ws
 
                 // **** send email to references each with new email count         
                 // send email to users
-                var specialistsEmails = topic.RecipientSpecialistsArray.Where(x => x.LoweredEmail != topicMessage.Author.LoweredEmail)
+                var specialists = topic.RecipientSpecialistsArray;
+                var specialistsEmails = specialists.Where(x => x.LoweredEmail != topicMessage.Author.LoweredEmail)
                     .Where(x => x.IsNewEmail == "New").ToList();
                 specialistsEmails.Each(x =>
                 {
@@ -945,11 +946,12 @@ namespace SecondOpinion.ws
                 }); //each
 
                 specialistsEmails.ToList().Each(x => x.IsNewEmail = "Existing");
-                topic.RecipientSpecialistsArray = specialistsEmails;
+                topic.RecipientSpecialistsArray = specialists;
                 topic.RecipientSpecialistsArray.GetEmailsListForUsersWithNewEmail();
 
                 // **** send email to CCPatients each with new email count
-                var ccPatientsNewEmails = topic.CCPatientsArray.Where(x => x.LoweredEmail != topicMessage.Author.LoweredEmail)
+                var ccPatients = topic.CCPatientsArray;
+                var ccPatientsNewEmails = ccPatients.Where(x => x.LoweredEmail != topicMessage.Author.LoweredEmail)
                     .Where(x => x.IsNewEmail == "New").ToList();
 
                 ccPatientsNewEmails.Each(x =>
@@ -978,11 +980,12 @@ namespace SecondOpinion.ws
                 }); //each
 
                 ccPatientsNewEmails.ToList().Each(x => x.IsNewEmail = "Existing");
-                topic.CCPatientsArray = ccPatientsNewEmails;
+                topic.CCPatientsArray = ccPatients;
                 topic.CCPatientsArray.GetEmailsListForUsersWithNewEmail();
 
                 // **** send email to CCReferrers each with new email count
-                var ccReferrersNewEmails = topic.CCReferrersArray.Where(x => x.LoweredEmail != topicMessage.Author.LoweredEmail)
+                var ccReferrers = topic.CCReferrersArray;
+                var ccReferrersNewEmails = ccReferrers.Where(x => x.LoweredEmail != topicMessage.Author.LoweredEmail)
                     .Where(x => x.IsNewEmail == "New").ToList();
 
                 ccReferrersNewEmails.Each(x =>
@@ -1016,7 +1019,7 @@ namespace SecondOpinion.ws
                 }); //each
 
                 ccReferrersNewEmails.ToList().Each(x => x.IsNewEmail = "Existing");
-                topic.CCReferrersArray = ccReferrersNewEmails;
+                topic.CCReferrersArray = ccReferrers;
                 topic.CCReferrersArray.GetEmailsListForUsersWithNewEmail();
 
                 topic.Save();

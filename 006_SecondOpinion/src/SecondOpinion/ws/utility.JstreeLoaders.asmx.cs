@@ -600,8 +600,9 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
 
         private IEnumerable<JstreeSiteData> GetGroupSitesRecursive(IEnumerable<GroupPatientAssignment> gpas, SecondOpinionBus.GroupWrapper parentGrp, bool onlyImages)
         {
+            // A group holds patients and users, not groups: the parent group's own rows are not its children.
             if (parentGrp.Name == "Patients")
-                return gpas.Where(x => SecondOpinionBus.Instance.GetPatientGroupAssignment(x.GroupID).Where(y => y.GroupID == parentGrp.GroupID).Count() == 1).Select(x => new JstreeSiteData
+                return gpas.Where(x => x.GroupID != parentGrp.GroupID && SecondOpinionBus.Instance.GetPatientGroupAssignment(x.GroupID).Where(y => y.GroupID == parentGrp.GroupID).Count() == 1).Select(x => new JstreeSiteData
                 {
                     attr = new JstreeSiteDataAttr
                     {
@@ -612,7 +613,7 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
                     children = GetGroupSitesRecursive(gpas, new SecondOpinionBus.GroupWrapper { GroupID = x.GroupID }, onlyImages).OrderBy(y => y.data).ToArray()
                 });
             else
-                return gpas.Where(x => SecondOpinionBus.Instance.GetUserGroupAssignment(x.GroupID).Where(y => y.GroupID == parentGrp.GroupID).Count() == 1).Select(x => new JstreeSiteData
+                return gpas.Where(x => x.GroupID != parentGrp.GroupID && SecondOpinionBus.Instance.GetUserGroupAssignment(x.GroupID).Where(y => y.GroupID == parentGrp.GroupID).Count() == 1).Select(x => new JstreeSiteData
                 {
                     attr = new JstreeSiteDataAttr
                     {

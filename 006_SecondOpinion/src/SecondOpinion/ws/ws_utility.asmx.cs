@@ -65,10 +65,10 @@ namespace SecondOpinion.ws
 
             if (request.Filter != null && request.Filter.SpecialtyFilterID > 0) // check if filter is set
             {
-                // GetShareReferrals applies the same request's text and date filters to referrals.
-                // So a site is kept only if a patient's referral passes text, date and specialty
-                // together.
-                var refers = GetShareReferrals(unitOfWork, request);
+                // The text filter matched the sites above, so GetShareReferrals applies only the
+                // request's date filter to referrals. A site is kept if a patient's referral passes
+                // date and specialty together.
+                var refers = GetShareReferrals(unitOfWork, request, false);
                 var matchingRefers = new List<Referral>();
                 foreach (var r in refers)
                 {
@@ -166,7 +166,7 @@ namespace SecondOpinion.ws
 
             if (request.Filter != null && request.Filter.SpecialtyFilterID > 0)  // check if filter is set
             {
-                var refers = GetShareReferrals(unitOfWork, request);
+                var refers = GetShareReferrals(unitOfWork, request, false);
                 var matchingRefers = new List<Referral>();
                 foreach (var r in refers)
                 {
@@ -191,10 +191,10 @@ namespace SecondOpinion.ws
 
         /// <summary>
         /// Lists referrals shared directly, belonging to patients of the collected sites or of the
-        /// share, or attached through share documents, then applies text, date and specialty
-        /// filters.
+        /// share, or attached through share documents, then applies text (unless filterText is
+        /// false), date and specialty filters.
         /// </summary>
-        private IEnumerable<Referral> GetShareReferrals(UnitOfWorkScope unitOfWork, GetObjectContentsRequest request)
+        private IEnumerable<Referral> GetShareReferrals(UnitOfWorkScope unitOfWork, GetObjectContentsRequest request, bool filterText = true)
         {
             Share share = null;
             IList<Site> sites = new List<Site>();
@@ -231,7 +231,7 @@ namespace SecondOpinion.ws
                 bool startDateFilter = DateTime.TryParse(request.Filter.DateRangeStart, out DateTime dateRangeStart);
                 bool endDateFilter = DateTime.TryParse(request.Filter.DateRangeEnd, out DateTime dateRangeEnd);
 
-                if (!string.IsNullOrEmpty(request.Filter.ContainsText))
+                if (filterText && !string.IsNullOrEmpty(request.Filter.ContainsText))
                 {
                     var searchText = request.Filter.ContainsText.ToLower();
                     Int32.TryParse(searchText, out int searchInt);
