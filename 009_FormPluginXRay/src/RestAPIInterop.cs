@@ -88,7 +88,7 @@ namespace FormPlugin_XRay
 
         /// <summary>
         /// Files the form as a document on the referral with a matching post id, then stores the
-        /// X-ray, and returns the new XRayID.
+        /// X-ray, and returns the new XRayID, or -1 when no referral has this post id.
         /// </summary>
         public int CreateXray(string xrayRequest)
         {
@@ -101,9 +101,9 @@ namespace FormPlugin_XRay
             {
                 // No match leaves patient null, and the document is then filed with no patient.
                 var patient = unitOfWork.DbContext.Patients.FirstOrDefault(x => x.PatientID == oXrayRequest.PatientID);
-                // If no referral has this post id, the CreateDocument call below throws on
-                // referral.Author.
+                // If no referral has this post id, nothing is filed or stored and -1 is returned.
                 var referral = unitOfWork.DbContext.Referrals.Where(x => x.PostID == oXrayRequest.PostID).FirstOrDefault();
+                if (referral == null) return response;
                 var document = CreateDocument(unitOfWork, "259dd4e2-d508-4b84-87b5-c201c20c0094", "", referral, patient, referral.Author);
                 // Dates the document from the referral rather than from now, overriding the times
                 // set in CreateDocument.

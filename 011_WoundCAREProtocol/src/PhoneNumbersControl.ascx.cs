@@ -78,10 +78,10 @@ namespace WoundCAREProtocol
             else
                 OriginalPhoneNumbers = new List<PhoneNumber>();
 
-            // This is a new list holding the same objects, so edits made through it also change
-            // the entries in OriginalPhoneNumbers.
+            // This is a new list holding copies, so edits made through it leave the entries in
+            // OriginalPhoneNumbers as loaded for GetPhoneNumberChanges to compare against.
             PhoneNumbers = new List<PhoneNumber>();
-            PhoneNumbers.AddRange(OriginalPhoneNumbers);
+            PhoneNumbers.AddRange(OriginalPhoneNumbers.Select(p => new PhoneNumber { PhoneNumberID = p.PhoneNumberID, Number = p.Number, PhoneNumberType = p.PhoneNumberType, Domain = p.Domain, CreatedDt = p.CreatedDt, UpdatedDt = p.UpdatedDt }));
 
             for (int i = 0; i < numEmptyEntries; i++)
             {
@@ -273,9 +273,8 @@ namespace WoundCAREProtocol
                 }
                 else
                 {
-                    // Entries come from OriginalPhoneNumbers, which holds the same objects as
-                    // PhoneNumbers. Their fields were overwritten by SavePhoneNumbers, so this
-                    // comparison can see no difference.
+                    // OriginalPhoneNumbers holds the rows as loaded and PhoneNumbers copies of
+                    // them, so this compares the edited values with the stored ones.
                     var orgPhoneNumber = OriginalPhoneNumbers.SingleOrDefault(p => p.PhoneNumberID == pn.PhoneNumberID);
                     if ((orgPhoneNumber.Number != pn.Number) || (orgPhoneNumber.PhoneNumberType != pn.PhoneNumberType) || orgPhoneNumber.Domain != pn.Domain)
                         updated.Add(pn);

@@ -74,25 +74,12 @@ namespace WindowsFormsApplication47
                 // more than one reading. The ToList that follows moves the rest of the filtering
                 // into memory.
                 var dups = uow.DbContext.Vitals.GroupBy(x => x.VitalDevice.VitalDeviceID).Where(x => x.Count() > 1);
-                // Each pass keeps only the rows whose value for that one field is shared with at
-                // least one other row still in the set. The fields are filtered one after another,
-                // not as a single combined key. Double fields group on exact equality, so 36.6 and
-                // 36.60001 stay apart.
+                // Readings are duplicates when they come from the same device and match on all
+                // these fields together, as one combined key. Double fields group on exact
+                // equality, so 36.6 and 36.60001 stay apart.
                 var dupVital = dups.SelectMany(g => g).ToList()
-                    .GroupBy(r => r.UpdatedDt).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.EstimatedAverageGlucose).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.A1C1).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.HR).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.NIBPDIA).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.NIBPSYS).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.PP).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.PULS).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.Respiration).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.SPO2).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.TemperatureC).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.TemperatureF).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.WeightKGS).Where(x => x.Count() > 1).SelectMany(g => g).ToList()
-                    .GroupBy(x => x.WeightLBS).Where(x => x.Count() > 1).SelectMany(g => g).ToList();
+                    .GroupBy(x => new { Device = x.VitalDevice?.VitalDeviceID, x.UpdatedDt, x.EstimatedAverageGlucose, x.A1C1, x.HR, x.NIBPDIA, x.NIBPSYS, x.PP, x.PULS, x.Respiration, x.SPO2, x.TemperatureC, x.TemperatureF, x.WeightKGS, x.WeightLBS })
+                    .Where(x => x.Count() > 1).SelectMany(g => g).ToList();
                 // Newest first, so the latest duplicates head the log.
                 dupVital = dupVital.OrderByDescending(x => x.UpdatedDt).ToList();
                 foreach (var vital in dupVital)

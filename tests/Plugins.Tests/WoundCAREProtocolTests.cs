@@ -3,10 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Web;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using SecondOpinion;
 using WoundCAREProtocol;
 using Xunit;
+using PhoneNumbersControl = WoundCAREProtocol.PhoneNumbersControl;
 
 namespace Plugins.Tests
 {
@@ -95,6 +97,45 @@ namespace Plugins.Tests
                 diagramLeft = db.WDiagrams.Any(d => d.DocumentID == documentID);
             return registered + "|" + deleted + ";" + documentLeft + ";" + diagramLeft;
         }
+
+        /// <summary>
+        /// A patient's stored phone number in the registration's phone list (its rows as the markup
+        /// makes them), its number changed in the row and saved as the registration saves it;
+        /// returns the patient's stored numbers.
+        /// </summary>
+        public static string PhoneNumberEditedInTheList()
+        {
+            User nurse = Web.AddUser("woundphone", "siteuser");
+            int referralID = Web.AddReferral("Wound Clinic WC-3", "WC-3");
+            int patientID;
+            using (var uow = new SecondOpinion.UnitOfWorkScope())
+            {
+                Patient patient = uow.DbContext.Referrals.Single(r => r.ReferralID == referralID).Patient;
+                patient.PhoneNumbers.Add(new PhoneNumber { Number = "555-0100", PhoneNumberType = "Mobile", Domain = "", CreatedDt = DateTime.Now, UpdatedDt = DateTime.Now });
+                uow.SaveChanges();
+                patientID = patient.PatientID;
+            }
+
+            Web.Context("forms/Plugins/WoundCAREProtocol/default.aspx", "tn=New&pidt=Referral&pid=" + referralID, nurse);
+            var control = Web.Create<PhoneNumbersControl>(XRayReportingWeb.Page<_default>());
+            var list = Web.Field<ListView>(control, "lstvPhoneNumbers");
+            list.LayoutTemplate = new CompiledTemplateBuilder(c => c.Controls.Add(new PlaceHolder { ID = "itemPlaceholder" }));
+            list.ItemTemplate = new CompiledTemplateBuilder(c =>
+            {
+                c.Controls.Add(new DropDownList { ID = "lstPhoneNumberType", DataSource = new[] { "Mobile" } });
+                c.Controls.Add(new TextBox { ID = "txtNumber" });
+            });
+            using (var uow = new SecondOpinion.UnitOfWorkScope())
+                control.LoadPhoneNumbers(uow.DbContext.Patients.Single(p => p.PatientID == patientID).PhoneNumbers, 0);
+            ((TextBox)list.Items[0].FindControl("txtNumber")).Text = "555-0199";
+            using (var uow = new SecondOpinion.UnitOfWorkScope())
+            {
+                control.SavePhoneNumbers(uow, uow.DbContext.Patients.Single(p => p.PatientID == patientID));
+                uow.SaveChanges();
+            }
+            using (var uow = new SecondOpinion.UnitOfWorkScope())
+                return string.Join(",", uow.DbContext.Patients.Single(p => p.PatientID == patientID).PhoneNumbers.Select(n => n.Number + " " + n.PhoneNumberType));
+        }
     }
 
     public class WoundCAREProtocolHost : PluginHost { public WoundCAREProtocolHost() : base("so_test_plugins_wc") { } }
@@ -114,6 +155,12 @@ namespace Plugins.Tests
         public void InstallRegistersThePluginSoTheSiteCanDeleteItsRecords()
         {
             Assert.Equal("Root,Site,Patient,Referral;1|True;False;False", _Site.Run(typeof(WoundCAREProtocolScenarios), "InstalledAndDeletedThroughTheSite"));
+        }
+
+        [Fact]
+        public void PhoneNumberEditedInTheListIsSavedAsAnUpdate()
+        {
+            Assert.Equal("555-0199 Mobile", _Site.Run(typeof(WoundCAREProtocolScenarios), "PhoneNumberEditedInTheList"));
         }
     }
 }

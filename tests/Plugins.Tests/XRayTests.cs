@@ -253,6 +253,18 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// An X-ray request through the plug-in's interop whose post id no referral has; returns
+        /// the answer and whether an X-ray was stored.
+        /// </summary>
+        public static string InteropXRayForUnknownPostID()
+        {
+            string body = JsonConvert.SerializeObject(new RestAPIInterop.XrayRequest { PostID = "post-7", FormType = "New", XRayRequested = "Chest PA" });
+            int response = new RestAPIInterop().CreateXray(body);
+            using (var uow = new FormPlugin_XRay.UnitOfWorkScope())
+                return response + ";" + uow.DbContext.XRays.Any(x => x.PostID == "post-7");
+        }
+
+        /// <summary>
         /// The site deletes an X-ray document as it deletes plug-in documents: the form class found
         /// by the document type's PAssembly in the DLL in bin, and its delete. Returns the result and
         /// what is left.
@@ -317,6 +329,12 @@ namespace Plugins.Tests
         public void RestPostThatFailsAnswersAGenericErrorWithoutTheExceptionText()
         {
             Assert.Equal("500;An internal error occurred.", Run("RestPostThatFails"));
+        }
+
+        [Fact]
+        public void InteropXRayForAPostIDOfNoReferralAnswersMinusOne()
+        {
+            Assert.Equal("-1;False", Run("InteropXRayForUnknownPostID"));
         }
 
         [Fact]

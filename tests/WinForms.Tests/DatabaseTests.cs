@@ -73,6 +73,30 @@ namespace WinForms.Tests
                 Assert.All(debug.Lines, l => Assert.Matches(@"^\d+ Ann Dup .+ BP-1 UA-651$", l));
             }
         }
+
+        [Fact]
+        public void LoadFindsNoDuplicatesAmongReadingsThatDifferInAField()
+        {
+            var at = new DateTime(2024, 3, 2, 8, 0, 0);
+            using (var scope = new UnitOfWorkScope())
+            {
+                var p = Data.Patient(scope, scope.DbContext.Sites.Single(s => s.Name == "Demo Site"), "V-7", "Bea", "Near");
+                var cuff = new VitalDevice { SerialNumber = "BP-3", Model = "UA-651", Patient = p };
+                var other = new VitalDevice { SerialNumber = "BP-4", Model = "UA-651", Patient = p };
+                Vital Reading(VitalDevice d, int hr, int spo2) => new Vital { Patient = p, VitalDevice = d, HR = hr, SPO2 = spo2, UpdatedDt = at, CreatedDt = at };
+                foreach (var v in new[] {
+                    Reading(cuff, 70, 98), Reading(cuff, 70, 95),    // each shares its heart rate with one reading
+                    Reading(cuff, 72, 98), Reading(cuff, 72, 95),    // and its oxygen with another
+                    Reading(other, 70, 98), Reading(other, 80, 90) }) // the cuff's first reading, on another device
+                    scope.DbContext.Add(v);
+                scope.SaveChanges();
+            }
+            using (var debug = new DebugLines())
+            {
+                Forms.Raise(Forms.Bare<Form6>(), "Form6_Load");
+                Assert.DoesNotContain(debug.Lines, l => l.Contains(" Bea Near "));
+            }
+        }
     }
 
     [Collection("Database")]
