@@ -64,6 +64,11 @@ namespace WinForms.Tests
                     Reading(cuff, 70, at.AddMinutes(5)),           // same values, another time
                     Reading(other, 70, at) })                      // the only reading of its device
                     scope.DbContext.Add(v);
+                // Another patient's readings each share a field with two others, but all fields with none.
+                var q = Data.Patient(scope, scope.DbContext.Sites.Single(s => s.Name == "Demo Site"), "V-7", "Bea", "Near");
+                var meter = new VitalDevice { SerialNumber = "BP-3", Model = "UA-651", Patient = q };
+                foreach (var (hr, spo2) in new[] { (70, 98), (70, 95), (72, 98), (72, 95) })
+                    scope.DbContext.Add(new Vital { Patient = q, VitalDevice = meter, HR = hr, SPO2 = spo2, UpdatedDt = at, CreatedDt = at });
                 scope.SaveChanges();
             }
             using (var debug = new DebugLines())
@@ -71,30 +76,6 @@ namespace WinForms.Tests
                 Forms.Raise(Forms.Bare<Form6>(), "Form6_Load");
                 Assert.Equal(2, debug.Lines.Count);
                 Assert.All(debug.Lines, l => Assert.Matches(@"^\d+ Ann Dup .+ BP-1 UA-651$", l));
-            }
-        }
-
-        [Fact]
-        public void LoadFindsNoDuplicatesAmongReadingsThatDifferInAField()
-        {
-            var at = new DateTime(2024, 3, 2, 8, 0, 0);
-            using (var scope = new UnitOfWorkScope())
-            {
-                var p = Data.Patient(scope, scope.DbContext.Sites.Single(s => s.Name == "Demo Site"), "V-7", "Bea", "Near");
-                var cuff = new VitalDevice { SerialNumber = "BP-3", Model = "UA-651", Patient = p };
-                var other = new VitalDevice { SerialNumber = "BP-4", Model = "UA-651", Patient = p };
-                Vital Reading(VitalDevice d, int hr, int spo2) => new Vital { Patient = p, VitalDevice = d, HR = hr, SPO2 = spo2, UpdatedDt = at, CreatedDt = at };
-                foreach (var v in new[] {
-                    Reading(cuff, 70, 98), Reading(cuff, 70, 95),    // each shares its heart rate with one reading
-                    Reading(cuff, 72, 98), Reading(cuff, 72, 95),    // and its oxygen with another
-                    Reading(other, 70, 98), Reading(other, 80, 90) }) // the cuff's first reading, on another device
-                    scope.DbContext.Add(v);
-                scope.SaveChanges();
-            }
-            using (var debug = new DebugLines())
-            {
-                Forms.Raise(Forms.Bare<Form6>(), "Form6_Load");
-                Assert.DoesNotContain(debug.Lines, l => l.Contains(" Bea Near "));
             }
         }
     }
