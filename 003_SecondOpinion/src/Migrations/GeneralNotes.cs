@@ -36,9 +36,9 @@ namespace SecondOpinion.Migrations
         
         public override void Down()
         {
-            DropIndex("GeneralNote", new[] { "Document_DocumentID" });
             DropForeignKey("GeneralNote", "Document_DocumentID", "Document");
-            // The table is dropped last, after the index and foreign key on its column are
+            DropIndex("GeneralNote", new[] { "Document_DocumentID" });
+            // The table is dropped last, after the foreign key on its column and its index are
             // removed.
             DropTable("GeneralNote");
         }

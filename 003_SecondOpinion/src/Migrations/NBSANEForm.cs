@@ -117,8 +117,8 @@ namespace SecondOpinion.Migrations
         /// </summary>
         public override void Down()
         {
-            DropIndex("dbo.nbsaneform", new[] { "Document_DocumentID" });
             DropForeignKey("dbo.nbsaneform", "Document_DocumentID", "dbo.document");
+            DropIndex("dbo.nbsaneform", new[] { "Document_DocumentID" });
             DropTable("dbo.nbsaneform");
         }
     }

@@ -26,10 +26,10 @@ namespace SecondOpinion.Migrations
         
         public override void Down()
         {
-            DropIndex("dbo.userpatientaccessrequestsmap", new[] { "Patient_PatientID" });
-            DropIndex("dbo.userpatientaccessrequestsmap", new[] { "User_UserID" });
             DropForeignKey("dbo.userpatientaccessrequestsmap", "Patient_PatientID", "dbo.patient");
             DropForeignKey("dbo.userpatientaccessrequestsmap", "User_UserID", "dbo.user");
+            DropIndex("dbo.userpatientaccessrequestsmap", new[] { "Patient_PatientID" });
+            DropIndex("dbo.userpatientaccessrequestsmap", new[] { "User_UserID" });
             // Dropping the table discards every stored request pair, so a later Up starts from an
             // empty table.
             DropTable("dbo.userpatientaccessrequestsmap");

@@ -16,8 +16,8 @@ namespace SecondOpinion.Migrations
         
         public override void Down()
         {
-            DropIndex("dbo.complianceformtransaction", new[] { "AccessRequestToPatient_PatientID" });
             DropForeignKey("dbo.complianceformtransaction", "AccessRequestToPatient_PatientID", "dbo.patient");
+            DropIndex("dbo.complianceformtransaction", new[] { "AccessRequestToPatient_PatientID" });
             DropColumn("dbo.complianceformtransaction", "AccessRequestToPatient_PatientID");
         }
     }

@@ -27,9 +27,10 @@ namespace SecondOpinion.Migrations
         
         public override void Down()
         {
-            // Down reverses Up, so the index and foreign key go before the table they belong to.
-            DropIndex("vitaldevice", new[] { "Patient_PatientID" });
+            // Down reverses Up, so the foreign key and then its index go before the table they
+            // belong to.
             DropForeignKey("vitaldevice", "Patient_PatientID", "patient");
+            DropIndex("vitaldevice", new[] { "Patient_PatientID" });
             DropTable("vitaldevice");
         }
     }

@@ -39,8 +39,8 @@ namespace SecondOpinion.Migrations
         /// </summary>
         public override void Down()
         {
-            DropIndex("Vital", new[] { "Patient_PatientID" });
             DropForeignKey("Vital", "Patient_PatientID", "Patient");
+            DropIndex("Vital", new[] { "Patient_PatientID" });
             DropTable("Vital");
         }
     }

@@ -38,10 +38,10 @@ namespace MiteRen.Migrations
             // keys are added only after the indexes exist.
             AddColumn("dbo.patient", "User_UserID", c => c.Int());
             AddColumn("dbo.user", "Patient_PatientID", c => c.Int());
-            DropIndex("dbo.userpatients", new[] { "Patient_PatientID" });
-            DropIndex("dbo.userpatients", new[] { "User_UserID" });
             DropForeignKey("dbo.userpatients", "Patient_PatientID", "dbo.patient");
             DropForeignKey("dbo.userpatients", "User_UserID", "dbo.user");
+            DropIndex("dbo.userpatients", new[] { "Patient_PatientID" });
+            DropIndex("dbo.userpatients", new[] { "User_UserID" });
             DropTable("dbo.userpatients");
             CreateIndex("dbo.patient", "User_UserID");
             CreateIndex("dbo.user", "Patient_PatientID");
