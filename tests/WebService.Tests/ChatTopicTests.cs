@@ -65,6 +65,25 @@ namespace WebService.Tests
             Service(author).Save_BroadcastTopicMessage(new Ws.Save_BroadcastTopicMessageRequestClass { PatientId = patient.PatientID, PatientIds = new System.Collections.Generic.List<string> { patient.PatientID.ToString() }, Title = "News", Description = "See http://example.test/info today" });
             return Load(db => db.TopicMessages.Single(m => m.Topic.Patient.PatientID == patient.PatientID).Message);
         }
+
+        /// <summary>
+        /// Get_BroadcastPrintInfo of the second of two broadcasts of one author; returns the
+        /// title it answers.
+        /// </summary>
+        public static string BroadcastPrintInfo()
+        {
+            User author = AddSiteStaff(AddSite("Clinic"));
+            Func<string, BroadcastMessage> add = title => Add<BroadcastMessage>((m, db) =>
+            {
+                m.Title = title;
+                m.Message = title + " text";
+                m.Author = db.Users.Single(u => u.UserID == author.UserID);
+                m.CreatedDt = m.UpdatedDt = DateTime.Now;
+            });
+            add("First news");
+            BroadcastMessage second = add("Second news");
+            return Service(author).Get_BroadcastPrintInfo(new Ws.Get_TopicMessagesRequestClass { TopicId = second.BroadcastMessageID }).Title;
+        }
     }
 
     public class ChatTopicHost : WsHost { public ChatTopicHost() : base("so_test_ws_chat") { } }
@@ -96,6 +115,12 @@ namespace WebService.Tests
         public void BroadcastLinkIsAnchoredOnce()
         {
             Assert.Equal("See <a href=\"http://example.test/info\" target=\"_blank\">http://example.test/info</a> today", _Site.Run("BroadcastLink"));
+        }
+
+        [Fact]
+        public void BroadcastPrintInfoIsOfTheAskedBroadcast()
+        {
+            Assert.Equal("Second news", _Site.Run("BroadcastPrintInfo"));
         }
     }
 }

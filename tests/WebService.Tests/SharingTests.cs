@@ -70,6 +70,33 @@ namespace WebService.Tests
         }
 
         /// <summary>
+        /// GetObjectContents of a share of two referrals, one created at 10:00 on the end day of the
+        /// date filter and one the next morning; returns the listed referrals.
+        /// </summary>
+        public static string ShareReferralsUpToEndDay()
+        {
+            string t = Tag();
+            User user = AddUser("e" + t, "serviceadmin");
+            Patient patient = AddPatient(AddSite("Clinic"), "E-" + t, user);
+            Referral day = Add<Referral>((r, db) => { r.Patient = db.Patients.Single(p => p.PatientID == patient.PatientID); r.Author = db.Users.Single(u => u.UserID == user.UserID); r.CreatedDt = r.UpdatedDt = new DateTime(2024, 3, 5, 10, 0, 0); });
+            Referral next = Add<Referral>((r, db) => { r.Patient = db.Patients.Single(p => p.PatientID == patient.PatientID); r.Author = db.Users.Single(u => u.UserID == user.UserID); r.CreatedDt = r.UpdatedDt = new DateTime(2024, 3, 6, 9, 0, 0); });
+            Share share = AddShare(user);
+            Load(db =>
+            {
+                var stored = db.Shares.Single(x => x.ShareID == share.ShareID);
+                stored.Referrals.Add(db.Referrals.Single(x => x.ReferralID == day.ReferralID));
+                stored.Referrals.Add(db.Referrals.Single(x => x.ReferralID == next.ReferralID));
+                return db.SaveChanges();
+            });
+            var answer = Service(user).GetObjectContents(new SecondOpinion.ws.utility.GetObjectContentsRequest
+            {
+                ParentObjectID = share.ShareID, ParentObjectIDType = "Share", shareID = share.ShareID, isShare = true, CurrentViewMode = "Referrals",
+                Filter = new SecondOpinion.ws.utility.ObjectFilter { DateRangeStart = "2024-03-01", DateRangeEnd = "2024-03-05" }
+            });
+            return answer.HasError ? answer.Errors[0].Message : string.Join(",", answer.ContainedObjects.Select(o => o.ReferralID == day.ReferralID ? "day" : o.ReferralID == next.ReferralID ? "next" : "?"));
+        }
+
+        /// <summary>
         /// DeleteShare of a stored share and of an unknown one.
         /// </summary>
         public static string DeleteShare()
@@ -226,6 +253,12 @@ namespace WebService.Tests
         public void ShareItemMatchingTheTextOutsideThePatientsNamesIsKeptForItsSpecialty(string shared, string expected)
         {
             Assert.Equal(expected, _Site.Run("ShareByTextAndSpecialty", shared));
+        }
+
+        [Fact]
+        public void ShareReferralCreatedOnTheEndDayIsListed()
+        {
+            Assert.Equal("day", _Site.Run("ShareReferralsUpToEndDay"));
         }
 
         [Fact]

@@ -130,6 +130,25 @@ namespace WebService.Tests
             int referralId = Service(staff).Submit_SAFECareForm(new Ws.MAIDRequestClass { DocumentId = -1, PatientId = patient.PatientID, ReferralId = -1, Answers = answers }).ReferralId;
             return string.Join(",", Load(db => db.Documents.Where(d => d.Referral.ReferralID == referralId && d.DocumentType.GUID == Image).Select(d => d.Description).ToList()).OrderBy(x => x, StringComparer.Ordinal));
         }
+
+        /// <summary>
+        /// Submit_MAIDClinicalNote of a new note on a patient without a referral (as the note page
+        /// opened on a patient posts it); returns the answer's referral id and the stored note's
+        /// description and text.
+        /// </summary>
+        public static string MaidClinicalNoteWithoutReferral()
+        {
+            Site site = AddSite("Clinic" + Tag());
+            User staff = AddSiteStaff(site);
+            Patient patient = AddPatient(site, "CN-" + Tag(), staff);
+            var answers = new List<Ws.MAIDRequestClass.MAIDAnswers>
+            {
+                new Ws.MAIDRequestClass.MAIDAnswers { DbFieldId = "NoteType", Value = "Visit", SectionId = "iInfo" },
+                new Ws.MAIDRequestClass.MAIDAnswers { DbFieldId = "ClinicalNote", Value = "Seen today", SectionId = "iInfo" }
+            };
+            var answer = Service(staff).Submit_MAIDClinicalNote(new Ws.MAIDRequestClass { DocumentId = -1, PatientId = patient.PatientID, ReferralId = -1, Answers = answers });
+            return answer.ReferralId + "|" + Load(db => db.MAIDClinicalNotes.Where(n => n.Document.DocumentID == answer.DocumentId).ToList().Select(n => n.Document.Description + "/" + n.ClinicalNote).Single());
+        }
     }
 
     public class ViewerFormsHost : WsHost { public ViewerFormsHost() : base("so_test_ws_viewerforms") { } }
@@ -173,6 +192,12 @@ namespace WebService.Tests
         public void SafeCareFormCopiesOnlyImagesOfPatientsTheUserMayAccess()
         {
             Assert.Equal("own.png", _Site.Run("SafeCareImages"));
+        }
+
+        [Fact]
+        public void MaidClinicalNoteIsSavedOnAPatientWithoutAReferral()
+        {
+            Assert.Equal("-1|Clinical Note - Visit/Seen today", _Site.Run("MaidClinicalNoteWithoutReferral"));
         }
     }
 }

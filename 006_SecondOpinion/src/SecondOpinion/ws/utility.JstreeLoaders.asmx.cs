@@ -645,7 +645,7 @@ group by Sites.SiteID, dbo.GetAllChildSites(Sites.SiteID), ParentSiteID, sites.N
                 children = GetAllRecursive(sites, s, false, onlyImages).OrderBy(zz => zz.data).ToArray()
             });
 
-            return sites2.Concat(SecondOpinionBus.Instance.GetSitePatientsQueryAll().Where(x => IsOkWithSecurity(new ObjectInfo(x), x)).Where(p => onlyImages ? (p.Documents != null && (p.Documents.Any(x => docIsImage(x)) || (p.Referrals != null && p.Referrals.Any(pr => pr.Documents.Any(prd => docIsImage(prd)))))) : true).
+            return sites2.Concat(SecondOpinionBus.Instance.GetSitePatientsQueryAll().Where(p => p.Site == parentSite).Where(x => IsOkWithSecurity(new ObjectInfo(x), x)).Where(p => onlyImages ? (p.Documents != null && (p.Documents.Any(x => docIsImage(x)) || (p.Referrals != null && p.Referrals.Any(pr => pr.Documents.Any(prd => docIsImage(prd)))))) : true).
                     Select(p => new JstreeSiteData
                     {
                         data = p.FirstName + " " + p.LastName,

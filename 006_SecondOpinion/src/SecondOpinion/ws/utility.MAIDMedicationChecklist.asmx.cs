@@ -64,7 +64,7 @@ namespace SecondOpinion.ws
                     response.PatientId = patient.PatientID;
                 }
 
-                response.ReferralId = referral.ReferralID;
+                response.ReferralId = referral == null ? -1 : referral.ReferralID;
                 List<MAIDRequestClass.MAIDAnswers> iInfo = request.Answers.Where(x => x.SectionId == "iInfo" && x.DbFieldId != "Images").ToList();
                 if (iInfo != null && iInfo.Count > 0)
                 {

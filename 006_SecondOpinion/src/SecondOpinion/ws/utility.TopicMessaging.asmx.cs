@@ -121,7 +121,7 @@ namespace SecondOpinion.ws
 
             using (UnitOfWorkScope scope = new UnitOfWorkScope())
             {
-                BroadcastMessage msg = scope.DbContext.BroadcastMessages.Where(x => x.Author != null && x.Author.UserID == CurrentUser.UserID).FirstOrDefault();
+                BroadcastMessage msg = scope.DbContext.BroadcastMessages.Where(x => x.BroadcastMessageID == request.TopicId && x.Author != null && x.Author.UserID == CurrentUser.UserID).FirstOrDefault();
                 if (msg != null)
                 {
                     response = new BroadcastPrintInfoResponseClass(msg, Bus);

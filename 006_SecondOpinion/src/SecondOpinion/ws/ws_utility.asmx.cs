@@ -245,10 +245,10 @@ namespace SecondOpinion.ws
                 }
                 if (endDateFilter)
                 {
-                    // Created is compared with its time of day, unlike the patient filter. An end
-                    // of 2020-03-05 parses as midnight, so a referral created at 10:00 that day is
-                    // excluded.
-                    shareReferrals = shareReferrals.Where(refer => refer.CreatedDt >= dateRangeStart && refer.CreatedDt <= dateRangeEnd).ToList();
+                    // Comparing Created.Date with the end keeps the whole end day, as the patient
+                    // filter does. An end of 2020-03-05 parses as midnight, yet a referral created
+                    // at 10:00 that day still passes.
+                    shareReferrals = shareReferrals.Where(refer => refer.CreatedDt >= dateRangeStart && refer.CreatedDt.Date <= dateRangeEnd).ToList();
                 }
                 else if (startDateFilter)
                 {
