@@ -2788,12 +2788,13 @@ namespace SecondOpinion
             //determine mp4 filename first
             var oldFI = new FileInfo(fullFilePath);
             // For "clip.avi" this gives "clip.mp4". An input already ending in ".mp4" maps to
-            // itself, which the block below handles.
+            // itself, and one ending in ".MP4" to a name differing only in case; the block below
+            // handles both.
             string newFileName = fullFilePath.Replace(oldFI.Extension, ".mp4");
             // Output and input must differ, because ffmpeg cannot write over the file it is
-            // reading. Names "clip(0).mp4", "clip(1).mp4", and so on are tried until a free one is
-            // found.
-            if (newFileName == fullFilePath) //do not overwrite
+            // reading. They are compared ignoring case, as a Windows file system does. Names
+            // "clip(0).mp4", "clip(1).mp4", and so on are tried until a free one is found.
+            if (string.Equals(newFileName, fullFilePath, StringComparison.OrdinalIgnoreCase)) //do not overwrite
             {
                 int i = 0;
                 while (File.Exists(newFileName))

@@ -15,7 +15,7 @@ namespace DalneTra
     #region [Properties] ----------------------------------
 
     /// <summary>
-    /// Cached per request and kept in Session between postbacks. The getter never returns null; it
+    /// Cached per request and kept in ViewState between postbacks. The getter never returns null; it
     /// falls back to an empty list.
     /// </summary>
     private List<Address> Addresses
@@ -23,7 +23,7 @@ namespace DalneTra
       get
       {
         if (this._Addresses == null)
-          this._Addresses = (List<Address>)(Session["Addresses"]);
+          this._Addresses = (List<Address>)(ViewState["Addresses"]);
         if (this._Addresses == null)
           this._Addresses = new List<Address>();
         return this._Addresses;
@@ -31,7 +31,7 @@ namespace DalneTra
       set
       {
         this._Addresses = value;
-        Session["Addresses"] = value;
+        ViewState["Addresses"] = value;
       }
     }
     private List<Address> _Addresses;
@@ -41,7 +41,7 @@ namespace DalneTra
       get
       {
         if (this._OriginalAddresses == null)
-          this._OriginalAddresses = (List<Address>)(Session["OriginalAddresses"]);
+          this._OriginalAddresses = (List<Address>)(ViewState["OriginalAddresses"]);
         if (this._OriginalAddresses == null)
           this._OriginalAddresses = new List<Address>();
         return this._OriginalAddresses;
@@ -49,7 +49,7 @@ namespace DalneTra
       set
       {
         this._OriginalAddresses = value;
-        Session["OriginalAddresses"] = value;
+        ViewState["OriginalAddresses"] = value;
       }
     }
     private List<Address> _OriginalAddresses;

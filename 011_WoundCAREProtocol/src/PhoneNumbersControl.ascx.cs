@@ -19,12 +19,12 @@ namespace WoundCAREProtocol
         {
             get
             {
-                // The field caches the session copy, so it is read at most once per request; the
-                // list survives partial postbacks only through the session.
+                // The field caches the view state copy, so it is read at most once per request; the
+                // list survives partial postbacks through the view state.
                 if (_PhoneNumbers == null)
-                    _PhoneNumbers = (List<PhoneNumber>)Session["PhoneNumbers"];
-                // When the session holds nothing, an empty list is returned but not stored back
-                // into the session.
+                    _PhoneNumbers = (List<PhoneNumber>)ViewState["PhoneNumbers"];
+                // When the view state holds nothing, an empty list is returned but not stored back
+                // into it.
                 if (_PhoneNumbers == null)
                     _PhoneNumbers = new List<PhoneNumber>();
                 return _PhoneNumbers;
@@ -32,9 +32,8 @@ namespace WoundCAREProtocol
             set
             {
                 _PhoneNumbers = value;
-                // The session key is fixed, so every instance of this control in the same session
-                // shares one list.
-                Session["PhoneNumbers"] = value;
+                // Each instance of this control keeps its own list.
+                ViewState["PhoneNumbers"] = value;
             }
         }
 
@@ -43,7 +42,7 @@ namespace WoundCAREProtocol
             get
             {
                 if (_OriginalPhoneNumbers == null)
-                    _OriginalPhoneNumbers = (List<PhoneNumber>)Session["OriginalPhoneNumbers"];
+                    _OriginalPhoneNumbers = (List<PhoneNumber>)ViewState["OriginalPhoneNumbers"];
                 if (_OriginalPhoneNumbers == null)
                     _OriginalPhoneNumbers = new List<PhoneNumber>();
                 return _OriginalPhoneNumbers;
@@ -51,7 +50,7 @@ namespace WoundCAREProtocol
             set
             {
                 _OriginalPhoneNumbers = value;
-                Session["OriginalPhoneNumbers"] = value;
+                ViewState["OriginalPhoneNumbers"] = value;
             }
         }
 

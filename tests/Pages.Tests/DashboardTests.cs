@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Web;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using SecondOpinion;
 using Xunit;
@@ -77,6 +80,84 @@ namespace Pages.Tests
             Web.Process(page, ctx);
             return Rows((System.Collections.IEnumerable)Web.Field<ListView>(page, "lstvShareClaimedBy").DataSource).Replace(t, "");
         }
+
+        /// <summary>
+        /// A doctor's "referrals assigned to me, history" list with a referral holding the doctor's
+        /// open consultation: the first request binds the list as its markup's row does (the
+        /// referral link and the consultations panel), which stores the buttons in the in-process
+        /// session; the next request re-adds them, and the complete button is clicked once.
+        /// Returns whether the consultation is then complete.
+        /// </summary>
+        public static string HistoryConsultationCompletedByOneClick()
+        {
+            User me = AddUser("hratmdoc", "siteuser");
+            Site site = AddSite("History Site");
+            Patient patient = AddPatient(site, "Hal", "Hart", "H-1");
+            int referralID, consultationID;
+            using (var uow = new UnitOfWorkScope())
+            {
+                User u = uow.DbContext.Users.Single(x => x.UserID == me.UserID);
+                Specialty specialty = uow.DbContext.Create<Specialty>();
+                specialty.Name = "Cardiology";
+                specialty.CreatedDt = specialty.UpdatedDt = DateTime.Now;
+                uow.DbContext.Add(specialty);
+                Doctor doctor = uow.DbContext.Create<Doctor>();
+                doctor.User = u;
+                doctor.CreatedDt = doctor.UpdatedDt = DateTime.Now;
+                uow.DbContext.Add(doctor);
+                Referral referral = uow.DbContext.Create<Referral>();
+                referral.Summary = "Closed heart";
+                referral.Ready = referral.Complete = true;
+                referral.Patient = uow.DbContext.Patients.Single(p => p.PatientID == patient.PatientID);
+                referral.Author = u;
+                referral.Specialty = specialty;
+                referral.CreatedDt = referral.UpdatedDt = DateTime.Now;
+                referral.Doctors.Add(doctor);
+                uow.DbContext.Add(referral);
+                Document document = uow.DbContext.Create<Document>();
+                document.Patient = referral.Patient;
+                document.Referral = referral;
+                document.Author = u;
+                document.DocumentType = uow.DbContext.DocumentTypes.Single(t => t.DocumentTypeID == 2);
+                document.CreatedDt = document.UpdatedDt = DateTime.Now;
+                uow.DbContext.Add(document);
+                Consultation consultation = uow.DbContext.Create<Consultation>();
+                consultation.Document = document;
+                consultation.Body = "Seen";
+                consultation.CreatedDt = consultation.UpdatedDt = DateTime.Now;
+                uow.DbContext.Add(consultation);
+                uow.SaveChanges();
+                referralID = referral.ReferralID;
+                consultationID = consultation.ConsultationID;
+            }
+
+            // The first request, with the history list expanded as the client's cookie records it.
+            var ctx = Web.Context("DashboardStaff.aspx", "", null, me);
+            ctx.Request.Cookies.Add(new HttpCookie("ExpandedDiv", "divHReferralsAssignedToMe"));
+            var page = Web.Page<SecondOpinion.dashboard>();
+            ListView list = Web.Field<ListView>(page, "lstvHReferralsAssignedToMe");
+            list.ItemTemplate = new CompiledTemplateBuilder(row =>
+            {
+                var lnkSummary = new LinkButton { ID = "lnkSummary" };
+                lnkSummary.Attributes["referralID"] = referralID.ToString();
+                var panel = new Panel { ID = "pnlHRATMReferralConsultations" };
+                panel.Controls.Add(new LiteralControl(" "));
+                row.Controls.Add(lnkSummary);
+                row.Controls.Add(panel);
+            });
+            list.ItemDataBound += (s, e) => Web.Invoke(page, "lstvHReferralsAssignedToMe_ItemDataBound", s, e);
+            Web.Process(page, ctx);
+            var buttons = (IList<SecondOpinion.Dashboard.WReferralsAssignedToMe.ButtonInfo>)ctx.Session["HRATMConsultationButtons"];
+
+            // The next request: the page re-adds the stored buttons, and the complete button is clicked.
+            ctx = Web.Context("DashboardStaff.aspx", "", null, me);
+            ctx.Request.Cookies.Add(new HttpCookie("ExpandedDiv", "divHReferralsAssignedToMe"));
+            ctx.Session["HRATMConsultationButtons"] = buttons;
+            Web.Process(Web.Page<SecondOpinion.dashboard>(), ctx);
+            Web.Invoke(buttons.Single(b => b.imgBtn.CommandName == "completeConsult").imgBtn, "OnClick", new ImageClickEventArgs(0, 0));
+            using (var uow = new UnitOfWorkScope())
+                return uow.DbContext.Consultations.Single(c => c.ConsultationID == consultationID).Complete.ToString();
+        }
     }
 
     public class DashboardHost : SiteHost { public DashboardHost() : base("so_test_pages_dashboard") { } }
@@ -102,6 +183,12 @@ namespace Pages.Tests
         public void OtherUserCannotSeeWhoClaimedTheShareOfAnother()
         {
             Assert.Equal("", _Site.Run("ShareClaimedBy", "other"));
+        }
+
+        [Fact]
+        public void HistoryConsultationButtonStoredInSessionTogglesCompleteOnce()
+        {
+            Assert.Equal("True", _Site.Run("HistoryConsultationCompletedByOneClick"));
         }
     }
 }

@@ -112,6 +112,49 @@ namespace Plugins.Tests
             var changes = control.GetAddressChanges();
             return string.Join(",", changes.Updated.Select(a => a.AddressID + " " + a.City)) + ";" + changes.Deleted.Count() + ";" + changes.Added.Count();
         }
+
+        /// <summary>
+        /// Two tabs of one session each open a patient's address list (rows as the markup makes
+        /// them); the first tab then posts back, its list's view state with it, the city changed in
+        /// its row; returns the changes its registration saves.
+        /// </summary>
+        public static string AddressListsOfTwoTabs()
+        {
+            Web.Context("forms/Plugins/DalneTra/default.aspx", "tn=New", Web.AddUser("twotabs", "siteuser"));
+            var first = AddressList();
+            XRayReportingWeb.Invoke(first, "TrackViewState");
+            first.LoadAddresses(new[] { new Address { AddressID = 7, AddressType = "Home", Country = "Canada", Street1 = "3 Oak St", Street2 = "", City = "Austin", State = "", PostalCode = "" } }, 0);
+            object state = XRayReportingWeb.Invoke(first, "SaveViewState");
+            AddressList().LoadAddresses(new[] { new Address { AddressID = 9, AddressType = "Home", Country = "Canada", Street1 = "5 Elm St", Street2 = "", City = "Boston", State = "", PostalCode = "" } }, 0);
+
+            var posted = AddressList();
+            XRayReportingWeb.Invoke(posted, "LoadViewState", state);
+            var list = Web.Field<ListView>(posted, "lstvAddresses");
+            list.DataSource = new[] { new Address() };
+            list.DataBind();
+            ((TextBox)list.Items[0].FindControl("txtStreet1")).Text = "3 Oak St";
+            ((TextBox)list.Items[0].FindControl("txtCity")).Text = "Dallas";
+            var changes = posted.GetAddressChanges();
+            return string.Join(",", changes.Updated.Select(a => a.AddressID + " " + a.City)) + ";" + changes.Deleted.Count() + ";" + changes.Added.Count();
+        }
+
+        /// <summary>
+        /// An address list on a page of the current request, its rows as the markup makes them.
+        /// </summary>
+        static DalneTra.AddressesControl AddressList()
+        {
+            var control = Web.Create<DalneTra.AddressesControl>(Web.Create<_default>());
+            var list = Web.Field<ListView>(control, "lstvAddresses");
+            list.LayoutTemplate = new CompiledTemplateBuilder(c => c.Controls.Add(new PlaceHolder { ID = "itemPlaceholder" }));
+            list.ItemTemplate = new CompiledTemplateBuilder(c =>
+            {
+                foreach (string id in new[] { "lstAddressType", "lstCountry" })
+                    c.Controls.Add(new DropDownList { ID = id, DataSource = new[] { id == "lstCountry" ? "Canada" : "Home" } });
+                foreach (string id in new[] { "txtStreet1", "txtStreet2", "txtCity", "txtState", "txtPostalCode" })
+                    c.Controls.Add(new TextBox { ID = id });
+            });
+            return control;
+        }
     }
 
     public class DalneTraHost : PluginHost { public DalneTraHost() : base("so_test_plugins_dt") { } }
@@ -137,6 +180,12 @@ namespace Plugins.Tests
         public void AddressEditedInTheListIsSavedAsAnUpdate()
         {
             Assert.Equal("7 Dallas;0;0", _Site.Run(typeof(DalneTraScenarios), "AddressEditedInTheList"));
+        }
+
+        [Fact]
+        public void AddressListPostedFromOneTabKeepsItsOwnAddresses()
+        {
+            Assert.Equal("7 Dallas;0;0", _Site.Run(typeof(DalneTraScenarios), "AddressListsOfTwoTabs"));
         }
     }
 }

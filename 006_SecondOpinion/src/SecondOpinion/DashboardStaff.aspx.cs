@@ -76,9 +76,10 @@ namespace SecondOpinion
 
                                     consultCompleteIB.CommandName = "completeConsult";
                                     consultCompleteIB.CommandArgument = con.ConsultationID.ToString();
-                                    // Attached here for the current request. A stored button gets
-                                    // the handler again when it is re-added from Session.
-                                    consultCompleteIB.Click += HRATMConsultationComplete_Click;
+                                    // No Click handler here: the button can be clicked only on a
+                                    // later request, where it is re-added from Session and gets the
+                                    // handler of that request's page. The in-process session keeps
+                                    // this very button, so a handler added here would run as well.
 
                                     ButtonInfo bi = new ButtonInfo();
                                     bi.imgBtn = consultCompleteIB;
@@ -168,9 +169,9 @@ namespace SecondOpinion
                 {
                     imgBtn = bi.imgBtn;
 
-                    // Open buttons act only in client script. Complete buttons need their server
-                    // Click handler attached again, because handlers are not kept with the stored
-                    // button.
+                    // Open buttons act only in client script. Complete buttons get their server
+                    // Click handler here, for this page; they are stored without one, as the
+                    // stored button keeps every handler added to it.
                     if (imgBtn.CommandName != "Open")
                     {
                         imgBtn.Click += HRATMConsultationComplete_Click;

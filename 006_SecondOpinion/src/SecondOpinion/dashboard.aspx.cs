@@ -355,7 +355,8 @@ namespace SecondOpinion
                                     // The consultation ID travels in CommandArgument and is parsed
                                     // back with int.Parse in WRATMConsultationComplete_Click.
                                     imgCompleteCheckbox.CommandArgument = consultation.ConsultationID.ToString();
-                                    imgCompleteCheckbox.Click += new ImageClickEventHandler(WRATMConsultationComplete_Click);
+                                    // No Click handler here: the stored button is re-added on a later
+                                    // request and gets that page's handler there; it keeps any added here.
 
                                     ButtonInfo bi = new ButtonInfo();
                                     bi.imgBtn = imgCompleteCheckbox;

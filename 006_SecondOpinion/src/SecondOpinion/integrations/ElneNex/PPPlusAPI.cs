@@ -92,15 +92,14 @@ namespace SecondOpinion.integrations.ElneNex {
                         { "SOESiteID", site.SiteID.ToString() }
                     };
 
-                    // Any failure, including a null token or reply, lands in the catch and yields
-                    // false with the stored id unchanged.
+                    // Any failure, including a null reply or a reply without SiteID (an error
+                    // reply), yields false with the stored id unchanged.
                     try {
                         PPResponse.PPAuth auth = PPPlusAPI.getAuth();
                         request.Add("AuthToken", auth.AuthToken);
                         PPResponse.PPSite siteResponse = JsonConvert.DeserializeObject<PPResponse.PPSite>(getResponse(request, endPoint));
 
-                        // Overwrites the id with whatever the reply holds, so a reply without
-                        // SiteID sets it to null.
+                        if (siteResponse.SiteID == null) return false;
                         site.PPlusSiteID = siteResponse.SiteID;
 
                         return true;
@@ -135,6 +134,7 @@ namespace SecondOpinion.integrations.ElneNex {
                         request.Add("AuthToken", auth.AuthToken);
                         PPResponse.PPPatient patientResponse = JsonConvert.DeserializeObject<PPResponse.PPPatient>(getResponse(request, endPoint));
 
+                        if (patientResponse.PatientID == null) return false;
                         patient.PPlusPatientID = patientResponse.PatientID;
 
                         return true;
@@ -166,6 +166,7 @@ namespace SecondOpinion.integrations.ElneNex {
                         request.Add("AuthToken", auth.AuthToken);
                         PPResponse.PPUser userResponse = JsonConvert.DeserializeObject<PPResponse.PPUser>(getResponse(request, endPoint));
 
+                        if (userResponse.UserID == null) return false;
                         user.PPlusUserID = userResponse.UserID;
 
                         return true;

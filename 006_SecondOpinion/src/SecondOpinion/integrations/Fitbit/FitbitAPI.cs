@@ -153,6 +153,7 @@ namespace SecondOpinion.integrations.Fitbit
 
             string requestUri = endPoint;
             var response = httpClient.GetAsync(requestUri);
+            response.Result.EnsureSuccessStatusCode();
             //Read Response from endpoint
             var readResult = response.Result.Content.ReadAsStringAsync();
             return readResult.Result; ;
