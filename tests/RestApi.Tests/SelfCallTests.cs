@@ -10,9 +10,25 @@ using LanraZo.Util;
 using MySql.Data.MySqlClient;
 using SecondOpinion;
 using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("RestApi.Tests.ByName", "RestApi.Tests")]
 
 namespace RestApi.Tests
 {
+    /// <summary>
+    /// Runs the classes in the order of their names, so RestApiTests builds the model in this
+    /// domain before the self-call class unloads its site's domain: Mono 6.8 often crashes
+    /// (class.c) building it after that unload.
+    /// </summary>
+    public class ByName : ITestCollectionOrderer
+    {
+        public System.Collections.Generic.IEnumerable<ITestCollection> OrderTestCollections(System.Collections.Generic.IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+        }
+    }
+
     /// <summary>
     /// A copy of the site started as the README does (scripts/start.sh; run folder run/rest-test,
     /// database so_test_rest_site, which the site's start creates), for the jobs that go through
