@@ -95,16 +95,8 @@ namespace Plugins.Tests
         public static string AddressEditedInTheList()
         {
             Web.Context("forms/Plugins/DalneTra/default.aspx", "tn=New", Web.AddUser("registrar", "siteuser"));
-            var control = Web.Create<DalneTra.AddressesControl>(Web.Create<_default>());
+            var control = AddressList();
             var list = Web.Field<ListView>(control, "lstvAddresses");
-            list.LayoutTemplate = new CompiledTemplateBuilder(c => c.Controls.Add(new PlaceHolder { ID = "itemPlaceholder" }));
-            list.ItemTemplate = new CompiledTemplateBuilder(c =>
-            {
-                foreach (string id in new[] { "lstAddressType", "lstCountry" })
-                    c.Controls.Add(new DropDownList { ID = id, DataSource = new[] { id == "lstCountry" ? "Canada" : "Home" } });
-                foreach (string id in new[] { "txtStreet1", "txtStreet2", "txtCity", "txtState", "txtPostalCode" })
-                    c.Controls.Add(new TextBox { ID = id });
-            });
             control.LoadAddresses(new[] { new Address { AddressID = 7, AddressType = "Home", Country = "Canada", Street1 = "3 Oak St", Street2 = "", City = "Austin", State = "", PostalCode = "" } }, 0);
             ListViewItem row = list.Items[0];
             ((TextBox)row.FindControl("txtStreet1")).Text = "3 Oak St";
